@@ -1,0 +1,10 @@
+using UnityEngine;
+using ProtocolBuffer;
+using System.Xml.Serialization;
+
+public class IPhoneSDKControl : CommonControl
+{
+    public IPhoneSDKControl()
+    {
+    }
+}

@@ -1,0 +1,26 @@
+public struct G_RankStatus{
+
+		public int				iLevel;
+		[System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst=32)]
+		public byte[]			strName;
+		public int				iMaxExp;
+		public int				iSalaryGold;
+		public int				iSalaryTalentNum;
+		public int				iSalaryRankXp;
+		public float				fFoodCoefficient;
+		public int				iStrength;
+		public int				iAgility;
+		public int				iIntellect;
+		public int				iSpirit;
+		public int				iHealth;
+		public float				fHealthPercent;
+		public int				iMana;
+		public int				iAttack;
+		public int				iDefence;
+		public float				fHitRate;
+		public float				fDodgeRate;
+		public float				fCritRate;
+		public float				fResilient;
+		public float				fDmgIncPercent;
+		public float				fDmgDecPercent;
+};

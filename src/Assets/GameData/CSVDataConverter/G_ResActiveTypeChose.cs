@@ -1,0 +1,6 @@
+public struct G_ResActiveTypeChose{
+
+		public int				iTypeID;
+		public float				fPercent;
+		public int				iArea;
+};

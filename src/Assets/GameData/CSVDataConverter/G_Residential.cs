@@ -1,0 +1,6 @@
+public struct G_Residential{
+
+		public int				iBuildGrade;
+		public int				iPopulation;
+		public int				iResources;
+};

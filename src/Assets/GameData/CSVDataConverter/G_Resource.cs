@@ -1,0 +1,5 @@
+public struct G_Resource{
+
+		public int				iID;
+		public int				iCount;
+};

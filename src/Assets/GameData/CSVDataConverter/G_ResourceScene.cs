@@ -1,0 +1,5 @@
+public struct G_ResourceScene{
+
+		public int				iSceneID;
+		public int				iAreaID;
+};

@@ -1,0 +1,5 @@
+public struct G_SkillStar{
+
+		public int				iLevel;
+		public int				iValue;
+};

@@ -1,0 +1,6 @@
+public struct G_TameDragon{
+
+		public int				iBuildGrade;
+		public int				iExperience;
+		public int				iPosition;
+};

@@ -1,0 +1,6 @@
+public struct G_TowerTeamReward{
+
+		public int				iRewardID;
+		public int				iNum;
+		public int				iAttributesID;
+};

@@ -1,0 +1,13 @@
+public struct G_VipRoleAdd{
+
+		public int				iPriID;
+		public int				iStrength;
+		public int				iAgility;
+		public int				iIntellect;
+		public int				iSpirit;
+		public float				fLifeCF;
+		public float				fDamage;
+		public float				fDamageReduce;
+		public float				fProductFactor;
+		public float				fBattleFactor;
+};

@@ -1,0 +1,5 @@
+public enum MARKET_FAIL
+{
+	MARKET_BAG_FULL = 0,
+	MAEKET_DIAMOD_LACK = 1,
+}

@@ -1,0 +1,8 @@
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, Pack = 4)]
+public struct CMD_G_IncBagSlot
+{
+    public uint dwUserID;
+    public int iCount;
+}

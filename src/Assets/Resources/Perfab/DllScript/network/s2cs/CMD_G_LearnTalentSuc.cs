@@ -1,0 +1,9 @@
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, Pack = 4)]
+public struct CMD_G_LearnTalentSuc
+{
+    public uint dwUserID;
+    public int iTalentID;
+    public int iTalentNum;
+}

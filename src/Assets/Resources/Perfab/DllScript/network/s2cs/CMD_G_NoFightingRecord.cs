@@ -1,0 +1,4 @@
+public struct CMD_G_NoFightingRecord
+{
+    public uint dwUserID;
+}

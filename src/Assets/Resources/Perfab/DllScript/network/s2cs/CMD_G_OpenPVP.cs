@@ -1,0 +1,6 @@
+using System.Runtime.InteropServices;
+[StructLayout(LayoutKind.Sequential, Pack = 4)]
+public struct CMD_G_OpenPVP
+{
+    public uint dwUserID;
+};

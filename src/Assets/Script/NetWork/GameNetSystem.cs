@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum NetState
+{
+	NSConnecting,
+	NSConnected,
+	NSNetError,
+	NSNetClose,
+	NSNetInvalid,
+};

@@ -1,0 +1,5 @@
+public struct CMD_G_FightTeamScienceUpGradeReturn
+{
+	public uint dwUserID;
+	public int iErrorID;
+}

@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, Pack = 4)]
+public struct CMD_G_FightTeam_CommonArg
+{
+    ///用户UID
+    public uint dwUserID;
+    ///军团ID
+    public uint dwFTID;
+}

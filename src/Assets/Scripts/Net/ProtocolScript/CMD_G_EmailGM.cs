@@ -1,0 +1,12 @@
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, Pack = 4)]
+public struct CMD_G_EmailGM
+{
+    [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+    public string iSendTime;
+    [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+    public string cEmailTitle;
+    [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)]
+    public string cEmailContent;
+}

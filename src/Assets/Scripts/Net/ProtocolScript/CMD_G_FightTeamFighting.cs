@@ -1,0 +1,8 @@
+using System.Runtime.InteropServices;
+
+[StructLayout(LayoutKind.Sequential, Pack = 4)]
+public struct CMD_G_FightTeamFighting
+{
+    public uint dwFTID;
+    public uint dwUserID;
+}

@@ -1,0 +1,3 @@
+public delegate void PopupListInit(MyPopupList popuplist);
+
+public delegate void TurntableEndFun();

@@ -1,0 +1,6 @@
+public struct G_Warehouse{
+
+		public int				iBuildGrade;
+		public int				iGoldMax;
+		public int				iFoodMax;
+};

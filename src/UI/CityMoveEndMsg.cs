@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public delegate void CityMoveEndMsg(int curID, float xSpeed, float ySpeed, CityMoveMsgType msgType);

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum CityMoveMsgType
+{
+	eStepEnd = 0,
+	eLineEnd
+}

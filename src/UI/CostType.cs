@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum CostType
+{
+	Res = 1,
+	Prop = 2,
+}

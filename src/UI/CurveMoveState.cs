@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum CurveMoveState
+{
+	eNon = 0,
+	eMoving,
+	eEnd
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum CurveMoveType
+{
+	eLocal = 0,
+	eWorld
+}

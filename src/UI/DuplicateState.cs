@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum DuplicateState
+{
+    Map = 0,
+    Enemy = 1,
+}

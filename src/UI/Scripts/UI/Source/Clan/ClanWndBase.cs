@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class ClanWndBase : MasterWnd {
+    protected const int MONSTER_GRP_SCENE_ID = 1;
+
+    public UIPanel pnClip;
+
+	// Use this for initialization
+	void Start ()
+    {
+    }
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
