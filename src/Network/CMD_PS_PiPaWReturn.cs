@@ -1,0 +1,11 @@
+using UnityEngine;
+using System.Runtime.InteropServices;
+
+/** 琵琶网登录返回 */
+[StructLayout(LayoutKind.Sequential, Pack = 4)]
+public struct CMD_PS_PiPaWReturn
+{
+    /** 账号 */
+    [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 33)]
+    public string cAccount;
+}

@@ -1,0 +1,337 @@
+// 回复文件: 测试者给替身服务器的输入(它自己没有数据). 纯文本, 一行一条, # 开头为注释:
+//
+//   on   请求主号 请求子号 -> 回复主号 回复子号 [数据]     收到这个请求时发出这条回复(同一请求可列多行, 按顺序发)
+//   push 主号 子号 [数据]                                  进入游戏(NETMSG_GAME_FULL / NETSUB_C2S_ENTER_GAME)后按顺序发出
+//
+// 消息号: 数字, CMD_GAME 的名字(MAIN_G_SEEK), 或游戏程序集里任一枚举/常量 类型.成员(NETMSG_MAINID.NETMSG_PLATFORM_MAINID).
+// 数据: 省略 = 空; 否则是一段或几段(用 ; 隔开, 依次相连, 可用来发结构体数组):
+//   结构体类型名 字段=值 ...   类型取自游戏程序集(CMD_G_PlayerData ...); 未写的字段为 0/空;
+//                              字段可写路径: GameServer.wPort=1, arr[2]=5, list[0].iID=3;
+//                              值: 数字, 枚举名, 字符串(有空格时用双引号); byte[] 字段写字符串时按 UTF-8 存入
+//   hex:0A0B0C                 原样的字节
+//   text:文字                  UTF-8 文字(不带结尾 0)
+// 例:
+//   on MAIN_G_SEEK SUB_G_SEEK_PLAYER_GET -> MAIN_G_SEEK SUB_G_SEEK_PLAYER_RETURN CMD_G_SeekPlayerReturn dwUserID=5 cNickName="小 明"
+//   push MAIN_G_ENTER_ENV SUB_G_ENTER_SUC
+//   push MAIN_G_ENTER_ENV SUB_G_ITEM_INFO CMD_G_ItemData iID=1 iCount=2 ; CMD_G_ItemData iID=2 iCount=1
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
+
+public class ReplyFile
+{
+	/// 一条要发出的消息
+	public class Message
+	{
+		public uint main;
+		public uint sub;
+		public List<Func<byte[]>> parts = new List<Func<byte[]>>();
+
+		public byte[] Build()
+		{
+			MemoryStream ms = new MemoryStream();
+			foreach (Func<byte[]> part in parts)
+			{
+				byte[] bytes = part();
+				ms.Write(bytes, 0, bytes.Length);
+			}
+			return ms.ToArray();
+		}
+	}
+
+	private Dictionary<long, List<Message>> m_replies = new Dictionary<long, List<Message>>();
+	public List<Message> Pushes = new List<Message>();
+	public int Count = 0;
+
+	static Assembly GameAssembly { get { return typeof(CCSocket).Assembly; } }
+
+	public void Load(string path)
+	{
+		string[] lines = File.ReadAllLines(path);
+		for (int i = 0; i < lines.Length; ++i)
+		{
+			string line = lines[i].Trim();
+			if (line.Length == 0 || line.StartsWith("#"))
+				continue;
+			try
+			{
+				List<string> tokens = Tokenize(line);
+				if (tokens[0] == "on")
+				{
+					int arrow = tokens.IndexOf("->");
+					if (arrow != 3)
+						throw new FormatException("expected: on MAIN SUB -> MAIN SUB [data]");
+					long key = Key(ParseId(tokens[1]), ParseId(tokens[2]));
+					List<Message> list;
+					if (!m_replies.TryGetValue(key, out list))
+						m_replies[key] = list = new List<Message>();
+					list.Add(ParseMessage(tokens, 4));
+				}
+				else if (tokens[0] == "push")
+					Pushes.Add(ParseMessage(tokens, 1));
+				else
+					throw new FormatException("line must start with 'on' or 'push'");
+				++Count;
+			}
+			catch (Exception e)
+			{
+				throw new FormatException(path + ":" + (i + 1) + ": " + e.Message, e);
+			}
+		}
+	}
+
+	public List<Message> RepliesFor(uint main, uint sub)
+	{
+		List<Message> list;
+		if (m_replies.TryGetValue(Key(main, sub), out list))
+			return list;
+		return new List<Message>();
+	}
+
+	static long Key(uint main, uint sub)
+	{
+		return ((long)main << 32) | sub;
+	}
+
+	/// MAIN SUB [数据], 从 tokens[start] 起
+	public Message ParseMessage(List<string> tokens, int start)
+	{
+		if (tokens.Count < start + 2)
+			throw new FormatException("missing message ids");
+		Message mes = new Message();
+		mes.main = ParseId(tokens[start]);
+		mes.sub = ParseId(tokens[start + 1]);
+		List<string> segment = new List<string>();
+		for (int i = start + 2; i <= tokens.Count; ++i)
+		{
+			if (i == tokens.Count || tokens[i] == ";")
+			{
+				if (segment.Count > 0)
+					mes.parts.Add(ParsePart(segment));
+				segment = new List<string>();
+			}
+			else
+				segment.Add(tokens[i]);
+		}
+		return mes;
+	}
+
+	static Func<byte[]> ParsePart(List<string> segment)
+	{
+		string first = segment[0];
+		if (first.StartsWith("hex:"))
+		{
+			byte[] bytes = Convert.FromHexString(first.Substring(4));
+			return () => bytes;
+		}
+		if (first.StartsWith("text:"))
+		{
+			byte[] bytes = Encoding.UTF8.GetBytes(string.Join(" ", segment).Substring(5));
+			return () => bytes;
+		}
+		Type type = GameAssembly.GetType(first);
+		if (type == null || !type.IsValueType)
+			throw new FormatException("no struct type '" + first + "' in the game's assembly");
+		object box = Activator.CreateInstance(type);
+		FillArrays(box);
+		for (int i = 1; i < segment.Count; ++i)
+		{
+			int eq = segment[i].IndexOf('=');
+			if (eq <= 0)
+				throw new FormatException("expected field=value: " + segment[i]);
+			SetField(ref box, segment[i].Substring(0, eq), segment[i].Substring(eq + 1));
+		}
+		byte[] data = Converter.Struct2Bytes<object>(box);
+		return () => data;
+	}
+
+	/// 消息号: 数字, CMD_GAME 的名字, 或 类型.成员
+	public static uint ParseId(string token)
+	{
+		uint value;
+		if (uint.TryParse(token, out value))
+			return value;
+		string typeName = "CMD_GAME";
+		string member = token;
+		int dot = token.LastIndexOf('.');
+		if (dot > 0)
+		{
+			typeName = token.Substring(0, dot);
+			member = token.Substring(dot + 1);
+		}
+		Type type = GameAssembly.GetType(typeName);
+		if (type == null)
+			throw new FormatException("no type '" + typeName + "' for id " + token);
+		if (type.IsEnum)
+			return Convert.ToUInt32(Enum.Parse(type, member));
+		FieldInfo field = type.GetField(member, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
+		if (field == null)
+			throw new FormatException("no member '" + token + "'");
+		return Convert.ToUInt32(field.GetValue(null));
+	}
+
+	/// 拆成词: 空白分隔, 双引号内可有空白, ; 单独成词
+	public static List<string> Tokenize(string line)
+	{
+		List<string> tokens = new List<string>();
+		StringBuilder sb = new StringBuilder();
+		bool bQuote = false, bHas = false;
+		foreach (char c in line)
+		{
+			if (c == '"')
+			{
+				bQuote = !bQuote;
+				bHas = true;
+			}
+			else if (!bQuote && (char.IsWhiteSpace(c) || c == ';'))
+			{
+				if (bHas)
+					tokens.Add(sb.ToString());
+				sb.Clear();
+				bHas = false;
+				if (c == ';')
+					tokens.Add(";");
+			}
+			else
+			{
+				sb.Append(c);
+				bHas = true;
+			}
+		}
+		if (bHas)
+			tokens.Add(sb.ToString());
+		return tokens;
+	}
+
+	/// 读字段(可写路径)
+	public static object GetField(object box, string path)
+	{
+		foreach (string name in path.Split('.'))
+		{
+			FieldInfo field = box.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (field == null)
+				throw new FormatException("no field '" + name + "' in " + box.GetType().Name);
+			box = field.GetValue(box);
+		}
+		return box;
+	}
+
+	/// 设字段: 路径里的 a.b / a[2] 逐层进入, 值按字段类型转换
+	public static void SetField(ref object box, string path, string value)
+	{
+		int dot = path.IndexOf('.');
+		string head = dot < 0 ? path : path.Substring(0, dot);
+		string rest = dot < 0 ? null : path.Substring(dot + 1);
+		int index = -1;
+		int br = head.IndexOf('[');
+		if (br > 0)
+		{
+			index = int.Parse(head.Substring(br + 1, head.IndexOf(']') - br - 1));
+			head = head.Substring(0, br);
+		}
+		FieldInfo field = box.GetType().GetField(head, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		if (field == null)
+			throw new FormatException("no field '" + head + "' in " + box.GetType().Name);
+
+		if (index >= 0)
+		{
+			Array array = (Array)field.GetValue(box);
+			if (array == null || array.Length <= index)
+				throw new FormatException(head + "[" + index + "] out of range");
+			Type elem = field.FieldType.GetElementType();
+			object item = array.GetValue(index);
+			if (rest != null)
+				SetField(ref item, rest, value);
+			else
+				item = ConvertValue(elem, value, null);
+			array.SetValue(item, index);
+			return;
+		}
+		if (rest != null)
+		{
+			object inner = field.GetValue(box);
+			SetField(ref inner, rest, value);
+			field.SetValue(box, inner);
+			return;
+		}
+		field.SetValue(box, ConvertValue(field.FieldType, value, field));
+	}
+
+	static object ConvertValue(Type type, string value, FieldInfo field)
+	{
+		if (type == typeof(string))
+			return value;
+		if (type == typeof(byte[]))
+		{
+			byte[] bytes = Encoding.UTF8.GetBytes(value);
+			int size = SizeConst(field);
+			if (size > 0)
+				Array.Resize(ref bytes, size);
+			return bytes;
+		}
+		if (type.IsEnum)
+		{
+			long n;
+			if (long.TryParse(value, out n))
+				return Enum.ToObject(type, n);
+			return Enum.Parse(type, value);
+		}
+		if (type == typeof(bool))
+			return value == "1" || value.ToLower() == "true";
+		if (type == typeof(char))
+			return value.Length > 0 ? value[0] : '\0';
+		return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+	}
+
+	static int SizeConst(FieldInfo field)
+	{
+		if (field == null)
+			return 0;
+		MarshalAsAttribute attr = field.GetCustomAttribute<MarshalAsAttribute>();
+		return attr == null ? 0 : attr.SizeConst;
+	}
+
+	/// 把定长数组字段(ByValArray)按 SizeConst 建好, 嵌套的结构体也是; 空字符串字段设为 ""
+	public static void FillArrays(object box)
+	{
+		foreach (FieldInfo field in box.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+		{
+			Type type = field.FieldType;
+			if (type.IsArray)
+			{
+				Array array = (Array)field.GetValue(box);
+				int size = SizeConst(field);
+				if (array == null && size > 0)
+				{
+					array = Array.CreateInstance(type.GetElementType(), size);
+					Type elem = type.GetElementType();
+					if (elem.IsValueType && !elem.IsPrimitive && !elem.IsEnum)
+					{
+						for (int i = 0; i < size; ++i)
+						{
+							object item = Activator.CreateInstance(elem);
+							FillArrays(item);
+							array.SetValue(item, i);
+						}
+					}
+					field.SetValue(box, array);
+				}
+			}
+			else if (type == typeof(string))
+			{
+				if (field.GetValue(box) == null)
+					field.SetValue(box, string.Empty);
+			}
+			else if (type.IsValueType && !type.IsPrimitive && !type.IsEnum)
+			{
+				object inner = field.GetValue(box);
+				FillArrays(inner);
+				field.SetValue(box, inner);
+			}
+		}
+	}
+}

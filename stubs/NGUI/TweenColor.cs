@@ -1,0 +1,46 @@
+// Stands in for NGUI's TweenColor: tweens the colour of the object's widget.
+using UnityEngine;
+
+public class TweenColor : UITweener
+{
+	public Color from = Color.white;
+	public Color to = Color.white;
+
+	UIWidget mWidget;
+
+	public Color color
+	{
+		get
+		{
+			if (mWidget == null) mWidget = GetComponentInChildren<UIWidget>();
+			return mWidget != null ? mWidget.color : Color.black;
+		}
+		set
+		{
+			if (mWidget == null) mWidget = GetComponentInChildren<UIWidget>();
+			if (mWidget != null) mWidget.color = value;
+		}
+	}
+
+	protected override void OnUpdate(float factor, bool isFinished)
+	{
+		color = new Color(
+			from.r + (to.r - from.r) * factor,
+			from.g + (to.g - from.g) * factor,
+			from.b + (to.b - from.b) * factor,
+			from.a + (to.a - from.a) * factor);
+	}
+
+	public static TweenColor Begin(GameObject go, float duration, Color color)
+	{
+		TweenColor comp = UITweener.Begin<TweenColor>(go, duration);
+		comp.from = comp.color;
+		comp.to = color;
+		if (duration <= 0f)
+		{
+			comp.Sample(1f, true);
+			comp.enabled = false;
+		}
+		return comp;
+	}
+}

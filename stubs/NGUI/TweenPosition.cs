@@ -1,0 +1,31 @@
+// Stands in for NGUI's TweenPosition: tweens the local position from 'from' to 'to'.
+using UnityEngine;
+
+public class TweenPosition : UITweener
+{
+	public Vector3 from;
+	public Vector3 to;
+
+	Transform mTrans;
+
+	public Transform cachedTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }
+	public Vector3 position { get { return cachedTransform.localPosition; } set { cachedTransform.localPosition = value; } }
+
+	protected override void OnUpdate(float factor, bool isFinished)
+	{
+		cachedTransform.localPosition = from * (1f - factor) + to * factor;
+	}
+
+	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
+	{
+		TweenPosition comp = UITweener.Begin<TweenPosition>(go, duration);
+		comp.from = comp.position;
+		comp.to = pos;
+		if (duration <= 0f)
+		{
+			comp.Sample(1f, true);
+			comp.enabled = false;
+		}
+		return comp;
+	}
+}

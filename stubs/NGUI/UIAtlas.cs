@@ -1,0 +1,54 @@
+// Stands in for NGUI's UIAtlas: a named list of sprites (the texture itself is not here).
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIAtlas : MonoBehaviour
+{
+	[System.Serializable]
+	public class Sprite
+	{
+		public string name = "Unity Bug";
+		public Rect outer = new Rect(0f, 0f, 1f, 1f);
+		public Rect inner = new Rect(0f, 0f, 1f, 1f);
+		public bool rotated = false;
+		public float paddingLeft = 0f;
+		public float paddingRight = 0f;
+		public float paddingTop = 0f;
+		public float paddingBottom = 0f;
+
+		public bool hasPadding { get { return paddingLeft != 0f || paddingRight != 0f || paddingTop != 0f || paddingBottom != 0f; } }
+	}
+
+	public enum Coordinates { Pixels, TexCoords }
+
+	[SerializeField] List<Sprite> sprites = new List<Sprite>();
+	[SerializeField] Coordinates mCoordinates = Coordinates.Pixels;
+	[SerializeField] UIAtlas mReplacement;
+
+	public List<Sprite> spriteList { get { return mReplacement != null ? mReplacement.spriteList : sprites; } set { if (mReplacement != null) mReplacement.spriteList = value; else sprites = value; } }
+	public Coordinates coordinates { get { return mCoordinates; } set { mCoordinates = value; } }
+	public UIAtlas replacement { get { return mReplacement; } set { mReplacement = (value == this) ? null : value; } }
+
+	/// <summary>
+	/// The sprite of that name. The atlas art is not in the project, so an atlas that lacks
+	/// the name adds a blank 1x1 entry for it (as a placeholder object adds a missing child).
+	/// </summary>
+	public Sprite GetSprite(string name)
+	{
+		if (string.IsNullOrEmpty(name)) return null;
+		List<Sprite> list = spriteList;
+		foreach (Sprite s in list)
+			if (s.name == name) return s;
+		Sprite blank = new Sprite();
+		blank.name = name;
+		list.Add(blank);
+		return blank;
+	}
+
+	public List<string> GetListOfSprites()
+	{
+		List<string> names = new List<string>();
+		foreach (Sprite s in spriteList) names.Add(s.name);
+		return names;
+	}
+}

@@ -1,0 +1,45 @@
+// Stands in for NGUI's UIButton: a button that can be enabled or disabled (its collider follows) and tints its target.
+using UnityEngine;
+
+public class UIButton : MonoBehaviour
+{
+	public GameObject tweenTarget;
+	public Color hover = new Color(0.6f, 1f, 0.2f, 1f);
+	public Color pressed = Color.grey;
+	public Color disabledColor = Color.grey;
+	public float duration = 0.2f;
+
+	bool mEnabled = true;
+	bool mColorKept;
+	Color mColor = Color.white;
+
+	/// <summary>Whether the button takes touches: a disabled button's collider is off and its target is greyed.</summary>
+	public bool isEnabled
+	{
+		get
+		{
+			Collider col = GetComponent<Collider>();
+			return col != null ? col.enabled && mEnabled : mEnabled;
+		}
+		set
+		{
+			mEnabled = value;
+			Collider col = GetComponent<Collider>();
+			if (col != null) col.enabled = value;
+			SetColor(value ? null : (Color?)disabledColor);
+		}
+	}
+
+	void OnHover(bool isOver) { if (isEnabled) SetColor(isOver ? (Color?)hover : null); }
+	void OnPress(bool isPressed) { if (isEnabled) SetColor(isPressed ? (Color?)pressed : null); }
+
+	/// <summary>Tints the target widget, or gives it back its own colour when c is null.</summary>
+	void SetColor(Color? c)
+	{
+		GameObject go = tweenTarget != null ? tweenTarget : gameObject;
+		UIWidget w = go.GetComponentInChildren<UIWidget>();
+		if (w == null) return;
+		if (!mColorKept) { mColor = w.color; mColorKept = true; }
+		w.color = c.HasValue ? c.Value : mColor;
+	}
+}

@@ -1,0 +1,85 @@
+// Stands in for NGUI's UIDraggablePanel: a clipped panel whose contents are dragged by moving the panel.
+using UnityEngine;
+
+public class UIDraggablePanel : MonoBehaviour
+{
+	public enum DragEffect { None, Momentum, MomentumAndSpring }
+	public enum ShowCondition { Always, OnlyIfNeeded, WhenDragging }
+
+	public delegate void OnDragFinished();
+
+	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
+	public bool restrictWithinPanel = true;
+	public bool disableDragIfFits = false;
+	public Vector3 scale = Vector3.one;
+	public float momentumAmount = 35f;
+	public Vector2 relativePositionOnReset = Vector2.zero;
+	public UIScrollBar horizontalScrollBar;
+	public UIScrollBar verticalScrollBar;
+	public ShowCondition showScrollBars = ShowCondition.OnlyIfNeeded;
+	public OnDragFinished onDragFinished;
+
+	UIPanel mPanel;
+	bool mStartKept;
+	Vector3 mStartPos;
+	Vector4 mStartClip;
+	bool mPressed;
+
+	public UIPanel panel { get { if (mPanel == null) mPanel = GetComponent<UIPanel>(); return mPanel; } }
+	public bool isDragging { get { return mPressed; } }
+
+	void Awake() { KeepStart(); }
+
+	void KeepStart()
+	{
+		if (mStartKept) return;
+		mStartKept = true;
+		mStartPos = transform.localPosition;
+		if (panel != null) mStartClip = panel.clipRange;
+	}
+
+	/// <summary>Moves the contents back to where they started (the top of the list).</summary>
+	public void ResetPosition()
+	{
+		KeepStart();
+		transform.localPosition = mStartPos;
+		if (panel != null)
+		{
+			Vector4 cr = panel.clipRange;
+			cr.x = mStartClip.x;
+			cr.y = mStartClip.y;
+			panel.clipRange = cr;
+		}
+		UpdateScrollbars(true);
+	}
+
+	/// <summary>Moves the contents by relative (the clip area moves the other way, so it stays on screen).</summary>
+	public void MoveRelative(Vector3 relative)
+	{
+		KeepStart();
+		transform.localPosition = transform.localPosition + relative;
+		if (panel != null)
+		{
+			Vector4 cr = panel.clipRange;
+			cr.x -= relative.x;
+			cr.y -= relative.y;
+			panel.clipRange = cr;
+		}
+		UpdateScrollbars(false);
+	}
+
+	public void Press(bool pressed)
+	{
+		mPressed = pressed;
+		if (!pressed && onDragFinished != null) onDragFinished();
+	}
+
+	public void Drag(Vector2 delta)
+	{
+		MoveRelative(Vector3.Scale(new Vector3(delta.x, delta.y, 0f), scale));
+	}
+
+	public void UpdateScrollbars(bool recalculateBounds)
+	{
+	}
+}

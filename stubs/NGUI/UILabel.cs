@@ -1,0 +1,69 @@
+// Stands in for NGUI's UILabel: a widget printing text with a UIFont.
+using UnityEngine;
+
+public class UILabel : UIWidget
+{
+	public enum Effect { None, Shadow, Outline }
+
+	[SerializeField] UIFont mFont;
+	[SerializeField] string mText = "";
+	[SerializeField] int mMaxLineWidth = 0;
+	[SerializeField] bool mEncoding = true;
+	[SerializeField] int mMaxLineCount = 0;
+	[SerializeField] bool mPassword = false;
+	[SerializeField] bool mShowLastChar = false;
+	[SerializeField] Effect mEffectStyle = Effect.None;
+	[SerializeField] Color mEffectColor = Color.black;
+	[SerializeField] UIFont.SymbolStyle mSymbols = UIFont.SymbolStyle.Uncolored;
+
+	public UIFont font { get { return mFont; } set { if (mFont != value) { mFont = value; mChanged = true; } } }
+
+	public string text
+	{
+		get { return mText; }
+		set
+		{
+			if (value == null) value = "";
+			if (mText != value) { mText = value; mChanged = true; }
+		}
+	}
+
+	public int lineWidth { get { return mMaxLineWidth; } set { if (mMaxLineWidth != value) { mMaxLineWidth = value; mChanged = true; } } }
+	public bool multiLine { get { return mMaxLineCount != 1; } set { if ((mMaxLineCount != 1) != value) { mMaxLineCount = value ? 0 : 1; mChanged = true; } } }
+	public int maxLineCount { get { return mMaxLineCount; } set { if (mMaxLineCount != value) { mMaxLineCount = Mathf.Max(value, 0); mChanged = true; } } }
+	public bool supportEncoding { get { return mEncoding; } set { if (mEncoding != value) { mEncoding = value; mChanged = true; } } }
+	public bool password { get { return mPassword; } set { if (mPassword != value) { mPassword = value; mChanged = true; } } }
+	public bool showLastPasswordChar { get { return mShowLastChar; } set { mShowLastChar = value; } }
+	public Effect effectStyle { get { return mEffectStyle; } set { mEffectStyle = value; } }
+	public Color effectColor { get { return mEffectColor; } set { mEffectColor = value; } }
+	public UIFont.SymbolStyle symbolStyle { get { return mSymbols; } set { mSymbols = value; } }
+
+	/// <summary>The text as printed: stars for a password, colour codes removed when encoding.</summary>
+	public string processedText
+	{
+		get
+		{
+			if (mPassword) return new string('*', mText.Length);
+			return mEncoding ? NGUITools.StripSymbols(mText) : mText;
+		}
+	}
+
+	/// <summary>Printed size relative to the font size (one em per character, one per line).</summary>
+	public override Vector2 relativeSize
+	{
+		get
+		{
+			Vector2 v = UIFont.Measure(mPassword ? processedText : mText, mEncoding && !mPassword);
+			return new Vector2(Mathf.Max(v.x, 1f), Mathf.Max(v.y, 1f));
+		}
+	}
+
+	/// <summary>Scales the label to its font size.</summary>
+	public override void MakePixelPerfect()
+	{
+		Transform t = cachedTransform;
+		if (mFont != null) t.localScale = new Vector3(mFont.size, mFont.size, 1f);
+		Vector3 pos = t.localPosition;
+		t.localPosition = new Vector3(Mathf.RoundToInt(pos.x), Mathf.RoundToInt(pos.y), Mathf.RoundToInt(pos.z));
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for Unity's engine: Renderer, holding its material.
+namespace UnityEngine
+{
+	public class Renderer : Component
+	{
+		public bool enabled { get; set; } = true;
+		public Material sharedMaterial { get; set; }
+		public Material material { get { return sharedMaterial ?? (sharedMaterial = new Material()); } set { sharedMaterial = value; } }
+	}
+}

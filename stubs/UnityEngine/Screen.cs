@@ -1,0 +1,12 @@
+// Stand-in for Unity's engine: Screen, a fixed-size screen the host may set.
+namespace UnityEngine
+{
+	public static class Screen
+	{
+		public static int width { get; set; } = 960;
+		public static int height { get; set; } = 640;
+		public static float dpi { get; set; } = 160f;
+		public static int sleepTimeout { get; set; }
+		public static bool fullScreen { get; set; } = true;
+	}
+}
