@@ -10,4 +10,12 @@ public struct G_VipRoleAdd{
 		public float				fDamageReduce;
 		public float				fProductFactor;
 		public float				fBattleFactor;
+		public int				iHealth;
+		public int				iMana;
+		public int				iAttack;
+		public int				iDefence;
+		public float				fHitRate;
+		public float				fDodgeRate;
+		public float				fCritRate;
+		public float				fResilient;
 };

@@ -518,6 +518,12 @@ public struct G_ClassStatus
     public float fCritRate;                     //致命率
     public float fResilient;                    //韧性
     public float fCritPower;
+    public int iHealth;                         //生命
+    public int iAttack;                         //攻击
+    public int iDefence;                        //防御
+    public float fHealthPercent;                //生命增加比例
+    public float fDmgIncPercent;                //伤害增加
+    public float fDmgDecPercent;                //伤害减少
 }
 #endregion
 
@@ -957,6 +963,14 @@ public struct G_GradeStatus
     public int iIntellect;					//智力
     public int iSpirit;						//精神
     public float fSpeed;					//移动速度
+    public int iMana;						//魔法
+    public float fHitRate;					//命中率
+    public float fDodgeRate;				//闪避率
+    public float fCritRate;					//致命率
+    public float fResilient;				//韧性
+    public float fDmgIncPercent;			//伤害增加
+    public float fDmgDecPercent;			//伤害减少
+    public float fHealthPercent;			//生命增加比例
 }
 #endregion
 
@@ -1247,6 +1261,8 @@ public struct G_MasterTitle
 
     [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.ByValArray, SizeConst = 256)]
     public byte[] cGetWay;							//获得方式
+
+    public int iMana;							    //魔法
 }
 #endregion
 
