@@ -93,13 +93,14 @@ public static class NGUITools
 
 	public static T FindInParents<T>(GameObject go) where T : Component
 	{
-		if (go == null) return null;
-		for (Transform t = go.transform; t != null; t = t.parent)
-		{
-			T comp = t.GetComponent<T>();
-			if (comp != null) return comp;
-		}
-		return null;
+		return go != null ? go.GetComponentInParent<T>() : null;
+	}
+
+	/// <summary>The T that go already has, or null (GetComponent would add one to a placeholder).</summary>
+	internal static T Existing<T>(GameObject go) where T : Component
+	{
+		T[] found = go.GetComponents<T>();
+		return found.Length > 0 ? found[0] : null;
 	}
 
 	public static GameObject GetRoot(GameObject go)

@@ -29,8 +29,10 @@ public class TweenAlpha : UITweener
 	void Find()
 	{
 		if (mWidget != null || mPanel != null) return;
-		mPanel = GetComponent<UIPanel>();
-		if (mPanel == null) mWidget = GetComponentInChildren<UIWidget>();
+		UIWidget[] widgets = GetComponentsInChildren<UIWidget>();
+		if (widgets.Length > 0) { mWidget = widgets[0]; return; }
+		mPanel = NGUITools.Existing<UIPanel>(gameObject);
+		if (mPanel == null) mWidget = GetComponent<UIWidget>();
 	}
 
 	protected override void OnUpdate(float factor, bool isFinished)

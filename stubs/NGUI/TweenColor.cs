@@ -8,16 +8,23 @@ public class TweenColor : UITweener
 
 	UIWidget mWidget;
 
+	void Find()
+	{
+		if (mWidget != null) return;
+		UIWidget[] widgets = GetComponentsInChildren<UIWidget>();
+		mWidget = widgets.Length > 0 ? widgets[0] : GetComponent<UIWidget>();
+	}
+
 	public Color color
 	{
 		get
 		{
-			if (mWidget == null) mWidget = GetComponentInChildren<UIWidget>();
+			Find();
 			return mWidget != null ? mWidget.color : Color.black;
 		}
 		set
 		{
-			if (mWidget == null) mWidget = GetComponentInChildren<UIWidget>();
+			Find();
 			if (mWidget != null) mWidget.color = value;
 		}
 	}

@@ -23,11 +23,9 @@ public class UIAtlas : MonoBehaviour
 
 	[SerializeField] List<Sprite> sprites = new List<Sprite>();
 	[SerializeField] Coordinates mCoordinates = Coordinates.Pixels;
-	[SerializeField] UIAtlas mReplacement;
 
-	public List<Sprite> spriteList { get { return mReplacement != null ? mReplacement.spriteList : sprites; } set { if (mReplacement != null) mReplacement.spriteList = value; else sprites = value; } }
+	public List<Sprite> spriteList { get { return sprites; } set { sprites = value ?? new List<Sprite>(); } }
 	public Coordinates coordinates { get { return mCoordinates; } set { mCoordinates = value; } }
-	public UIAtlas replacement { get { return mReplacement; } set { mReplacement = (value == this) ? null : value; } }
 
 	/// <summary>
 	/// The sprite of that name. The atlas art is not in the project, so an atlas that lacks

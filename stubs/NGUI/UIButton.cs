@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
-	public GameObject tweenTarget;
+	[HideInInspector] public GameObject tweenTarget;	// null: this object (not filled on a placeholder)
 	public Color hover = new Color(0.6f, 1f, 0.2f, 1f);
 	public Color pressed = Color.grey;
 	public Color disabledColor = Color.grey;
@@ -18,13 +18,13 @@ public class UIButton : MonoBehaviour
 	{
 		get
 		{
-			Collider col = GetComponent<Collider>();
-			return col != null ? col.enabled && mEnabled : mEnabled;
+			Collider col = NGUITools.Existing<Collider>(gameObject);
+			return col != null ? col.enabled : mEnabled;
 		}
 		set
 		{
 			mEnabled = value;
-			Collider col = GetComponent<Collider>();
+			Collider col = NGUITools.Existing<Collider>(gameObject);
 			if (col != null) col.enabled = value;
 			SetColor(value ? null : (Color?)disabledColor);
 		}
@@ -37,8 +37,9 @@ public class UIButton : MonoBehaviour
 	void SetColor(Color? c)
 	{
 		GameObject go = tweenTarget != null ? tweenTarget : gameObject;
-		UIWidget w = go.GetComponentInChildren<UIWidget>();
-		if (w == null) return;
+		UIWidget[] ws = go.GetComponentsInChildren<UIWidget>();
+		if (ws.Length == 0) return;
+		UIWidget w = ws[0];
 		if (!mColorKept) { mColor = w.color; mColorKept = true; }
 		w.color = c.HasValue ? c.Value : mColor;
 	}

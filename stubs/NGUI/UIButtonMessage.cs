@@ -5,7 +5,7 @@ public class UIButtonMessage : MonoBehaviour
 {
 	public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, OnDoubleClick }
 
-	public GameObject target;
+	[HideInInspector] public GameObject target;	// null: this object (not filled on a placeholder)
 	public string functionName;
 	public Trigger trigger = Trigger.OnClick;
 	public bool includeChildren = false;

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIButtonScale : MonoBehaviour
 {
-	public Transform tweenTarget;
+	[HideInInspector] public Transform tweenTarget;	// null: this object (not filled on a placeholder)
 	public Vector3 hover = new Vector3(1.1f, 1.1f, 1.1f);
 	public Vector3 pressed = new Vector3(1.05f, 1.05f, 1.05f);
 	public float duration = 0.2f;

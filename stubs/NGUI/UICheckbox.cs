@@ -8,10 +8,10 @@ public class UICheckbox : MonoBehaviour
 	public static UICheckbox current;
 
 	public UISprite checkSprite;
-	public GameObject eventReceiver;
+	[HideInInspector] public GameObject eventReceiver;	// null: this object (not filled on a placeholder)
 	public string functionName = "OnActivate";
 	public bool startsChecked = true;
-	public Transform radioButtonRoot;
+	[HideInInspector] public Transform radioButtonRoot;	// null: not in a radio group (not filled on a placeholder)
 	public bool optionCanBeNone = false;
 	public OnStateChange onStateChange;
 

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIDragPanelContents : MonoBehaviour
 {
-	public UIDraggablePanel draggablePanel;
+	[HideInInspector] public UIDraggablePanel draggablePanel;	// null: the one in the parents (not filled on a placeholder)
 
 	void Start()
 	{

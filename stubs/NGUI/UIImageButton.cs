@@ -16,10 +16,10 @@ public class UIImageButton : MonoBehaviour
 
 	public bool isEnabled
 	{
-		get { Collider col = GetComponent<Collider>(); return col == null || col.enabled; }
+		get { Collider col = NGUITools.Existing<Collider>(gameObject); return col == null || col.enabled; }
 		set
 		{
-			Collider col = GetComponent<Collider>();
+			Collider col = NGUITools.Existing<Collider>(gameObject);
 			if (col != null) col.enabled = value;
 			SetSprite(value ? normalSprite : disabledSprite);
 		}

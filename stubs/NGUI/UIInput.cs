@@ -14,7 +14,7 @@ public class UIInput : MonoBehaviour
 	public bool useLabelTextAtStart = false;
 	public Color activeColor = Color.white;
 	public Validator validator;
-	public GameObject eventReceiver;
+	[HideInInspector] public GameObject eventReceiver;	// null: this object (not filled on a placeholder)
 	public string functionName = "OnSubmit";
 	public OnSubmit onSubmit;
 

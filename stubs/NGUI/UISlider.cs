@@ -58,7 +58,7 @@ public class UISlider : MonoBehaviour
 
 		if (foreground != null)
 		{
-			UIFilledSprite filled = foreground.GetComponent<UIFilledSprite>();
+			UIFilledSprite filled = NGUITools.Existing<UIFilledSprite>(foreground.gameObject);
 			if (filled != null) filled.fillAmount = val;
 			else
 			{
