@@ -15,10 +15,19 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public void Call(string methodName, params object[] args) { }
-		public T Call<T>(string methodName, params object[] args) { return Blank<T>(methodName); }
-		public void CallStatic(string methodName, params object[] args) { }
-		public T CallStatic<T>(string methodName, params object[] args) { return Blank<T>(methodName); }
+		/// <summary>手机一侧的替身（游戏程序集的 stubs/Sdk 挂上）：(类名, 方法名, 参数) -> 返回值；没挂时什么也不做</summary>
+		public static Func<string, string, object[], object> Bridge;
+
+		T Answer<T>(string methodName, object[] args)
+		{
+			object r = Bridge != null ? Bridge(ClassName, methodName, args) : null;
+			return r is T ? (T)r : Blank<T>(methodName);
+		}
+
+		public void Call(string methodName, params object[] args) { if (Bridge != null) Bridge(ClassName, methodName, args); }
+		public T Call<T>(string methodName, params object[] args) { return Answer<T>(methodName, args); }
+		public void CallStatic(string methodName, params object[] args) { if (Bridge != null) Bridge(ClassName, methodName, args); }
+		public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(methodName, args); }
 		public T Get<T>(string fieldName) { return Blank<T>(fieldName); }
 		public void Set<T>(string fieldName, T val) { }
 		public T GetStatic<T>(string fieldName) { return Blank<T>(fieldName); }

@@ -7,4 +7,5 @@ public enum NetState
 	NSNetError,
 	NSNetClose,
 	NSNetInvalid,
+	NSNone,
 };

@@ -1,0 +1,160 @@
+// Unity's part for the game's scripts: builds each scene from scenes.txt, runs frames and reads
+// screen commands on stdin: frames N, click PATH, input PATH TEXT, show, quit.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+public static class Host
+{
+    static readonly Dictionary<string, List<KeyValuePair<string, string[]>>> scenes =
+        new Dictionary<string, List<KeyValuePair<string, string[]>>>();
+
+    /// <summary>
+    /// 设置引擎的目录，读场景表，载入第一个场景
+    /// </summary>
+    public static void Start(string root, string dataFolder)
+    {
+        EngineLoop.Reset();
+        EngineLoop.DataFolder = dataFolder;
+        Directory.CreateDirectory(dataFolder);
+        EngineLoop.ResourceFolders.Clear();
+        EngineLoop.ResourceFolders.Add(Path.Combine(root, "src", "Resources"));
+        EngineLoop.PrefabListFile = Path.Combine(root, "src", "Resources", "prefabs.txt");
+        ReadScenes(Path.Combine(AppContext.BaseDirectory, "scenes.txt"));
+        EngineLoop.SceneBuilder = BuildScene;
+        Application.LoadLevel("UpdateScene");
+    }
+
+    static void ReadScenes(string file)
+    {
+        scenes.Clear();
+        foreach (string line in File.ReadAllLines(file))
+        {
+            int colon = line.IndexOf(':');
+            if (line.StartsWith("#") || colon < 0) continue;
+            var roots = new List<KeyValuePair<string, string[]>>();
+            foreach (string obj in line.Substring(colon + 1).Split(';'))
+            {
+                string[] pair = obj.Split('=');
+                string[] scripts = pair[1].Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                roots.Add(new KeyValuePair<string, string[]>(pair[0].Trim(), scripts));
+            }
+            scenes[line.Substring(0, colon).Trim()] = roots;
+        }
+    }
+
+    static bool BuildScene(string name)
+    {
+        List<KeyValuePair<string, string[]>> roots;
+        if (!scenes.TryGetValue(name, out roots))
+        {
+            Console.WriteLine("host: no scene " + name);
+            return false;
+        }
+        Console.WriteLine("host: scene " + name);
+        foreach (var root in roots)
+        {
+            GameObject go = new GameObject(root.Key);
+            foreach (string script in root.Value)
+            {
+                Type type = typeof(GameLauncher).Assembly.GetType(script);
+                if (type == null) Console.WriteLine("host: no script " + script);
+                else go.AddComponent(type);
+            }
+        }
+        return true;
+    }
+
+    public static void Frames(int n)
+    {
+        for (int i = 0; i < n && !EngineLoop.QuitRequested; i++)
+        {
+            EngineLoop.Step();
+        }
+    }
+
+    /// <summary>
+    /// 点击：NGUI把OnClick发给被点的物体
+    /// </summary>
+    public static bool Click(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        if (go == null) return false;
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        return true;
+    }
+
+    public static bool Input(string path, string text)
+    {
+        GameObject go = GameObject.Find(path);
+        UIInput input = go != null ? go.GetComponent<UIInput>() : null;
+        if (input == null) return false;
+        input.text = text;
+        return true;
+    }
+
+    /// <summary>
+    /// 屏幕上显示的物体：路径、文字、图片名
+    /// </summary>
+    public static string Show()
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (GameObject go in EngineLoop.Roots)
+        {
+            Show(go.transform, "/" + go.name, sb);
+        }
+        return sb.ToString();
+    }
+
+    static void Show(Transform t, string path, StringBuilder sb)
+    {
+        if (!t.gameObject.activeSelf) return;
+        string line = path;
+        UILabel label = t.GetComponent<UILabel>();
+        if (label != null && !string.IsNullOrEmpty(label.text)) line += " \"" + label.text + "\"";
+        UISprite sprite = t.GetComponent<UISprite>();
+        if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) line += " [" + sprite.spriteName + "]";
+        UISlider slider = t.GetComponent<UISlider>();
+        if (slider != null) line += " (" + slider.sliderValue.ToString("0.00") + ")";
+        sb.AppendLine(line);
+        for (int i = 0; i < t.childCount; i++)
+        {
+            Transform c = t.GetChild(i);
+            Show(c, path + "/" + c.name, sb);
+        }
+    }
+
+    public static void Main(string[] args)
+    {
+        string root = args.Length > 0 ? args[0] : FindRoot();
+        Start(root, Path.Combine(root, "out", "data"));
+        Frames(1);
+        string line;
+        while (!EngineLoop.QuitRequested && (line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(new[] { ' ' }, 3);
+            switch (words[0])
+            {
+                case "frames": Frames(words.Length > 1 ? int.Parse(words[1]) : 1); break;
+                case "click": Console.WriteLine(Click(words[1]) ? "clicked " + words[1] : "host: no " + words[1]); Frames(1); break;
+                case "input": Console.WriteLine(Input(words[1], words.Length > 2 ? words[2] : string.Empty) ? "typed" : "host: no input " + words[1]); break;
+                case "show": Console.Write(Show()); break;
+                case "quit": return;
+                case "": break;
+                default: Console.WriteLine("host: frames N | click PATH | input PATH TEXT | show | quit"); break;
+            }
+        }
+    }
+
+    public static string FindRoot()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
+        {
+            dir = Path.GetDirectoryName(dir);
+        }
+        return dir ?? Directory.GetCurrentDirectory();
+    }
+}

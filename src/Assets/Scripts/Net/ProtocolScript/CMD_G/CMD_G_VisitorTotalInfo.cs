@@ -1,0 +1,12 @@
+using System.Runtime.InteropServices;
+
+/// 来访统计
+[StructLayout(LayoutKind.Sequential, Pack = 4)]
+public struct CMD_G_VisitorTotalInfo
+{
+    public uint dwUserID;
+    ///今日来访次数
+    public int iDayNum;
+    ///本周来访次数
+    public int iWeekNum;
+}

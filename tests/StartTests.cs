@@ -1,0 +1,109 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// 启动：PatchUI、PatchChecker、GameLauncher 按宿主程序搭的第一个场景运行
+[Collection("Game")]
+public class StartTests
+{
+    static string Root { get { return Host.FindRoot(); } }
+
+    static string NewData()
+    {
+        return Directory.CreateTempSubdirectory("data").FullName;
+    }
+
+    static string Patches(long version, params string[] files)
+    {
+        string dir = Directory.CreateTempSubdirectory("patches").FullName;
+        File.WriteAllText(Path.Combine(dir, PatchChecker.VERSION_FILE), version.ToString());
+        string md5 = string.Empty;
+        foreach (string file in files)
+        {
+            File.WriteAllText(Path.Combine(dir, file), "patch " + file);
+            md5 += file + " " + PatchChecker.GetFileMD5(Path.Combine(dir, file)) + "\n";
+        }
+        File.WriteAllText(Path.Combine(dir, PatchChecker.MD5_FILE), md5);
+        return dir;
+    }
+
+    static PatchUI RunUntil(System.Func<bool> done)
+    {
+        for (int i = 0; i < 500 && !done(); i++)
+        {
+            Host.Frames(1);
+            System.Threading.Thread.Sleep(5);
+        }
+        return (PatchUI)Object.FindObjectOfType(typeof(PatchUI));
+    }
+
+    [Fact]
+    public void UpToDateLaunchesTheLogin()
+    {
+        PatchHost patchHost = new PatchHost(Patches(PatchChecker.LocalVersion), MetaData.getInt("PatchPort", 80));
+        patchHost.Start();
+        try
+        {
+            Host.Start(Root, NewData());
+            RunUntil(() => Application.loadedLevelName == GameLauncher.LOGIN_SCENE);
+            Assert.Equal(GameLauncher.LOGIN_SCENE, Application.loadedLevelName);
+            Assert.NotNull(GameObject.Find("/GameLauncher"));
+        }
+        finally
+        {
+            patchHost.Stop();
+        }
+    }
+
+    [Fact]
+    public void NewerVersionDownloadsAndChecksThePatch()
+    {
+        PatchHost patchHost = new PatchHost(Patches(PatchChecker.LocalVersion + 1, "notice.txt"), MetaData.getInt("PatchPort", 80));
+        patchHost.Start();
+        try
+        {
+            string data = NewData();
+            Host.Start(Root, data);
+            RunUntil(() => Application.loadedLevelName == GameLauncher.LOGIN_SCENE
+                || GameObject.Find("/PatchUI/goBox") != null);
+            if (Application.loadedLevelName != GameLauncher.LOGIN_SCENE)
+            {
+                Host.Click("/PatchUI/btnLeft"); // 非WLAN时确认下载
+            }
+            RunUntil(() => Application.loadedLevelName == GameLauncher.LOGIN_SCENE);
+            Assert.Equal(GameLauncher.LOGIN_SCENE, Application.loadedLevelName);
+            Assert.Equal("patch notice.txt", File.ReadAllText(Path.Combine(data, "notice.txt")));
+            Assert.Equal(PatchChecker.LocalVersion, File.Exists(Path.Combine(data, PatchChecker.VERSION_FILE)) ? long.Parse(File.ReadAllText(Path.Combine(data, PatchChecker.VERSION_FILE))) : 0);
+        }
+        finally
+        {
+            patchHost.Stop();
+        }
+    }
+
+    [Fact]
+    public void HostDownShowsTheErrorAndRetries()
+    {
+        Host.Start(Root, NewData());
+        PatchUI ui = RunUntil(() =>
+        {
+            GameObject box = GameObject.Find("/PatchUI/goBox");
+            return box != null;
+        });
+        Assert.Equal("检查更新失败，请确认网络状况后重试!", ui.lbStatus.text);
+        Assert.Equal("重试", ui.btnLeft.GetComponentInChildren<UILabel>().text);
+
+        PatchHost patchHost = new PatchHost(Patches(PatchChecker.LocalVersion), MetaData.getInt("PatchPort", 80));
+        patchHost.Start();
+        try
+        {
+            Host.Click("/PatchUI/btnLeft");
+            RunUntil(() => Application.loadedLevelName == GameLauncher.LOGIN_SCENE);
+            Assert.Equal(GameLauncher.LOGIN_SCENE, Application.loadedLevelName);
+        }
+        finally
+        {
+            patchHost.Stop();
+        }
+    }
+}
