@@ -13,8 +13,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Security.Cryptography;
-using System.Text;
 using System.Threading;
 
 public class Program
@@ -191,8 +189,7 @@ public class Program
 	{
 		if (string.Equals(account.strPassword, strSent, StringComparison.OrdinalIgnoreCase))
 			return true;
-		string md5 = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(account.strPassword)));
-		return string.Equals(md5, strSent, StringComparison.OrdinalIgnoreCase);
+		return string.Equals(ToolEncode.GetMd5(account.strPassword), strSent, StringComparison.OrdinalIgnoreCase);
 	}
 
 	static void Accept(TcpListener listener, bool bGame)

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Text;
 
 /// <summary>
 /// 聊天输入: wholeChat 是收到的全部世界聊天(WholeChat), BytesToString 把以 0 结尾的 UTF-8 字节转成字符串.
@@ -18,12 +17,7 @@ public class ChatInput : MonoBehaviour
 
 	public static string BytesToString(byte[] bytes)
 	{
-		if (bytes == null)
-			return string.Empty;
-		int len = System.Array.IndexOf(bytes, (byte)0);
-		if (len < 0)
-			len = bytes.Length;
-		return Encoding.UTF8.GetString(bytes, 0, len);
+		return Converter.Bytes2String(bytes);
 	}
 
 	/// 登出时: 清掉聊天记录, 关掉输入框

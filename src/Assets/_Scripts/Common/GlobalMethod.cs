@@ -219,8 +219,7 @@ public class GlobalMethod
     public static GameObject CreateEffectAnimation(GameObject parent, string path, string prefix = "", bool bLoop = false, float scale = 1f, string name = "_EffectAnimation")
     {
         if (parent == null || string.IsNullOrEmpty(path)) return null;
-        Transform old = parent.transform.Find(name);
-        if (old != null) UnityEngine.Object.Destroy(old.gameObject);
+        DeleteEffectAnimation(parent, name);
         GameObject go = AssetBundleLoader.AddChild(parent, path);
         if (go == null) return null;
         go.name = name;
