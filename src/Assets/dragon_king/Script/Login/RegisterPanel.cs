@@ -29,13 +29,11 @@ public class RegisterPanel : MasterWnd
         }
         PlatformServer.Close();
         PlatformServer.ConnectPlatform(() => PlatformServer.SendRegisterInfo(strAccount, ToolEncode.GetMd5(strPassword)));
-        Destroy(gameObject);
     }
 
     void ClickBack()
     {
         AccountLoginPanel.Create();
-        Destroy(gameObject);
     }
 
     public static void Create()

@@ -35,7 +35,6 @@ public class ServerListPanel : MasterWnd
         ValidateServer.mGameServer = server;
         SdkControl.SetServer(server.cRoomName);
         ValidateServer.Connect(server.cAddr, server.wPort, server.iSid);
-        Destroy(gameObject);
     }
 
     void ClickBack()
