@@ -193,6 +193,28 @@ public class HandleGameNetMessage : MonoBehaviour
 		return count;
 	}
 
+	// 消息号 -> CMD_GAME 里它的名字(第一次用时建好)
+	private static Dictionary<uint, List<string>> m_subNames;
+
+	static List<string> SubNames(uint sub)
+	{
+		if (m_subNames == null)
+		{
+			m_subNames = new Dictionary<uint, List<string>>();
+			string[] names = Enum.GetNames(typeof(CMD_GAME));
+			Array values = Enum.GetValues(typeof(CMD_GAME));
+			for (int i = 0; i < names.Length; ++i)
+			{
+				uint value = (uint)(CMD_GAME)values.GetValue(i);
+				if (!m_subNames.ContainsKey(value))
+					m_subNames.Add(value, new List<string>());
+				m_subNames[value].Add(names[i]);
+			}
+		}
+		List<string> list;
+		return m_subNames.TryGetValue(sub, out list) ? list : new List<string>();
+	}
+
 	static bool CallParser(EventParser parser, CMD_Net_Mes netData)
 	{
 		if (netData.dwMainID != (uint)parser.MainMessage && netData.dwMainID != (uint)CMD_GAME.MAIN_G_ENTER_ENV)
@@ -202,13 +224,9 @@ public class HandleGameNetMessage : MonoBehaviour
 			return false;
 
 		// 同一个值可能有几个名字, 找有对应方法的那个
-		string[] names = Enum.GetNames(typeof(CMD_GAME));
-		Array values = Enum.GetValues(typeof(CMD_GAME));
-		for (int i = 0; i < names.Length; ++i)
+		foreach (string name in SubNames(netData.dwSubID))
 		{
-			if ((uint)(CMD_GAME)values.GetValue(i) != netData.dwSubID)
-				continue;
-			MethodInfo method = parser.GetType().GetMethod(names[i],
+			MethodInfo method = parser.GetType().GetMethod(name,
 				BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null,
 				new Type[] { typeof(CMD_Net_Mes) }, null);
 			if (method != null)
