@@ -385,6 +385,7 @@ public enum ENUM_UseTitleFail
 public enum ENUM_VANDORID
 {
     E_INTRACOMPATY = 0,
+    Common = E_INTRACOMPATY,
     E_DOUWAN = 502011,
     E_V5_1 = 503011,
     E_V5_2 = 503021,
@@ -514,6 +515,7 @@ public enum E_AccountPasswordError
     ePasswordToLong,//密码太长
     ePasswordFail,//密码非法字符
     ePasswordDiffrent,//两次密码不一样
+    NoError = eNoError, AccountTooLong = eAccountToLong, PasswordTooLong1 = ePasswordToLong, PasswordTooLong2 = ePasswordDiffrent,//登录面板用的名字
 }
 
 public enum E_BaseMoveState

@@ -56,13 +56,15 @@ public static class Host
         Console.WriteLine("host: scene " + name);
         foreach (var root in roots)
         {
-            GameObject go = new GameObject(root.Key);
+            // 场景不在工程里: 根物体是占位物体, 缺的子物体和引用由引擎替身补上
+            var types = new List<Type>();
             foreach (string script in root.Value)
             {
                 Type type = typeof(GameLauncher).Assembly.GetType(script);
                 if (type == null) Console.WriteLine("host: no script " + script);
-                else go.AddComponent(type);
+                else types.Add(type);
             }
+            EngineLoop.CreatePlaceholder(root.Key, types.ToArray());
         }
         return true;
     }
@@ -72,6 +74,7 @@ public static class Host
         for (int i = 0; i < n && !EngineLoop.QuitRequested; i++)
         {
             EngineLoop.Step();
+            System.Threading.Thread.Sleep(10); // 让网络、下载线程跟上帧
         }
     }
 
@@ -112,11 +115,11 @@ public static class Host
     {
         if (!t.gameObject.activeSelf) return;
         string line = path;
-        UILabel label = t.GetComponent<UILabel>();
+        UILabel label = First(t.GetComponents<UILabel>());
         if (label != null && !string.IsNullOrEmpty(label.text)) line += " \"" + label.text + "\"";
-        UISprite sprite = t.GetComponent<UISprite>();
+        UISprite sprite = First(t.GetComponents<UISprite>());
         if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) line += " [" + sprite.spriteName + "]";
-        UISlider slider = t.GetComponent<UISlider>();
+        UISlider slider = First(t.GetComponents<UISlider>());
         if (slider != null) line += " (" + slider.sliderValue.ToString("0.00") + ")";
         sb.AppendLine(line);
         for (int i = 0; i < t.childCount; i++)
@@ -124,6 +127,12 @@ public static class Host
             Transform c = t.GetChild(i);
             Show(c, path + "/" + c.name, sb);
         }
+    }
+
+    // 只看已有的组件: 占位物体的GetComponent会补上缺的组件
+    static T First<T>(T[] found) where T : class
+    {
+        return found.Length > 0 ? found[0] : null;
     }
 
     public static void Main(string[] args)
@@ -134,12 +143,17 @@ public static class Host
         string line;
         while (!EngineLoop.QuitRequested && (line = Console.ReadLine()) != null)
         {
-            string[] words = line.Trim().Split(new[] { ' ' }, 3);
-            switch (words[0])
+            // 层的名字里有空格: click 之后整行是路径, input 的文字是最后一个词
+            line = line.Trim();
+            int space = line.IndexOf(' ');
+            string command = space < 0 ? line : line.Substring(0, space);
+            string arg = space < 0 ? string.Empty : line.Substring(space + 1);
+            int last = arg.LastIndexOf(' ');
+            switch (command)
             {
-                case "frames": Frames(words.Length > 1 ? int.Parse(words[1]) : 1); break;
-                case "click": Console.WriteLine(Click(words[1]) ? "clicked " + words[1] : "host: no " + words[1]); Frames(1); break;
-                case "input": Console.WriteLine(Input(words[1], words.Length > 2 ? words[2] : string.Empty) ? "typed" : "host: no input " + words[1]); break;
+                case "frames": Frames(arg.Length > 0 ? int.Parse(arg) : 1); break;
+                case "click": Console.WriteLine(Click(arg) ? "clicked " + arg : "host: no " + arg); Frames(1); break;
+                case "input": Console.WriteLine(last > 0 && Input(arg.Substring(0, last), arg.Substring(last + 1)) ? "typed" : "host: no input " + arg); break;
                 case "show": Console.Write(Show()); break;
                 case "quit": return;
                 case "": break;

@@ -8,4 +8,5 @@ public enum LordsProfession
 	FirePriest = 2,//火祭
 	Hunter = 3,//猎魔
 	Assassin = 4,//刺客
+	Warrior = Barbarians, Archer = Assassin,//创建领主面板用的名字
 }

@@ -45,6 +45,13 @@ public class NetWaiting : MonoBehaviour
 		}
 	}
 
+	//收到消息: 正在等的是这个主消息(或不限消息)时关闭
+	public static void Hide(uint mainID, uint subID)
+	{
+		if (WaitMainID == 0 || WaitMainID == mainID)
+			Hide();
+	}
+
 	void OnDestroy()
 	{
 		if (mInstance == this)

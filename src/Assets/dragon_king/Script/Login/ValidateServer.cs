@@ -73,6 +73,7 @@ public class ValidateServer : MonoBehaviour
         {
             m_bValidated = true;
             NetWaiting.Hide();
+            m_socket.Receive();
             CMD_V_EnterGame enter = new CMD_V_EnterGame();
             enter.dwUserID = PlayerInfo.m_validate.iUserID;
             enter.iSid = m_iSid;

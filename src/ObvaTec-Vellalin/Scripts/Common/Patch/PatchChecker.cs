@@ -49,7 +49,7 @@ public class PatchChecker : MonoBehaviour
     /// </summary>
     public static bool underVersion = false;
 
-    public PatchUI patchUI;
+    PatchUI patchUI;
     private readonly Updater updater = new Updater();
     private Dictionary<string, string> dictDiff;
     private Dictionary<string, string> dictNew;
