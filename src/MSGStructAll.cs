@@ -65,6 +65,9 @@ enum EventStatus
     EventStatus_NoFinish,       //未完成
     EventStatus_Finish,             //已完成
     EventStatus_Get,                    //已领取
+    EventStatus_Accepted = EventStatus_NoFinish,   //龙岛：事件已接受
+    EventStatus_Over = EventStatus_Finish,         //龙岛：事件已完成，可领宝箱
+    EventStatus_Rewarded = EventStatus_Get,        //龙岛：宝箱已领取
 };
 public delegate void FastMoveEnd();
 public enum FightResult

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+enum DragIslandSlotState
+{
+    DragIslandSlot_None = 0,    //空地图点
+}
