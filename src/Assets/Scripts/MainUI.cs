@@ -1,0 +1,62 @@
+using UnityEngine;
+
+/// <summary>
+/// 城镇主界面：功能按钮按领主等级开启（功能开启表 G_FunctionOpen）
+/// </summary>
+public class MainUI : MonoBehaviour
+{
+    /// <summary>
+    /// 功能，值为功能开启表的开启类型
+    /// </summary>
+    public enum FUNC
+    {
+        Design = 1,     //铁匠铺：图纸、材料
+        SignIn = 4,     //每日签到
+        ElmPower = 5,   //元素之力
+    }
+
+    const int FUNC_TYPE_CLAN = 10;  //战队
+
+    public static MainUI Singleton;
+
+    public UIButton btnClan;
+
+    void Awake()
+    {
+        Singleton = this;
+    }
+
+    void Start()
+    {
+        UpdateLayout(null);
+    }
+
+    void OnDestroy()
+    {
+        if (Singleton == this)
+            Singleton = null;
+    }
+
+    static bool IsOpen(int iType)
+    {
+        G_FunctionOpen fo = new G_FunctionOpen();
+        if (ScriptInfo.GetFunctionOpenByType(iType, ref fo) == 0)
+            return true;
+        return TownMain.GetMasterInfo().iGrade >= fo.iOpenGrade;
+    }
+
+    public static bool GetFunc(FUNC func)
+    {
+        return IsOpen((int)func);
+    }
+
+    /// <summary>
+    /// 数据变化后刷新主界面的按钮
+    /// </summary>
+    public static void UpdateLayout(object param)
+    {
+        if (Singleton == null)
+            return;
+        Singleton.btnClan.gameObject.SetActive(IsOpen(FUNC_TYPE_CLAN));
+    }
+}
