@@ -46,22 +46,22 @@ public class PropItemEx : PropItem {
 			else
 			{
 				AssetBundleLoader.LoadAtlas("DynamicPrefabs/Icon/ICOItem", m_propIconSprite, delegate(UIAtlas atlas, UISprite sp) {
-					m_propIconSprite.spriteName = System.Text.Encoding.UTF8.GetString( ibase.szIcon ).RealTrim();
+					m_propIconSprite.spriteName = Converter.RealTrim(System.Text.Encoding.UTF8.GetString( ibase.szIcon ));
 					SetSpSize( iX, iY );
 				});
 			}
 
 			if( strIndex == string.Empty )
 			{
-				SetLabelNum( gvalue.iCount.FormatValue() );
+				SetLabelNum( GlobalMethod.FormatValue(gvalue.iCount) );
 			}
 			else if(bName)
 			{
-				SetLabelNum( System.Text.Encoding.UTF8.GetString( ibase.szName ).RealTrim()+ strIndex + gvalue.iCount.FormatValue());
+				SetLabelNum( Converter.RealTrim(System.Text.Encoding.UTF8.GetString( ibase.szName ))+ strIndex + GlobalMethod.FormatValue(gvalue.iCount));
 			}
 			else
 			{
-				SetLabelNum( strIndex + Mathf.Abs(gvalue.iCount).FormatValue());
+				SetLabelNum( strIndex + GlobalMethod.FormatValue(Mathf.Abs(gvalue.iCount)));
 			}
 			break;
 		case ENUM_NOMAL_VALUE_TYPE.VALUE_TYPE_RES:

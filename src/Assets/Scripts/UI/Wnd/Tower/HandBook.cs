@@ -10,7 +10,7 @@ public class CData<T> where T: struct
     }
 }
 
-public class Obj<T> : MonoBehaviour where T : struct
+public class Obj<T> : Unit where T : struct
 {
     protected const float tweenDuration = 0.1f;
     protected const float tweenScale = 1.2f;
