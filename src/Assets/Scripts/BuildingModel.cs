@@ -273,7 +273,7 @@ public class BuildingModel : MonoBehaviour
 		foreach(ResourceSpotData data in mySpots)
 		{
 			ENUM_RES_SPOT_STATUS eType = data.GetStatus();
-			if(eType == ENUM_RES_SPOT_STATUS.SPOT_NONE)
+			if(eType == ENUM_RES_SPOT_STATUS.SPOT_IDLE)
 			{
 				emptySpot = data;
 			}

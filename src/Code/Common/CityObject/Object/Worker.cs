@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using ProtoBuf;
-using Network;
 using System.Reflection;
 using UnityEngine;
 

@@ -49,6 +49,11 @@ public class HeadState : MonoBehaviour
         }
     }
 
+    public void SetHeadState(string strName)
+    {
+        SetHeadState(strName, !string.IsNullOrEmpty(strName), null, null);
+    }
+
     public void SetHeadState(string strName,bool bActive,GameObject recive,string strFunName)
     {
         if (bActive)
