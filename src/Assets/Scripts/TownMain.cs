@@ -12,6 +12,75 @@ public class TownMain : MonoBehaviour
     /// </summary>
     public static float DomesticRat = 1f;
 
+    public const string GAME_ROOT = "PanelGame";
+
+    void Awake()
+    {
+        BuildTown();
+    }
+
+    /// <summary>
+    /// 城镇场景: PanelGame/City(CityMap, WorkerMain, ScenceMoveScript) 下
+    /// BuildingList(各建筑, 名为 建筑ID+图片名), PanelUI Building(建筑的头顶、进度条、等级), CityEvent(工人、奖励).
+    /// 自己的建筑数据(BuildingManager)第一次进城时建立, 之后跨场景保留.
+    /// </summary>
+    void BuildTown()
+    {
+        if (BuildingManager.buildingDataList.Count == 0)
+        {
+            GameObject manager = new GameObject("BuildingManager");
+            DontDestroyOnLoad(manager);
+            manager.AddComponent<BuildingManager>();
+            BuildingManager.InitAllBuilding();
+        }
+
+        Transform root = new GameObject(GAME_ROOT).transform;
+        GameObject city = NGUITools.AddChild(root.gameObject);
+        city.name = "City";
+        city.AddComponent<CityMap>();
+        city.AddComponent<ScenceMoveScript>();
+        GameObject buildingList = NGUITools.AddChild(city);
+        buildingList.name = "BuildingList";
+        GameObject panelUI = NGUITools.AddChild(city);
+        panelUI.name = "PanelUI Building";
+        GameObject cityEvent = NGUITools.AddChild(city);
+        cityEvent.name = "CityEvent";
+
+        foreach (BuildingDataInfo data in BuildingManager.m_UserBuildingDataList.Values)
+        {
+            string skin = BuildingDefine.GetTypeDefine(data.iBuildingType).strSkinName;
+            string name = data.iBuildingID + char.ToUpper(skin[0]) + skin.Substring(1);
+
+            GameObject building = NGUITools.AddChild(buildingList);
+            building.name = name;
+            building.transform.localPosition = CityMap.GetPositon(data.iBuildingID);
+            GameObject colliders = NGUITools.AddChild(building);
+            colliders.name = "Colliders";
+            colliders.AddComponent<BoxCollider>();
+            GlobalMethod.RegistObjectMessage(colliders, building, "OnClick", UIButtonMessage.Trigger.OnClick, true);
+            GameObject skinObj = NGUITools.AddChild(building);
+            skinObj.name = "Skin";
+            NGUITools.AddWidget<UISprite>(skinObj).name = "Sprite";
+
+            GameObject panel = NGUITools.AddChild(panelUI);
+            panel.name = name;
+            foreach (string child in new string[] { "Centor", "Head", "Time" })
+            {
+                NGUITools.AddChild(panel).name = child;
+            }
+            GameObject lv = NGUITools.AddChild(panel);
+            lv.name = "LV";
+            GameObject nameLv = NGUITools.AddChild(lv);
+            nameLv.name = "NameLv";
+            NGUITools.AddWidget<UILabel>(nameLv).name = "lbGrade";
+
+            BuildingModel model = building.AddComponent<BuildingModel>();
+            model.m_iBuildingID = (E_BuildingID)data.iBuildingID;
+        }
+
+        city.AddComponent<WorkerMain>();
+    }
+
     public static CMD_G_MasterData MasterInfo
     {
         get { return m_masterInfo; }

@@ -71,7 +71,7 @@ public class NPCRole : MonoBehaviour {
         NPCRole select = null;
         foreach (NPCRole npc in m_roleList)
         {
-            if (eType == ENUM_RoleType.er_None || npc.m_eRoleType == eType)
+            if (eType == ENUM_RoleType.eAnyOne || npc.m_eRoleType == eType)
             {
                 select = npc;
                 break;

@@ -93,6 +93,27 @@ public class AudioMain : MonoBehaviour
 		src.Play();
 	}
 
+	/// 播放场景里带的音效
+	public static void PlaySoundAudio(AudioClip clip, float fVolume)
+	{
+		LastSound = clip != null ? clip.name : string.Empty;
+		if (!bSoundOn || clip == null)
+			return;
+		AudioSource src = null;
+		foreach (AudioSource s in Instance.GetComponents<AudioSource>())
+		{
+			if (s != Instance.mMusic && !s.isPlaying)
+			{
+				src = s;
+				break;
+			}
+		}
+		if (src == null)
+			src = Instance.gameObject.AddComponent<AudioSource>();
+		src.clip = clip;
+		src.Play();
+	}
+
 	static AudioClip LoadClip(string name)
 	{
 		AudioClip clip = Resources.Load(AUDIO_PATH + name, typeof(AudioClip)) as AudioClip;

@@ -25,7 +25,7 @@ public class OtherTownUI : MonoBehaviour
             m_btPlunder.SetActive(false);
         }
 
-        CMD_G_EnterTown_Others_Suc other_Suc = ((CMD_G_EnterTown_Others_Suc)PlayerData.GlobalData[(int)EntityData.EnterTownOthers]);
+        CMD_G_EnterTown_Others_Suc other_Suc = ((CMD_G_EnterTown_Others_Suc)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.EnterOtherSuc]);
 
         m_spRoleIcon.spriteName = null;
         AssetBundleLoader.LoadAtlas("DynamicPrefabs/BattleUnitAvatar/tx_" + other_Suc.iOccupation, m_spRoleIcon, (UIAtlas atlas, UISprite sp) => { sp.MakePixelPerfect(); });
