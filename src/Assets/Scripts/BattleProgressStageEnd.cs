@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BattleProgressStageEnd : BattleProgressBase
+{
+	public void Init()
+	{
+		m_bProgressEnd = true;
+	}
+}
