@@ -53,6 +53,16 @@ public class BattleMain : GameMsgHandler
         RewardData  = 4096,
     }
 
+    /// <summary>
+    /// 战斗数据的各部分（m_BattleDataInitState 的位），合起来为 BattleDataInitState.BattleData
+    /// </summary>
+    public static class DataInitState
+    {
+        public const int OpponentsLeft  = 0x001;
+        public const int OpponentsRight = 0x010;
+        public const int FightData      = 0x100;
+    }
+
     public delegate void DelegateFinish();
 
     private float m_fTimer = 0.0f;
