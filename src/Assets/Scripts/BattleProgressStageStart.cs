@@ -15,6 +15,10 @@ public class BattleProgressStageStart : BattleProgressBase
 	{
 		m_bProgressEnd = false;
 		m_fTimer = 0f;
+
+		// 这一场战斗的最后一帧之后是下一场
+		if( BattleMultiplayer.m_iLengths != null && BattleMain.m_iCurrentBattleIndex < BattleMultiplayer.m_iLengths.Length )
+			BattleMain.m_iNextBattleFrameSum += BattleMultiplayer.m_iLengths[ BattleMain.m_iCurrentBattleIndex ];
 	}
 
 	public void Progress()

@@ -3,6 +3,7 @@ using UnityEngine;
 /// <summary>
 /// 战斗数据的接收者（城镇场景中）：副本、剧情挑战、PVP、回放、观战、组队副本、元素塔的战斗消息
 /// 依次带来双方单位、战斗过程与奖励，收齐（BattleMain.IsBattleDataFull）后进入战斗场景。
+/// 一场战斗的数据从领主数据（组队副本、元素塔为整场数据）开始重新收集。
 /// </summary>
 public class DuplicateMessage : GameMsgHandler
 {
@@ -48,7 +49,7 @@ public class DuplicateMessage : GameMsgHandler
         {
             case CMD_GAME.SUB_G_FIGHTING_MASTER:
                 BattleMain.SetMasterData(netData);
-                BattleMain.m_BattleDataInitState |= BattleMain.DataInitState.OpponentsLeft;
+                BattleMain.m_BattleDataInitState = BattleMain.DataInitState.OpponentsLeft;
                 break;
             case CMD_GAME.SUB_G_MOSTER_INFO:
                 BattleMain.SetMonsterData(netData);
@@ -83,23 +84,26 @@ public class DuplicateMessage : GameMsgHandler
             case CMD_GAME.SUB_G_TEAMDUPLICATE_FIGHTING:
                 BtBackToTown.m_bReplay = false;
                 BattleMultiplayer.SetTeamPVE(netData);
-                BattleMain.m_BattleDataInitState |= AllBattleData;
+                BattleMain.m_BattleDataInitState = AllBattleData;
                 break;
             case CMD_GAME.SUB_G_TEAMDUPLICATE_REWARD:
                 BattleMultiplayer.SetTeamReward(netData);
                 break;
             case CMD_GAME.SUB_G_TOWER_CP_PASS_PVE:
                 BtBackToTown.m_bReplay = false;
+                BattleMain.m_BattleDataInitState = 0;
                 BattleMultiplayer.SetTowerPVE(netData);
                 BattleMain.m_BattleDataInitState |= BattleMain.DataInitState.FightData;
                 break;
             case CMD_GAME.SUB_G_TOWER_CP_PASS_PVP:
                 BtBackToTown.m_bReplay = false;
+                BattleMain.m_BattleDataInitState = 0;
                 BattleMultiplayer.SetTowerPVP(netData);
                 BattleMain.m_BattleDataInitState |= BattleMain.DataInitState.FightData;
                 break;
             case CMD_GAME.SUB_G_TOWER_CP_PASS_PVP_LOOK:
                 BtBackToTown.m_bReplay = true;
+                BattleMain.m_BattleDataInitState = 0;
                 BattleMultiplayer.SetTowerPVP(netData);
                 BattleMain.m_BattleDataInitState |= BattleMain.DataInitState.FightData | (int)BattleMain.BattleDataInitState.RewardData;
                 break;

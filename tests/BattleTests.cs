@@ -1,0 +1,338 @@
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.InteropServices;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// 战斗：城镇里的 DuplicateMessage 收到服务器发来的双方单位、战斗过程与奖励，收齐后进入战斗场景；
+// 战斗按帧一步步播放（开始、施法者、技能、目标、结束），最后弹出结果窗口，返回按钮回到城镇。
+[Collection("Game")]
+public class BattleTests
+{
+    const int Pos = 2;                                          // 领主与怪物的站位
+    const int RightPos = Pos + (int)CMD_UPG_Hero.ENUM_Hero_Position.Position_maxcount;
+
+    static string Root
+    {
+        get
+        {
+            string dir = System.AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "Game.sln")))
+                dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+    }
+
+    // 战斗场景与城镇场景（宿主程序按 scenes.txt 搭的场景；对象为缺少的场景资源的占位物体）
+    static bool BuildScene(string name)
+    {
+        switch (name)
+        {
+            case "Town":
+                new GameObject("TownMain").AddComponent<DuplicateMessage>();
+                return true;
+            case "Battle":
+                EngineLoop.CreatePlaceholder("Battle", typeof(BattleMain));
+                for (int i = 1; i <= 10; i++)
+                    EngineLoop.CreatePlaceholder("BattleUnit" + i, typeof(BattleUnit));
+                GameObject anchor = EngineLoop.CreatePlaceholder("AnchorCenter");
+                anchor.transform.FindChild("PanelUI");
+                return true;
+        }
+        return false;
+    }
+
+    class Server : System.IDisposable
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        CCSocket socket;
+
+        public Server()
+        {
+            listener.Start();
+            HandleGameNetMessage.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            socket = new CCSocket(listener.AcceptSocket());
+            socket.Receive();
+        }
+
+        public void Send(CMD_GAME sub, byte[] data)
+        {
+            socket.Send((uint)CMD_GAME.MAIN_G_FIGHTING_EVENT, (uint)sub, data, (uint)data.Length, false);
+            Frames(10);
+        }
+
+        public void Dispose()
+        {
+            socket.Close();
+            HandleGameNetMessage.Close();
+            listener.Stop();
+        }
+    }
+
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            EngineLoop.Step();
+            Thread.Sleep(2);
+        }
+    }
+
+    static void StepUntil(System.Func<bool> done, int max = 2000)
+    {
+        for (int i = 0; i < max && !done(); i++)
+            EngineLoop.Step();
+    }
+
+    static Server StartInTown()
+    {
+        EngineLoop.Reset();
+        EngineLoop.ResourceFolders.Clear();
+        EngineLoop.ResourceFolders.Add(Path.Combine(Root, "src", "Resources"));
+        EngineLoop.PrefabListFile = Path.Combine(Root, "src", "Resources", "prefabs.txt");
+        EngineLoop.SceneBuilder = BuildScene;
+        TownMain.SetMasterInfo(new CMD_G_MasterData { iGold = 1000 }, false);
+        Application.LoadLevel("Town");
+        EngineLoop.Step();
+        return new Server();
+    }
+
+    static CMD_G_MasterInfo Master(string name, int hp)
+    {
+        CMD_G_MasterInfo mi = new CMD_G_MasterInfo();
+        mi.iHpMax = new int[5];
+        mi.iMpMax = new int[5];
+        mi.iSkillID = new int[3];
+        mi.iArmyID = new int[5];
+        mi.iSkillEquip = new EnuipSkillInfo[5];
+        for (int i = 0; i < 5; i++)
+            mi.iSkillEquip[i] = new EnuipSkillInfo(true);
+        mi.iPosition = Pos;
+        mi.iOccupation = 1;
+        mi.iGrade = 10;
+        mi.cNickName = name;
+        mi.iHpMax[Pos] = hp;
+        mi.iMpMax[Pos] = 50;
+        return mi;
+    }
+
+    static CMD_G_MonsterInfo Monster(int hp)
+    {
+        CMD_G_MonsterInfo mi = new CMD_G_MonsterInfo();
+        mi.iMonsterID = new int[5];
+        mi.iMaxHP = new int[5];
+        mi.iMaxMP = new int[5];
+        mi.iSkillEquip = new EnuipSkillInfo[5];
+        for (int i = 0; i < 5; i++)
+            mi.iSkillEquip[i] = new EnuipSkillInfo(true);
+        mi.iMonsterID[Pos] = 1;
+        mi.iMaxHP[Pos] = hp;
+        return mi;
+    }
+
+    // 一帧：攻击者用技能 101 打一个目标
+    static CMD_G_FightingSave Frame(int round, int attacker, int target, CMD_BATTLE.TargetType type, int hp)
+    {
+        CMD_G_FightingSave save = new CMD_G_FightingSave();
+        save.cbStatus = new int[CMD_BATTLE.GAME_PLAYER * CMD_BATTLE.STATUSEX];
+        save.iSkillStatusHP = new int[CMD_BATTLE.STATUSEX];
+        save.iSkillStatusMP = new int[CMD_BATTLE.STATUSEX];
+        save.iReduceHP = new int[CMD_BATTLE.PET_POSTION];
+        save.iReduceMP = new int[CMD_BATTLE.PET_POSTION];
+        save.cbTarget = new byte[CMD_BATTLE.POST_COUNT];
+        save.cbRound = round;
+        save.cbAttackUser = (byte)attacker;
+        save.cbAction = 101;
+        save.cbTarget[target] = (byte)type;
+        save.iReduceHP[target] = hp;
+        return save;
+    }
+
+    static byte[] FightInfo(int winner, params CMD_G_FightingSave[] frames)
+    {
+        byte[] body = Converter.Structs2Bytes(frames);
+        CMD_G_FightingInfo head = new CMD_G_FightingInfo { iLen = body.Length, iWiner = winner, bCompression = 0 };
+        byte[] headBytes = Converter.Struct2Bytes(head);
+        byte[] data = new byte[headBytes.Length + body.Length];
+        headBytes.CopyTo(data, 0);
+        body.CopyTo(data, headBytes.Length);
+        return data;
+    }
+
+    static BattleUnit Unit(int pos)
+    {
+        return GameObject.Find("BattleUnit" + (pos + 1)).GetComponent<BattleUnit>();
+    }
+
+    static CMD_G_FightingSave[] WinningFight()
+    {
+        return new CMD_G_FightingSave[] {
+            Frame(1, Pos, RightPos, CMD_BATTLE.TargetType.Damage, 150),
+            Frame(1, RightPos, Pos, CMD_BATTLE.TargetType.Damage, 30),
+            Frame(2, Pos, RightPos, CMD_BATTLE.TargetType.Damage | CMD_BATTLE.TargetType.Dead, 150),
+        };
+    }
+
+    [Fact]
+    public void DuplicateBattleWaitsForItsDataPlaysTheRoundsAndEndsOnTheWinWindow()
+    {
+        using (Server server = StartInTown())
+        {
+            server.Send(CMD_GAME.SUB_G_FIGHTING_MASTER, Converter.Struct2Bytes(Master("Lord", 500)));
+            server.Send(CMD_GAME.SUB_G_MOSTER_INFO, Converter.Struct2Bytes(Monster(300)));
+            server.Send(CMD_GAME.SUB_G_FIGHTING_INFO_PVE, FightInfo((int)BattleUnit.WINER.WINER_LEFT, WinningFight()));
+            // 奖励还没到：留在城镇
+            Assert.Equal("Town", Application.loadedLevelName);
+
+            CMD_G_FightingReward reward = new CMD_G_FightingReward { iExperience = 20, iGold = 300, iGoods = new int[16], iGoodsCount = new int[16], iStarCount = 2 };
+            server.Send(CMD_GAME.SUB_G_FIGHTING_REWARD, Converter.Struct2Bytes(reward));
+            Assert.Equal("Battle", Application.loadedLevelName);
+            Assert.Equal(BattleMain.BattleType.Duplicate, BattleMain.m_BattleType);
+            Assert.Equal(1300, TownMain.GetMasterInfo().iGold);
+
+            // 一帧一帧地走过各个步骤
+            System.Collections.Generic.List<BattleMain.ActionState> states = new System.Collections.Generic.List<BattleMain.ActionState>();
+            StepUntil(() =>
+            {
+                if (states.Count == 0 || states[states.Count - 1] != BattleMain.GetActionState)
+                    states.Add(BattleMain.GetActionState);
+                return GameObject.Find("WndBattleResult") != null;
+            });
+            Assert.Equal(new[] {
+                BattleMain.ActionState.NULL, BattleMain.ActionState.BattleStart,
+                BattleMain.ActionState.Start, BattleMain.ActionState.Caster, BattleMain.ActionState.Skill, BattleMain.ActionState.Target, BattleMain.ActionState.End,
+                BattleMain.ActionState.Start, BattleMain.ActionState.Caster, BattleMain.ActionState.Skill, BattleMain.ActionState.Target, BattleMain.ActionState.End,
+                BattleMain.ActionState.Start, BattleMain.ActionState.Caster, BattleMain.ActionState.Skill, BattleMain.ActionState.Target, BattleMain.ActionState.End,
+                BattleMain.ActionState.BattleEnd }, states.ToArray());
+
+            Assert.Equal(470, Unit(Pos).Hp);
+            Assert.True(Unit(RightPos).IsDead);
+            Assert.Equal(0f, BattleUnit.m_fRightTotalHpRate);
+            Assert.Equal(470f / 500f, BattleUnit.m_fLeftTotalHpRate, 3);
+
+            WndBattleResultNew wnd = GameObject.Find("WndBattleResult").GetComponent<WndBattleResultNew>();
+            Assert.True(wnd.m_MobWin.gameObject.activeSelf);
+            Assert.False(wnd.m_MobLose.gameObject.activeSelf);
+            Assert.Equal("+300", wnd.m_MobWin.m_lbGold.text);
+            Assert.Equal("+20", wnd.m_MobWin.m_lbExp.text);
+
+            wnd.m_BtBackToTown.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            EngineLoop.Step();
+            Assert.Equal("Town", Application.loadedLevelName);
+        }
+    }
+
+    [Fact]
+    public void PvpBattleLostShowsThePvpLosePage()
+    {
+        using (Server server = StartInTown())
+        {
+            server.Send(CMD_GAME.SUB_G_FIGHTING_MASTER, Converter.Struct2Bytes(Master("Lord", 100)));
+            server.Send(CMD_GAME.SUB_G_FIGHTING_RIVAL, Converter.Struct2Bytes(Master("Rival", 500)));
+            server.Send(CMD_GAME.SUB_G_FIGHTING_INFO_PVP, FightInfo((int)BattleUnit.WINER.WINER_RIGHT,
+                Frame(1, RightPos, Pos, CMD_BATTLE.TargetType.Damage | CMD_BATTLE.TargetType.Dead, 100)));
+            CMD_G_PVPFightingReward reward = new CMD_G_PVPFightingReward { iGold = 5, iCurrentExp = 7, iRankExp = 1, iGoods = new int[4], iCount = new int[4] };
+            server.Send(CMD_GAME.SUB_G_PVP_FIGHTING_REWARD, Converter.Struct2Bytes(reward));
+            Assert.Equal("Battle", Application.loadedLevelName);
+
+            StepUntil(() => GameObject.Find("WndBattleResult") != null);
+            WndBattleResultNew wnd = GameObject.Find("WndBattleResult").GetComponent<WndBattleResultNew>();
+            Assert.True(wnd.m_PvpLose.gameObject.activeSelf);
+            Assert.Equal("+5", wnd.m_PvpLose.m_lbGold.text);
+            Assert.Equal("Rival", GameObject.Find("Battle").GetComponent<BattleMain>().m_lbEnemyName.text);
+            Assert.True(Unit(Pos).IsDead);
+        }
+    }
+
+    [Fact]
+    public void TeamBattlePlaysEachEnemyTeamInTurn()
+    {
+        using (Server server = StartInTown())
+        {
+            FightingTeamPVE team = new FightingTeamPVE();
+            team.iLen = new int[] { 1, 1, 0, 0, 0 };
+            team.iWiner = new int[] { (int)BattleUnit.WINER.WINER_LEFT, (int)BattleUnit.WINER.WINER_LEFT, 0, 0, 0 };
+            team.MasterInfo = new[] { Master("A", 500), Master("B", 500), Master("C", 500) };
+            team.MonsterInfo = new[] { Monster(100), Monster(200), Monster(300) };
+            team.MonsterInfo[1].iMonsterID[Pos] = 2;
+            byte[] body = Converter.Struct2Bytes(team);
+            byte[] frames = Converter.Structs2Bytes(new[] {
+                Frame(1, Pos, RightPos, CMD_BATTLE.TargetType.Damage | CMD_BATTLE.TargetType.Dead, 100),
+                Frame(1, Pos, RightPos, CMD_BATTLE.TargetType.Damage | CMD_BATTLE.TargetType.Dead, 200) });
+            byte[] data = new byte[4 + body.Length + frames.Length];     // CMD_TeamFighting: 不压缩
+            body.CopyTo(data, 4);
+            frames.CopyTo(data, 4 + body.Length);
+            server.Send(CMD_GAME.SUB_G_TEAMDUPLICATE_FIGHTING, data);
+            Assert.Equal("Town", Application.loadedLevelName);
+            server.Send(CMD_GAME.SUB_G_TEAMDUPLICATE_REWARD, Converter.Struct2Bytes(new CMD_G_FightingReward { iGold = 9, iGoods = new int[16], iGoodsCount = new int[16] }));
+            Assert.Equal("Battle", Application.loadedLevelName);
+            Assert.True(BattleMain.m_bMultiplayerBattle);
+
+            // 第一队被打败后第二队上阵
+            BattleMain main = GameObject.Find("Battle").GetComponent<BattleMain>();
+            StepUntil(() => BattleMain.m_iCurrentBattleIndex == 1);
+            Assert.Equal(BattleMain.ActionState.BattleStart, BattleMain.GetActionState);
+            Assert.Equal("巨龙", main.m_lbEnemyName.text);
+            Assert.Equal(200, Unit(RightPos).Hp);
+
+            StepUntil(() => GameObject.Find("WndBattleResult") != null);
+            Assert.True(Unit(RightPos).IsDead);
+            Assert.Equal("+9", GameObject.Find("WndBattleResult").GetComponent<WndBattleResultNew>().m_MobWin.m_lbGold.text);
+        }
+    }
+
+    [Fact]
+    public void OpeningSceneBattlePlaysItsScript()
+    {
+        using (Server server = StartInTown())
+        {
+            // 开场剧情结束时（OpeningStory）进入剧情战斗
+            BattleMain.m_BattleType = BattleMain.BattleType.Scene;
+            BattleMain.m_bMultiplayerBattle = false;
+            Loading.LoadLevel("Battle");
+            Frames(2);
+            Assert.Equal(3, BattleMultiplayer.m_FightData.Length);
+            Assert.Equal(300, Unit(RightPos).Hp);
+
+            StepUntil(() => BattleMain.GetActionState == BattleMain.ActionState.BattleEnd);
+            Assert.Equal(470, Unit(Pos).Hp);
+            Assert.True(Unit(RightPos).IsDead);
+            Assert.Equal("哥布林", GameObject.Find("Battle").GetComponent<BattleMain>().m_lbEnemyName.text);
+        }
+    }
+
+    [Fact]
+    public void FightingErrorDropsTheDataReceivedSoFar()
+    {
+        using (Server server = StartInTown())
+        {
+            server.Send(CMD_GAME.SUB_G_FIGHTING_MASTER, Converter.Struct2Bytes(Master("Lord", 500)));
+            server.Send(CMD_GAME.SUB_G_MOSTER_INFO, Converter.Struct2Bytes(Monster(300)));
+            server.Send(CMD_GAME.SUB_G_FIGHTING_ERROR, new byte[0]);
+            server.Send(CMD_GAME.SUB_G_FIGHTING_INFO_PVE, FightInfo((int)BattleUnit.WINER.WINER_LEFT, WinningFight()));
+            server.Send(CMD_GAME.SUB_G_FIGHTING_REWARD, Converter.Struct2Bytes(new CMD_G_FightingReward()));
+            // 双方单位在错误前到的，已被丢掉：数据不全，不进战斗
+            Assert.Equal("Town", Application.loadedLevelName);
+            Assert.False(BattleMain.IsBattleDataFull());
+        }
+    }
+
+    [Fact]
+    public void LoadingCounterFinishesOnlyWhenEveryRegisteredItemIsDone()
+    {
+        InitState state = new InitState();
+        Assert.True(state.IsInitFinish());
+        state.AddInit(BattleInitState.LeftData, "moster", 1);
+        state.AddInit(BattleInitState.LeftData, "moster", 1);
+        state.AddInit(BattleInitState.BG, "BG", 1);
+        state.SetFinishNum(BattleInitState.LeftData, "moster", 1);
+        state.SetFinishNum(BattleInitState.BG, "BG", 1);
+        Assert.False(state.IsInitFinish());
+        state.SetFinishNum(BattleInitState.RightData, "moster", 1);   // 没登记过的不算
+        Assert.False(state.IsInitFinish());
+        state.SetFinishNum(BattleInitState.LeftData, "moster", 1);
+        Assert.True(state.IsInitFinish());
+    }
+}
