@@ -25,20 +25,18 @@ public class BattleTests
         }
     }
 
-    // 战斗场景与城镇场景（宿主程序按 scenes.txt 搭的场景；对象为缺少的场景资源的占位物体）
+    // 战斗场景与城镇场景，同宿主程序按 example/Host/scenes.txt 搭的（根物体为缺少的场景资源的占位物体）
     static bool BuildScene(string name)
     {
         switch (name)
         {
             case "Town":
-                new GameObject("TownMain").AddComponent<DuplicateMessage>();
+                EngineLoop.CreatePlaceholder("TownMain", typeof(DuplicateMessage));
                 return true;
             case "Battle":
                 EngineLoop.CreatePlaceholder("Battle", typeof(BattleMain));
                 for (int i = 1; i <= 10; i++)
                     EngineLoop.CreatePlaceholder("BattleUnit" + i, typeof(BattleUnit));
-                GameObject anchor = EngineLoop.CreatePlaceholder("AnchorCenter");
-                anchor.transform.FindChild("PanelUI");
                 return true;
         }
         return false;
