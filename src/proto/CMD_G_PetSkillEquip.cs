@@ -18,6 +18,7 @@ public struct CMD_G_PetSkillEquipFail
 	public int iPetChangeID;	//! 还没到宠物ID
 	public int iSkillID;		//! 技能ID
 	public int iSkillBar;		//! 技能栏索引
+	public int iFailInfo;		//! 失败原因 ENUM_PET_SKILL
 }
 
 //! 成功

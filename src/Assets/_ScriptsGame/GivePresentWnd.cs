@@ -25,7 +25,7 @@ public class GivePresentWnd : MasterWnd {
 		mGivePreentItemList.Clear();
 		gSelectPreentItemList.Clear();
 		int index = 0;
-		C_SeekData seekData = (C_SeekData)PlayerData.GlobalData[ (int)HALL_PLAYER_DATA.SEEK_DATA ];
+		C_SeekData seekData = (C_SeekData)PlayerData.GlobalData[ (int)PlayerData.GlobalDataType.SeekData ];
 		G_CostRewardGroup[] tempCost = seekData.aGivePresent;
 		for(int i = 0; i < tempCost.Length; i++)
 		{

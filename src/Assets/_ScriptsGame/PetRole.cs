@@ -21,7 +21,7 @@ public class PetRole : MonoBehaviour {
 	{
 		if(BuildingManager.GetTownType() == BuildingManager.TownType.Own)
 		{
-			C_SeekData data = (C_SeekData)PlayerData.GlobalData[ (int)HALL_PLAYER_DATA.SEEK_DATA ];
+			C_SeekData data = (C_SeekData)PlayerData.GlobalData[ (int)PlayerData.GlobalDataType.SeekData ];
 			foreach(int iPetId in data.aPetId)
 			{
 				BornSinglePet(iPetId);
@@ -29,7 +29,7 @@ public class PetRole : MonoBehaviour {
 		}
 		else
 		{
-			CMD_G_EnterTown_Others_Suc data = (CMD_G_EnterTown_Others_Suc)PlayerData.GlobalData[ (int)HALL_PLAYER_DATA.HALL_SEEK_OTHER_DATA ];
+			CMD_G_EnterTown_Others_Suc data = (CMD_G_EnterTown_Others_Suc)PlayerData.GlobalData[ (int)PlayerData.GlobalDataType.EnterOtherSuc ];
 			foreach(int iPetId in data.aPetId)
 			{
 				BornSinglePet(iPetId);

@@ -41,7 +41,7 @@ public class PetRoleSlot : MonoBehaviour {
 		{
 			mObjCurPet = this.gameObject;
 
-			CMD_G_EnterTown_Others_Suc otherData = (CMD_G_EnterTown_Others_Suc)PlayerData.GlobalData[ (int)HALL_PLAYER_DATA.HALL_SEEK_OTHER_DATA ];
+			CMD_G_EnterTown_Others_Suc otherData = (CMD_G_EnterTown_Others_Suc)PlayerData.GlobalData[ (int)PlayerData.GlobalDataType.EnterOtherSuc ];
 			CMD_G_SeekKidnapApply kidnapApply = new CMD_G_SeekKidnapApply();
 			kidnapApply.dwUserID = TownMain.GetMasterInfo().dwUserID;
 			kidnapApply.dwDstUserID = otherData.dwUserID;

@@ -21,7 +21,7 @@ public class PresentWnd : MasterWnd {
 
 	protected override IEnumerator InitDisplay ()
 	{
-		C_SeekData seekData = (C_SeekData)PlayerData.GlobalData[ (int)HALL_PLAYER_DATA.SEEK_DATA ];
+		C_SeekData seekData = (C_SeekData)PlayerData.GlobalData[ (int)PlayerData.GlobalDataType.SeekData ];
 
 		for(int i = 0; i < 10; i++)
 		{

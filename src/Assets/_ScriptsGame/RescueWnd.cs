@@ -21,7 +21,7 @@ public class RescueWnd : MasterWnd {
 	protected override IEnumerator InitDisplay ()
 	{
 		G_ValueRange outRange = new G_ValueRange();
-		ScriptInfo.GetValueRange( (int)CONTANTS.RESCUE_NEED_COIN, ref outRange);
+		ScriptInfo.GetValueRange( (int)E_VALIDCONST.e_rescue_coin, ref outRange);
 		mLbDesc.text = string.Format("战斗：战斗胜利才能营救成功\n赎金：支付{0}金币可营救成功", Mathf.Abs(outRange.fMaxVal));
 
 		yield return 1;

@@ -45,7 +45,7 @@ public class Visit : MasterWnd
 	}
 	void Update()
 	{
-		CMD_G_CooldownData cooldownData = PlayerData.MyData.GetData<CMD_G_CooldownData>(DataItemName.DATA_COOLDOWN, (long)CMD_T_COOLDOWN.COOLDOWNT_SEEKREFRESH);
+		CMD_G_CooldownData cooldownData = PlayerData.MyData.GetData<CMD_G_CooldownData>(PlayerData.SDIC.CD, (long)ENUM_CD_ID.CD_SEEK_REFRESH);
 
 		long cooldownTime = cooldownData.leftTime - GlobalMethod.CalcTotalSeconds(System.DateTime.Now);
 
@@ -63,7 +63,7 @@ public class Visit : MasterWnd
 	
 	protected override IEnumerator InitDisplay()
 	{
-		C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[DataItemName.DATA_SEEKDATA];
+		C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData];
 		bool bNeedInit = true;
 		for (int iIndex = 0; iIndex < (int)VisitCount.VISIT_MAX; iIndex++)
 		{
@@ -99,7 +99,7 @@ public class Visit : MasterWnd
         if (!mIsRefresh)
         {
             G_ValueRange gValueRange = new G_ValueRange();
-            ScriptInfo.GetValueRange(LimitType.ChangeSeekInfoCount, ref gValueRange);
+            ScriptInfo.GetValueRange((int)E_VALIDCONST.e_seek_refresh_diamond, ref gValueRange);
             MessageBox.Show(MessageBox.MB.CONFIRM, UILabelEx.Format("刷新探访信息需要消耗{0}钻石，是否刷新？", gValueRange.fMaxVal), gameObject, "ClickRefresh", (int)RefreshType.RefreshType_Pay);
         }
         else
@@ -128,7 +128,7 @@ public class Visit : MasterWnd
 	/// </summary>
 	public void UpdateDisplay()
 	{
-		C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[DataItemName.DATA_SEEKDATA];
+		C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData];
 		//刷新友好探访；(释义：善意，Kind，Good 均可认为是善意的忍者。
 		for (int i = 0; i < (int)VisitCount.VISIT_MAX; i++)
 		{
@@ -183,9 +183,9 @@ public class Visit : MasterWnd
 			}
 		}
 		G_ValueRange bTimes1 = new G_ValueRange();
-		ScriptInfo.GetValueRange(LimitType.FriendlyFreightWarSeekCount, ref bTimes1);
+		ScriptInfo.GetValueRange((int)E_VALIDCONST.e_goodwill_count, ref bTimes1);
 		G_ValueRange bTimes2 = new G_ValueRange();
-		ScriptInfo.GetValueRange(LimitType.HostileFreightWarSeekCount, ref bTimes2);
+		ScriptInfo.GetValueRange((int)E_VALIDCONST.e_malice_count, ref bTimes2);
 		mLbKindLeftTimes.text = string.Format("剩余{0}次", bTimes1.fMaxVal - SeekData.iGoodWillTimes);
 		mLbSPiteLeftTimes.text = string.Format("剩余{0}次", bTimes2.fMaxVal + SeekData.iAddSpiteTimes - SeekData.iSpiteTimes);
 	}

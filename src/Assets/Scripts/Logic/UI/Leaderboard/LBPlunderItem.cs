@@ -74,7 +74,7 @@ public class LBPlunderItem : MonoBehaviour
                 itemslot.Init((int)ENUM_RANKING_LIST_TYPE.PLUNDER, m_iUserId);
                 slot.transform.localPosition = new Vector3(296, -1, -5);
                 slot.transform.localScale = new Vector3(0.65f, 0.6f, 1.0f);
-                CMD_G_RankingListStatus value = (CMD_G_RankingListStatus)PlayerData.MyData[(int)Property.RANKING_LIST, 6];
+                CMD_G_RankingListStatus value = (CMD_G_RankingListStatus)PlayerData.MyData[(int)MASTER_DATA.RANKING_LIST, 6];
                 if (m_iUserId == TownMain.GetMasterInfo().dwUserID && value.iType == ENUM_RANKING_LIST_TYPE.PLUNDER && value.iRewardStaus == 1 && itemslot != null) {
                     Item item = itemslot.gameObject.GetComponentInChildren<Item>();
                     Transform IsClicked = item.gameObject.transform.FindChild("Icon");

@@ -9,4 +9,10 @@ public struct CMD_G_VisitorTotalInfo
     public int iDayNum;
     ///本周来访次数
     public int iWeekNum;
+    ///今日来访的统计(每条一句话)
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
+    public TotalInfo[] tDayTotal;
+    ///本周来访的统计
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4)]
+    public TotalInfo[] wDayTotal;
 }

@@ -111,7 +111,7 @@ public class WndPetEqupment : MasterWnd
                 m_EquipmentSlot.AddObj(itemData);
         }
 
-        var items = PetData.GetItemByType((int)ItemKind_Pet.FunItem);
+        var items = PetData.GetItemByType(ScriptInfo.ITEM_TYPE_EQUIPMENT_PET);
 
         GlobalMethod.SetColliderEnable(m_btChange, items.ContainsKey(selectSlotID), true);
     }
@@ -210,7 +210,7 @@ public class WndPetEqupment : MasterWnd
 
         int itemCount = 0;
 
-        var itemDatas = PetData.GetItemByType((int)ItemKind_Pet.FunItem);
+        var itemDatas = PetData.GetItemByType(ScriptInfo.ITEM_TYPE_EQUIPMENT_PET);
 
         CMD_G_ItemData[] temp = null;
 
@@ -295,7 +295,7 @@ public class WndPetEqupment : MasterWnd
     {
         selectSlotID = System.Convert.ToInt32(go.name);
 
-        var items = PetData.GetItemByType((int)ItemKind_Pet.FunItem);
+        var items = PetData.GetItemByType(ScriptInfo.ITEM_TYPE_EQUIPMENT_PET);
 
         if (items.ContainsKey(selectSlotID))
         {
@@ -310,7 +310,7 @@ public class WndPetEqupment : MasterWnd
 
     void ButtonChange(GameObject go)
     {
-        var items = PetData.GetItemByType((int)ItemKind_Pet.FunItem);
+        var items = PetData.GetItemByType(ScriptInfo.ITEM_TYPE_EQUIPMENT_PET);
 
         if (items.ContainsKey(selectSlotID))
         {
