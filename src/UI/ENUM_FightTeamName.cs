@@ -46,4 +46,8 @@ public enum ENUM_FightTeamFail
 	FT_NO_PASS_BOSS,           //预备Boss没有全部击杀
 	FT_SCIENCE_MAX,				//研究院等级已满
 	FT_CS_FIGHT,				//请求切磋失败，玩家不在线，离线状态，
+	FT_UPGRADE_EXP_INVIT,		//升级需要先击杀BOSS
+	FT_SUMMON_ALREADY_EXIT,		//召唤法阵已存在
+	FT_SUMMON_OVER,				//召唤的BOSS已被击杀，等待领奖
+	FT_SUMMON_REWARD_ALREADY_SEND,	//奖励已发放
 }

@@ -22,9 +22,9 @@ public class ClanData : ClientData
     {
         // 战队自己的数据
         public const int INFO = 2;          //CMD_G_FightTeamBase
-        public const int ALERT = 3;         //战队提醒
+        public const int ALERT = 11;        //战队提醒: 召唤中的遗迹BOSS CMD_G_FightTeamHelpSummonInfo
         public const int PLAYERS = 4;       //可邀请的玩家 CMD_G_PlayerData
-        public const int REQUEST = 5;       //申请加入的成员 CMD_G_FightTeamMember
+        public const int REQUEST = 9;       //申请加入的成员 CMD_G_FightTeamMember
         public const int MEMBERS = 6;       //成员 CMD_G_FightTeamMember
         public const int RESOURCES = 7;     //资源 类型->数量
         public const int EVENT = 8;         //战队日志
@@ -35,8 +35,8 @@ public class ClanData : ClientData
         public const int TIMEBOSSFIGHT = 15;//限时BOSS战斗信息 CMD_G_FTTimeBossFightInfo
         public const int TIMEBOSSITEM = 16; //限时BOSS宝箱
         // GlobalData
-        public const int FT_RECRUIT = 3;    //招募中的战队
-        public const int FT_SEARCH = 4;     //搜索结果
+        public const int FT_SEARCH = 3;     //战队列表/搜索结果 CMD_G_FightTeamInfo
+        public const int FT_RECRUIT = 4;    //招募中的战队 CMD_G_FightTeamRecruit
         public const int FT_INVITTEBE = 5;  //邀请我的战队
     }
 

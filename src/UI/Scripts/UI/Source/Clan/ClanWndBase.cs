@@ -5,6 +5,19 @@ public class ClanWndBase : MasterWnd {
 
     public UIPanel pnClip;
 
+    Transform mTrans;
+    public Transform cachedTransform
+    {
+        get
+        {
+            if (mTrans == null)
+            {
+                mTrans = transform;
+            }
+            return mTrans;
+        }
+    }
+
 	// Use this for initialization
 	void Start ()
     {
