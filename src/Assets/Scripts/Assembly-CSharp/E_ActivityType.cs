@@ -1,6 +1,7 @@
 /// 活动类型(G_ActiveEventType.iType)
 public enum E_ActivityType
 {
+	E_Type_AccumulateCharge = 1,	// 累计充值
 	E_Type_FirstCharge = 19,		// 首充礼包
 	E_Type_Khana = 20,				// 卡娜丝大人的签到
 	E_Type_PreNewYear = 31,			// 年夜饭

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// 常用的扩展方法: byte[].RealTrim, GameObject.AddChild, string.Format
+/// </summary>
+public static class GameExtensions
+{
+	/// 去掉结尾的 '\0' 后的 UTF-8 文字
+	public static string RealTrim(this byte[] data)
+	{
+		return Converter.RealTrim(data);
+	}
+
+	/// 在 parent 下加一个预制(见 AssetBundleLoader.AddChild)
+	public static GameObject AddChild(this GameObject parent, string path, object param = null, AssetBundleLoader.DelegateAdded onAdded = null)
+	{
+		return AssetBundleLoader.AddChild(parent, path, param, onAdded);
+	}
+
+	/// string.Format(format, args)
+	public static string Format(this string format, params object[] args)
+	{
+		return UILabelEx.Format(format, args);
+	}
+}
