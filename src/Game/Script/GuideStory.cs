@@ -264,7 +264,7 @@ public class GuideStory
 
 
     //类内部公用函数，查找满足条件的对话字符串
-    private static bool FindStroyScript(out string strDlg, Cond cond, params int[] val)
+    public static bool FindStroyScript(out string strDlg, Cond cond, params int[] val)
     {
         string strText = string.Empty;
         foreach (int i in val)
