@@ -49,4 +49,42 @@ public class IslandTests
         Assert.Contains("@战斗开始 1 1", script);
         Assert.NotEqual(script, Encoding.UTF8.GetString(chapter.bytes));
     }
+
+    // 新手引导箭头：指向当前一步的目标，目标被点击后指向下一步；窗口打开时暂停隐藏，继续后再显示
+    [Fact]
+    public void GuideArrowMovesToTheNextTargetWhenTheCurrentOneIsClicked()
+    {
+        EngineLoop.Reset();
+        GameObject city = new GameObject("PanelGame");
+        GameObject house = new GameObject("House");
+        house.transform.parent = city.transform;
+        GameObject barrack = new GameObject("Barrack");
+        barrack.transform.parent = city.transform;
+
+        GuideArrow.Clear();
+        GuideArrow.Insert(GuideStatus.Success, "PanelGame/House", "OnClick", null, 6f, GuideMark.ArrowLayout.Hori);
+        GuideArrow.Insert(GuideStatus.Final, "PanelGame/Barrack", "OnClick", null, 6f, GuideMark.ArrowLayout.Vert);
+        GuideArrow.Launch(0);
+        Assert.NotNull(house.GetComponent<GuideMark>());
+        Assert.Null(barrack.GetComponent<GuideMark>());
+
+        barrack.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Assert.NotNull(house.GetComponent<GuideMark>());
+        house.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Frames(1);
+        Assert.Null(house.GetComponent<GuideMark>());
+        Assert.NotNull(barrack.GetComponent<GuideMark>());
+
+        GuideArrow.Pause();
+        Frames(1);
+        Assert.Null(barrack.GetComponent<GuideMark>());
+        GuideArrow.Continue();
+        Assert.NotNull(barrack.GetComponent<GuideMark>());
+
+        barrack.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Frames(1);
+        Assert.Null(barrack.GetComponent<GuideMark>());
+        GuideArrow.Continue();
+        Assert.Null(barrack.GetComponent<GuideMark>());
+    }
 }
