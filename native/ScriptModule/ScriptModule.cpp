@@ -76,7 +76,9 @@ PAIR(G_VipGradePrivilege, iGrade, iPriID)          // VIP grade -> its privilege
 	X(G_VipGradePrivilege, G_VipGradePrivilege) X(G_VipItem, G_VipItem) X(G_VipPrivilege, G_VipPrivilege) \
 	X(G_VipRoleAdd, G_VipRoleAdd) X(G_VipType, G_VipType) X(G_Warehouse, G_Warehouse) X(G_WorkerEvent, G_NormalEventProbability) \
 	X(G_WorldScene, G_WorldScene) X(G_WorldSceneReward, G_WorldSceneReward) X(G_WorshipReward, G_WorshipReward) \
-	X(G_WorshipType, G_WorshipType)
+	X(G_WorshipType, G_WorshipType) \
+	X(G_BattleFlag, G_BattleFlag) X(G_ElmMarrow, G_ElmMarrow) X(G_ElmRubble, G_ElmRubble) X(G_ElmUpgrade, G_ElmUpgrade) \
+	X(G_EnchantData, G_EnchantData) X(G_EnchantReward, G_EnchantReward) X(G_EnchantUpgrade, G_EnchantUpgrade) X(G_EquipForge, G_EquipForge)
 
 struct Table { const char* name; const Layout* L; vector<string> rows; };
 #define T_ENUM(n, s) n,
@@ -654,3 +656,17 @@ GET2(G_GetBlessUpgrade, G_BlessUpgrade, "iBlessID", "iGrade")
 GET2(G_GetSummonAttr, G_SummonAttr, "iPeopleNum", "iType")
 GET1(G_GetCostRewardGroup, G_CostRewardGroup, "iGroupID")
 IDS(G_GetBlessList, G_FightTeamBless, "iBlessID")
+
+// element power (ElmPowerStructs), enchant (EnchantStructs), forge (EquipStructs)
+GET1(G_GetElmMarrow, G_ElmMarrow, "iID")
+GET1(G_GetElmRubble, G_ElmRubble, "iID")
+GET2(G_GetElmUpgrade, G_ElmUpgrade, "iQuality", "iLevel")   // the upgrade rule is the marrow's iRule
+GET1(G_GetBattleFlag, G_BattleFlag, "iLevel")
+// an element's attribute grows by a tenth of its base value each level above the first
+EXPORT float G_CalcElmAttr(int level, float value) { return level > 1 ? value * (1.0f + 0.1f * (level - 1)) : value; }
+// an eating element (base exp < 0) adds fighting power by its level
+EXPORT float G_CalcExFighting(int baseExp, int level) { return (float)(baseExp < 0 ? -baseExp : baseExp) * level; }
+GET2(G_GetEnchantData, G_EnchantData, "iBID", "iIDX")
+GET2(G_GetEnchantUpgrade, G_EnchantUpgrade, "iRID", "iGrade")
+GET1(G_GetEnchantReward, G_EnchantReward, "iIndex")
+GET2(G_GetEquipForge, G_EquipForge, "iLevel", "iAID")

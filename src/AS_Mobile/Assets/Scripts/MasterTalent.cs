@@ -184,7 +184,7 @@ public class MasterTalent : MasterWnd
     }    
     protected override System.Collections.IEnumerator InitDisplay()
     {
-        m_TalentData = PlayerData.MyData.GetDict(PlayerData.MyData.DataType.TALENT);
+        m_TalentData = PlayerData.MyData.GetDict((int)MASTER_DATA.TALENT);
         nGroup = ScriptInfo.GetTalentGroupList(ref TalentGroupIDs);
 
         int[] talents = new int[30];
@@ -193,7 +193,7 @@ public class MasterTalent : MasterWnd
         yield return 1;
 
         sliTalent.sliderValue = 1f;
-        sliTalent.GetComponentInChildren<UILabel>().text = PlayerData.MyData.GetData<CMD_G_MasterData>(PlayerData.MyData.DataType.MASTER).iPotential + "/0";
+        sliTalent.GetComponentInChildren<UILabel>().text = PlayerData.MyData.GetData<CMD_G_MasterData>((int)MASTER_DATA.MASTER).iPotential + "/0";
 
         bool bFound = false;
         for (int j = 0; j < nGroup; j++)
@@ -720,7 +720,7 @@ public class MasterTalent : MasterWnd
             nTalent = ScriptInfo.GetTalentList(tgids[i], ref talents);
             for (int j = 0; j < nTalent; j++)
             {
-                if (false == PlayerData.MyData.hasData(PlayerData.MyData.DataType.TALENT, talents[j]))
+                if (false == PlayerData.MyData.hasData((int)MASTER_DATA.TALENT, talents[j]))
                 {
                     List<G_TalentStatus> ls = new List<G_TalentStatus>();
                     if ( ScriptInfo.GetTalentStatus(talents[j], ls) > 0)

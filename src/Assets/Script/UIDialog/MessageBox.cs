@@ -74,6 +74,12 @@ public class MessageBox : PopupWnd
 		ShosLackDiamond(UILabelEx.Format("需要[FF0000] {0} [-]钻石", lack));
 	}
 
+	/// 资源/条件不足的提示面板(GuideLack): 列出缺少的各项
+	public static void ShowLackPanel(ref LackRes[] reses)
+	{
+		AssetBundleLoader.AddChild(GetLayer(LAYER_MESSAGEBOX), "DynamicPrefabs/UIDialog/GuideLack", reses);
+	}
+
 	static Info Parse(MB type, string text)
 	{
 		Info info = new Info();

@@ -1,10 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// 资源/条件不足的指引: ELackType 是不足的种类(LackRes.iType), InitIcon 按种类加载它的图标.
+/// 资源/条件不足的提示面板(MessageBox.ShowLackPanel): 列出缺少的各项; ELackType 是不足的种类(LackRes.iType), InitIcon 按种类加载图标.
 /// </summary>
 public class GuideLack : MonoBehaviour
 {
+    const float ICON_WIDTH = 80f;
+
+    public GameObject goItems;  // 缺少的各项
+
     public enum ELackType
     {
         ELT_RES = 0,        // 资源(金币, 钻石, ...)
@@ -14,6 +18,26 @@ public class GuideLack : MonoBehaviour
         ELT_ELM = 4,        // 纹章
         ELT_ARMY = 5,       // 武将等级
         ELT_TALENT = 6,     // 天赋
+    }
+
+    // MessageBox.ShowLackPanel 加载面板后: 每项缺少的资源/道具一个 IconValue, 点背景关闭
+    void Ready(object param)
+    {
+        LackRes[] reses = (LackRes[])param;
+        BaseWnd.InitCollider(gameObject, "OnClose", true);
+        for (int i = 0; i < reses.Length; i++)
+        {
+            float x = (i - (reses.Length - 1) / 2f) * ICON_WIDTH;
+            IconValue.Create(goItems, (ELackType)reses[i].iType, reses[i].iID, reses[i].iCount, delegate(GameObject go)
+            {
+                go.transform.localPosition = new Vector3(x, 0f, 0f);
+            });
+        }
+    }
+
+    void OnClose()
+    {
+        Destroy(gameObject);
     }
 
     /// 加载图标: 图集加载后设置sp的图标, 再调用onLoaded

@@ -16,6 +16,29 @@ public class Item : Obj<CMD_G_ItemData>
         EPIC = 4,
     };
 
+    // 道具类型 G_ItemBase.iTID
+    public enum Type
+    {
+        MATERIAL = 3,       //材料
+        EQUIPMENT = 4,      //装备
+        GEM = 5,            //宝石
+        CHEST = 6,          //宝箱
+        DESIGN = 7,         //图纸
+        PET_CHIP = 8,       //宠物碎片
+        ELEMENT = 9,        //纹章
+        ELM_SOUL = 10,      //微粒
+        GROW_UP = 11,       //成长
+        COLOR = 12,         //染色
+        FUMO = 13,          //附魔
+        RENAME_CARD = 14,   //改名卡
+        NAME_DYE = 15,      //名字染色
+        PET_EGG = 16,       //宠物蛋
+        PET_SLOT = 17,      //宠物装备
+        PET_SKILL = 18,     //宠物技能书
+        FIRECRACKER = 19,   //鞭炮
+        PIE = 20,           //月饼
+    }
+
     public static readonly XMap<int, string> ItemQualityBorder = new XMap<int, string>() 
     { 
         { (int)Quality.POOR, "gd_344" }, 
@@ -642,7 +665,7 @@ public class Item : Obj<CMD_G_ItemData>
             return true;
         }
 
-        G_ItemElmMarrow marrow = ElmPowerStructs.GetElmMarrow(itBase.iID);
+        G_ElmMarrow marrow = ElmPowerStructs.GetElmMarrow(itBase.iID);
         if(marrow.iBaseExp < 0)
         {
             return false;

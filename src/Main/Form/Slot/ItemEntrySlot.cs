@@ -1,8 +1,10 @@
 using UnityEngine;
 
 /** 铁匠铺(强化/镶嵌)道具列表中的一行: 道具格子和道具名称 */
-public class ItemEntrySlot : ItemSlot
+public class ItemEntrySlot : SiftSlot
 {
+    public new const string PATH = "DynamicPrefabs/UIUnit/ItemEntrySlot";
+
     public UILabel lbName;
 
     public override Item AddObj(CMD_G_ItemData data, GameObject parent = null)
@@ -13,6 +15,16 @@ public class ItemEntrySlot : ItemSlot
             UpdateInfo(item);
         }
         return item;
+    }
+
+    // 双击宝石: 镶嵌到装备的空孔中
+    void OnDoubleClick()
+    {
+        MasterEmbed wnd = MasterWnd.Wnd as MasterEmbed;
+        if (wnd != null)
+        {
+            wnd.OnDoubleClickGem(this);
+        }
     }
 
     /// 显示道具的名称(装备带强化等级)

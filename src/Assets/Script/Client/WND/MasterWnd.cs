@@ -60,6 +60,24 @@ public class MasterWnd : BaseWnd
 		}
 	}
 
+	/// 功能(功能开启表的开启类型)开启的领主等级未到时提示并关闭窗口
+	protected void CheckFunc(int iOpenType, string name)
+	{
+		if (PlayerData.MyData == null)
+			return;
+		CMD_G_FunctionOpen fo = PlayerData.MyData.GetData<CMD_G_FunctionOpen>((int)MASTER_DATA.FUNCTION_OPEN, iOpenType);
+		CMD_G_MasterData md = PlayerData.MyData.GetData<CMD_G_MasterData>((int)MASTER_DATA.MASTER);
+		if (fo.iGrade > md.iGrade)
+		{
+			Toast.Show(UILabelEx.Format("{0}需要领主{1}级开启", UILabelEx.Get(name), fo.iGrade));
+			OnButtonExit(null);
+		}
+	}
+
+	protected void CheckSmithyFunc() { CheckFunc(1, "铁匠铺"); }
+	protected void CheckMasterFunc() { CheckFunc(3, "领主塔"); }
+	protected void CheckDailyFunc() { CheckFunc(4, "签到"); }
+
 	public static T GetInstance<T>() where T : MasterWnd
 	{
 		return Wnd as T;

@@ -9,6 +9,22 @@ public class Talent : Obj<CMD_G_TalentData>
 
     public UILabel lbState;
 
+    // 天赋的状态(CMD_G_TalentData.iStatus)
+    public enum STAT
+    {
+        Active = 0,     //已激活
+        Lock = 1,       //可激活
+        Locked = 2,     //未激活(前置天赋未学)
+    }
+
+    // 天赋窗口设置的状态(与 STAT 同值): 已学, 下一个可学, 前置未学
+    public enum StatusType
+    {
+        Active = STAT.Active,
+        Awaken = STAT.Lock,
+        Lock = STAT.Locked,
+    }
+
     public static readonly XMap<int, string> TargetMap = new XMap<int, string>() { 
         { 0, "领主"}, { 1, "战士" }, 
         { 2, "法师" }, { 3, "弓箭手" }, { 4, "刺客" },
