@@ -14,7 +14,7 @@ public class OpeningRuneBag : PopupWnd
 	// Use this for initialization
 	void Start()
 	{
-		cachedTransform.localPosition = new Vector3(0, 0, -80);
+		transform.localPosition = new Vector3(0, 0, -80);
 		transAni = spBag.cachedTransform.parent;
 		startShake();
 	}

@@ -5,6 +5,11 @@ using System.Collections.Generic;
 /// </summary>
 public class XMap<TKey, TValue> : Dictionary<TKey, TValue>
 {
+    public XMap() { }
+
+    /// 复制一份
+    public XMap(IDictionary<TKey, TValue> dict) : base(dict) { }
+
     /// 逐项遍历，回调返回 false 时停止
     public delegate bool TravalsalHandler(TKey key, TValue value);
 

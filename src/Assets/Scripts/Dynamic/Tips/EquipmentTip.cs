@@ -365,15 +365,15 @@ public class EquipmentTip : ItemTip
 		string color = string.Empty;
 		if (Value < f1)
 		{
-			color = NGUITools.EncodeColor(Item.ItemQualityColor[2]);
+			color = NGUITools.EncodeColor((Color)Item.ItemQualityColor[2]);
 		}
 		else if (Value < f2)
 		{
-			color = NGUITools.EncodeColor(Item.ItemQualityColor[3]);
+			color = NGUITools.EncodeColor((Color)Item.ItemQualityColor[3]);
 		}
 		else
 		{
-			color = NGUITools.EncodeColor(Item.ItemQualityColor[4]);
+			color = NGUITools.EncodeColor((Color)Item.ItemQualityColor[4]);
 		}
 
 		StringBuilder sb = new StringBuilder();
@@ -382,7 +382,7 @@ public class EquipmentTip : ItemTip
 		// 附加上限部分
 		if (toggleUpper)
 		{
-			sb.AppendFormat("[{0}]({1})[-]", NGUITools.EncodeColor(Item.ItemQualityColor[4]), AttrFormat(iAID, fUpper));
+			sb.AppendFormat("[{0}]({1})[-]", NGUITools.EncodeColor((Color)Item.ItemQualityColor[4]), AttrFormat(iAID, fUpper));
 		}
 
 		return sb.ToString();		
@@ -410,15 +410,15 @@ public class EquipmentTip : ItemTip
 		string clrNum = string.Empty;
 		if (f < 0.3f)
 		{
-			clrNum = NGUITools.EncodeColor(Item.ItemQualityColor[2]);
+			clrNum = NGUITools.EncodeColor((Color)Item.ItemQualityColor[2]);
 		}
 		else if (f < 0.8f)
 		{
-			clrNum = NGUITools.EncodeColor(Item.ItemQualityColor[3]);
+			clrNum = NGUITools.EncodeColor((Color)Item.ItemQualityColor[3]);
 		}
 		else
 		{
-			clrNum = NGUITools.EncodeColor(Item.ItemQualityColor[4]);
+			clrNum = NGUITools.EncodeColor((Color)Item.ItemQualityColor[4]);
 		}
 		return clrNum;
 	}
