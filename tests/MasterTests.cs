@@ -1,0 +1,83 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// 领主、道具、装备、领主塔(issue 8)
+[Collection("Game")]
+public class MasterTests
+{
+    static void StepUntil(System.Func<bool> done)
+    {
+        for (int i = 0; i < 400 && !done(); i++)
+        {
+            EngineLoop.Step();
+            Thread.Sleep(5);
+        }
+    }
+
+    // 签到格子: 今天的奖励, 登录数据(MASTER_DATA.DAILY_LOGIN)和一个签到格子
+    static SignInEntry MakeSignIn(int today, int rewarded, int day)
+    {
+        EngineLoop.Reset();
+        PlayerData.MyData = new PlayerData(7);
+        PlayerData.MyData[(int)MASTER_DATA.DAILY_LOGIN] = new CMD_G_DailyLogin { iCurrent = today, iFinish = 7, bReward = rewarded };
+        GameObject mm = new GameObject("MasterMessage");
+        mm.AddComponent<MasterEventSender>();
+        mm.AddComponent<MasterMessage>();
+
+        GameObject go = new GameObject("SignIn" + day);
+        go.SetActive(false);
+        SignInEntry entry = go.AddComponent<SignInEntry>();
+        entry.Day = day;
+        entry.spIcon = NGUITools.AddChild<UISprite>(go);
+        entry.btnSignIn = NGUITools.AddChild<UIImageButton>(go);
+        entry.btnSignIn.target = NGUITools.AddChild<UISprite>(entry.btnSignIn.gameObject);
+        entry.goMark = NGUITools.AddChild(go);
+        go.SetActive(true);
+        EngineLoop.Step();
+        return entry;
+    }
+
+    // 签到(领主塔): 点今天的签到按钮, 服务器收到领取签到奖励的请求(今天是第几天)
+    [Fact]
+    public void SignInButtonRequestsTodaysReward()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        SignInEntry entry = MakeSignIn(3, 0, 3);
+        HandleGameNetMessage.Connect("127.0.0.1", port);
+        CCSocket server = new CCSocket(listener.AcceptSocket());
+        server.Receive();
+
+        entry.btnSignIn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+
+        object mes = null;
+        StepUntil(() => server.GetNetMes(ref mes));
+        CMD_Net_Mes req = (CMD_Net_Mes)mes;
+        Assert.Equal((uint)CMD_GAME.MAIN_G_DAILY_EVENT, req.dwMainID);
+        Assert.Equal((uint)CMD_GAME.SUB_G_SIGN_REWARD, req.dwSubID);
+        CMD_G_SignReward sign = Converter.Bytes2Struct<CMD_G_SignReward>(req.byteData);
+        Assert.Equal(7u, sign.dwUserID);
+        Assert.Equal(3, sign.iSigned);
+
+        server.Close();
+        HandleGameNetMessage.Close();
+        listener.Stop();
+    }
+
+    // 已领过今天的奖励或点的不是今天: 提示, 不发请求
+    [Fact]
+    public void SignInRefusedWhenTakenOrNotToday()
+    {
+        SignInEntry taken = MakeSignIn(3, 1, 3);
+        taken.btnSignIn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Assert.Equal("今日的奖励已领取", Toast.LastText);
+
+        SignInEntry other = MakeSignIn(3, 0, 4);
+        other.btnSignIn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Assert.Equal("只能领取今天的奖励", Toast.LastText);
+    }
+}
