@@ -55,10 +55,21 @@ public class BattleTests
             socket.Receive();
         }
 
+        // 发出一条战斗消息，等到游戏收到并处理了它
         public void Send(CMD_GAME sub, byte[] data)
         {
+            bool received = false;
+            HandleGameNetMessage.NetMsgListener listener = nm => received = true;
+            HandleGameNetMessage.AddListener(CMD_GAME.MAIN_G_FIGHTING_EVENT, sub, listener);
             socket.Send((uint)CMD_GAME.MAIN_G_FIGHTING_EVENT, (uint)sub, data, (uint)data.Length, false);
-            Frames(10);
+            for (int i = 0; i < 500 && !received; i++)
+            {
+                EngineLoop.Step();
+                Thread.Sleep(2);
+            }
+            HandleGameNetMessage.RemoveListener(CMD_GAME.MAIN_G_FIGHTING_EVENT, sub, listener);
+            Assert.True(received);
+            EngineLoop.Step();
         }
 
         public void Dispose()

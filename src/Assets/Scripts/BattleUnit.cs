@@ -63,8 +63,6 @@ public class BattleUnit : MonoBehaviour
 	public UILabel		m_lbName;
 
 	private int			m_iPosition = 0;
-	private bool		m_bMaster = false;
-	private int			m_iOccupation = 0;
 	private int			m_iHp = 0;
 	private int			m_iHpMax = 0;
 	private int			m_iMp = 0;
@@ -89,14 +87,12 @@ public class BattleUnit : MonoBehaviour
 	}
 
 	public int Hp { get { return m_iHp; } }
-	public int Mp { get { return m_iMp; } }
 	public bool IsDead { get { return m_bDead; } }
-	public List<int> AffectedStates { get { return m_listStates; } }
 
 	/// <summary>
 	/// 是否左方单位(1~5)
 	/// </summary>
-	public bool IsLeft
+	bool IsLeft
 	{
 		get { return GetPosition() <= (int)CMD_UPG_Hero.ENUM_Hero_Position.Position_maxcount; }
 	}
@@ -116,8 +112,6 @@ public class BattleUnit : MonoBehaviour
 	/// </summary>
 	public void LoadAtlas( string path, bool bMaster, string name, int iOccupation, BattleMain.DelegateFinish func )
 	{
-		m_bMaster = bMaster;
-		m_iOccupation = iOccupation;
 		m_bDead = false;
 		m_fDeadTimer = -1f;
 		m_listStates.Clear();
