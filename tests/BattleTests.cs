@@ -266,14 +266,9 @@ public class BattleTests
             team.MasterInfo = new[] { Master("A", 500), Master("B", 500), Master("C", 500) };
             team.MonsterInfo = new[] { Monster(100), Monster(200), Monster(300) };
             team.MonsterInfo[1].iMonsterID[Pos] = 2;
-            byte[] body = Converter.Struct2Bytes(team);
-            byte[] frames = Converter.Structs2Bytes(new[] {
+            server.Send(CMD_GAME.SUB_G_TEAMDUPLICATE_FIGHTING, TeamFighting(team,
                 Frame(1, Pos, RightPos, CMD_BATTLE.TargetType.Damage | CMD_BATTLE.TargetType.Dead, 100),
-                Frame(1, Pos, RightPos, CMD_BATTLE.TargetType.Damage | CMD_BATTLE.TargetType.Dead, 200) });
-            byte[] data = new byte[4 + body.Length + frames.Length];     // CMD_TeamFighting: 不压缩
-            body.CopyTo(data, 4);
-            frames.CopyTo(data, 4 + body.Length);
-            server.Send(CMD_GAME.SUB_G_TEAMDUPLICATE_FIGHTING, data);
+                Frame(1, Pos, RightPos, CMD_BATTLE.TargetType.Damage | CMD_BATTLE.TargetType.Dead, 200)));
             Assert.Equal("Town", Application.loadedLevelName);
             server.Send(CMD_GAME.SUB_G_TEAMDUPLICATE_REWARD, Converter.Struct2Bytes(new CMD_G_FightingReward { iGold = 9, iGoods = new int[16], iGoodsCount = new int[16] }));
             Assert.Equal("Battle", Application.loadedLevelName);
@@ -289,6 +284,60 @@ public class BattleTests
             StepUntil(() => GameObject.Find("WndBattleResult") != null);
             Assert.True(Unit(RightPos).IsDead);
             Assert.Equal("+9", GameObject.Find("WndBattleResult").GetComponent<WndBattleResultNew>().m_MobWin.m_lbGold.text);
+        }
+    }
+
+    static byte[] TeamFighting(FightingTeamPVE team, params CMD_G_FightingSave[] frames)
+    {
+        byte[] body = Converter.Struct2Bytes(team);
+        byte[] saves = Converter.Structs2Bytes(frames);
+        byte[] data = new byte[4 + body.Length + saves.Length];     // CMD_TeamFighting: 不压缩
+        body.CopyTo(data, 4);
+        saves.CopyTo(data, 4 + body.Length);
+        return data;
+    }
+
+    [Fact]
+    public void TowerBattleEndsOnTheTowerWinPageWithoutTheEndButton()
+    {
+        using (Server server = StartInTown())
+        {
+            FightingTeamPVE team = new FightingTeamPVE();
+            team.iLen = new int[] { 1, 0, 0, 0, 0 };
+            team.iWiner = new int[] { (int)BattleUnit.WINER.WINER_LEFT, 0, 0, 0, 0 };
+            team.MasterInfo = new[] { Master("Lord", 500), Master("", 0), Master("", 0) };
+            team.MonsterInfo = new[] { Monster(100), Monster(0), Monster(0) };
+            server.Send(CMD_GAME.SUB_G_TOWER_CP_PASS_PVE, TeamFighting(team,
+                Frame(1, Pos, RightPos, CMD_BATTLE.TargetType.Damage | CMD_BATTLE.TargetType.Dead, 100)));
+            Assert.Equal("Town", Application.loadedLevelName);
+            server.Send(CMD_GAME.SUB_G_FIGHTING_REWARD, Converter.Struct2Bytes(new CMD_G_FightingReward { iGold = 4, iStarCount = 6, iGoods = new int[16], iGoodsCount = new int[16] }));
+            Assert.Equal("Battle", Application.loadedLevelName);
+            Assert.Equal(BattleMain.BattleType.TowerPVE, BattleMain.m_BattleType);
+            Assert.False(GameObject.Find("Battle").GetComponent<BattleMain>().m_goEndBattleButton.activeSelf);
+
+            StepUntil(() => GameObject.Find("WndBattleResult") != null);
+            WndBattleResultNew wnd = GameObject.Find("WndBattleResult").GetComponent<WndBattleResultNew>();
+            Assert.True(wnd.m_MobWin.gameObject.activeSelf);
+            Assert.Equal("xing_1", wnd.m_MobWin.m_goStars.transform.FindChild("Star6").GetComponent<UISprite>().spriteName);
+        }
+    }
+
+    [Fact]
+    public void WatchingAPvpRecordNeedsNoRewardAndCanBeEnded()
+    {
+        using (Server server = StartInTown())
+        {
+            server.Send(CMD_GAME.SUB_G_FIGHTING_MASTER, Converter.Struct2Bytes(Master("Lord", 500)));
+            server.Send(CMD_GAME.SUB_G_FIGHTING_RIVAL, Converter.Struct2Bytes(Master("Rival", 500)));
+            server.Send(CMD_GAME.SUB_G_FIGHTING_INFO_PVPLOOK, FightInfo((int)BattleUnit.WINER.WINER_LEFT, WinningFight()));
+            Assert.Equal("Battle", Application.loadedLevelName);
+            Assert.Equal(BattleMain.BattleType.Watch, BattleMain.m_BattleType);
+            BattleMain main = GameObject.Find("Battle").GetComponent<BattleMain>();
+            Assert.True(main.m_goEndBattleButton.activeSelf);
+
+            main.UserEndBattle();
+            Assert.NotNull(GameObject.Find("WndBattleResult"));
+            Assert.Equal(BattleMain.ActionState.BattleEnd, BattleMain.GetActionState);
         }
     }
 
