@@ -61,7 +61,7 @@ public class TeamFlag : MonoBehaviour {
 		GameObject teamNode = GameObject.Find("City/SeekTownItem/FlagRoot");
 		if(null != teamNode)
 		{
-			teamNode.transform.DestroyChildren();
+			GlobalMethod.DestroyChildren(teamNode.transform);
 		}
 		mTeamNameList.Clear();
 		mObjSaintessFlag = null;

@@ -10,6 +10,7 @@ public class WndSocial : SocialWnd
 {
     public const string PATH = "Social/WndSocial";
 
+    public UIPanel Panel;               // 窗口的面板(添加好友的对话框 WndFindFriend 开在它下面)
     public GameObject mUserList;        // 列表
     public GameObject btnFriend;
     public GameObject btnBlackList;
