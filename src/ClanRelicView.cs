@@ -91,7 +91,7 @@ public class ClanRelicView : ClanWndBase {
 
 	void OnButtonIntro() {
         G_FightTeamUpgrade ftUpgrade = FightTeamStructs.GetFightTeamUpgrade(bossIndex, m_BossType);
-        MessageBox.Show(MessageBox.MB.OK, Converter.Bytes2String(ftUpgrade.cBossDes), null);
+        MessageBox.Show(MessageBox.MB.OK, Converter.Bytes2String(ftUpgrade.cBossDes));
 	}
 
     void TimeBossCD()

@@ -28,7 +28,14 @@ public class MainUI : MonoBehaviour
 
     void Start()
     {
+        GlobalMethod.RegistObjectMessage(btnClan.gameObject, gameObject, "OnButtonClan", UIButtonMessage.Trigger.OnClick, true);
         UpdateLayout(null);
+    }
+
+    /// 战队按钮: 有战队时打开战队信息, 否则打开战队列表
+    void OnButtonClan()
+    {
+        MasterWnd.Create(ClanData.MyData != null ? "WndClanInfo" : "WndClanList");
     }
 
     void OnDestroy()

@@ -60,8 +60,12 @@ public class TownMain : MonoBehaviour
         return 0;
     }
 
-    public static void SetDataByType(int iType, int iValue, ref CMD_G_MasterData info)
+    /// <summary>
+    /// 按资源类型设领主数据，返回与原值之差
+    /// </summary>
+    public static int SetDataByType(int iType, int iValue, ref CMD_G_MasterData info)
     {
+        int iOld = GetDataByType(ref info, iType);
         switch (iType)
         {
             case ScriptInfo.VALUE_TYPE_GOLD: info.iGold = iValue; break;
@@ -77,5 +81,6 @@ public class TownMain : MonoBehaviour
             case ScriptInfo.VALUE_TYPE_RANKXP: info.iRankXp = iValue; break;
             case ScriptInfo.VALUE_TYPE_CIVILIXP: info.iCiviliNum = iValue; break;
         }
+        return iValue - iOld;
     }
 }

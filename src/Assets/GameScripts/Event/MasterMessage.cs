@@ -13,6 +13,11 @@ public class MasterMessage : MonoBehaviour
 	void Awake()
 	{
 		mInstance = this;
+	}
+
+	// 同一物体上的解析者都已加上
+	void Start()
+	{
 		foreach (EventParser parser in GetComponents<EventParser>())
 			HandleGameNetMessage.RegisterParser(parser);
 	}

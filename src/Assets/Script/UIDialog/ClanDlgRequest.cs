@@ -7,6 +7,8 @@ using System.Collections.Generic;
 /// </summary>
 public class ClanDlgRequest : BaseDlg
 {
+    private const float EntryHeight = 50f;
+
     public UILabel label;
     public UIPanel pnClip;
     public UIButton btnClose;
@@ -54,7 +56,7 @@ public class ClanDlgRequest : BaseDlg
                         listEntry.Add(entry);
                     }
                     entry.Init(ClanData.MyData, data);
-                    entry.cachedTransform.localPosition = new Vector3(0, -n * ClanMemberRequestEntry.Size.y, 0);
+                    entry.cachedTransform.localPosition = new Vector3(0, -n * EntryHeight, 0);
                     n++;
                 }
             }

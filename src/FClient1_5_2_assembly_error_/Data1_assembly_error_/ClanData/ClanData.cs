@@ -8,7 +8,7 @@ using UnityEngine;
 public class ClanData : ClientData
 {
     public static ClanData MyData;
-    public static ClanData GlobalData = new ClanData(0, false);
+    public static ClanData GlobalData = NewGlobalData();
 
     static Dictionary<uint, ClanData> sInstances = new Dictionary<uint, ClanData>();
 
@@ -88,11 +88,21 @@ public class ClanData : ClientData
         return info is CMD_G_FightTeamBase && ((CMD_G_FightTeamBase)info).dwBossUID == dwUserID;
     }
 
+    /// 战队列表、招募、邀请的表一开始就有(空的)
+    static ClanData NewGlobalData()
+    {
+        ClanData data = new ClanData(0, false);
+        data[SDIC.FT_SEARCH] = new XMap<long, ValueType>();
+        data[SDIC.FT_RECRUIT] = new XMap<long, ValueType>();
+        data[SDIC.FT_INVITTEBE] = new XMap<long, ValueType>();
+        return data;
+    }
+
     public static void CleanAll()
     {
         if (MyData != null) MyData.Clean();
         MyData = null;
-        GlobalData = new ClanData(0, false);
+        GlobalData = NewGlobalData();
         sInstances.Clear();
         m_bTimeBoss = false;
     }

@@ -54,7 +54,7 @@ public class LBChainItem : MonoBehaviour
 
 		if (null != m_lbClass)
 		{
-            LogicData.G_ClassStatus gCs = new LogicData.G_ClassStatus();
+            G_ClassStatus gCs = new G_ClassStatus();
             ScriptInfo.GetClassStatus(iClass, ref gCs);
             m_lbClass.text = "[692a00]" + Converter.RealTrim(ref gCs.strName) + "[-]";
 		}
@@ -124,7 +124,7 @@ public class LBChainItem : MonoBehaviour
 
         if (leftTime > 0)//CD还没结束就返回
         {
-            Toast.Show(UILabelEx.Get(LogicData.GSTR.dictTopChallengErrorTxt[ENUM_TopChallenge.TOPCHALLENGE_TIME]) + GlobalMethod.GetLeftTime(cdData.leftTime));
+            Toast.Show(UILabelEx.Get(GSTR.dictTopChallengErrorTxt[ENUM_TopChallenge.TOPCHALLENGE_TIME]) + GlobalMethod.GetLeftTime(cdData.leftTime));
             return;
         }
 

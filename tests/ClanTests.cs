@@ -1,0 +1,410 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// 战队(issue 10): 创建、浏览与申请、邀请、成员管理、公告、捐献、日志; 请求经本机 socket 到达替身服务器端,
+// 服务器的回复由游戏的 ClanEventParser 收下并显示在战队窗口里
+[Collection("Game")]
+public class ClanTests : IDisposable
+{
+    const uint ME = 7;
+    const uint CLAN = 300;
+
+    TcpListener listener;
+    CCSocket server;
+
+    static string Root
+    {
+        get
+        {
+            string dir = AppContext.BaseDirectory;
+            while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
+                dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+    }
+
+    // 进入城镇后的样子: 数据表, 领主数据, 城镇里的 MasterMessage(发送者与解析者), 连上的游戏服务器
+    public ClanTests()
+    {
+        EngineLoop.Reset();
+        EngineLoop.DataFolder = Directory.CreateTempSubdirectory("clan").FullName;
+        EngineLoop.ResourceFolders.Clear();
+        EngineLoop.ResourceFolders.Add(Path.Combine(Root, "src", "Resources"));
+        EngineLoop.PrefabListFile = Path.Combine(Root, "src", "Resources", "prefabs.txt");
+        new GameObject("ScriptInfo").AddComponent<ScriptInfo>();
+
+        ClanData.CleanAll();
+        PlayerInfo.m_dwGameID = ME;
+        new PlayerData(ME);
+        CMD_G_MasterData master = new CMD_G_MasterData { dwUserID = ME, iGrade = 20, iDiamond = 500, iFood = 1000, cNickName = "我" };
+        PlayerData.MyData[PlayerData.SDIC.MASTER] = master;
+        TownMain.SetMasterInfo(master);
+
+        GameObject hub = new GameObject("MasterMessage");
+        hub.AddComponent<MasterMessage>();
+        hub.AddComponent<ClanEventSender>();
+        hub.AddComponent<ClanEventParser>();
+
+        listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        HandleGameNetMessage.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+        server = new CCSocket(listener.AcceptSocket());
+        server.Receive();
+        Frames(2);
+    }
+
+    public void Dispose()
+    {
+        MasterWnd.CloseCurWnd();
+        server.Close();
+        HandleGameNetMessage.Close();
+        listener.Stop();
+        ClanData.CleanAll();
+    }
+
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            EngineLoop.Step();
+            Thread.Sleep(2);
+        }
+    }
+
+    static void Click(Component c)
+    {
+        c.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Frames(1);
+    }
+
+    /// 等服务器收到子号为 sub 的战队请求(其间收到的别的请求跳过), 没有时返回 null
+    CMD_Net_Mes? Request(CMD_GAME sub)
+    {
+        for (int i = 0; i < 200; i++)
+        {
+            object mes = null;
+            while (server.GetNetMes(ref mes))
+            {
+                CMD_Net_Mes m = (CMD_Net_Mes)mes;
+                if (m.dwMainID == (uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT && m.dwSubID == (uint)sub)
+                    return m;
+            }
+            Frames(1);
+        }
+        return null;
+    }
+
+    T Expect<T>(CMD_GAME sub) where T : struct
+    {
+        CMD_Net_Mes? m = Request(sub);
+        Assert.True(m.HasValue, "no request " + sub);
+        return Converter.Bytes2Struct<T>(m.Value.byteData);
+    }
+
+    void Send<T>(CMD_GAME sub, T data) where T : struct
+    {
+        byte[] bytes = Converter.Struct2Bytes(data);
+        server.Send((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)sub, bytes, (uint)bytes.Length, false);
+    }
+
+    void Reply(CMD_GAME sub, byte[] data)
+    {
+        server.Send((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)sub, data, (uint)data.Length, false);
+        Frames(20);
+    }
+
+    void Reply<T>(CMD_GAME sub, params T[] data) where T : struct
+    {
+        Reply(sub, data.Length == 1 ? Converter.Struct2Bytes(data[0]) : Converter.Structs2Bytes(data));
+    }
+
+    static CMD_G_FightTeamBase ClanBase(uint boss)
+    {
+        return new CMD_G_FightTeamBase
+        {
+            dwFTID = CLAN, cFightTeamName = "龙骑士", cDescription = "欢迎", dwBossUID = boss, cBossName = "队长",
+            iGrade = 1, iTop = 3, nMember = 2,
+        };
+    }
+
+    static CMD_G_FightTeamMember Member(uint id, string name)
+    {
+        return new CMD_G_FightTeamMember { dwFTID = CLAN, dwUserID = id, cNickName = name, iGrade = 20, iStatus = 2 };
+    }
+
+    // 已在战队中: 服务器推来战队信息和成员
+    void JoinClan(uint boss)
+    {
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_BASE, ClanBase(boss));
+        Expect<CMD_G_FightTeam_CommonArg>(CMD_GAME.SUB_G_FIGHTTEAM_MEMBER);
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_MEMBER, Member(ME, "我"), Member(8, "小明"));
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_LOOKEVENT_S, new CMD_G_FightTeamEventLog { lDate = 1000, cEventDesc = "小明加入了战队" });
+    }
+
+    static T Window<T>(string path) where T : MasterWnd
+    {
+        MasterWnd.Create(path);
+        Frames(3);
+        T wnd = MasterWnd.Wnd as T;
+        Assert.NotNull(wnd);
+        return wnd;
+    }
+
+    static T Dialog<T>(string path) where T : BaseDlg
+    {
+        GameObject go = AssetBundleLoader.AddChild(new GameObject("pnDialog"), "DynamicPrefabs/UIDialog/" + path);
+        Frames(2);
+        return go.GetComponent<T>();
+    }
+
+    static void ConfirmMessageBox()
+    {
+        Frames(1);
+        MessageBox box = PopupWnd.Instance as MessageBox;
+        Assert.NotNull(box);
+        box.btnOK.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Frames(1);
+    }
+
+    // 创建战队: 对话框检查名字后发出创建请求, 服务器发来战队信息后打开战队窗口
+    [Fact]
+    public void CreateClanSendsTheCheckedNameAndShowsTheNewClan()
+    {
+        ClanSeekList list = Window<ClanSeekList>("WndClanList");
+        Click(list.btnCreate);
+        ClanDlgCreate dlg = list.GetComponentInChildren<ClanDlgCreate>();
+        Assert.Equal("创建需要花费        200", dlg.lbCost.text);
+        dlg.inputName.text = "龙骑士";
+        Click(dlg.btnCreate);
+
+        CMD_G_FightTeam_Create create = Expect<CMD_G_FightTeam_Create>(CMD_GAME.SUB_G_FIGHTTEAM_CREATE);
+        Assert.Equal(ME, create.dwUserID);
+        Assert.Equal("龙骑士", create.cFightTeamName);
+        Assert.Equal("欢迎来到部落！", create.cDescription);
+
+        // 战队信息和日志一起到达
+        Send(CMD_GAME.SUB_G_FIGHTTEAM_BASE, ClanBase(ME));
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_LOOKEVENT_S, new CMD_G_FightTeamEventLog { lDate = 1000, cEventDesc = "战队成立了" });
+        ClanViewInfo info = MasterWnd.Wnd as ClanViewInfo;
+        Assert.NotNull(info);
+        Assert.Equal("龙骑士", info.lbName.text);
+    }
+
+    // 名字的检查: 空名字和超过 18 个字符(汉字算 2 个)的名字不发请求, 只提示
+    [Fact]
+    public void CreateClanRefusesAnEmptyOrTooLongName()
+    {
+        ClanDlgCreate dlg = Dialog<ClanDlgCreate>("ClanDlgCreate");
+        dlg.inputName.text = "一二三四五六七八九十";
+        Click(dlg.btnCreate);
+        Assert.Equal("战队名称不可以超过18个字符", Toast.LastText);
+        dlg.inputName.text = string.Empty;
+        Click(dlg.btnCreate);
+        Assert.Equal("请输入战队名称！", Toast.LastText);
+        Assert.Null(Request(CMD_GAME.SUB_G_FIGHTTEAM_CREATE));
+    }
+
+    // 创建失败: 退队后的冷却中, 提示剩余时间
+    [Fact]
+    public void CreateFailureInTheCooldownShowsTheTimeLeft()
+    {
+        PlayerData.MyData[PlayerData.SDIC.CD, ClanData.CDID] = new CMD_G_CooldownData
+        {
+            iType = ClanData.CDID, leftTime = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 2 * 3600 + 90,
+        };
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_CREATE_FAIL, new CMD_G_FightTeam_RetCode { iCode = (int)ClanErrTx.FT_CD_ADD });
+        Assert.StartsWith("现在暂时不能创建或加入战队！", Toast.LastText);
+        Assert.Contains("2小时1分", Toast.LastText);
+    }
+
+    // 浏览战队并申请加入: 列表来自服务器, 加入按钮发出申请, 申请成功后该战队显示"已申请"
+    [Fact]
+    public void SeekListShowsTheClansAndJoinSendsTheRequest()
+    {
+        ClanSeekList list = Window<ClanSeekList>("WndClanList");
+        Expect<CMD_G_FightTeam_Seek>(CMD_GAME.SUB_G_FIGHTTEAM_LIST);
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_LIST,
+            new CMD_G_FightTeamInfo { dwFTID = 301, cFightTeamName = "狼群", iGrade = 1, iCount = 3, iTop = 1 },
+            new CMD_G_FightTeamInfo { dwFTID = 302, cFightTeamName = "鹰巢", iGrade = 2, iCount = 5, iTop = 2 });
+
+        ClanEntry[] entries = list.GetComponentsInChildren<ClanEntry>();
+        Assert.Equal(2, entries.Length);
+        Assert.Equal("狼群", entries[0].lbName.text);
+        Assert.Contains("3/10", entries[0].lbMember.text);
+
+        Click(entries[1].btnJoin);
+        CMD_G_FightTeam_ARG join = Expect<CMD_G_FightTeam_ARG>(CMD_GAME.SUB_G_FIGHTTEAM_REQUEST);
+        Assert.Equal(302u, join.dwFTID);
+        Assert.Equal(ME, join.dwUserID);
+
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_REQUEST_S, new CMD_G_FightTeam_Browse { dwUserID = 302 });
+        Assert.Equal("申请已发送", Toast.LastText);
+        Assert.Equal("已申请", entries[1].btnJoin.GetComponentInChildren<UILabel>().text);
+    }
+
+    // 申请加入的等级限制: 领主等级不够时不发申请
+    [Fact]
+    public void JoinNeedsTheLordGrade()
+    {
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iGrade = 5;
+        TownMain.SetMasterInfo(master);
+        ClanSeekList list = Window<ClanSeekList>("WndClanList");
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_LIST, new CMD_G_FightTeamInfo { dwFTID = 301, cFightTeamName = "狼群", iGrade = 1 });
+        Click(list.GetComponentInChildren<ClanEntry>().btnJoin);
+        Assert.Equal("需要领主等级达到10", Toast.LastText);
+        Assert.Null(Request(CMD_GAME.SUB_G_FIGHTTEAM_REQUEST));
+    }
+
+    // 招募: 招募中的战队列出, 新发布的排在前
+    [Fact]
+    public void RecruitingClansAreListedNewestFirst()
+    {
+        ClanSeekRecruit wnd = Window<ClanSeekRecruit>("WndClanRecruit");
+        Expect<CMD_G_FightTeam_CommonArg>(CMD_GAME.SUB_G_FIGHTTEAM_LOOKRECRUIT);
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_LOOKRECRUIT,
+            new CMD_G_FightTeamRecruit { dwFTID = 301, cFightTeamName = "狼群", cRecruit = "来吧", iNew = 0 },
+            new CMD_G_FightTeamRecruit { dwFTID = 302, cFightTeamName = "鹰巢", iNew = 1 });
+        ClanRecruitEntry[] entries = wnd.GetComponentsInChildren<ClanRecruitEntry>();
+        Assert.Equal(2, entries.Length);
+        ClanRecruitEntry first = entries[0].transform.localPosition.x < entries[1].transform.localPosition.x ? entries[0] : entries[1];
+        Assert.Equal("鹰巢", first.lbName.text);
+        Assert.Equal("欢迎来到部落！", first.lbRecruitInfo.text);
+    }
+
+    // 邀请: 邀请我的战队列出, 接受和拒绝各发出请求
+    [Fact]
+    public void InvitationCanBeAcceptedOrRefused()
+    {
+        ClanSeekInvitation wnd = Window<ClanSeekInvitation>("WndClanInvitation");
+        Expect<CMD_G_FightTeam_CommonArg>(CMD_GAME.SUB_G_FIGHTTEAM_INVITE_LIST);
+        CMD_G_FightTeamInfo invite = new CMD_G_FightTeamInfo { dwFTID = 305, cFightTeamName = "狼群", cMember = new CMD_MemberName[32] };
+        invite.cMember[0].cName = "狼王";
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_INVITE_LIST, invite);
+        ClanInviteEntry entry = wnd.GetComponentInChildren<ClanInviteEntry>();
+        Assert.Contains("狼王", entry.lbLeader.text);
+
+        Click(entry.btnAccept);
+        Assert.Equal(305u, Expect<CMD_G_FightTeam_Served>(CMD_GAME.SUB_G_FIGHTTEAM_ACCEPT).dwFTID);
+        Click(entry.btnRefuse);
+        Assert.Equal(305u, Expect<CMD_G_FightTeam_Reject>(CMD_GAME.SUB_G_FIGHTTEAM_REJECT).dwFTID);
+    }
+
+    // 成员列表: 战队窗口列出成员; 退出战队需确认, 服务器确认后离开战队并关闭窗口
+    [Fact]
+    public void MemberListShowsAndQuitLeavesTheClan()
+    {
+        JoinClan(8);
+        ClanViewInfo info = Window<ClanViewInfo>("WndClanInfo");
+        Frames(2);
+        ClanMemberEntry[] entries = info.GetComponentsInChildren<ClanMemberEntry>();
+        Assert.Equal(2, entries.Length);
+        Assert.Contains(entries, e => e.lbName.text == "小明");
+
+        Click(info.btnQuitClan);
+        ConfirmMessageBox();
+        CMD_G_FightTeam_Quit quit = Expect<CMD_G_FightTeam_Quit>(CMD_GAME.SUB_G_FIGHTTEAM_QUIT);
+        Assert.Equal(CLAN, quit.dwFTID);
+
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_QUIT_S, new byte[0]);
+        Assert.Null(ClanData.MyData);
+        Assert.Null(MasterWnd.Wnd);
+        Assert.Equal("你退出了战队[00FF00]龙骑士[-]", Toast.LastText);
+    }
+
+    // 队长不能退出战队
+    [Fact]
+    public void TheLeaderCannotQuit()
+    {
+        JoinClan(ME);
+        ClanViewInfo info = Window<ClanViewInfo>("WndClanInfo");
+        Click(info.btnQuitClan);
+        Frames(1);
+        Assert.Equal("队长不能退出战队。", (PopupWnd.Instance as MessageBox).Content);
+        Assert.Null(Request(CMD_GAME.SUB_G_FIGHTTEAM_QUIT));
+    }
+
+    // 加入申请: 队长在申请对话框里批准或拒绝, 处理后该申请从列表去掉
+    [Fact]
+    public void LeaderApprovesAndRefusesRequests()
+    {
+        JoinClan(ME);
+        ClanViewManage manage = Window<ClanViewManage>("WndClanManage");
+        Click(manage.btnRequests);
+        Expect<CMD_G_FightTeam_CommonArg>(CMD_GAME.SUB_G_FIGHTTEAM_REQ_LIST);
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_REQ_LIST, Member(20, "甲"), Member(21, "乙"));
+        ClanMemberRequestEntry[] entries = manage.GetComponentsInChildren<ClanMemberRequestEntry>();
+        Assert.Equal(2, entries.Length);
+
+        Click(entries[0].btnAgree);
+        CMD_G_FightTeam_Employ agree = Expect<CMD_G_FightTeam_Employ>(CMD_GAME.SUB_G_FIGHTTEAM_AGREE);
+        Assert.Equal(20u, agree.dwPlayerID);
+        Click(entries[1].btnDisagree);
+        Assert.Equal(21u, Expect<CMD_G_FightTeam_Disagree>(CMD_GAME.SUB_G_FIGHTTEAM_DISAGREE).dwPlayerID);
+
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_AGREE_S, new CMD_G_FightTeam_Browse { dwUserID = 20 });
+        Assert.False(ClanData.MyData.hasData(ClanData.SDIC.REQUEST, 20));
+        Assert.Equal(1, Array.FindAll(manage.GetComponentsInChildren<ClanMemberRequestEntry>(), e => e.gameObject.activeSelf).Length);
+    }
+
+    // 解散: 队长确认后发出解散请求, 服务器确认后战队数据清空
+    [Fact]
+    public void LeaderDismissesTheClan()
+    {
+        JoinClan(ME);
+        ClanViewManage manage = Window<ClanViewManage>("WndClanManage");
+        Click(manage.btnDismiss);
+        ConfirmMessageBox();
+        Assert.Equal(CLAN, Expect<CMD_G_FightTeam_Dismiss>(CMD_GAME.SUB_G_FIGHTTEAM_DISBAND).dwFTID);
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_DISBAND_S, new byte[0]);
+        Assert.Null(ClanData.MyData);
+        Assert.Equal("战队[00FF00]龙骑士[-]已经解散了", Toast.LastText);
+    }
+
+    // 公告: 修改后发出, 服务器确认后战队信息里的公告更新
+    [Fact]
+    public void AnnouncementIsSentAndShown()
+    {
+        JoinClan(ME);
+        ClanViewInfo info = Window<ClanViewInfo>("WndClanInfo");
+        Click(info.btnAnnounce);
+        ClanDlgAnnounce dlg = info.GetComponentInChildren<ClanDlgAnnounce>();
+        Assert.Equal("欢迎", dlg.inputAnn.text);
+        dlg.inputAnn.text = "周六打BOSS";
+        Click(dlg.btnModify);
+        Assert.Equal("周六打BOSS", Expect<CMD_G_FightTeam_Announce>(CMD_GAME.SUB_G_FIGHTTEAM_SET_DESC).cAnnounce);
+
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SET_DESC_S, new CMD_G_FightTeam_Announce_Suc { cAnnounce = "周六打BOSS" });
+        Assert.Equal("周六打BOSS", info.lbAnnounce.text);
+    }
+
+    // 战队日志: 窗口列出已有的事件, 新发生的事件加在最上面
+    [Fact]
+    public void EventLogShowsTheClanEvents()
+    {
+        JoinClan(ME);
+        ClanViewEventLog log = Window<ClanViewEventLog>("WndClanEventLog");
+        Assert.EndsWith("小明加入了战队", log.lbLog.text);
+
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_LOOKEVENT, new CMD_G_FightTeamEventLog { lDate = 2000, cEventDesc = "小明捐献了食物" });
+        string[] lines = log.lbLog.text.Split('\n');
+        Assert.Equal(2, lines.Length);
+        Assert.EndsWith("小明捐献了食物", lines[0]);
+    }
+
+    // 科技信息: 服务器发来的科技等级存入玩家数据
+    [Fact]
+    public void ScienceInfoIsKeptByScienceID()
+    {
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO,
+            new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 3 },
+            new NumberScience { dwUserID = ME, iScienceID = 2, iScienceGrade = 1 });
+        Assert.Equal(3, PlayerData.MyData.GetData<NumberScience>(PlayerData.SDIC.SCIENCE_INFO, 1).iScienceGrade);
+        Assert.Equal(1, PlayerData.MyData.GetData<NumberScience>(PlayerData.SDIC.SCIENCE_INFO, 2).iScienceGrade);
+    }
+}
