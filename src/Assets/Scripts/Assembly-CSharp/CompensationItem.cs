@@ -22,6 +22,7 @@ public class CompensationItem : MonoBehaviour {
 	private void Init(CMD_G_Present present) {
 
 		m_present = present;
+		m_iIndex = present.iIndex;
 
 		G_NomalValue v = new G_NomalValue();
 		v.iType = RES_TYPE.RES_TYPE_ITEM;

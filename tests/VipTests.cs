@@ -1,0 +1,461 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// VIP, 充值, 月卡, 活动, 转盘, 黑市: 服务器消息交给游戏的处理者, 窗口显示结果; 按钮发出的请求经本机 socket 到达"服务器"
+[Collection("Game")]
+public class VipTests
+{
+    static string Root()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
+            dir = Path.GetDirectoryName(dir);
+        return dir;
+    }
+
+    static void StepUntil(Func<bool> done, int frames = 400)
+    {
+        for (int i = 0; i < frames && !done(); i++)
+        {
+            EngineLoop.Step();
+            Thread.Sleep(2);
+        }
+    }
+
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+            EngineLoop.Step();
+    }
+
+    // 引擎, 数据表, 主角数据; 网络处理者像城里一样挂好
+    static void StartTown(int iDiamond = 1000, int iGold = 5000)
+    {
+        EngineLoop.Reset();
+        EngineLoop.ResourceFolders.Clear();
+        EngineLoop.ResourceFolders.Add(Path.Combine(Root(), "src", "Resources"));
+        EngineLoop.PrefabListFile = Path.Combine(Root(), "src", "Resources", "prefabs.txt");
+        EngineLoop.DataFolder = Directory.CreateTempSubdirectory("vip").FullName;
+        new GameObject("ScriptInfo").AddComponent<ScriptInfo>();
+        ActivitiesData.Clear();
+        TurntableData.Clear();
+        VIPData.SetData(new CMD_G_VipInfo());
+        Toast.ClearToasts();
+
+        CMD_G_MasterData master = new CMD_G_MasterData();
+        PlayerInfo.m_dwGameID = 7;
+        master.dwUserID = 7;
+        master.cNickName = "领主";
+        master.iGrade = 10;
+        master.iDiamond = iDiamond;
+        master.iGold = iGold;
+        TownMain.SetMasterInfo(master);
+
+        GameObject net = new GameObject("Net");
+        net.AddComponent<VIPNetMsg>();
+        net.AddComponent<ActivitiesNetMsg>();
+        Frames(2);
+    }
+
+    static void Receive<T>(CMD_GAME main, CMD_GAME sub, T data)
+    {
+        byte[] bytes = Converter.Struct2Bytes(data);
+        Receive(main, sub, bytes);
+    }
+
+    static void ReceiveAll<T>(CMD_GAME main, CMD_GAME sub, params T[] data)
+    {
+        Receive(main, sub, Converter.Structs2Bytes(data));
+    }
+
+    static void Receive(CMD_GAME main, CMD_GAME sub, byte[] bytes)
+    {
+        CMD_Net_Mes mes = new CMD_Net_Mes();
+        mes.dwMainID = (uint)main;
+        mes.dwSubID = (uint)sub;
+        mes.byteData = bytes;
+        mes.dwDataSize = (uint)bytes.Length;
+        HandleGameNetMessage.Dispatch(mes);
+        Frames(2);
+    }
+
+    static CMD_G_ActiveEventRewardUpdate Activity(int id, int status, int quantity, int timeStatus = 1, int time = 3600)
+    {
+        return new CMD_G_ActiveEventRewardUpdate { iActiveID = id, iActiveStatus = status, iActiveQuanity = quantity, iTimeStatus = timeStatus, iTime = time };
+    }
+
+    static void Click(GameObject go)
+    {
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Frames(2);
+    }
+
+    static T Open<T>(Action create) where T : MasterWnd
+    {
+        create();
+        StepUntil(() => MasterWnd.GetInstance<T>() != null, 50);
+        Frames(3);
+        return MasterWnd.GetInstance<T>();
+    }
+
+    // 本机的"游戏服务器": 收客户端发来的请求
+    sealed class Server : IDisposable
+    {
+        TcpListener listener;
+        CCSocket socket;
+
+        public Server()
+        {
+            listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            HandleGameNetMessage.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            socket = new CCSocket(listener.AcceptSocket());
+            socket.Receive();
+        }
+
+        /// 下一个子消息号为 sub 的请求(等不到时 dwSubID 为 0)
+        public CMD_Net_Mes Next(CMD_GAME sub, int frames = 200)
+        {
+            CMD_Net_Mes found = new CMD_Net_Mes();
+            StepUntil(() =>
+            {
+                object mes = null;
+                while (socket.GetNetMes(ref mes))
+                {
+                    CMD_Net_Mes m = (CMD_Net_Mes)mes;
+                    if (m.dwSubID == (uint)sub)
+                    {
+                        found = m;
+                        return true;
+                    }
+                }
+                return false;
+            }, frames);
+            return found;
+        }
+
+        public void Dispose()
+        {
+            socket.Close();
+            HandleGameNetMessage.Close();
+            listener.Stop();
+        }
+    }
+
+    // ---- VIP ----
+
+    [Fact]
+    public void VipInfoFromTheServerShowsInTheVipTimePanel()
+    {
+        StartTown();
+        Receive(CMD_GAME.MAIN_G_VIP_EVENT_CITY, CMD_GAME.SUB_G_VIP_INFO,
+            new CMD_G_VipInfo { iVipGrade = 2, lLeftTime = 3 * 86400, iGiftID = 6001 });
+
+        VIPTimePanel wnd = Open<VIPTimePanel>(VIPTimePanel.Create);
+        Assert.Contains("黄金VIP", wnd.m_lbVipName.text);
+        Assert.Contains("每日捐献+1", wnd.m_lbPrivilege.text);   // VIP2 的特权
+        Assert.Equal(2, VIPData.GetGrade());
+        Assert.True(VIPData.GetLeftTime() > 0);
+    }
+
+    [Fact]
+    public void VipPayPanelBuySendsTheRenewRequest()
+    {
+        StartTown(iDiamond: 500);
+        using (Server server = new Server())
+        {
+            VIPPayPanel.Create(1, true);
+            StepUntil(() => PopupWnd.Instance is VIPPayPanel, 50);
+            Frames(2);
+            VIPPayPanel pay = (VIPPayPanel)PopupWnd.Instance;
+            Assert.Contains("100", pay.m_lbNomalCost.text);   // 白银VIP 原价 100 钻石
+            Click(pay.m_btBuy);
+
+            CMD_Net_Mes req = server.Next(CMD_GAME.SUB_G_VIP_RENEWALS_REQUEST);
+            Assert.Equal((uint)CMD_GAME.MAIN_G_VIP_EVENT_CITY, req.dwMainID);
+            CMD_G_VipRenewalsRequest r = Converter.Bytes2Struct<CMD_G_VipRenewalsRequest>(req.byteData);
+            Assert.Equal(1, r.iVipGrade);
+            Assert.Equal(1, r.iNomal);
+
+            // 服务器: 续费成功, 钻石扣掉
+            Receive(CMD_GAME.MAIN_G_VIP_EVENT_CITY, CMD_GAME.SUB_G_VIP_RENEWALS_SUC,
+                new CMD_G_VipInfo { iVipGrade = 1, lLeftTime = 30 * 86400, iGiftID = 6001, iDiamond = 400 });
+            Assert.Equal(1, VIPData.GetGrade());
+            Assert.Equal(400, TownMain.GetMasterInfo().iDiamond);
+        }
+    }
+
+    [Fact]
+    public void VipPayWithoutEnoughDiamondsSendsNothing()
+    {
+        StartTown(iDiamond: 50);
+        using (Server server = new Server())
+        {
+            VIPPayPanel.Create(1, true);
+            StepUntil(() => PopupWnd.Instance is VIPPayPanel, 50);
+            Frames(2);
+            Click(((VIPPayPanel)PopupWnd.Instance).m_btBuy);
+
+            Assert.Equal(0u, server.Next(CMD_GAME.SUB_G_VIP_RENEWALS_REQUEST, 30).dwSubID);
+            StepUntil(() => PopupWnd.Instance is MessageBox, 50);
+            Assert.Contains("钻石不足", ((MessageBox)PopupWnd.Instance).Content);
+        }
+    }
+
+    [Fact]
+    public void VipPrivilegesComeFromTheGradeTables()
+    {
+        StartTown();
+        // 没有 VIP 时没有特权
+        Assert.Equal(0f, VIPData.GetPrivilegeInfoByType(E_VIP_Define.VIP_PRIVILEGE_ONCE));
+        Assert.Equal(-1, VIPData.GetVipGradeByPrivilegeType(E_VIP_Define.VIP_PRIVILEGE_TURNTABLE));
+        // 每日捐献(类型 2)从 VIP2 起有
+        Assert.Equal(2, VIPData.GetVipGradeByPrivilegeType(E_VIP_Define.VIP_PRIVILEGE_ONCE));
+
+        Receive(CMD_GAME.MAIN_G_VIP_EVENT_CITY, CMD_GAME.SUB_G_VIP_INFO, new CMD_G_VipInfo { iVipGrade = 3, lLeftTime = 86400 });
+        Assert.Equal(1f, VIPData.GetPrivilegeInfoByType(E_VIP_Define.VIP_PRIVILEGE_ONCE));
+        Assert.False(VIPData.IsVIPFull());
+
+        Receive(CMD_GAME.MAIN_G_VIP_EVENT_CITY, CMD_GAME.SUB_G_VIP_TIME_EXPIRE, new byte[0]);
+        Assert.False(VIPData.IsVIP());
+        Assert.Equal(0, VIPData.GetGiftID());
+    }
+
+    // ---- 充值 ----
+
+    [Fact]
+    public void ChargeGoesThroughTheBillingStandInAndIsNotGranted()
+    {
+        StartTown(iDiamond: 100);
+        ChargeWnd wnd = Open<ChargeWnd>(ChargeWnd.Create);
+        ChargeWnd.CallPayEntry(1, "order-1");
+        Frames(2);
+
+        DlgPaySelection dlg = wnd.GetComponentInChildren<DlgPaySelection>();
+        Assert.NotNull(dlg);
+        dlg.inputCardNo.text = "1234567890";
+        dlg.inputCardPwd.text = "secret";
+        Click(dlg.btnCardPay);
+
+        Assert.Equal("-1", DlgPaySelection.LastResult);          // 未支付
+        Assert.Contains("未支付", Toast.LastText);
+        Assert.Equal(100, TownMain.GetMasterInfo().iDiamond);   // 钻石没有加
+    }
+
+    // ---- 月卡 ----
+
+    [Fact]
+    public void MonthCardRenewAndRewardGoToTheServerAndShowTheDaysLeft()
+    {
+        StartTown(iDiamond: 1000);
+        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(4101, 0, 0), Activity(4102, 0, 0));
+        using (Server server = new Server())
+        {
+            MonthCardWnd wnd = Open<MonthCardWnd>(() => MasterWnd.Create("Activities/MonthCardWnd"));
+            Click(wnd.mBuyBtn);
+            StepUntil(() => PopupWnd.Instance is MessageBox, 50);
+            Assert.Contains("购买月卡", ((MessageBox)PopupWnd.Instance).Content);
+            Click(((MessageBox)PopupWnd.Instance).btnOK);
+            Assert.Equal((uint)CMD_GAME.SUB_G_MONTH_CARD_RENEW, server.Next(CMD_GAME.SUB_G_MONTH_CARD_RENEW).dwSubID);
+
+            Receive(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_MONTH_CARD_RENEW_INFO,
+                new CMD_G_MonthCardRenewInfo { iTime = 30, iDiamod = 700 });
+            Assert.Equal(30, ActivitiesData.GetByID(4101).GetLeftTimes());
+            Assert.Equal(700, TownMain.GetMasterInfo().iDiamond);
+            Assert.Equal("30", wnd.mLeftDayObj.GetComponent<Number>().Value);
+
+            Click(wnd.mGetGiftBtn);
+            Assert.Equal((uint)CMD_GAME.SUB_G_MONTH_CARD_REWARD, server.Next(CMD_GAME.SUB_G_MONTH_CARD_REWARD).dwSubID);
+            Receive(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_MONTH_CARD_REWARD_INFO,
+                new CMD_G_MonthCardRewardInfo { iDiamod = 800 });
+            Assert.Equal((int)ActivityStatusControl.E_CompeleteStatus.eComplete, ActivitiesData.GetByID(4101).GetCompeleteState());
+            Assert.Equal("0", wnd.mGetDiamondObj.GetComponent<Number>().Value);  // 今天已领
+        }
+    }
+
+    // ---- 首充, 礼包, CDKEY ----
+
+    [Fact]
+    public void FirstChargeRewardIsRequestedOnceCharged()
+    {
+        StartTown();
+        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(1901, 1 /* 可领取 */, 1));
+        // 活动到了, 城里出现首充按钮
+        Assert.True(ActivityButtonList.Instance.btnFirstCharge.activeSelf);
+        using (Server server = new Server())
+        {
+            Click(ActivityButtonList.Instance.btnFirstCharge);
+            StepUntil(() => MasterWnd.GetInstance<FirstChargePanel>() != null, 50);
+            Frames(3);
+            FirstChargePanel wnd = MasterWnd.GetInstance<FirstChargePanel>();
+            Assert.Equal(3, wnd.m_objReward.transform.childCount);    // 金币, 钻石, 木材
+            Click(wnd.m_btRecive);
+
+            CMD_Net_Mes req = server.Next(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST);
+            Assert.Equal(1901, Converter.Bytes2Struct<CMD_G_ActiveEventRewardRequest>(req.byteData).iActiveID);
+        }
+    }
+
+    [Fact]
+    public void FirstChargeBeforeChargingIsRefused()
+    {
+        StartTown();
+        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(1901, 3 /* 过期(未充值) */, 1));
+        FirstChargePanel wnd = Open<FirstChargePanel>(FirstChargePanel.Create);
+        Click(wnd.m_btRecive);
+        Assert.Equal("进行一次充值才可以领取哦！", Toast.LastText);
+    }
+
+    [Fact]
+    public void GiftBagPurchaseSendsTheRequestOrAsksForDiamonds()
+    {
+        StartTown(iDiamond: 1000);
+        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(3401, 1 /* 可领取 */, 1));
+        using (Server server = new Server())
+        {
+            BuyGiftBagPanel wnd = Open<BuyGiftBagPanel>(() => BuyGiftBagPanel.Create(34));
+            Assert.Equal("1", wnd.m_lbTime.text);
+            Click(wnd.m_btBuy);
+            CMD_Net_Mes req = server.Next(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST);
+            Assert.Equal(3401, Converter.Bytes2Struct<CMD_G_ActiveEventRewardRequest>(req.byteData).iActiveID);
+
+            // 服务器: 买到了; 次数用完
+            Receive(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_REWARD,
+                new CMD_G_ActiveEventReward { iAEID = 3401, iDiamod = 800, iGold = 5000 });
+            Assert.Equal(800, TownMain.GetMasterInfo().iDiamond);
+            Assert.Equal("0", wnd.m_lbTime.text);
+        }
+    }
+
+    [Fact]
+    public void CDKeyPanelRefusesAnEmptyKeyAndSendsAKey()
+    {
+        StartTown();
+        using (Server server = new Server())
+        {
+            CDKeyPanel wnd = Open<CDKeyPanel>(CDKeyPanel.Create);
+            wnd.m_inputCDKey.text = string.Empty;
+            Click(wnd.m_btOK);
+            Assert.Equal("CDKey不能为空哦！", Toast.LastText);
+
+            wnd.m_inputCDKey.text = "VIP-2026";
+            Click(wnd.m_btOK);
+            CMD_Net_Mes req = server.Next(CMD_GAME.SUB_G_CDKEY_REWARD);
+            Assert.Equal("VIP-2026", Converter.Bytes2Struct<CMD_G_CDKEYReward>(req.byteData).cCDKEY);
+        }
+        Receive(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_CDKEY_INVALID, new byte[0]);
+        Assert.Contains("无效的CDKEY", Toast.LastText);
+    }
+
+    // ---- 补偿奖励 ----
+
+    [Fact]
+    public void CompensationListShowsThePresentsAndClaimsOne()
+    {
+        StartTown();
+        ReceiveAll(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ACTIVE_PRESENT,
+            new CMD_G_Present { dwUID = 7, iIndex = 1, iP_ID = 1001, iP_Count = 3, iSLotID = 1 },
+            new CMD_G_Present { dwUID = 7, iIndex = 2, iP_ID = 2001, iP_Count = 1, iSLotID = 2 });
+        using (Server server = new Server())
+        {
+            CompensationPanel.Check();
+            StepUntil(() => MasterWnd.GetInstance<CompensationPanel>() != null, 50);
+            Frames(2);
+            CompensationPanel wnd = MasterWnd.GetInstance<CompensationPanel>();
+            Assert.Equal(2, wnd.m_itemList.transform.childCount);
+
+            CompensationItem item = wnd.m_itemList.GetComponentInChildren<CompensationItem>();
+            Click(item.m_btGet);
+            CMD_Net_Mes req = server.Next(CMD_GAME.SUB_G_ACTIVE_PRESENT);
+            CMD_G_Present present = Converter.Bytes2Struct<CMD_G_Present>(req.byteData);
+            Assert.Equal(1, present.iIndex);
+            Assert.Equal(7u, present.dwUID);
+
+            Receive(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_PRESENT_SUC, BitConverter.GetBytes(1));
+            Assert.Equal(1, ActivitiesData.GetPresentsData().Count);
+            Assert.Equal("奖励领取成功!", Toast.LastText);
+        }
+    }
+
+    // ---- 转盘 ----
+
+    [Fact]
+    public void TurntableDrawIsSentAndTheWheelStopsOnTheReward()
+    {
+        StartTown(iGold: 1000);
+        CMD_G_TurntableInfo info = new CMD_G_TurntableInfo { iTurntableID = 1, iCount = 0, iOpen = 1, reward = new G_NomalValue[LotteryActivitiesPanel.SLOT_SIZE] };
+        for (int i = 0; i < info.reward.Length; i++)
+            info.reward[i] = new G_NomalValue { iType = RES_TYPE.RES_TYPE_RESOURCE, iID = (int)E_PropItemType.eGold, iCount = 100 * (i + 1) };
+        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_UPDATE, info);
+
+        using (Server server = new Server())
+        {
+            LotteryActivitiesPanel wnd = Open<LotteryActivitiesPanel>(LotteryActivitiesPanel.Create);
+            Assert.Contains("10", wnd.m_lbTime.text);      // 今日剩余次数 10
+            Assert.Contains("100", wnd.m_lbCost.text);     // 100 金币一次
+            wnd.ClickRun();
+            CMD_Net_Mes req = server.Next(CMD_GAME.SUB_G_TURNTABLE_DRAW);
+            Assert.Equal(1, Converter.Bytes2Struct<CMD_G_TurntableDrawRequest>(req.byteData).iTurntableID);
+
+            // 服务器: 中在第 4 格(400 金币)
+            Receive(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_REWARD,
+                new CMD_G_ActiveEventReward { iAEID = 3, iGold = 1300 });
+            StepUntil(() => !wnd.m_turntable.IsRunning(), 2000);
+            Assert.Equal(3, wnd.m_turntable.Current);
+            Assert.Equal(9, TurntableData.FindTurnTableByType(1).GetLeftTime());
+            Assert.Equal(MasterData.MasterStatus.STAT_TOWN, MasterData.Status);
+        }
+    }
+
+    [Fact]
+    public void TurntableWithoutGoldOrTimesDoesNotDraw()
+    {
+        StartTown(iGold: 50);
+        CMD_G_TurntableInfo info = new CMD_G_TurntableInfo { iTurntableID = 1, iCount = 0, iOpen = 1, reward = new G_NomalValue[LotteryActivitiesPanel.SLOT_SIZE] };
+        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_UPDATE, info);
+        LotteryActivitiesPanel wnd = Open<LotteryActivitiesPanel>(LotteryActivitiesPanel.Create);
+        wnd.ClickRun();
+        Assert.Equal("您的金币不足！", Toast.LastText);
+
+        info.iCount = 10;   // 今天的次数用完
+        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_UPDATE, info);
+        wnd.ClickRun();
+        Assert.Equal("您的次数已用完！", Toast.LastText);
+    }
+
+    // ---- 在线礼包, 活动状态 ----
+
+    [Fact]
+    public void OnlineGiftShowsTheCountdownToTheGift()
+    {
+        StartTown();
+        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(3501, 0, 1, 1, 600));
+        Click(ActivityButtonList.Instance.btnOnlineGift);
+        StepUntil(() => MasterWnd.GetInstance<OnlineGiftBagTip>() != null, 50);
+        Frames(2);
+        OnlineGiftBagTip tip = MasterWnd.GetInstance<OnlineGiftBagTip>();
+        Assert.Contains("10:00", tip.m_time.m_label.text);
+        Assert.Equal(1, tip.m_objReward.transform.childCount);   // 500 金币
+    }
+
+    [Fact]
+    public void ActivityRequestIsRefusedWhenClosedOrTaken()
+    {
+        StartTown();
+        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE,
+            Activity(1, 0, 1, 2), Activity(2, (int)ActivityStatusControl.E_CompeleteStatus.eComplete, 1));
+        Assert.False(ActivitiesNetMsg.SendActiveRequest(ActivitiesData.GetByID(1)));
+        Assert.Equal("此活动未开启或已关闭！", Toast.LastText);
+        Assert.False(ActivitiesNetMsg.SendActiveRequest(ActivitiesData.GetByID(2)));
+        Assert.False(ActivitiesNetMsg.SendActiveRequest(null));
+
+        // 活动结束: 删掉
+        Receive(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_DEL, BitConverter.GetBytes(1));
+        Assert.Null(ActivitiesData.GetByID(1));
+    }
+}
