@@ -49,6 +49,8 @@ public class VipTests
 
         CMD_G_MasterData master = new CMD_G_MasterData();
         PlayerInfo.m_dwGameID = 7;
+        PlayerData.CleanAll();
+        new PlayerData(7);
         master.dwUserID = 7;
         master.cNickName = "领主";
         master.iGrade = 10;
@@ -224,6 +226,54 @@ public class VipTests
         Receive(CMD_GAME.MAIN_G_VIP_EVENT_CITY, CMD_GAME.SUB_G_VIP_TIME_EXPIRE, new byte[0]);
         Assert.False(VIPData.IsVIP());
         Assert.Equal(0, VIPData.GetGiftID());
+    }
+
+    [Fact]
+    public void VipUpgradePanelOffersTheHigherGradesAtTheDifference()
+    {
+        StartTown(iDiamond: 1000);
+        Receive(CMD_GAME.MAIN_G_VIP_EVENT_CITY, CMD_GAME.SUB_G_VIP_INFO, new CMD_G_VipInfo { iVipGrade = 1, lLeftTime = 86400 });
+        using (Server server = new Server())
+        {
+            // 城里的 VIP 升级按钮
+            ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(1, 0, 1));
+            Assert.True(ActivityButtonList.Instance.btnVIPUpgrade.activeSelf);
+            Click(ActivityButtonList.Instance.btnVIPUpgrade);
+            StepUntil(() => MasterWnd.GetInstance<VIPUpgradePanel>() != null, 50);
+            Frames(3);
+            VIPUpgradePanel wnd = MasterWnd.GetInstance<VIPUpgradePanel>();
+            Assert.Equal(3, wnd.m_vipItemList.transform.childCount);   // VIP2, VIP3, VIP4
+            Assert.Contains("黄金VIP", wnd.m_lbVipName.text);
+            Assert.Equal("270", wnd.m_oldPrice.Value);
+            Assert.Equal("170", wnd.m_newPrice.Value);                 // 补差价
+
+            Click(wnd.m_btOpen);
+            StepUntil(() => PopupWnd.Instance is VIPPayPanel, 50);
+            Frames(2);
+            Click(((VIPPayPanel)PopupWnd.Instance).m_btBuy);
+            CMD_G_VipRenewalsRequest r = Converter.Bytes2Struct<CMD_G_VipRenewalsRequest>(server.Next(CMD_GAME.SUB_G_VIP_RENEWALS_REQUEST).byteData);
+            Assert.Equal(2, r.iVipGrade);
+            Assert.Equal(0, r.iNomal);
+        }
+    }
+
+    [Fact]
+    public void VipTimePanelShowsTheOtherGradesPrivileges()
+    {
+        StartTown();
+        Receive(CMD_GAME.MAIN_G_VIP_EVENT_CITY, CMD_GAME.SUB_G_VIP_INFO, new CMD_G_VipInfo { iVipGrade = 1, lLeftTime = 86400 });
+        VIPTimePanel wnd = Open<VIPTimePanel>(VIPTimePanel.Create);
+        Click(wnd.m_btShowOtherVIP);
+        StepUntil(() => PopupWnd.Instance is VIPCheckPanel, 50);
+        Frames(2);
+        VIPCheckPanel check = (VIPCheckPanel)PopupWnd.Instance;
+        Assert.Equal(4, check.m_vipItemList.transform.childCount);
+
+        Click(check.m_vipItemList.transform.Find("VIP3").gameObject);
+        StepUntil(() => PopupWnd.Instance is VIPPrivilegesPanel, 50);
+        Frames(2);
+        VIPPrivilegesPanel pri = (VIPPrivilegesPanel)PopupWnd.Instance;
+        Assert.Equal(3, pri.m_PrivilegeList.transform.childCount);     // VIP3 的三条特权
     }
 
     // ---- 充值 ----
@@ -426,6 +476,39 @@ public class VipTests
         ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_UPDATE, info);
         wnd.ClickRun();
         Assert.Equal("您的次数已用完！", Toast.LastText);
+    }
+
+    // ---- 黑市 ----
+
+    [Fact]
+    public void BlackMarketShowsTheRefreshedGoods()
+    {
+        StartTown(iDiamond: 100);
+        MarketEventParser parser = new GameObject("Market").AddComponent<MarketEventParser>();
+        HandleGameNetMessage.RegisterParser(parser);
+        try
+        {
+            BlackShop wnd = Open<BlackShop>(() => MasterWnd.Create("BlackShop"));
+            Receive(CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_REFRESH_BLACK,
+                new CMD_G_MarketRefreshBlack { dwUserID = 7, iGoodsID1 = 2001, iGoodsID2 = 1001 });
+
+            ShopSlot[] slots = wnd.pnClip.GetComponentsInChildren<ShopSlot>();
+            Assert.Equal(2, slots.Length);
+            Assert.Equal(5000, slots[0].priceGold);     // 铁剑 5000 金币
+            Assert.Equal(5, slots[1].priceDiamond);     // 木材 5 钻石
+            Assert.True(wnd.lbTips.gameObject.activeSelf);   // 不足 6 件
+            Assert.Contains(":", wnd.lbNextRefresh.text);
+
+            // 再刷新一次: 6 件, 格子够了
+            Receive(CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_REFRESH_BLACK,
+                new CMD_G_MarketRefreshBlack { dwUserID = 7, iGoodsID1 = 1001, iGoodsID2 = 2001, iGoodsID3 = 1001, iGoodsID4 = 2001, iGoodsID5 = 1001, iGoodsID6 = 2001 });
+            Assert.Equal(6, wnd.pnClip.GetComponentsInChildren<ShopSlot>().Length);
+            Assert.False(wnd.lbTips.gameObject.activeSelf);
+        }
+        finally
+        {
+            HandleGameNetMessage.UnregisterParser(parser);
+        }
     }
 
     // ---- 在线礼包, 活动状态 ----
