@@ -478,6 +478,50 @@ public class VipTests
         Assert.Equal("您的次数已用完！", Toast.LastText);
     }
 
+    [Fact]
+    public void ActivitiesPanelListsTheActivitiesAndTheDiscountedGoods()
+    {
+        StartTown();
+        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(1, 1, 1), Activity(3301, 0, 1));
+        Click(ActivityButtonList.Instance.btnActivities);
+        StepUntil(() => MasterWnd.GetInstance<ActivitiesMainPanel>() != null, 50);
+        Frames(3);
+        ActivitiesMainPanel wnd = MasterWnd.GetInstance<ActivitiesMainPanel>();
+        Assert.Equal(2, wnd.m_activityList.transform.childCount);
+        Assert.Contains("可领取", wnd.m_activityList.transform.Find("1").GetComponentInChildren<UILabel>().text);
+
+        DiscountItem item = wnd.m_discountList.GetComponentInChildren<DiscountItem>();
+        Assert.Equal("木材", item.m_lbName.text);
+        Assert.Equal("5", item.m_lbOldPrice.text);     // 商城原价 5 钻石
+        Assert.Equal("3", item.m_lbNewPrice.text);
+    }
+
+    [Fact]
+    public void FamilyReunionDinnerIsSetInTownAndServedOnClick()
+    {
+        StartTown();
+        GameObject townItem = new GameObject("TownItem");
+        townItem.transform.parent = new GameObject("City").transform;
+        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(3101, 1, 1));
+        FamilyReunionDinner dinner = FamilyReunionDinner.Instance;
+        Assert.NotNull(dinner);
+        Assert.Same(townItem.transform, dinner.transform.parent);
+        Assert.True(dinner.m_effect.activeSelf);        // 开饭了
+
+        using (Server server = new Server())
+        {
+            Click(dinner.gameObject);
+            CMD_Net_Mes req = server.Next(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST);
+            Assert.Equal(3101, Converter.Bytes2Struct<CMD_G_ActiveEventRewardRequest>(req.byteData).iActiveID);
+        }
+
+        // 领过了: 桌上没有了
+        Receive(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_REWARD, new CMD_G_ActiveEventReward { iAEID = 3101, iFood = 100 });
+        Assert.False(FamilyReunionDinner.Instance.m_effect.activeSelf);
+        Click(FamilyReunionDinner.Instance.gameObject);
+        Assert.Equal("大餐已经领取完了！", Toast.LastText);
+    }
+
     // ---- 黑市 ----
 
     [Fact]

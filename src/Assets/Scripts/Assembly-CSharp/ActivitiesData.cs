@@ -184,6 +184,12 @@ public class ActivitiesData
 		return m_eventData.iType;
 	}
 
+	/// 活动的配置(G_ActiveEventData)
+	public G_ActiveEventData GetEventData()
+	{
+		return m_eventData;
+	}
+
 	public CMD_G_ActiveEventRewardUpdate GetNetData()
 	{
 		return m_netData;

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -8,6 +9,7 @@ using UnityEngine;
 public class ActivitiesMainPanel : MasterWnd
 {
 	public GameObject m_activityList;
+	public GameObject m_discountList;
 	public GameObject m_btCDKey;
 	public GameObject m_btCompensation;
 	public GameObject m_btTurntable;
@@ -46,6 +48,20 @@ public class ActivitiesMainPanel : MasterWnd
 			NGUITools.AddWidgetCollider(go);
 			GlobalMethod.RegistObjectMessage(go, base.gameObject, "ClickActivity", UIButtonMessage.Trigger.OnClick, true);
 			++index;
+		}
+
+		// 打折的商品
+		GlobalMethod.DestroyChildren(m_discountList.transform);
+		List<object> discounts = new List<object>();
+		ActivitiesData.GetDataByType((int)E_ActivityType.E_Type_Discount, discounts);
+		foreach (ActivitiesData data in discounts)
+		{
+			if (data.GetOpenStatus() != ActivityStatusControl.E_Status.eOpen)
+				continue;
+			G_ActiveEventData eventData = data.GetEventData();
+			G_MarketMallGoods goods = new G_MarketMallGoods();
+			ScriptInfo.GetMarketMallGood(eventData.iProperty1, ref goods);
+			DiscountItem.Create(m_discountList, eventData.iProperty1, goods.iDiamod, (int)eventData.fProperty2);
 		}
 
 		m_btCompensation.SetActive(ActivitiesData.GetPresentsData().Count > 0);
