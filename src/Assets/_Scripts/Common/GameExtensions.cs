@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 常用的扩展方法: byte[].RealTrim, GameObject.AddChild, string.Format
+/// 常用的扩展方法: byte[].RealTrim, GameObject.AddChild (string.Format 见 WhiteCat.StringExtensions)
 /// </summary>
 public static class GameExtensions
 {
@@ -15,11 +15,5 @@ public static class GameExtensions
 	public static GameObject AddChild(this GameObject parent, string path, object param = null, AssetBundleLoader.DelegateAdded onAdded = null)
 	{
 		return AssetBundleLoader.AddChild(parent, path, param, onAdded);
-	}
-
-	/// string.Format(format, args)
-	public static string Format(this string format, params object[] args)
-	{
-		return UILabelEx.Format(format, args);
 	}
 }
