@@ -282,19 +282,41 @@ public class VipTests
     public void ChargeGoesThroughTheBillingStandInAndIsNotGranted()
     {
         StartTown(iDiamond: 100);
-        ChargeWnd wnd = Open<ChargeWnd>(ChargeWnd.Create);
-        ChargeWnd.CallPayEntry(1, "order-1");
-        Frames(2);
+        GameObject hub = new GameObject("MasterMessage");
+        hub.AddComponent<MarketEventSender>();
+        hub.AddComponent<ChargeEventParser>();
+        hub.AddComponent<MasterMessage>();
+        SdkControl.SDKStat = SdkControl.Status.Login;      // 已登录平台
+        try
+        {
+            using (Server server = new Server())
+            {
+                ChargeWnd wnd = Open<ChargeWnd>(ChargeWnd.Create);
+                ChargeEntry entry = wnd.pnClip.GetComponentInChildren<ChargeEntry>();
+                Assert.Equal("980 + 100", entry.lbDiamond.text);
+                Click(entry.btnBuy.gameObject);
+                CMD_Net_Mes req = server.Next(CMD_GAME.SUB_G_MASTER_CHARGE_ORDER);
+                Assert.Equal(3, Converter.Bytes2Struct<CMD_G_MasterCharge>(req.byteData).iPID);
 
-        DlgPaySelection dlg = wnd.GetComponentInChildren<DlgPaySelection>();
-        Assert.NotNull(dlg);
-        dlg.inputCardNo.text = "1234567890";
-        dlg.inputCardPwd.text = "secret";
-        Click(dlg.btnCardPay);
+                // 服务器: 订单号; 没有平台支付时选充值卡支付
+                Receive(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_MASTER_CHARGE_ORDER,
+                    new CMD_G_MasterChargeOrder { dwUserID = 7, iPID = 3, cOrderNo = "order-3" });
+                DlgPaySelection dlg = wnd.GetComponentInChildren<DlgPaySelection>();
+                Assert.NotNull(dlg);
+                Assert.Contains("98", dlg.lbAmount.text);
+                dlg.inputCardNo.text = "1234567890";
+                dlg.inputCardPwd.text = "secret";
+                Click(dlg.btnCardPay);
 
-        Assert.Equal("-1", DlgPaySelection.LastResult);          // 未支付
-        Assert.Contains("未支付", Toast.LastText);
-        Assert.Equal(100, TownMain.GetMasterInfo().iDiamond);   // 钻石没有加
+                Assert.Equal("-1", DlgPaySelection.LastResult);          // 未支付
+                Assert.Contains("未支付", Toast.LastText);
+                Assert.Equal(100, TownMain.GetMasterInfo().iDiamond);   // 钻石没有加
+            }
+        }
+        finally
+        {
+            SdkControl.SDKStat = SdkControl.Status.Game;
+        }
     }
 
     // ---- 月卡 ----
