@@ -5,8 +5,7 @@ using System.Runtime.InteropServices;
 public struct CMD_G_ApplyAwardEvent
 {
     public uint dwUserID;
-    ///ENUM_EventType
-    public int et;
+    public ENUM_EventType et;
     ///事件序号
     public int iIndex;
     public int iAwardID;
