@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -87,4 +90,289 @@ public class IslandTests
         GuideArrow.Continue();
         Assert.Null(barrack.GetComponent<GuideMark>());
     }
+
+#if ISLAND_JOBS
+    // 以下是 issue 12 各玩法的测试：等 ScriptInfo(数据表)、TownMain、DuplicateMessage 等进入构建后，
+    // 把龙岛、剧情、资源争夺的文件加进 build/Files.props，并定义 ISLAND_JOBS。
+
+    // 本机的游戏服务器：收客户端的请求，推送消息(与 NetworkTests 同样的帧)
+    class Server : IDisposable
+    {
+        readonly TcpListener listener;
+        readonly CCSocket socket;
+
+        public Server()
+        {
+            listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            HandleGameNetMessage.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            socket = new CCSocket(listener.AcceptSocket());
+            socket.Receive();
+        }
+
+        /// 客户端发来的下一条 sub 请求
+        public T Next<T>(CMD_GAME sub)
+        {
+            object mes = null;
+            for (int i = 0; i < 400; i++)
+            {
+                EngineLoop.Step();
+                while (socket.GetNetMes(ref mes))
+                    if (((CMD_Net_Mes)mes).dwSubID == (uint)sub)
+                        return Converter.Bytes2Struct<T>(((CMD_Net_Mes)mes).byteData);
+                Thread.Sleep(5);
+            }
+            throw new Exception("the client sent no " + sub);
+        }
+
+        public void Push<T>(CMD_GAME main, CMD_GAME sub, T data)
+        {
+            byte[] bytes = Converter.Struct2Bytes(data);
+            socket.Send((uint)main, (uint)sub, bytes, (uint)bytes.Length, false);
+        }
+
+        public void Dispose()
+        {
+            socket.Close();
+            HandleGameNetMessage.Close();
+            listener.Stop();
+        }
+    }
+
+    static void StepUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 400 && !done(); i++)
+        {
+            EngineLoop.Step();
+            Thread.Sleep(5);
+        }
+    }
+
+    static string Root()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(dir, "Game.sln")))
+            dir = Path.GetDirectoryName(dir);
+        return dir;
+    }
+
+    static readonly string DataFolder = Path.Combine(Path.GetTempPath(), "island-tests-" + Guid.NewGuid().ToString("N"));
+
+    // 游戏已启动：项目的资源、数据表(ScriptInfo)、剧本，领主 7 已登录
+    static void StartGame()
+    {
+        EngineLoop.Reset();
+        EngineLoop.DataFolder = DataFolder;
+        EngineLoop.ResourceFolders.Clear();
+        EngineLoop.ResourceFolders.Add(Path.Combine(Root(), "src", "Resources"));
+        EngineLoop.ResourceFolders.Add(Path.Combine(AppContext.BaseDirectory, "Resources"));
+        EngineLoop.PrefabListFile = Path.Combine(Root(), "src", "Resources", "prefabs.txt");
+        new GameObject("ScriptInfo").AddComponent<ScriptInfo>();
+        // 剧本在数据目录的 story 下(ScriptInfo 首次启动时从资源 Story 放过去)
+        Directory.CreateDirectory(Path.Combine(DataFolder, "story"));
+        foreach (TextAsset story in Resources.LoadAll<TextAsset>("Story"))
+            File.WriteAllBytes(Path.Combine(DataFolder, "story", story.name + ".bytes"), story.bytes);
+        Toast.ClearQueue();
+        DuplicateMessage.flagBattle = false;
+        Loading.NextLevelName = string.Empty;
+        PlayerData.CleanAll();
+        new PlayerData(7);
+        CMD_G_MasterData master = new CMD_G_MasterData { dwUserID = 7, iGrade = 10, cNickName = "阿尔萨斯", iOccupation = 1 };
+        PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+        TownMain.SetMasterInfo(master, false);
+    }
+
+    // 登录时服务器下发的龙岛数据
+    static void IslandLogin(Server server, int iTimes, int iScore)
+    {
+        new GameObject("DragonIslandMessage").AddComponent<DragonIslandMessage>();
+        server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_UPDATE_TASK_TIMES, new CMD_UpdateTaskTimes { iInit = 0 });
+        server.Push(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ISLAND_DATA, new CMD_G_IslandData
+        {
+            iPointID = 1, iTimes = iTimes, iScore = iScore, iTeamChest = new int[20], iPresentUserName = new UserName[5]
+        });
+        StepUntil(() => PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA] != null
+            && ((C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA]).iScore == iScore);
+    }
+
+    // 龙岛：掷骰子的请求发给服务器，服务器掷出的点数让领主走到事件点，显示事件、奖励和剩余次数
+    [Fact]
+    public void DragonIslandRollMovesTheLordToTheEventTheServerRolled()
+    {
+        StartGame();
+        using (Server server = new Server())
+        {
+            IslandLogin(server, 1, 0);
+            MasterWnd.Create("DragonIsland/DragonIslandWnd");
+            Frames(2);
+            DragonIsland wnd = MasterWnd.GetInstance<DragonIsland>();
+            Assert.Equal("剩余投掷次数4次\n\n", wnd.mLbLeftTimes.text);
+
+            wnd.gameObject.SendMessage("ClickRollDice");    // 骰子按钮的消息
+            Assert.Equal(7u, server.Next<CMD_G_ThrowDice>(CMD_GAME.SUB_G_THROW_DICE).dwUserID);
+
+            server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_THROW_SUC, new CMD_G_Throw_Suc { iNum = 3, iBeginPoint = 1, iPoint = 4, iEventID = 3 });
+            StepUntil(() => Toast.LastText.Contains("战斗事件"));
+            Assert.Equal("剩余投掷次数3次\n\n", wnd.mLbLeftTimes.text);
+            Assert.Equal("龙之岛战斗：击败守岛的怪物 [ff0000](0/1)", wnd.mEventLabel.text);
+            Assert.Equal("打开获得金币和物品", wnd.mLbReward.text);
+            Assert.True(wnd.mRollDice.activeSelf);
+            Assert.Equal("bt_zhandou", wnd.mSpRollDice.spriteName);
+        }
+    }
+
+    // 龙岛：次数用完不能再掷
+    [Fact]
+    public void DragonIslandRefusesToRollWithNoThrowsLeft()
+    {
+        StartGame();
+        using (Server server = new Server())
+        {
+            IslandLogin(server, 5, 0);
+            MasterWnd.Create("DragonIsland/DragonIslandWnd");
+            Frames(2);
+            DragonIsland wnd = MasterWnd.GetInstance<DragonIsland>();
+            Assert.Equal("剩余投掷次数0次\n\n", wnd.mLbLeftTimes.text);
+            wnd.gameObject.SendMessage("ClickRollDice");
+            Frames(2);
+            Assert.Equal("投掷次数不足！", Toast.LastText);
+        }
+    }
+
+    // 龙岛：战队积分宝箱，积分够了才能领，领过的不再领
+    [Fact]
+    public void DragonIslandTeamChestNeedsTheScoreAndIsTakenOnce()
+    {
+        StartGame();
+        using (Server server = new Server())
+        {
+            IslandLogin(server, 0, 30);
+            MasterWnd.Create("DragonIsland/DragonIslandWnd");
+            Frames(2);
+            DragonIsland wnd = MasterWnd.GetInstance<DragonIsland>();
+            Assert.Equal("战队积分：30/60", wnd.mLbTeamScore.text);
+
+            wnd.ClickGradeThreeBox();
+            Frames(2);
+            Assert.Equal("战队积分不够！", Toast.LastText);
+
+            wnd.ClickGradeOneBox();
+            CMD_GetChest chest = server.Next<CMD_GetChest>(CMD_GAME.SUB_G_GET_CHEST);
+            Assert.Equal((int)BoxType.BoxType_TeamScore, chest.iType);
+            Assert.Equal(10, chest.iLimit);
+            Assert.Equal(6001, chest.iChestID);
+
+            server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_GET_CHEST_SUC, new CMD_GetChest_Suc { iType = 2, iLimit = 10 });
+            StepUntil(() => !wnd.mSpTeamBoxEffect[0].gameObject.activeSelf);
+            Assert.True(wnd.mSpTeamBoxEffect[1].gameObject.activeSelf);
+            wnd.ClickGradeOneBox();
+            Frames(2);
+            Assert.Equal("该宝箱已领取！", Toast.LastText);
+        }
+    }
+
+    // 资源争夺：野怪的资源点可占领；占领后可生产、放弃，放弃后回到野怪手中
+    [Fact]
+    public void ResourceSpotIsOccupiedProducesAndIsGivenUp()
+    {
+        StartGame();
+        ClanData.MyData = new ClanData(99, false);
+        ClanData.MyData[ClanData.SDIC.INFO] = new CMD_G_FightTeamBase { dwFTID = 99, dwBossUID = 7, iResource = 500, iGrade = 1 };
+        new GameObject("ResourceGrabNetMsg").AddComponent<ResourceGrabNetMsg>();
+        using (Server server = new Server())
+        {
+            CMD_G_ResSpotInfo info = new CMD_G_ResSpotInfo(1, 1);
+            info.iLeftOccupyTime = 600;
+            server.Push(CMD_GAME.MAIN_G_RES_GRAB, CMD_GAME.SUB_G_RESSPOT_SCENCE_INFO, info);
+            ResourceSpotData spot = ResourceSpotData.GetSpot(1, 1);
+            StepUntil(() => spot.GetOccupyLeftTime() > 0);
+            ResourceSpotPanel.Create(spot);
+            Frames(2);
+            ResourceSpotPanel panel = (ResourceSpotPanel)MasterWnd2.InstanceEx;
+            Assert.Equal("[00ff00]当前可占领[-]", panel.m_lbTeamName.text);
+            Assert.True(panel.m_btOccupy.activeSelf);
+
+            panel.m_btOccupy.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            CMD_G_ResSpotOccupyApply occupy = server.Next<CMD_G_ResSpotOccupyApply>(CMD_GAME.SUB_G_RESSPOT_OCCUPY_APPLY);
+            Assert.Equal(99u, occupy.dwTeamID);
+            Assert.Equal(1, occupy.iSpotID);
+
+            server.Push(CMD_GAME.MAIN_G_RES_GRAB, CMD_GAME.SUB_G_RESSPOT_OCCUPY_CHANGE, new CMD_G_ResSpotOccupyChange
+            {
+                iScenceID = 1, iSpotID = 1, teamInfo = new ResFightTeamInfo { dwTeamID = 99, cName = "龙骑士" }
+            });
+            server.Push(CMD_GAME.MAIN_G_RES_GRAB, CMD_GAME.SUB_G_RESSPOT_PRODUCT_INFO, new CMD_G_ResSpotProduct
+            {
+                iScenceID = 1, iSpotID = 1, iStatuts = ENUM_RES_SPOT_STATUS.SPOT_FULL, iResType = 1, iResID = 2, iOutput = 300
+            });
+            StepUntil(() => spot.GetStatus() == ENUM_RES_SPOT_STATUS.SPOT_FULL);
+            Assert.Equal("[0000ff]龙骑士[-]", panel.m_lbTeamName.text);
+            Assert.True(panel.m_btProduct.activeSelf);
+            Assert.False(panel.m_btOccupy.activeSelf);
+
+            panel.m_btProduct.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Assert.Equal(99u, server.Next<CMD_G_ResSpotApply>(CMD_GAME.SUB_G_RESSPOT_PRODUCT_APPLY).dwTeamID);
+
+            panel.m_btGiveUp.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Assert.Equal(1, server.Next<CMD_G_ResSpotApply>(CMD_GAME.SUB_G_RESSPOT_GIVEUP_APPLY).iSpotID);
+            server.Push(CMD_GAME.MAIN_G_RES_GRAB, CMD_GAME.SUB_G_RESSPOT_GIVEUP_APPLY_SUC, new CMD_G_ResSpotGiveUpSuc { iScenceID = 1, iSpotID = 1 });
+            StepUntil(() => spot.IsMonster());
+            Assert.Equal("[00ff00]当前可占领[-]", panel.m_lbTeamName.text);
+        }
+    }
+
+    // 资源争夺：不是队长不能占领
+    [Fact]
+    public void OnlyTheClanLeaderOccupiesAResourceSpot()
+    {
+        StartGame();
+        ClanData.MyData = new ClanData(99, false);
+        ClanData.MyData[ClanData.SDIC.INFO] = new CMD_G_FightTeamBase { dwFTID = 99, dwBossUID = 8, iResource = 500, iGrade = 1 };
+        ResourceSpotPanel.Create(ResourceSpotData.GetSpot(1, 2));
+        Frames(2);
+        ResourceSpotPanel panel = (ResourceSpotPanel)MasterWnd2.InstanceEx;
+        panel.m_btOccupy.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Frames(2);
+        Assert.Equal("您不是队长，无权进行此操作！", Toast.LastText);
+    }
+
+    // 片头动画逐段播放，点“直接战斗”进入第一场战斗
+    [Fact]
+    public void OpeningStoryPlaysToTheFirstBattle()
+    {
+        StartGame();
+        OpeningStory.Create(1, BaseWnd.GetLayer(BaseWnd.LAYER_WINDOW));
+        OpeningStory story = BaseWnd.GetLayer(BaseWnd.LAYER_WINDOW).GetComponentInChildren<OpeningStory>();
+        Frames(200);
+        Assert.Equal("大陆的东方，有一片被巨龙守护的土地，人们在这里世代耕作，安居乐业。", story.mLabelStory.mLabel.text);
+
+        story.gameObject.SendMessage("OnClick");
+        Frames(1);
+        story.gameObject.SendMessage("OnClick");
+        Assert.StartsWith("百年的和平被打破", story.mLabelStory.mLabel.text);
+
+        story.gameObject.SendMessage("ButtonBattle");
+        Assert.Equal("Battle", Loading.NextLevelName);
+    }
+
+    // 战前剧情：按剧本逐句对话，看完开始战斗；没有剧情的关卡直接开始战斗
+    [Fact]
+    public void BattleStoryTalksThenStartsTheBattle()
+    {
+        StartGame();
+        GuideStory.StartBattle(0, 0);
+        GuideDialog dialog = BaseWnd.GetLayer(BaseWnd.LAYER_MESSAGEBOX).GetComponentInChildren<GuideDialog>();
+        Assert.Equal("向导", dialog.m_lbRole.text);
+        Assert.Equal("前方就是亡灵的营地，请小心！", dialog.m_lbContent.text);
+        dialog.gameObject.SendMessage("OnClick");
+        Assert.Equal("阿尔萨斯", dialog.m_lbRole.text);
+        Assert.Equal(string.Empty, Loading.NextLevelName);
+        dialog.gameObject.SendMessage("OnClick");
+        Assert.Equal("Battle", Loading.NextLevelName);
+
+        Loading.NextLevelName = string.Empty;
+        GuideStory.StartBattle(5, 5);
+        Assert.Equal("Battle", Loading.NextLevelName);
+    }
+#endif
 }

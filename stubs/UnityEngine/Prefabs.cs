@@ -49,10 +49,22 @@ namespace UnityEngine
 			asset.m_PlaceholderDepth = 0;
 			string[] scripts;
 			if (!List().TryGetValue(key, out scripts)) scripts = new[] { last };
-			foreach (string name in scripts)
+			foreach (string entry in scripts)
 			{
+				// Script[field=N; ...]：脚本的对象数组字段在预制里有 N 个元素
+				string name = entry, sizes = null;
+				int bracket = entry.IndexOf('[');
+				if (bracket > 0 && entry.EndsWith("]"))
+				{
+					name = entry.Substring(0, bracket).Trim();
+					sizes = entry.Substring(bracket + 1, entry.Length - bracket - 2);
+				}
 				Type t = Placeholders.FindScript(name);
-				if (t != null) asset.AddComponent(t);
+				if (t != null)
+				{
+					Component c = asset.AddComponent(t);
+					if (sizes != null && c is MonoBehaviour) Placeholders.SizeArrays((MonoBehaviour)c, sizes, asset.m_PlaceholderDepth);
+				}
 				else if (scripts.Length > 1 || name != last) Debug.LogWarning("Prefab list: no script named " + name + " for " + path);
 			}
 			s_Assets[key] = asset;
