@@ -91,6 +91,33 @@ public class IslandTests
         Assert.Null(barrack.GetComponent<GuideMark>());
     }
 
+    // 提示栏：某类事件的提示按个数显示，处理后去掉；提示栏(PromptList)销毁时清除全部提示
+    [Fact]
+    public void PromptListShowsEventPromptsUntilHandled()
+    {
+        EngineLoop.Reset();
+        PromptList list = new GameObject("PromptList").AddComponent<PromptList>();
+        UILabel label = list.gameObject.AddComponent<UILabel>();
+        GuidePrompt.PromptPanel = list.gameObject;
+
+        GuidePrompt.PromptSpotEvent(3);
+        GuidePrompt.PromptFTTimeBossWnd();
+        Assert.Equal("资源点战报 x3\n限时BOSS", label.text);
+        GuidePrompt.RefreshPrompt("限时BOSS");
+        GuidePrompt.PromptSpotEvent(0);
+        Assert.Equal(string.Empty, label.text);
+
+        GuidePrompt.PromptFTTimeBossWnd();
+        UnityEngine.Object.Destroy(list.gameObject);
+        Frames(1);
+        Assert.Null(GuidePrompt.PromptPanel);
+        GameObject next = new GameObject("PromptList");
+        UILabel nextLabel = next.AddComponent<UILabel>();
+        GuidePrompt.PromptPanel = next;
+        GuidePrompt.PromptSpotEvent(1);
+        Assert.Equal("资源点战报", nextLabel.text);
+    }
+
 #if ISLAND_JOBS
     // 以下是 issue 12 各玩法的测试：等 ScriptInfo(数据表)、TownMain、DuplicateMessage 等进入构建后，
     // 把龙岛、剧情、资源争夺的文件加进 build/Files.props，并定义 ISLAND_JOBS。
