@@ -102,7 +102,7 @@ public class IslandTests
 
         GuidePrompt.PromptSpotEvent(3);
         GuidePrompt.PromptFTTimeBossWnd();
-        Assert.Equal("资源点战报 x3\n限时BOSS", label.text);
+        Assert.Equal("战队战报 x3\n限时BOSS", label.text);
         GuidePrompt.RefreshPrompt("限时BOSS");
         GuidePrompt.PromptSpotEvent(0);
         Assert.Equal(string.Empty, label.text);
@@ -115,7 +115,7 @@ public class IslandTests
         UILabel nextLabel = next.AddComponent<UILabel>();
         GuidePrompt.PromptPanel = next;
         GuidePrompt.PromptSpotEvent(1);
-        Assert.Equal("资源点战报", nextLabel.text);
+        Assert.Equal("战队战报", nextLabel.text);
     }
 
 #if ISLAND_JOBS

@@ -16,7 +16,7 @@ public class GuidePrompt
     /// 当前的提示：提示名 -> 提示对象
     private static XMap<string, List<object>> mPrompts = new XMap<string, List<object>>();
 
-    private const string SPOT_EVENT = "资源点战报";
+    private const string SPOT_EVENT = "战队战报";
     private const string FT_TIME_BOSS = "限时BOSS";
 
     /// <summary>
@@ -63,7 +63,7 @@ public class GuidePrompt
     }
 
     /// <summary>
-    /// 战队资源点有 iCount 条新战报，0 为没有
+    /// 战队有 iCount 条新战报(资源点争夺)，0 为没有
     /// </summary>
     public static void PromptSpotEvent(int iCount)
     {
@@ -75,11 +75,11 @@ public class GuidePrompt
     }
 
     /// <summary>
-    /// 战队限时BOSS可以挑战
+    /// 战队限时BOSS的战斗还没打完，可回到战斗窗口
     /// </summary>
     public static void PromptFTTimeBossWnd()
     {
-        AddPrompt(FT_TIME_BOSS, FT_TIME_BOSS);
+        AddPrompt(FT_TIME_BOSS, "WndClanTimeBossBattle");
     }
 
     /// <summary>
