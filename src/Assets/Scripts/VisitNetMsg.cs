@@ -762,7 +762,7 @@ public class VisitNetMsg : GameMsgHandler
                     Debug.LogError("err");
                     return;
                 }
-                Worker.CreateWorker(E_WorkerType.ePermanent, tBoxID);
+                Worker.CreateWorker(E_WorkerType.ePermanent, tBoxID, null);
                 tMaster.iWorker += 1;
             }
             if (tData.iWomanNum > 0)
