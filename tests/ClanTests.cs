@@ -39,6 +39,9 @@ public class ClanTests : IDisposable
         new GameObject("ScriptInfo").AddComponent<ScriptInfo>();
 
         ClanData.CleanAll();
+        Toast.ClearQueue();
+        Toast.ClearToasts();
+        Toast.LastText = string.Empty;
         PlayerInfo.m_dwGameID = ME;
         new PlayerData(ME);
         CMD_G_MasterData master = new CMD_G_MasterData { dwUserID = ME, iGrade = 20, iDiamond = 500, iFood = 1000, cNickName = "我" };
@@ -79,7 +82,7 @@ public class ClanTests : IDisposable
     static void Click(Component c)
     {
         c.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Frames(1);
+        Frames(2);
     }
 
     /// 等服务器收到子号为 sub 的战队请求(其间收到的别的请求跳过), 没有时返回 null
@@ -162,6 +165,12 @@ public class ClanTests : IDisposable
         return go.GetComponent<T>();
     }
 
+    /// 窗口的对话框面板(窗口自己建的 pnDialog)里的对话框
+    static T DialogIn<T>(MasterWnd wnd) where T : BaseDlg
+    {
+        return wnd.transform.Find("pnDialog").GetComponentInChildren<T>(true);
+    }
+
     static void ConfirmMessageBox()
     {
         Frames(1);
@@ -177,7 +186,7 @@ public class ClanTests : IDisposable
     {
         ClanSeekList list = Window<ClanSeekList>("WndClanList");
         Click(list.btnCreate);
-        ClanDlgCreate dlg = list.GetComponentInChildren<ClanDlgCreate>();
+        ClanDlgCreate dlg = DialogIn<ClanDlgCreate>(list);
         Assert.Equal("创建需要花费        200", dlg.lbCost.text);
         dlg.inputName.text = "龙骑士";
         Click(dlg.btnCreate);
@@ -373,7 +382,7 @@ public class ClanTests : IDisposable
         JoinClan(ME);
         ClanViewInfo info = Window<ClanViewInfo>("WndClanInfo");
         Click(info.btnAnnounce);
-        ClanDlgAnnounce dlg = info.GetComponentInChildren<ClanDlgAnnounce>();
+        ClanDlgAnnounce dlg = DialogIn<ClanDlgAnnounce>(info);
         Assert.Equal("欢迎", dlg.inputAnn.text);
         dlg.inputAnn.text = "周六打BOSS";
         Click(dlg.btnModify);
@@ -381,6 +390,110 @@ public class ClanTests : IDisposable
 
         Reply(CMD_GAME.SUB_G_FIGHTTEAM_SET_DESC_S, new CMD_G_FightTeam_Announce_Suc { cAnnounce = "周六打BOSS" });
         Assert.Equal("周六打BOSS", info.lbAnnounce.text);
+    }
+
+    // 成员管理: 队长在成员菜单里选"逐出战队"并确认, 发出开除请求; "转让首领"同样
+    [Fact]
+    public void LeaderFiresAndTransfersThroughTheMemberMenu()
+    {
+        JoinClan(ME);
+        ClanViewManage manage = Window<ClanViewManage>("WndClanManage");
+        Frames(2);
+        ClanMemberDEntry other = Array.Find(manage.GetComponentsInChildren<ClanMemberDEntry>(), e => e.lbName.text == "小明");
+        Assert.Equal("闲", other.lbStay.text);
+
+        Click(other);
+        Click(UIFloatMenu.Instance.transform.Find("逐出战队"));
+        ConfirmMessageBox();
+        CMD_G_FightTeamMember_Fire fire = Expect<CMD_G_FightTeamMember_Fire>(CMD_GAME.SUB_G_FIGHTTEAM_MEMBER_FIRE);
+        Assert.Equal(8u, fire.dwPlayerID);
+        Assert.Equal(CLAN, fire.dwFTID);
+
+        Click(other);
+        Click(UIFloatMenu.Instance.transform.Find("转让首领"));
+        ConfirmMessageBox();
+        Assert.Equal(8u, Expect<CMD_G_FightTeamMember_Transfer>(CMD_GAME.SUB_G_FIGHTTEAM_TRANSFER).dwPlayerID);
+
+        // 服务器: 小明离开了战队
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_MEMBER_DEL, new CMD_G_FightTeam_Browse { dwUserID = 8 });
+        Assert.False(ClanData.MyData.hasData(ClanData.SDIC.MEMBERS, 8));
+        Assert.Equal("[00FF00]小明[-]离开了战队", Toast.LastText);
+    }
+
+    // 捐献食物: 按拥有的食物捐出, 服务器回来的结果更新战队资源和自己的食物
+    [Fact]
+    public void DonateFoodSendsTheAmountAndUpdatesTheClan()
+    {
+        JoinClan(8);
+        ClanViewInfo info = Window<ClanViewInfo>("WndClanInfo");
+        Click(info.btnDonate);
+        ClanDlgDonate dlg = DialogIn<ClanDlgDonate>(info);
+        Assert.Equal("1000", dlg.inputAmount.text);
+        Click(dlg.btnDonateFood);
+        CMD_G_FightTeam_Donate donate = Expect<CMD_G_FightTeam_Donate>(CMD_GAME.SUB_G_FIGHTTEAM_CONTRIBUTE);
+        Assert.Equal(1000, donate.iFood);
+        Assert.Equal(CLAN, donate.dwFTID);
+
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_CONTRIBUTE, new CMD_G_FightTeam_DonateRet { iResource = 1000, dwPlay = ME, iContribution = 1000, iFood = 0, iDiamond = 500 });
+        Assert.Equal(1000, ClanData.MyData.GetData<CMD_G_FightTeamBase>(ClanData.SDIC.INFO).iResource);
+        Assert.Equal(0, TownMain.GetMasterInfo().iFood);
+        Assert.Contains("[0E7300]1000[-]", info.lbFood.text);
+    }
+
+    // 捐献的限制: 没有食物时不发请求
+    [Fact]
+    public void DonateWithoutFoodIsRefused()
+    {
+        JoinClan(8);
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iFood = 0;
+        TownMain.SetMasterInfo(master);
+        ClanDlgDonate dlg = Dialog<ClanDlgDonate>("ClanDlgDonate");
+        Click(dlg.btnDonateFood);
+        Assert.Equal("捐献失败，食物不足，无法捐献", Toast.LastText);
+        Assert.Null(Request(CMD_GAME.SUB_G_FIGHTTEAM_CONTRIBUTE));
+    }
+
+    // 战队升级: 队长在升级对话框里升级, 服务器发来升级后的战队信息
+    [Fact]
+    public void LeaderUpgradesTheClan()
+    {
+        JoinClan(ME);
+        ClanViewInfo info = Window<ClanViewInfo>("WndClanInfo");
+        Click(info.btnUpGrade);
+        ClanDlgFightTeamUpgrade dlg = DialogIn<ClanDlgFightTeamUpgrade>(info);
+        Assert.Equal("LV 1", dlg.lbFTLevel.text);
+        Click(dlg.btnUpgrade);
+        Assert.Equal(CLAN, Expect<CMD_G_FightTeam_UpGrade>(CMD_GAME.SUB_G_FIGHTTEAM_UP_GRADE).dwFTID);
+
+        CMD_G_FightTeamBase upgraded = ClanBase(ME);
+        upgraded.iGrade = 2;
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_UP_GRADE_SUC, upgraded);
+        Assert.Equal("你的战队升到了2级！", Toast.LastText);
+        Assert.Contains("[0E7300]2[-]", info.lbLevel.text);
+    }
+
+    // 科技(祝福)升级: 对话框显示等级, 升级发出请求; 成功后等级加一
+    [Fact]
+    public void ScienceUpgradeSendsTheRequestAndRaisesTheGrade()
+    {
+        JoinClan(ME);
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO, new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 1 });
+        GameObject parent = new GameObject("pnDialog");
+        ClanDlgBless.Show(parent, 1);
+        Frames(2);
+        ClanDlgBless dlg = parent.GetComponentInChildren<ClanDlgBless>();
+        Assert.StartsWith("lv:1", dlg.lbCurr.text);
+        Assert.StartsWith("lv:2", dlg.lbNext.text);
+        Click(dlg.btnUpGrade);
+        CMD_G_FightTeamScienceUpGrade up = Expect<CMD_G_FightTeamScienceUpGrade>(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_UP_GRADE);
+        Assert.Equal(1, up.iScienceID);
+
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_UP_GRADE_SUC, new CMD_G_FightTeamScienceUpGradeSuc
+        {
+            dwUserID = ME, iScienceID = 1, iContribution = 0, iScienceStatus = (int)ENUM_FightTeamScienceState.FT_SCIENCE_STATE_SUC,
+        });
+        Assert.Equal(2, PlayerData.MyData.GetData<NumberScience>(PlayerData.SDIC.SCIENCE_INFO, 1).iScienceGrade);
     }
 
     // 战队日志: 窗口列出已有的事件, 新发生的事件加在最上面
