@@ -496,6 +496,72 @@ public class ClanTests : IDisposable
         Assert.Equal(2, PlayerData.MyData.GetData<NumberScience>(PlayerData.SDIC.SCIENCE_INFO, 1).iScienceGrade);
     }
 
+    // 遗迹: 队长召唤BOSS, 服务器开启召唤法阵后打开法阵窗口; 人数不足三人不能挑战, 可邀请队员
+    [Fact]
+    public void RelicSummonOpensTheCircleWhereTheFightNeedsThreeMembers()
+    {
+        JoinClan(ME);
+        ClanRelicView.ClickRelic(1);
+        Frames(3);
+        ClanRelicView view = MasterWnd.Wnd as ClanRelicView;
+        Assert.NotNull(view);
+        Assert.Equal("哥布林", view.lbBossName.text);
+        Click(view.btnSummon);
+        // CMD_G_FightTeamSummonBoss: dwUserID, dwFTID, iBossIndex
+        byte[] summon = Request(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_BOSS).Value.byteData;
+        Assert.Equal(CLAN, BitConverter.ToUInt32(summon, 4));
+        Assert.Equal(1, BitConverter.ToInt32(summon, 8));
+
+        CMD_G_FightTeamHelpSummonInfo info = new CMD_G_FightTeamHelpSummonInfo { dwUserID = ME, iBossIndex = 1, iErrorID = 25, dwHelpSummonID = new uint[6] };
+        info.dwHelpSummonID[0] = ME;
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_BOSS_INFO, info);
+        ClanRelicFight fight = MasterWnd.Wnd as ClanRelicFight;
+        Assert.NotNull(fight);
+        Assert.Equal("哥布林", fight.lbBossName.text);
+        Assert.StartsWith("参加人数：[FFEEAC]1[-]", fight.lbTip.text);
+
+        Click(fight.btnFight);
+        Assert.Equal("参与人数少于3人，无法进行挑战！", Toast.LastText);
+        Assert.Null(Request(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_FIGHTING));
+        Click(fight.btnInvite);
+        // CMD_G_FightTeamInvit: dwFTID, dwUserID
+        Assert.Equal(CLAN, BitConverter.ToUInt32(Request(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_INVIT).Value.byteData, 0));
+    }
+
+    // 限时BOSS: 法阵开启后服务器发来战斗信息, 打开BOSS窗口(BOSS、伤害排名); 出击发出战斗请求, 别人的战果更新血量
+    [Fact]
+    public void TimeBossWindowShowsTheFightAndSendsTheAttack()
+    {
+        JoinClan(ME);
+        CMD_G_FTTimeBossInfo boss = new CMD_G_FTTimeBossInfo { dwUserID = ME, iBossIndex = 1, dwHelpSummonID = new uint[6] };
+        boss.dwHelpSummonID[0] = ME;
+        boss.dwHelpSummonID[1] = 8;
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_INFO, boss);
+        Assert.True(MasterWnd.Wnd is ClanRelicFight);
+
+        CMD_G_FTTimeBossFightInfo fightInfo = new CMD_G_FTTimeBossFightInfo
+        {
+            iBossID = 1, iBossMaxHP = 3000, iCurrentHP = 3000, iMemberCount = 2, iFTBossTime = 600,
+            dwUserID = new uint[6], iHurt = new int[6],
+        };
+        fightInfo.dwUserID[0] = ME;
+        fightInfo.dwUserID[1] = 8;
+        fightInfo.iHurt[1] = 500;
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_INFO, fightInfo);
+        ClanWndTimeBoss wnd = MasterWnd.Wnd as ClanWndTimeBoss;
+        Assert.NotNull(wnd);
+        Frames(2);
+        Assert.Equal("哥布林", wnd.m_lbName.text);
+        Assert.Equal("3000/3000", wnd.m_hpBar.labelHp.text);
+
+        Click(wnd.m_btBattle.transform);
+        Assert.Equal(ME, Expect<CMD_G_FTTimeBossFight>(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT).dwUserID);
+
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_RETURN, new CMD_G_FTTimeBossFightReturn { dwUserID = 8, iHurt = 700, iCurrentHP = 1800, iFTFood = 10 });
+        Assert.Equal("1800/3000", wnd.m_hpBar.labelHp.text);
+        Assert.Equal(1200, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iHurt[1]);
+    }
+
     // 战队日志: 窗口列出已有的事件, 新发生的事件加在最上面
     [Fact]
     public void EventLogShowsTheClanEvents()

@@ -33,7 +33,7 @@ public class MasterWnd : BaseWnd
 	public static GameObject CreateNew(string path, object param = null, AssetBundleLoader.DelegateAdded onCreated = null)
 	{
 		CloseCurWnd();
-		return AssetBundleLoader.AddChild(GetLayer(LAYER_WINDOW), FullPath(path), null, delegate(GameObject go)
+		return AssetBundleLoader.AddChild(GetLayer(LAYER_WINDOW), FullPath(path), param, delegate(GameObject go)
 		{
 			MasterWnd wnd = go.GetComponent<MasterWnd>();
 			if (wnd != null)
