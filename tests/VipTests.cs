@@ -547,12 +547,14 @@ public class VipTests
     // ---- 黑市 ----
 
     [Fact]
-    public void BlackMarketShowsTheRefreshedGoods()
+    public void BlackMarketShowsTheRefreshedGoodsAndRefreshesForDiamonds()
     {
         StartTown(iDiamond: 100);
-        MarketEventParser parser = new GameObject("Market").AddComponent<MarketEventParser>();
-        HandleGameNetMessage.RegisterParser(parser);
-        try
+        GameObject hub = new GameObject("MasterMessage");
+        hub.AddComponent<MarketEventSender>();
+        hub.AddComponent<MarketEventParser>();
+        hub.AddComponent<MasterMessage>();
+        using (Server server = new Server())
         {
             BlackShop wnd = Open<BlackShop>(() => MasterWnd.Create("BlackShop"));
             Receive(CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_REFRESH_BLACK,
@@ -570,10 +572,15 @@ public class VipTests
                 new CMD_G_MarketRefreshBlack { dwUserID = 7, iGoodsID1 = 1001, iGoodsID2 = 2001, iGoodsID3 = 1001, iGoodsID4 = 2001, iGoodsID5 = 1001, iGoodsID6 = 2001 });
             Assert.Equal(6, wnd.pnClip.GetComponentsInChildren<ShopSlot>().Length);
             Assert.False(wnd.lbTips.gameObject.activeSelf);
-        }
-        finally
-        {
-            HandleGameNetMessage.UnregisterParser(parser);
+
+            // 花钻石刷新: 先问, 确认后发请求
+            Click(wnd.btnRefresh.gameObject);
+            StepUntil(() => PopupWnd.Instance is MessageBox, 50);
+            Frames(2);
+            MessageBox box = (MessageBox)PopupWnd.Instance;
+            Assert.Contains("20", box.Content);
+            Click(box.btnOK);
+            Assert.Equal((uint)CMD_GAME.SUB_G_MARKET_REFRESH_REQUEST, server.Next(CMD_GAME.SUB_G_MARKET_REFRESH_REQUEST).dwSubID);
         }
     }
 

@@ -117,7 +117,11 @@ namespace UnityEngine
 					foreach (Component c in root.GetComponentsInChildren(type, false)) found.Add(c);
 				}
 			}
-			return found.ToArray();
+			// as Unity: the array's element type is the asked type, so (T[])FindObjectsOfType(typeof(T)) works
+			if (!typeof(Object).IsAssignableFrom(type)) return found.ToArray();
+			Object[] typed = (Object[])Array.CreateInstance(type, found.Count);
+			found.CopyTo(typed);
+			return typed;
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object
