@@ -91,7 +91,7 @@ public class VIPTimePanel : MasterWnd
 
 		if (-vipType.iDiamod > masterInfo.iDiamond)
 		{
-			MasterWnd2.Create();
+			ChargeWnd.Create();
 			return;
 		}
 
