@@ -118,10 +118,6 @@ public class IslandTests
         Assert.Equal("战队战报", nextLabel.text);
     }
 
-#if ISLAND_JOBS
-    // 以下是 issue 12 各玩法的测试：等 ScriptInfo(数据表)、TownMain、DuplicateMessage 等进入构建后，
-    // 把龙岛、剧情、资源争夺的文件加进 build/Files.props，并定义 ISLAND_JOBS。
-
     // 本机的游戏服务器：收客户端的请求，推送消息(与 NetworkTests 同样的帧)
     class Server : IDisposable
     {
@@ -174,6 +170,36 @@ public class IslandTests
             Thread.Sleep(5);
         }
     }
+
+    // 龙珠：寻找龙珠的窗口向服务器申请寻找；找到的结果窗口显示那颗龙珠，确定后关闭
+    [Fact]
+    public void DragonBallFindAsksTheServerAndShowsTheBallFound()
+    {
+        EngineLoop.Reset();
+        PlayerData.CleanAll();
+        new PlayerData(7);
+        GameObject temp = new GameObject("PanelTemp");
+        using (Server server = new Server())
+        {
+            WndDragonBallFind.Create(temp);
+            WndDragonBallFind find = WndDragonBallFind.mIntance;
+            find.btnFind.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Assert.Equal(7u, server.Next<CMD_G_DragonBallFind>(CMD_GAME.SUB_G_DRAGONBALL).dwUserID);
+
+            WndDBFindResult.Create(find.gameObject, 3);
+            WndDBFindResult result = find.GetComponentInChildren<WndDBFindResult>();
+            Assert.Equal("icon_longzhu3", result.spBall.spriteName);
+            Assert.Equal("找到了3星龙珠", result.lbName.text);
+            result.btnOk.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            find.btnClose.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Frames(1);
+            Assert.Null(WndDragonBallFind.mIntance);
+        }
+    }
+
+#if ISLAND_JOBS
+    // 以下是 issue 12 各玩法的测试：等 ScriptInfo(数据表)、TownMain、DuplicateMessage 等进入构建后，
+    // 把龙岛、剧情、资源争夺的文件加进 build/Files.props，并定义 ISLAND_JOBS。
 
     static string Root()
     {
