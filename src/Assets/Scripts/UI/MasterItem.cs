@@ -17,12 +17,16 @@ public class MasterItem : MasterWnd
 
     static XMap<long, ValueType> Items
     {
-        get { return PlayerData.MyData.GetDict((int)MASTER_DATA.ITEM); }
+        get
+        {
+            XMap<long, ValueType> items = PlayerData.MyData == null ? null : PlayerData.MyData.GetDict((int)MASTER_DATA.ITEM);
+            return items ?? new XMap<long, ValueType>();
+        }
     }
 
     static int BagSlotCount
     {
-        get { return PlayerData.MyData.GetData<CMD_G_MasterData>((int)MASTER_DATA.MASTER).iBagSlot; }
+        get { return PlayerData.MyData == null ? 0 : PlayerData.MyData.GetData<CMD_G_MasterData>((int)MASTER_DATA.MASTER).iBagSlot; }
     }
 
     /// 背包中道具 id 的总数

@@ -4,7 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// 领主的增益效果列表: 每个效果一个 BuffSlot(倒计时结束时 RemoveBuff), 收到新的效果时加到列表.
+/// 领主的 buff 列表: 每个 buff 一格(BuffSlot, 倒计时到了自己移除), 收到新 buff 时加一格(同组的替换).
 /// </summary>
 public class BuffList : MasterWnd
 {
@@ -23,11 +23,10 @@ public class BuffList : MasterWnd
 
         AssetBundleLoader.LoadPrefab(BuffSlot.Prefab, (go) =>
         {
-            XMap<long, ValueType> mapBuff = PlayerData.MyData.GetDict((int)MASTER_DATA.BUFF);
+            XMap<long, ValueType> mapBuff = PlayerData.MyData.GetDict((int)PlayerData.MyDataType.Buff);
             foreach (CMD_G_BuffData data in mapBuff.Values)
             {
-                G_ItemBase buffBase = new G_ItemBase();
-                if (data.iID <= 0 || !ScriptInfo.GetItemBase(data.iID, ref buffBase))
+                if (data.iID <= 0)
                     continue;
                 AddBuff(go, data);
             }
@@ -37,12 +36,17 @@ public class BuffList : MasterWnd
 
     void AddBuff(GameObject prefab, CMD_G_BuffData data)
     {
+        BuffSlot old = listBuff.Find(s => s.name == data.iGroup.ToString());
+        if (old != null)
+        {
+            listBuff.Remove(old);
+            old.DestroyPooled();
+        }
         BuffSlot slot = BaseSlot.CreatePooled(pnClip.gameObject, prefab, data) as BuffSlot;
         slot.name = data.iGroup.ToString();
         listBuff.Add(slot);
     }
 
-    /// 效果到时: 从列表中去掉
     public void RemoveBuff(BuffSlot slot)
     {
         listBuff.Remove(slot);

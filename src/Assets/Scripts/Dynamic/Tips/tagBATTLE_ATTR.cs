@@ -10,5 +10,5 @@ public enum tagBATTLE_ATTR
     ATTR_ANTI_CRIT_PERCENT = 31,    //专精效果
     ATTR_EXP_EXTRACT = 32,          //吞噬概率
     ATTR_EXP_EXTRACT_PERCENT = 33,  //吞噬额外经验
-    ATTR_REAL_DMG_RATE = 34,        //真实伤害
+    ATTR_REAL_DMG_RATE = 36,        //真实伤害
 }
