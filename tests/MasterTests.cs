@@ -80,4 +80,31 @@ public class MasterTests
         other.btnSignIn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         Assert.Equal("只能领取今天的奖励", Toast.LastText);
     }
+
+    // 布阵: 保存阵型时服务器收到 5 个位置上的兵种
+    [Fact]
+    public void SavingTheArraySendsTheFivePositions()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        MakeSignIn(1, 0, 1);
+        HandleGameNetMessage.Connect("127.0.0.1", port);
+        CCSocket server = new CCSocket(listener.AcceptSocket());
+        server.Receive();
+
+        MasterMessage.Send("SendArrayInfo", new int[] { 101, 0, 203, 0, 305 });
+
+        object mes = null;
+        StepUntil(() => server.GetNetMes(ref mes));
+        CMD_Net_Mes req = (CMD_Net_Mes)mes;
+        Assert.Equal((uint)CMD_GAME.SUB_G_BATTLE_ARRAY_INFO, req.dwSubID);
+        CMD_G_BattleArrayInfo array = Converter.Bytes2Struct<CMD_G_BattleArrayInfo>(req.byteData);
+        Assert.Equal(7u, array.dwUserID);
+        Assert.Equal(new int[] { 101, 0, 203, 0, 305 }, array.iArmyID);
+
+        server.Close();
+        HandleGameNetMessage.Close();
+        listener.Stop();
+    }
 }

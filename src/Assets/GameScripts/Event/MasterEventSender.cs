@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 领主的请求(挂在 MasterMessage 物体上, MasterMessage.Send(方法名, 参数) 调用): 签到奖励, 使用/出售道具.
+/// 领主的请求(挂在 MasterMessage 物体上, MasterMessage.Send(方法名, 参数) 调用): 签到奖励, 使用/出售道具, 阵型.
 /// </summary>
 public class MasterEventSender : MonoBehaviour
 {
@@ -34,5 +34,19 @@ public class MasterEventSender : MonoBehaviour
         CMD_G_ItemData data = (CMD_G_ItemData)param;
         CMD_G_SellItem st = new CMD_G_SellItem { dwUserID = UserID, iSlot = data.iIndex, iCount = data.iCount };
         Send(st, CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_SELL_ITEM);
+    }
+
+    /// 请求阵型数据
+    void SendRequestArray(object param)
+    {
+        CMD_G_OpenBattleArray st = new CMD_G_OpenBattleArray { dwUserID = UserID };
+        Send(st, CMD_GAME.MAIN_G_FIGHTING_EVENT, CMD_GAME.SUB_G_OPEN_BATTLE_ARRAY);
+    }
+
+    /// 保存阵型: 5 个位置上的兵种ID(0 为空)
+    void SendArrayInfo(object param)
+    {
+        CMD_G_BattleArrayInfo st = new CMD_G_BattleArrayInfo { dwUserID = UserID, iArmyID = (int[])param };
+        Send(st, CMD_GAME.MAIN_G_FIGHTING_EVENT, CMD_GAME.SUB_G_BATTLE_ARRAY_INFO);
     }
 }
