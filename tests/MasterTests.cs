@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -8,6 +10,21 @@ using Xunit;
 [Collection("Game")]
 public class MasterTests
 {
+    static string Root()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(dir, "Game.sln")))
+            dir = Path.GetDirectoryName(dir);
+        return dir;
+    }
+
+    // 没有场景的引擎, 预制按项目的预制表挂脚本
+    static void Reset()
+    {
+        EngineLoop.Reset();
+        EngineLoop.PrefabListFile = Path.Combine(Root(), "src", "Resources", "prefabs.txt");
+    }
+
     static void StepUntil(System.Func<bool> done)
     {
         for (int i = 0; i < 400 && !done(); i++)
@@ -20,7 +37,7 @@ public class MasterTests
     // 签到格子: 今天的奖励, 登录数据(MASTER_DATA.DAILY_LOGIN)和一个签到格子
     static SignInEntry MakeSignIn(int today, int rewarded, int day)
     {
-        EngineLoop.Reset();
+        Reset();
         PlayerData.MyData = new PlayerData(7);
         PlayerData.MyData[(int)MASTER_DATA.DAILY_LOGIN] = new CMD_G_DailyLogin { iCurrent = today, iFinish = 7, bReward = rewarded };
         GameObject mm = new GameObject("MasterMessage");
@@ -106,5 +123,26 @@ public class MasterTests
         server.Close();
         HandleGameNetMessage.Close();
         listener.Stop();
+    }
+
+    // 资源格子的提示: 点格子, 临时面板中出现资源提示(数量和资源名)
+    [Fact]
+    public void ClickingAResourceSlotShowsItsTip()
+    {
+        Reset();
+        GameObject wnd = new GameObject("Window");
+        Unit.CreateSubPanel(wnd);
+        ResSlot slot = null;
+        ResSlot.Create(wnd, 1, 500, s => slot = s as ResSlot);
+        EngineLoop.Step();
+        Assert.Equal(500, slot.Obj.Count);
+
+        slot.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        EngineLoop.Step();
+
+        ResourceTip tip = Unit.goTemp.GetComponentInChildren<ResourceTip>();
+        Assert.NotNull(tip);
+        Assert.Equal("500 金币", tip.lbValue.text);
+        Assert.Same(slot, Unit.goPressed);
     }
 }

@@ -25,6 +25,6 @@ public class ResSlot : Slot<CRes, G_Resource>
     /// 在parent下加载资源格子, 放入资源(id, count)
     public static void Create(GameObject parent, int id, int count, DelegateCreated onCreated = null)
     {
-        Create<ResSlot>(parent, new G_Resource() { iID = id, iCount = count }, ItemSlot.PATH, onCreated);
+        Create<ResSlot>(parent, new G_Resource() { iID = id, iCount = count }, "DynamicPrefabs/UIUnit/ItemSlot", onCreated);
     }
 }
