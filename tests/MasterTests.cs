@@ -145,4 +145,23 @@ public class MasterTests
         Assert.Equal("500 金币", tip.lbValue.text);
         Assert.Same(slot, Unit.goPressed);
     }
+
+    // 文字提示: 按住带文字的物体时显示它的文字, 松开时消失
+    [Fact]
+    public void PressingATextObjectShowsItsTextUntilReleased()
+    {
+        Reset();
+        new GameObject("PanelUI 3 Toast");
+        TextObj obj = new GameObject("Obj").AddComponent<TextObj>();
+        obj.text = "攻击力: 敌人受到的伤害";
+
+        obj.gameObject.SendMessage("OnPress", true);
+        TextTip tip = UnityEngine.Object.FindObjectOfType<TextTip>();
+        Assert.NotNull(tip);
+        Assert.Equal("攻击力: 敌人受到的伤害", tip.label.text);
+
+        obj.gameObject.SendMessage("OnPress", false);
+        EngineLoop.Step();
+        Assert.Null(UnityEngine.Object.FindObjectOfType<TextTip>());
+    }
 }
