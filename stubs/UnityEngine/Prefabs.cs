@@ -97,6 +97,7 @@ namespace UnityEngine
 			{
 				if (c is Transform || c.m_Destroyed) continue;
 				Component cc = (Component)c.CloneShallow();
+				ResetUnserialized(cc);
 				cc.m_GameObject = dst;
 				MonoBehaviour mb = cc as MonoBehaviour;
 				if (mb != null)
@@ -116,6 +117,22 @@ namespace UnityEngine
 				dst.transform.m_Children.Add(cd.transform);
 			}
 			return dst;
+		}
+
+		// As Unity copies only serialized fields: the copy's other fields (private, [NonSerialized]) keep a new object's initial values.
+		static void ResetUnserialized(Component copy)
+		{
+			Type type = copy.GetType();
+			if (type.Assembly == typeof(Object).Assembly) return;
+			object fresh = Activator.CreateInstance(type, true);
+			for (Type t = type; t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsNotSerialized;
+					if (!serialized) f.SetValue(copy, f.GetValue(fresh));
+				}
+			}
 		}
 
 		static void Remap(object target, Dictionary<object, object> map)

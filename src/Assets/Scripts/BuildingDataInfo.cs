@@ -185,6 +185,11 @@ public class BuildingDataInfo
 			mainState = BuildingMainState.eUpGraded;
 			UpdateBuilding();
 		}
+		else if (CanUpdateDisplay())
+		{
+			buildingModel.UpdateAtlas();
+			UpdateBuilding();
+		}
 	}
 
 	public void SetUpgradeTime(int iTime)

@@ -54,10 +54,8 @@ public class TownMain : MonoBehaviour
             GameObject building = NGUITools.AddChild(buildingList);
             building.name = name;
             building.transform.localPosition = CityMap.GetPositon(data.iBuildingID);
-            GameObject colliders = NGUITools.AddChild(building);
-            colliders.name = "Colliders";
-            colliders.AddComponent<BoxCollider>();
-            GlobalMethod.RegistObjectMessage(colliders, building, "OnClick", UIButtonMessage.Trigger.OnClick, true);
+            building.AddComponent<BoxCollider>();
+            NGUITools.AddChild(building).name = "Colliders";
             GameObject skinObj = NGUITools.AddChild(building);
             skinObj.name = "Skin";
             NGUITools.AddWidget<UISprite>(skinObj).name = "Sprite";

@@ -16,6 +16,8 @@ public class CityObject : MonoBehaviour
 	private bool m_bMoving;
 	private Vector3 m_vTarget;
 	private float m_fStayTime;
+	private string m_strAnimation;
+	private int m_iAnimationTimes;
 
 	public bool IsMoving
 	{
@@ -115,7 +117,7 @@ public class CityObject : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 播放以 strPrefix 开头的动画, iTimes 大于 0 时只播这么多遍(之后停在最后一帧)
+	/// 播放以 strPrefix 开头的动画; iTimes 大于 0 时播这么多遍后算这一步做完(MoveEnd)
 	/// </summary>
 	protected void ChangeAnimation(string strPrefix, int iFPS, int iTimes = 0)
 	{
@@ -129,7 +131,28 @@ public class CityObject : MonoBehaviour
 			ani = m_sprite.gameObject.AddComponent<UISpriteAnimationEx>();
 		}
 		ani.mFPS = iFPS;
-		ani.SetCurSprite(strPrefix, iTimes <= 0, null);
+		m_strAnimation = strPrefix;
+		m_iAnimationTimes = iTimes;
+		if (iTimes > 0)
+		{
+			ani.SetCurSprite(strPrefix, false, OnAnimationOnce);
+		}
+		else
+		{
+			ani.SetCurSprite(strPrefix, true, null);
+		}
+	}
+
+	void OnAnimationOnce(GameObject go)
+	{
+		if (--m_iAnimationTimes > 0)
+		{
+			go.GetComponent<UISpriteAnimationEx>().SetCurSprite(m_strAnimation, false, OnAnimationOnce);
+		}
+		else
+		{
+			MoveEnd();
+		}
 	}
 
 	void NextStep()

@@ -58,6 +58,7 @@ public class AStartFindPath
                 GetPath(curNode, list);
                 return true;
             }
+            if (history.Contains(curNode.iY * iLenX + curNode.iX)) continue;
             history.Add(curNode.iY * iLenX + curNode.iX);
             int iX = curNode.iX;
             int iY = curNode.iY - 1;

@@ -1,0 +1,315 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// 城镇：建筑按服务器的数据显示，生产、收获、升级，工人沿地图的路走到建筑
+[Collection("Game")]
+public class TownTests
+{
+    const uint USER = 1001;
+
+    // 本机的游戏服务器：收下客户端发的消息，把服务器的消息发给客户端
+    class Server
+    {
+        TcpListener listener;
+        CCSocket socket;
+        List<CMD_Net_Mes> received = new List<CMD_Net_Mes>();
+
+        public Server()
+        {
+            listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            HandleGameNetMessage.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            socket = new CCSocket(listener.AcceptSocket());
+            socket.Receive();
+        }
+
+        public void Push<T>(CMD_GAME main, CMD_GAME sub, T data)
+        {
+            byte[] bytes = Converter.Struct2Bytes<T>(data);
+            socket.Send((uint)main, (uint)sub, bytes, (uint)bytes.Length, false);
+            Frames(10);
+        }
+
+        public void PushArray<T>(CMD_GAME main, CMD_GAME sub, T[] data)
+        {
+            byte[] bytes = Converter.Structs2Bytes<T>(data);
+            socket.Send((uint)main, (uint)sub, bytes, (uint)bytes.Length, false);
+            Frames(10);
+        }
+
+        /// 客户端发来的 sub 消息(没有时为 null)
+        public T? Request<T>(CMD_GAME sub) where T : struct
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                object mes = null;
+                while (socket.GetNetMes(ref mes))
+                {
+                    received.Add((CMD_Net_Mes)mes);
+                }
+                CMD_Net_Mes found = received.Find(m => m.dwSubID == (uint)sub);
+                if (found.byteData != null)
+                {
+                    received.Remove(found);
+                    return Converter.Bytes2Struct<T>(found.byteData);
+                }
+                EngineLoop.Step();
+                Thread.Sleep(2);
+            }
+            return null;
+        }
+
+        public void Close()
+        {
+            socket.Close();
+            HandleGameNetMessage.Close();
+            listener.Stop();
+        }
+    }
+
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            EngineLoop.Step();
+            Thread.Sleep(1);
+        }
+    }
+
+    static string Root
+    {
+        get
+        {
+            string dir = System.AppContext.BaseDirectory;
+            while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
+            {
+                dir = Path.GetDirectoryName(dir);
+            }
+            return dir;
+        }
+    }
+
+    // 进城：数据表、领主、城镇场景(TownMain 搭的)，服务器发来建筑数据
+    static Server EnterTown(params CMD_G_BuildingData[] buildings)
+    {
+        EngineLoop.Reset();
+        EngineLoop.DataFolder = Directory.CreateTempSubdirectory("town").FullName;
+        EngineLoop.ResourceFolders.Clear();
+        EngineLoop.ResourceFolders.Add(Path.Combine(Root, "src", "Resources"));
+        EngineLoop.PrefabListFile = Path.Combine(Root, "src", "Resources", "prefabs.txt");
+        new GameObject("GameLauncher").AddComponent<ScriptInfo>();
+
+        PlayerInfo.m_dwGameID = USER;
+        CMD_G_MasterData master = new CMD_G_MasterData();
+        master.dwUserID = USER;
+        master.cNickName = "lord";
+        master.iGrade = 5;
+        master.iCiviliGrade = 1;
+        master.iGold = 1000;
+        master.iFood = 1000;
+        master.iWorker = 2;
+        master.iMaxWorker = 5;
+        master.iStamina = 50;
+        TownMain.SetMasterInfo(master, false);
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
+
+        Server server = new Server();
+        new GameObject("TownMain").AddComponent<TownMain>();
+        Frames(3);
+        server.PushArray(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BUILDING_INFO, buildings);
+        return server;
+    }
+
+    static CMD_G_BuildingData Building(E_BuildingID id, int grade)
+    {
+        CMD_G_BuildingData data = new CMD_G_BuildingData();
+        data.iID = (int)id;
+        data.iGrade = grade;
+        return data;
+    }
+
+    static BuildingModel Model(E_BuildingID id)
+    {
+        return BuildingManager.GetBuildingData((int)id).buildingModel;
+    }
+
+    static Transform Panel(E_BuildingID id)
+    {
+        return GameObject.Find("PanelUI Building/" + Model(id).name).transform;
+    }
+
+    static void Click(GameObject go)
+    {
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Frames(2);
+    }
+
+    [Fact]
+    public void TownShowsTheServersBuildingsWithTheirGradesAndNames()
+    {
+        Server server = EnterTown(Building(E_BuildingID.民居1, 2), Building(E_BuildingID.农田, 1));
+        try
+        {
+            Assert.Equal(2, BuildingManager.GetBuildingData((int)E_BuildingID.民居1).iBuildingGrade);
+            Assert.Equal("  2", Panel(E_BuildingID.民居1).Find("LV/NameLv/lbGrade").GetComponent<UILabel>().text);
+            Assert.Equal("  1", Panel(E_BuildingID.农田).Find("LV/NameLv/lbGrade").GetComponent<UILabel>().text);
+
+            // 点建筑：打开功能窗口，名称来自建筑表
+            Click(GameObject.Find("BuildingList/" + Model(E_BuildingID.民居1).name));
+            BuildingFunctionPanel panel = MasterWnd.GetInstance<BuildingFunctionPanel>();
+            Assert.NotNull(panel);
+            Assert.Equal("住宅 LV2", panel.m_lbName.text);
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+
+    [Fact]
+    public void BuildingProducesShowsItsProgressAndIsHarvested()
+    {
+        Server server = EnterTown(Building(E_BuildingID.民居1, 2));
+        try
+        {
+            BuildingModel model = Model(E_BuildingID.民居1);
+            Click(model.gameObject);
+            BuildingFunctionPanel function = MasterWnd.GetInstance<BuildingFunctionPanel>();
+            Click(function.m_btnProduct);
+            ProductOnlyPanel products = MasterWnd.GetInstance<ProductOnlyPanel>();
+            Frames(2);
+            ProductItemNew item = products.GetComponentInChildren<ProductItemNew>();
+            Assert.Equal(101, item.iProductID);
+            Click(item.gameObject);
+
+            CMD_G_Product? product = server.Request<CMD_G_Product>(CMD_GAME.SUB_G_BUILDING_PRODUCT);
+            Assert.True(product.HasValue);
+            Assert.Equal((int)E_BuildingID.民居1, product.Value.iBID);
+            Assert.Equal(101, product.Value.iType);
+
+            CMD_G_ProductSuc suc = new CMD_G_ProductSuc { dwUserID = USER, iBID = (int)E_BuildingID.民居1, iWorker = 1, iGold = 900, iFood = 1000, iStamina = 50 };
+            server.Push(CMD_GAME.MAIN_G_BUILDING_EVENT_CITY, CMD_GAME.SUB_G_BUILDING_PRODUCT_SUC, suc);
+            BuildingDataInfo data = BuildingManager.GetBuildingData((int)E_BuildingID.民居1);
+            Assert.Equal(BuildingMainState.eProducting, data.mainState);
+            Assert.Equal(300, data.GetTotalProductTime());
+            TimeSlider slider = Panel(E_BuildingID.民居1).GetComponentInChildren<TimeSlider>();
+            Assert.True(slider.gameObject.activeSelf);
+            Assert.Equal(900, TownMain.GetMasterInfo().iGold);
+
+            CMD_G_ProductHarvest harvest = new CMD_G_ProductHarvest { dwUserID = USER, iBuildID = (int)E_BuildingID.民居1, iWorker = 2 };
+            server.Push(CMD_GAME.MAIN_G_BUILDING_EVENT_CITY, CMD_GAME.SUB_G_BUILDING_PRODUCT_CAN_HARVEST, harvest);
+            BuildingHeadState head = Panel(E_BuildingID.民居1).GetComponentInChildren<BuildingHeadState>();
+            Assert.True(head.gameObject.activeSelf);
+            Assert.Equal("icon_jinbi", head.icon);
+            Assert.False(slider.gameObject.activeSelf);
+
+            // 点可收获的建筑：发出收获请求
+            Click(model.gameObject);
+            CMD_G_RequestHavest? request = server.Request<CMD_G_RequestHavest>(CMD_GAME.SUB_G_BUILDING_PRODUCT_APPLY_FINISH);
+            Assert.True(request.HasValue);
+            Assert.Equal((int)E_BuildingID.民居1, request.Value.iBuildID);
+
+            CMD_GProductFinish finish = new CMD_GProductFinish { iBuildID = (int)E_BuildingID.民居1, iGold = 1150, iFood = 1000, iWorker = 2 };
+            server.Push(CMD_GAME.MAIN_G_BUILDING_EVENT_CITY, CMD_GAME.SUB_G_BUILDING_PRODUCT_FINISH, finish);
+            Assert.Equal(1150, TownMain.GetMasterInfo().iGold);
+            Assert.Equal(BuildingMainState.eFree, data.mainState);
+            AwardItem award = GameObject.Find("City/CityEvent").GetComponentInChildren<AwardItem>();
+            Assert.Equal("+250", award.m_lbNum.text);
+            Assert.NotNull(GameObject.Find("City/CityEvent").GetComponentInChildren<GoldsSpray>());
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+
+    [Fact]
+    public void BuildingUpgradesAndAWorkerWalksToItAlongTheMap()
+    {
+        Server server = EnterTown(Building(E_BuildingID.民居1, 1));
+        try
+        {
+            BuildingModel model = Model(E_BuildingID.民居1);
+            Click(model.gameObject);
+            BuildingFunctionPanel function = MasterWnd.GetInstance<BuildingFunctionPanel>();
+            Click(function.m_btnUpgrade);
+            CMD_G_UpgradeBuild? request = server.Request<CMD_G_UpgradeBuild>(CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD);
+            Assert.True(request.HasValue);
+            Assert.Equal((int)E_BuildingID.民居1, request.Value.iBuildID);
+
+            CMD_G_UpgradeBuildingSuc suc = new CMD_G_UpgradeBuildingSuc { dwUserID = USER, iBID = (int)E_BuildingID.民居1, iLastingTime = 120, iGold = 800, iFood = 1000, iWorker = 1, iMaxWorker = 5 };
+            server.Push(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, suc);
+            BuildingDataInfo data = BuildingManager.GetBuildingData((int)E_BuildingID.民居1);
+            Assert.Equal(BuildingMainState.eUpGrading, data.mainState);
+            Assert.True(Panel(E_BuildingID.民居1).GetComponentInChildren<TimeSlider>().gameObject.activeSelf);
+
+            // 一个工人去建筑干活，沿地图的路走过去
+            Worker worker = WorkerMain.m_createdWorker.Find(w => w.iBuildingID == (int)E_BuildingID.民居1);
+            Assert.NotNull(worker);
+            Assert.Equal(E_WorkerMainState.eCreateBuild, worker.mainState);
+            List<int> path = new List<int>();
+            Assert.True(CityMap.FindPath(CityMap.RandEmptyBoxID(), model.m_iMapID, path));
+            Vector3 target = model.m_productPosition;
+            for (int i = 0; i < 2000 && worker.subState != E_WorkerSubState.eCreateBuild; i++)
+            {
+                EngineLoop.Step();
+            }
+            Assert.Equal(E_WorkerSubState.eCreateBuild, worker.subState);
+            Assert.True((worker.transform.localPosition - target).magnitude <= 1);
+
+            CMD_G_UpgradeBuildingFinish finish = new CMD_G_UpgradeBuildingFinish { iBID = (int)E_BuildingID.民居1, iGrade = 2, iXP = 15, iCivil = 10, iWorker = 2, iMaxWorker = 5 };
+            server.Push(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_UPGRADE_BUILD_FINISH, finish);
+            Assert.Equal(2, data.iBuildingGrade);
+            Assert.Equal(BuildingMainState.eFree, data.mainState);
+            Assert.Equal("  2", Panel(E_BuildingID.民居1).Find("LV/NameLv/lbGrade").GetComponent<UILabel>().text);
+            Assert.NotNull(Panel(E_BuildingID.民居1).Find("Centor").GetComponentInChildren<EffectBuildingUpgrade>());
+            Assert.NotEqual(E_WorkerMainState.eCreateBuild, worker.mainState);
+            Assert.Equal(15, TownMain.GetMasterInfo().iGradeXp);
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+
+    [Fact]
+    public void UpgradeRefusedByTheServerShowsWhy()
+    {
+        Server server = EnterTown(Building(E_BuildingID.民居1, 1));
+        try
+        {
+            CMD_G_UpgradeBuildingFail fail = new CMD_G_UpgradeBuildingFail { cbfCode = ENUM_UpgradeBuildingFail.CBF_GOLD_LACK_FAIL };
+            server.Push(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_FAIL, fail);
+            Assert.Equal("金币不足", Toast.LastText);
+            Assert.Equal(BuildingMainState.eFree, BuildingManager.GetBuildingData((int)E_BuildingID.民居1).mainState);
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+
+    [Fact]
+    public void LockedBuildingTellsTheLordsGradeItNeeds()
+    {
+        Server server = EnterTown(Building(E_BuildingID.民居1, 1), Building(E_BuildingID.铁匠铺, 1));
+        try
+        {
+            CMD_G_MasterData master = TownMain.GetMasterInfo();
+            master.iGrade = 2;
+            TownMain.SetMasterInfo(master, false);
+            Click(Model(E_BuildingID.铁匠铺).gameObject);
+            Assert.Null(MasterWnd.Wnd);
+            Assert.Equal("需要领主等级达到 [ff0000]5[-] 级开启", Toast.LastText);
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+}
