@@ -117,6 +117,7 @@ public class TownTests
         master.iStamina = 50;
         TownMain.SetMasterInfo(master, false);
         BuildingManager.SetTownType(BuildingManager.TownType.Own);
+        MapLock.m_unLockInfo.Clear(); // 新登录: 还没有收到已解锁的区域
 
         Server server = new Server();
         new GameObject("TownMain").AddComponent<TownMain>();
@@ -270,6 +271,55 @@ public class TownTests
             Assert.NotNull(Panel(E_BuildingID.民居1).Find("Centor").GetComponentInChildren<EffectBuildingUpgrade>());
             Assert.NotEqual(E_WorkerMainState.eCreateBuild, worker.mainState);
             Assert.Equal(15, TownMain.GetMasterInfo().iGradeXp);
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+
+    [Fact]
+    public void LockedMapAreaShowsItsLockAndUnlocks()
+    {
+        Server server = EnterTown(Building(E_BuildingID.民居1, 1));
+        try
+        {
+            Assert.NotNull(GameObject.Find("City/MapLocks/1"));
+            Assert.NotNull(GameObject.Find("City/MapLocks/2"));
+            // 服务器说区域1已解锁
+            server.PushArray(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_REGION_INFO, new int[] { 1 });
+            Assert.Null(GameObject.Find("City/MapLocks/1"));
+
+            // 点区域2的锁(邻接区域1已解锁)：选用金币解锁，发出请求
+            Click(GameObject.Find("City/MapLocks/2"));
+            SelectBox box = (SelectBox)PopupWnd.Instance;
+            Assert.NotNull(box);
+            Click(box.btnA);
+            CMD_G_RegionUnlock? request = server.Request<CMD_G_RegionUnlock>(CMD_GAME.SUB_G_REGION_UNLOCK);
+            Assert.True(request.HasValue);
+            Assert.Equal(2, request.Value.iRegionID);
+            Assert.Equal(1001, request.Value.iReType);
+
+            CMD_G_RegionUnlockSuc suc = new CMD_G_RegionUnlockSuc { dwUserID = USER, iRegionID = 2, iReType = 1001, iReNum = 997 };
+            server.Push(CMD_GAME.MAIN_G_REGION_EVENT_CITY, CMD_GAME.SUB_G_REGION_UNLOCK_SUC, suc);
+            Assert.Null(GameObject.Find("City/MapLocks/2"));
+            Assert.Equal(997, TownMain.GetMasterInfo().iGold);
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+
+    [Fact]
+    public void LockWhoseNeighboursAreAllLockedCannotBeUnlocked()
+    {
+        Server server = EnterTown(Building(E_BuildingID.民居1, 1));
+        try
+        {
+            Click(GameObject.Find("City/MapLocks/2"));
+            Assert.Null(PopupWnd.Instance as SelectBox);
+            Assert.Equal("请先解锁邻接区域", ((MessageBox)PopupWnd.Instance).Content);
         }
         finally
         {

@@ -20,8 +20,8 @@ public class TownMain : MonoBehaviour
     }
 
     /// <summary>
-    /// 城镇场景: PanelGame/City(CityMap, WorkerMain, ScenceMoveScript) 下
-    /// BuildingList(各建筑, 名为 建筑ID+图片名), PanelUI Building(建筑的头顶、进度条、等级), CityEvent(工人、奖励).
+    /// 城镇场景: PanelGame/City(CityMap, WorkerMain, MapLock, ScenceMoveScript) 下
+    /// BuildingList(各建筑, 名为 建筑ID+图片名), PanelUI Building(建筑的头顶、进度条、等级), CityEvent(工人、奖励), MapLocks(各区域的锁).
     /// 自己的建筑数据(BuildingManager)第一次进城时建立, 之后跨场景保留.
     /// </summary>
     void BuildTown()
@@ -77,6 +77,20 @@ public class TownMain : MonoBehaviour
         }
 
         city.AddComponent<WorkerMain>();
+
+        // 区域锁: 服务器发来已解锁的区域后去掉
+        city.AddComponent<MapLock>();
+        GameObject mapLocks = NGUITools.AddChild(city);
+        mapLocks.name = "MapLocks";
+        G_RegionList regions = new G_RegionList();
+        ScriptInfo.GetRegionList(ref regions);
+        for (int i = 0; i < regions.iNum; ++i)
+        {
+            GameObject lockObj = NGUITools.AddChild(mapLocks);
+            lockObj.name = regions.iRegionList[i].ToString();
+            lockObj.AddComponent<BoxCollider>();
+            lockObj.AddComponent<LockItem>().m_iLockID = regions.iRegionList[i];
+        }
     }
 
     public static CMD_G_MasterData MasterInfo
