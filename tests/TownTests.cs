@@ -102,7 +102,9 @@ public class TownTests
         EngineLoop.ResourceFolders.Clear();
         EngineLoop.ResourceFolders.Add(Path.Combine(Root, "src", "Resources"));
         EngineLoop.PrefabListFile = Path.Combine(Root, "src", "Resources", "prefabs.txt");
-        new GameObject("GameLauncher").AddComponent<ScriptInfo>();
+        GameObject launcher = new GameObject("GameLauncher");
+        Object.DontDestroyOnLoad(launcher);
+        launcher.AddComponent<ScriptInfo>();
 
         PlayerInfo.m_dwGameID = USER;
         CMD_G_MasterData master = new CMD_G_MasterData();
@@ -120,7 +122,13 @@ public class TownTests
         MapLock.m_unLockInfo.Clear(); // 新登录: 还没有收到已解锁的区域
 
         Server server = new Server();
-        new GameObject("TownMain").AddComponent<TownMain>();
+        // 宿主程序按场景表搭 "Town": TownMain
+        EngineLoop.SceneBuilder = level =>
+        {
+            new GameObject("TownMain").AddComponent<TownMain>();
+            return level == "Town";
+        };
+        Loading.LoadLevel("Town");
         Frames(3);
         server.PushArray(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BUILDING_INFO, buildings);
         return server;
@@ -324,6 +332,51 @@ public class TownTests
         finally
         {
             server.Close();
+        }
+    }
+
+    [Fact]
+    public void OthersTownShowsItsOwnerAndGoesBackHome()
+    {
+        EnterTown(Building(E_BuildingID.民居1, 1)).Close();
+        // 查看别人的城镇(寻访): 对方的建筑和信息
+        CMD_G_EnterTown_Others_Suc other = new CMD_G_EnterTown_Others_Suc();
+        other.dwUserID = 2002;
+        other.cUserName = "neighbour";
+        other.iLevel = 7;
+        other.iMoney = 12345;
+        other.iFood = 678;
+        other.iFightingPower = 900;
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.EnterOtherSuc] = other;
+        BuildingManager.SetTownType(BuildingManager.TownType.OnlyLook);
+        BuildingManager.InitAllBuilding(BuildingManager.m_OtherBuildingDataList);
+        BuildingManager.SetBuildingData(BuildingManager.m_OtherBuildingDataList, new CMD_G_BuildingData[] { Building(E_BuildingID.民居1, 3) });
+
+        Server server = new Server();
+        try
+        {
+            Loading.LoadLevel("Town");
+            Frames(3);
+            OtherTownUI ui = Object.FindObjectOfType(typeof(OtherTownUI)) as OtherTownUI;
+            Assert.Equal("neighbour", ui.m_lbRoleName.text);
+            Assert.Equal("900", ui.m_lbPower.text);
+            Assert.True(ui.m_btPlunder.activeSelf);
+            Assert.Equal(3, BuildingManager.GetBuildingData((int)E_BuildingID.民居1).iBuildingGrade);
+            Assert.Equal(1, ((BuildingDataInfo)BuildingManager.buildingDataList[(int)E_BuildingID.民居1]).iBuildingGrade);
+
+            // 回城: 告诉服务器，回到自己的城镇
+            Click(ui.m_btExit);
+            CMD_G_SeekBack? back = server.Request<CMD_G_SeekBack>(CMD_GAME.SUB_G_SEEK_BACK);
+            Assert.True(back.HasValue);
+            Assert.Equal(USER, back.Value.dwUserID);
+            Assert.Equal(BuildingManager.TownType.Own, BuildingManager.GetTownType());
+            Frames(3);
+            Assert.Null(Object.FindObjectOfType(typeof(OtherTownUI)));
+        }
+        finally
+        {
+            server.Close();
+            BuildingManager.SetTownType(BuildingManager.TownType.Own);
         }
     }
 

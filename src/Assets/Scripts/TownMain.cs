@@ -21,7 +21,7 @@ public class TownMain : MonoBehaviour
 
     /// <summary>
     /// 城镇场景: PanelGame/City(CityMap, WorkerMain, MapLock, ScenceMoveScript) 下
-    /// BuildingList(各建筑, 名为 建筑ID+图片名), PanelUI Building(建筑的头顶、进度条、等级), CityEvent(工人、奖励), MapLocks(各区域的锁).
+    /// BuildingList(各建筑, 名为 建筑ID+图片名, 带 Colliders、Skin/Sprite、Effect), PanelUI Building(建筑的头顶、进度条、等级), CityEvent(工人、奖励), MapLocks(各区域的锁).
     /// 自己的建筑数据(BuildingManager)第一次进城时建立, 之后跨场景保留.
     /// </summary>
     void BuildTown()
@@ -56,6 +56,7 @@ public class TownMain : MonoBehaviour
             building.transform.localPosition = CityMap.GetPositon(data.iBuildingID);
             building.AddComponent<BoxCollider>();
             NGUITools.AddChild(building).name = "Colliders";
+            NGUITools.AddChild(building).name = "Effect";
             GameObject skinObj = NGUITools.AddChild(building);
             skinObj.name = "Skin";
             NGUITools.AddWidget<UISprite>(skinObj).name = "Sprite";
@@ -77,6 +78,12 @@ public class TownMain : MonoBehaviour
         }
 
         city.AddComponent<WorkerMain>();
+
+        // 别人的城镇: 对方的信息和回城、掠夺按钮
+        if (BuildingManager.GetTownType() != BuildingManager.TownType.Own)
+        {
+            OtherTownUI.Create(gameObject);
+        }
 
         // 区域锁: 服务器发来已解锁的区域后去掉
         city.AddComponent<MapLock>();
