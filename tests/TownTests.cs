@@ -381,6 +381,29 @@ public class TownTests
     }
 
     [Fact]
+    public void CivilUpgradeSetsOffFireworks()
+    {
+        Server server = EnterTown(Building(E_BuildingID.民居1, 1));
+        try
+        {
+            CMD_G_LevelUpgradeSuc suc = new CMD_G_LevelUpgradeSuc { iLevel = 2, iXp = 120 };
+            server.Push(CMD_GAME.MAIN_G_BUILDING_EVENT_CITY, CMD_GAME.SUB_G_CIVILUPGRADE_SUC, suc);
+            Assert.Equal(2, TownMain.GetMasterInfo().iCiviliGrade);
+            Assert.Equal(120, TownMain.GetMasterInfo().iCiviliNum);
+            Assert.Equal(2, BuildingDataInfo.CiviliGrade);
+            GameObject layer = GameObject.Find(BaseWnd.LAYER_TOAST);
+            Assert.NotNull(layer.GetComponent<FxCivilUpgrade>());
+            Frames(20);
+            Assert.True(layer.transform.childCount > 0);
+            Assert.Equal(AudioMain.AUDIO_NAME_FIREWORKS, AudioMain.LastSound);
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+
+    [Fact]
     public void UpgradeRefusedByTheServerShowsWhy()
     {
         Server server = EnterTown(Building(E_BuildingID.民居1, 1));

@@ -139,11 +139,15 @@ public class BuildingDataInfo
 		return BeUnlockedVip() && VIPMain.CheckBuildingOpenOr(iBuildingID);
 	}
 
+	/// <summary>
+	/// 文明等级; bUpdate 为 true 时是升级了: 放烟花, 刷新建筑(可能有新建筑开启)
+	/// </summary>
 	public static void SetCiviliGrade(int iGrade, bool bUpdate)
 	{
 		s_iCiviliGrade = iGrade;
 		if (bUpdate)
 		{
+			FxCivilUpgrade.SummonFx(BaseWnd.GetLayer(BaseWnd.LAYER_TOAST), 0, 50, 200, 200, 1);
 			UpdateAllBuildingSkin(BuildingManager.buildingDataList);
 		}
 	}
