@@ -404,6 +404,44 @@ public class TownTests
     }
 
     [Fact]
+    public void UpgradeIsSpedUpForDiamondsAfterConfirming()
+    {
+        Server server = EnterTown(Building(E_BuildingID.民居1, 1));
+        try
+        {
+            CMD_G_UpgradeBuildingSuc suc = new CMD_G_UpgradeBuildingSuc { dwUserID = USER, iBID = (int)E_BuildingID.民居1, iLastingTime = 120, iGold = 800, iFood = 1000, iWorker = 1, iMaxWorker = 5 };
+            server.Push(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, suc);
+
+            // 点建造中的建筑: 加速窗口, 剩余时间
+            Click(Model(E_BuildingID.民居1).gameObject);
+            UpgradeSpeedPanel panel = MasterWnd.GetInstance<UpgradeSpeedPanel>();
+            Assert.NotNull(panel);
+            Assert.Equal("00:02:00", panel.m_lbTime.text);
+            Click(panel.m_btnSpeed);
+            Assert.True(server.Request<CMD_G_UpgradeBuildSpeedUp>(CMD_GAME.SUB_G_UPGRADE_SPEED_UP_REQUEST).HasValue);
+
+            // 服务器说要 10 钻石: 确认后发出加速
+            CMD_G_SpeedUpNeedResource need = new CMD_G_SpeedUpNeedResource { iBuildID = (int)E_BuildingID.民居1, iDiamod = -10 };
+            server.Push(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_UPGRADE_SPEED_UP_REQUEST, need);
+            MessageBox box = (MessageBox)PopupWnd.Instance;
+            Assert.Equal("消耗10加速", box.Content);
+            Click(box.btnOK);
+            CMD_G_UpgradeBuildSpeedUp? speed = server.Request<CMD_G_UpgradeBuildSpeedUp>(CMD_GAME.SUB_G_UPGRADE_SPEED_UP);
+            Assert.True(speed.HasValue);
+            Assert.Equal((int)E_BuildingID.民居1, speed.Value.iBuildID);
+
+            CMD_G_UpgradeBuildingFinish finish = new CMD_G_UpgradeBuildingFinish { iBID = (int)E_BuildingID.民居1, iGrade = 2, iWorker = 2, iMaxWorker = 5 };
+            server.Push(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_UPGRADE_BUILD_FINISH, finish);
+            Assert.Equal(2, BuildingManager.GetBuildingData((int)E_BuildingID.民居1).iBuildingGrade);
+            Assert.Null(MasterWnd.GetInstance<UpgradeSpeedPanel>());
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+
+    [Fact]
     public void UpgradeRefusedByTheServerShowsWhy()
     {
         Server server = EnterTown(Building(E_BuildingID.民居1, 1));
