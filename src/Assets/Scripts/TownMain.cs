@@ -21,7 +21,7 @@ public class TownMain : MonoBehaviour
 
     /// <summary>
     /// 城镇场景: PanelGame/City(CityMap, WorkerMain, MapLock, ScenceMoveScript) 下
-    /// BuildingList(各建筑, 名为 建筑ID+图片名, 带 Colliders、Skin/Sprite、Effect), PanelUI Building(建筑的头顶、进度条、等级), CityEvent(工人、奖励), MapLocks(各区域的锁).
+    /// BuildingList(各建筑, 名为 建筑ID+图片名, 带 Colliders、Skin/Sprite、Effect), PanelUI Building(建筑的头顶、进度条、等级), CityEvent(工人、奖励), TownItem(NPC), SeekTownItem/PlunderPanel, MapLocks(各区域的锁).
     /// 自己的建筑数据(BuildingManager)第一次进城时建立, 之后跨场景保留.
     /// </summary>
     void BuildTown()
@@ -45,6 +45,11 @@ public class TownMain : MonoBehaviour
         panelUI.name = "PanelUI Building";
         GameObject cityEvent = NGUITools.AddChild(city);
         cityEvent.name = "CityEvent";
+        // NPC(NPCRole.Born), 寻访时被抓的NPC(NPCRole.AddKidnap*)
+        NGUITools.AddChild(city).name = "TownItem";
+        GameObject seekTownItem = NGUITools.AddChild(city);
+        seekTownItem.name = "SeekTownItem";
+        NGUITools.AddChild(seekTownItem).name = "PlunderPanel";
 
         foreach (BuildingDataInfo data in BuildingManager.m_UserBuildingDataList.Values)
         {

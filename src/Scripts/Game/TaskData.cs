@@ -1,0 +1,14 @@
+/// <summary>
+/// 一个进行中的任务: 任务ID, 交任务的NPC(没有时为 eAnyOne)
+/// </summary>
+public class TaskData
+{
+	public int iTaskID;
+	public ENUM_RoleType eRoleType;
+
+	public TaskData(int iTaskID, ENUM_RoleType eRoleType)
+	{
+		this.iTaskID = iTaskID;
+		this.eRoleType = eRoleType;
+	}
+}
