@@ -20,8 +20,8 @@ public class TownMain : MonoBehaviour
     }
 
     /// <summary>
-    /// 城镇场景: PanelGame/City(CityMap, WorkerMain, ScenceMoveScript) 下
-    /// BuildingList(各建筑, 名为 建筑ID+图片名), PanelUI Building(建筑的头顶、进度条、等级), CityEvent(工人、奖励).
+    /// 城镇场景: PanelGame/City(CityMap, WorkerMain, MapLock, ScenceMoveScript) 下
+    /// BuildingList(各建筑, 名为 建筑ID+图片名, 带 Colliders、Skin/Sprite、Effect), PanelUI Building(建筑的头顶、进度条、等级), CityEvent(工人、奖励), TownItem(NPC), SeekTownItem/PlunderPanel, MapLocks(各区域的锁).
     /// 自己的建筑数据(BuildingManager)第一次进城时建立, 之后跨场景保留.
     /// </summary>
     void BuildTown()
@@ -45,6 +45,11 @@ public class TownMain : MonoBehaviour
         panelUI.name = "PanelUI Building";
         GameObject cityEvent = NGUITools.AddChild(city);
         cityEvent.name = "CityEvent";
+        // NPC(NPCRole.Born), 寻访时被抓的NPC(NPCRole.AddKidnap*)
+        NGUITools.AddChild(city).name = "TownItem";
+        GameObject seekTownItem = NGUITools.AddChild(city);
+        seekTownItem.name = "SeekTownItem";
+        NGUITools.AddChild(seekTownItem).name = "PlunderPanel";
 
         foreach (BuildingDataInfo data in BuildingManager.m_UserBuildingDataList.Values)
         {
@@ -54,10 +59,9 @@ public class TownMain : MonoBehaviour
             GameObject building = NGUITools.AddChild(buildingList);
             building.name = name;
             building.transform.localPosition = CityMap.GetPositon(data.iBuildingID);
-            GameObject colliders = NGUITools.AddChild(building);
-            colliders.name = "Colliders";
-            colliders.AddComponent<BoxCollider>();
-            GlobalMethod.RegistObjectMessage(colliders, building, "OnClick", UIButtonMessage.Trigger.OnClick, true);
+            building.AddComponent<BoxCollider>();
+            NGUITools.AddChild(building).name = "Colliders";
+            NGUITools.AddChild(building).name = "Effect";
             GameObject skinObj = NGUITools.AddChild(building);
             skinObj.name = "Skin";
             NGUITools.AddWidget<UISprite>(skinObj).name = "Sprite";
@@ -79,6 +83,26 @@ public class TownMain : MonoBehaviour
         }
 
         city.AddComponent<WorkerMain>();
+
+        // 别人的城镇: 对方的信息和回城、掠夺按钮
+        if (BuildingManager.GetTownType() != BuildingManager.TownType.Own)
+        {
+            OtherTownUI.Create(gameObject);
+        }
+
+        // 区域锁: 服务器发来已解锁的区域后去掉
+        city.AddComponent<MapLock>();
+        GameObject mapLocks = NGUITools.AddChild(city);
+        mapLocks.name = "MapLocks";
+        G_RegionList regions = new G_RegionList();
+        ScriptInfo.GetRegionList(ref regions);
+        for (int i = 0; i < regions.iNum; ++i)
+        {
+            GameObject lockObj = NGUITools.AddChild(mapLocks);
+            lockObj.name = regions.iRegionList[i].ToString();
+            lockObj.AddComponent<BoxCollider>();
+            lockObj.AddComponent<LockItem>().m_iLockID = regions.iRegionList[i];
+        }
     }
 
     public static CMD_G_MasterData MasterInfo
