@@ -1,0 +1,163 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// 宠物, 好友, 探访, 礼物, 营救, 排行榜: 窗口经游戏自己的代码收发消息(本机回环的服务器端)
+[Collection("Game")]
+public class PetTests : IDisposable
+{
+    TcpListener listener;
+    CCSocket server;
+
+    public PetTests()
+    {
+        EngineLoop.Reset();
+        SocialData.Destroy();
+        EngineLoop.PrefabListFile = Path.Combine(Root(), "src", "Resources", "prefabs.txt");
+        listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        HandleGameNetMessage.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+        server = new CCSocket(listener.AcceptSocket());
+        server.Receive();
+    }
+
+    public void Dispose()
+    {
+        server.Close();
+        HandleGameNetMessage.Close();
+        listener.Stop();
+        EngineLoop.Reset();
+    }
+
+    static string Root()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (dir != null && !File.Exists(Path.Combine(dir, "Game.sln")))
+            dir = Path.GetDirectoryName(dir);
+        return dir;
+    }
+
+    static void StepUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 400 && !done(); i++)
+        {
+            EngineLoop.Step();
+            Thread.Sleep(2);
+        }
+    }
+
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+            EngineLoop.Step();
+    }
+
+    static void Click(GameObject go)
+    {
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Frames(2);
+    }
+
+    // 服务器收到的下一条消息
+    CMD_Net_Mes Received(CMD_GAME sub)
+    {
+        object mes = null;
+        CMD_Net_Mes got = new CMD_Net_Mes();
+        StepUntil(() =>
+        {
+            while (server.GetNetMes(ref mes))
+            {
+                got = (CMD_Net_Mes)mes;
+                if (got.dwSubID == (uint)sub)
+                    return true;
+            }
+            return false;
+        });
+        Assert.Equal((uint)sub, got.dwSubID);
+        return got;
+    }
+
+    // 服务器发给客户端一条消息, 等它被处理
+    void Push<T>(CMD_GAME main, CMD_GAME sub, T data, Func<bool> handled) where T : struct
+    {
+        Push(main, sub, Converter.Struct2Bytes(data), handled);
+    }
+
+    void Push(CMD_GAME main, CMD_GAME sub, byte[] data, Func<bool> handled)
+    {
+        server.Send((uint)main, (uint)sub, data, (uint)data.Length, false);
+        StepUntil(handled);
+        Assert.True(handled());
+    }
+
+    static T Open<T>(string path) where T : Component
+    {
+        GameObject go = GameObject.Find(path);
+        Assert.NotNull(go);
+        return go.GetComponent<T>();
+    }
+
+    [Fact]
+    public void FindFriendSendsTheRequestByName()
+    {
+        WndSocial.Create(SocialType.Friend);
+        Frames(2);
+        WndSocial wnd = Open<WndSocial>("WndSocial");
+        Click(wnd.btnAdd);
+
+        WndFindFriend find = Open<WndFindFriend>("WndSocial/Panel/WndFindFriend");
+        Assert.Equal("添加好友", find.mLabelTitle.text);
+        find.mInput.label.text = "小明";
+        Click(find.mButtonLeft);
+
+        CMD_G_Friend_ARG arg = Converter.Bytes2Struct<CMD_G_Friend_ARG>(Received(CMD_GAME.SUB_G_FRIEND_REQUEST).byteData);
+        Assert.Equal(0u, arg.dwF_UID);
+        Assert.Equal("小明", arg.cF_NickName);
+    }
+
+    [Fact]
+    public void FriendRequestIsListedAndAccepted()
+    {
+        new GameObject("SocialNetMsg").AddComponent<SocialNetMsg>();
+        Frames(1);
+        Push(CMD_GAME.MAIN_G_FRIEND_EVENT, CMD_GAME.SUB_G_FRIEND_REQUEST_S,
+            new CMD_G_Friend_ARG { dwUserID = 77, cF_NickName = "阿强" }, () => SocialData.mFriendsRequest.ContainsKey(77));
+
+        WndSocial.Create(SocialType.FriendRequest);
+        Frames(2);
+        UserList entry = Open<UserList>("WndSocial/mUserList/77");
+        Assert.Equal("阿强", entry.lbName.text);
+        Click(entry.btnOK);
+        CMD_G_Friend_ARG arg = Converter.Bytes2Struct<CMD_G_Friend_ARG>(Received(CMD_GAME.SUB_G_FRIEND_ACCEPT).byteData);
+        Assert.Equal(77u, arg.dwF_UID);
+
+        Push(CMD_GAME.MAIN_G_FRIEND_EVENT, CMD_GAME.SUB_G_FRIEND_ACCEPT_S,
+            new CMD_G_FriendData { dwF_UID = 77, cF_NickName = "阿强", iF_Grade = 12 }, () => SocialData.IsFriend(77));
+        Frames(2);
+        Assert.Null(GameObject.Find("WndSocial/mUserList/77"));
+        Click(Open<WndSocial>("WndSocial").btnFriend);
+        Assert.Equal("LV.12", Open<UserList>("WndSocial/mUserList/77").lbGrade.text);
+    }
+
+    [Fact]
+    public void RejectedRequestLeavesTheList()
+    {
+        new GameObject("SocialNetMsg").AddComponent<SocialNetMsg>();
+        Frames(1);
+        Push(CMD_GAME.MAIN_G_FRIEND_EVENT, CMD_GAME.SUB_G_FRIEND_REQUEST_S,
+            new CMD_G_Friend_ARG { dwUserID = 78, cF_NickName = "阿珍" }, () => SocialData.mFriendsRequest.ContainsKey(78));
+        WndSocial.Create(SocialType.FriendRequest);
+        Frames(2);
+        Click(Open<UserList>("WndSocial/mUserList/78").btnCancel);
+        CMD_G_Friend_ARG arg = Converter.Bytes2Struct<CMD_G_Friend_ARG>(Received(CMD_GAME.SUB_G_FRIEND_REJECT).byteData);
+
+        Push(CMD_GAME.MAIN_G_FRIEND_EVENT, CMD_GAME.SUB_G_FRIEND_REJECT_S, arg, () => SocialData.mFriendsRequest.Count == 0);
+        Frames(2);
+        Assert.Null(GameObject.Find("WndSocial/mUserList/78"));
+        Assert.False(SocialData.IsFriend(78));
+    }
+}
