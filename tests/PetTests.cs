@@ -160,4 +160,55 @@ public class PetTests : IDisposable
         Assert.Null(GameObject.Find("WndSocial/mUserList/78"));
         Assert.False(SocialData.IsFriend(78));
     }
+
+    [Fact]
+    public void RecommendedPlayersAreAllAsked()
+    {
+        new GameObject("SocialNetMsg").AddComponent<SocialNetMsg>();
+        WndSocial.Create(SocialType.Friend);
+        Frames(2);
+        Click(Open<WndSocial>("WndSocial").btnPush);
+        Received(CMD_GAME.SUB_G_FRIEND_PUSH);
+
+        CMD_G_FriendData[] push = {
+            new CMD_G_FriendData { dwF_UID = 91, cF_NickName = "甲", iF_Grade = 5 },
+            new CMD_G_FriendData { dwF_UID = 92, cF_NickName = "乙", iF_Grade = 6 } };
+        Push(CMD_GAME.MAIN_G_FRIEND_EVENT, CMD_GAME.SUB_G_FRIEND_PUSH, Converter.Structs2Bytes(push), () => SocialData.mFriendsPush.Count == 2);
+        Frames(2);
+        WndFriendPush wnd = Open<WndFriendPush>("WndFriendPush");
+        Assert.Equal("乙", wnd.mUserList.transform.Find("92").GetComponent<UserList>().lbName.text);
+
+        Click(wnd.mButtonAll);
+        CMD_G_Friend_ARG[] asked = Converter.Bytes2Structs<CMD_G_Friend_ARG>(Received(CMD_GAME.SUB_G_FRIEND_REQUEST).byteData, 0);
+        Assert.Equal(new uint[] { 91, 92 }, Array.ConvertAll(asked, a => a.dwF_UID));
+    }
+
+    static TotalInfo Line(string text)
+    {
+        TotalInfo line = new TotalInfo();
+        line.cInfo = new byte[256];
+        System.Text.Encoding.UTF8.GetBytes(text).CopyTo(line.cInfo, 0);
+        return line;
+    }
+
+    [Fact]
+    public void VisitStatisticsShowTodayAndThisWeek()
+    {
+        C_SeekData seek = new C_SeekData();
+        seek.VisitorTotalInfo.iDayNum = 1;
+        seek.VisitorTotalInfo.iWeekNum = 2;
+        seek.VisitorTotalInfo.tDayTotal = new TotalInfo[] { Line("今天小明来访1次"), Line(""), Line(""), Line("") };
+        seek.VisitorTotalInfo.wDayTotal = new TotalInfo[] { Line("本周小明来访3次"), Line("本周小红来访1次"), Line(""), Line("") };
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+
+        MasterWnd.Create("Visit/VisitRecordStatisticsWnd");
+        Frames(2);
+        VisitRecordStatisticsWnd wnd = Open<VisitRecordStatisticsWnd>("VisitRecordStatisticsWnd");
+        VisitRecordItemTotal[] day = wnd.mPnClip.GetComponentsInChildren<VisitRecordItemTotal>();
+        Assert.Equal("今天小明来访1次", Assert.Single(day).mLbVisitRecord.text);
+
+        Click(wnd.mObjWeekTotal);
+        VisitRecordItemTotal[] week = wnd.mPnClip.GetComponentsInChildren<VisitRecordItemTotal>();
+        Assert.Equal(new[] { "本周小明来访3次", "本周小红来访1次" }, Array.ConvertAll(week, w => w.mLbVisitRecord.text));
+    }
 }
