@@ -20,6 +20,8 @@ public class MainUI : MonoBehaviour
     public static MainUI Singleton;
 
     public UIButton btnClan;
+    public UIButton btnPet;
+    public UIButton btnLeaderboard;
 
     void Awake()
     {
@@ -29,6 +31,8 @@ public class MainUI : MonoBehaviour
     void Start()
     {
         GlobalMethod.RegistObjectMessage(btnClan.gameObject, gameObject, "OnButtonClan", UIButtonMessage.Trigger.OnClick, true);
+        GlobalMethod.RegistObjectMessage(btnPet.gameObject, gameObject, "OnButtonPet", UIButtonMessage.Trigger.OnClick, true);
+        GlobalMethod.RegistObjectMessage(btnLeaderboard.gameObject, gameObject, "OnButtonLeaderboard", UIButtonMessage.Trigger.OnClick, true);
         UpdateLayout(null);
     }
 
@@ -36,6 +40,18 @@ public class MainUI : MonoBehaviour
     void OnButtonClan()
     {
         MasterWnd.Create(ClanData.MyData != null ? "WndClanInfo" : "WndClanList");
+    }
+
+    /// 宠物按钮: 宠物窗口
+    void OnButtonPet()
+    {
+        MasterWnd.Create("Pet/WndPet");
+    }
+
+    /// 排行榜按钮
+    void OnButtonLeaderboard()
+    {
+        MasterWnd.Create("WndLeaderboard");
     }
 
     void OnDestroy()
