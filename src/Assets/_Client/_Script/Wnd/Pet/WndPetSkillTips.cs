@@ -88,7 +88,7 @@ public class WndPetSkillTips : BaseWnd
 		}
 	}
 
-	public static void Create(GameObject parent, int ID, bool IsTips)
+	public static void Create(GameObject parent, int ID, bool IsTips = true)
 	{
 		WndPetSkillTips.m_IsTips = IsTips;
 		if (parent == null)

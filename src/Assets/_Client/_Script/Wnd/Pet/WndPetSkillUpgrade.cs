@@ -169,7 +169,7 @@ public class WndPetSkillUpgrade : BaseWnd
 		}
 		else
 		{
-			GlobalMethod.CalcLackResource(g_PetSkillUpGrade.iCostID, true);
+			this.CalcLackResource(g_PetSkillUpGrade.iCostID, true);
 		}
 	}
 
