@@ -562,6 +562,25 @@ public class ClanTests : IDisposable
         Assert.Equal(1200, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iHurt[1]);
     }
 
+    // 战队窗口之间的页签: 信息、科技、管理、日志; 浏览、邀请、招募
+    [Fact]
+    public void TabsOpenTheOtherClanWindows()
+    {
+        JoinClan(ME);
+        ClanViewInfo info = Window<ClanViewInfo>("WndClanInfo");
+        Click(info.transform.Find("ClanViewFrame/Button3"));
+        Assert.True(MasterWnd.Wnd is ClanViewManage);
+        Click(MasterWnd.Wnd.transform.Find("ClanViewFrame/Button4"));
+        Assert.True(MasterWnd.Wnd is ClanViewEventLog);
+
+        ClanData.CleanAll();
+        ClanSeekList list = Window<ClanSeekList>("WndClanList");
+        Click(list.transform.Find("ClanFrame/Button2"));
+        Assert.True(MasterWnd.Wnd is ClanSeekInvitation);
+        Click(MasterWnd.Wnd.transform.Find("ClanFrame/Button3"));
+        Assert.True(MasterWnd.Wnd is ClanSeekRecruit);
+    }
+
     // 战队日志: 窗口列出已有的事件, 新发生的事件加在最上面
     [Fact]
     public void EventLogShowsTheClanEvents()
