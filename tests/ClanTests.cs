@@ -256,6 +256,27 @@ public class ClanTests : IDisposable
         Assert.Equal("已申请", entries[1].btnJoin.GetComponentInChildren<UILabel>().text);
     }
 
+    // 战队提示: 点战队列表里的战队显示它的信息和成员, 提示里的申请按钮发出加入申请
+    [Fact]
+    public void ClanTipShowsTheClanAndRequestsToJoin()
+    {
+        ClanSeekList list = Window<ClanSeekList>("WndClanList");
+        CMD_G_FightTeamInfo wolf = new CMD_G_FightTeamInfo { dwFTID = 301, cFightTeamName = "狼群", iGrade = 1, iCount = 2, cMember = new CMD_MemberName[32], cDescription = "只收勇士" };
+        wolf.cMember[0].cName = "狼王";
+        wolf.cMember[1].cName = "小狼";
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_LIST, wolf);
+        Click(list.GetComponentsInChildren<ClanEntry>()[0]);
+
+        ClanTip tip = (ClanTip)UnityEngine.Object.FindObjectOfType(typeof(ClanTip));
+        Assert.NotNull(tip);
+        Assert.Equal("狼群", tip.lbClanName.text);
+        Assert.Equal("狼王", tip.lbLeaderName.text);
+        Assert.Equal("狼王\n小狼", tip.lbMemberList.text);
+        Assert.Equal("战队成员: 2/10", tip.lbMember.text);
+        Click(tip.btnRequest);
+        Assert.Equal(301u, Expect<CMD_G_FightTeam_ARG>(CMD_GAME.SUB_G_FIGHTTEAM_REQUEST).dwFTID);
+    }
+
     // 申请加入的等级限制: 领主等级不够时不发申请
     [Fact]
     public void JoinNeedsTheLordGrade()
@@ -526,6 +547,35 @@ public class ClanTests : IDisposable
         Click(fight.btnInvite);
         // CMD_G_FightTeamInvit: dwFTID, dwUserID
         Assert.Equal(CLAN, BitConverter.ToUInt32(Request(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_INVIT).Value.byteData, 0));
+    }
+
+    // 召唤奖励: 打败BOSS后遗迹里打开奖励窗口, 选一个宝箱发出领奖请求; 服务器给出宝箱里的物品后该宝箱不能再开
+    [Fact]
+    public void SummonRewardChestIsRequestedAndThenTaken()
+    {
+        JoinClan(ME);
+        CMD_G_FightTeamHelpSummonInfo won = new CMD_G_FightTeamHelpSummonInfo { dwUserID = 8, iBossIndex = 1, iErrorID = 38, dwHelpSummonID = new uint[6] };
+        won.dwHelpSummonID[0] = 8;
+        won.dwHelpSummonID[1] = ME;
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_BOSS_INFO, won);
+        ClanRelicView.ClickRelic(1);
+        Frames(3);
+        Click((MasterWnd.Wnd as ClanRelicView).btnSummon);
+        ClanRelicReward reward = MasterWnd.Wnd as ClanRelicReward;
+        Assert.NotNull(reward);
+        Frames(2);
+        Assert.Equal("哥布林", reward.lbBossName.text);
+
+        RelicRewardEntry chest = Array.Find(reward.GetComponentsInChildren<RelicRewardEntry>(true), e => e.index == 2);
+        Click(chest);
+        CMD_G_FightTeamSummonReward req = Expect<CMD_G_FightTeamSummonReward>(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_REWARD);
+        Assert.Equal(2, req.iChestIndex);
+        Assert.Equal(1, req.iUserIndex);
+
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_REWARD_ITEM, new FightTeamSummonItem { dwUserID = ME, iChestIndex = 2, iItemID = 1001, iCount = 1 });
+        Assert.Equal(ME, chest.dwPlayer);
+        Click(chest);
+        Assert.Equal("这个宝箱已经被打开了！", Toast.LastText);
     }
 
     // 限时BOSS: 法阵开启后服务器发来战斗信息, 打开BOSS窗口(BOSS、伤害排名); 出击发出战斗请求, 别人的战果更新血量

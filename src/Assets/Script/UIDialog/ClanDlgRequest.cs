@@ -19,14 +19,8 @@ public class ClanDlgRequest : BaseDlg
     {
         GlobalMethod.RegistObjectMessage(btnClose.gameObject, gameObject, "OnClose", UIButtonMessage.Trigger.OnClick, true);
 
-        if (ClanData.MyData.hasData(ClanData.SDIC.REQUEST))
-        {
-            UpdateDisplay();
-        }
-        else
-        {
-            ClanEventSender.Sender.SendClanListRequest();
-        }
+        UpdateDisplay();
+        ClanEventSender.Sender.SendClanListRequest();
     }
 
     void Update()

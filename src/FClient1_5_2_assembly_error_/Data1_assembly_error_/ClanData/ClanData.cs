@@ -26,11 +26,10 @@ public class ClanData : ClientData
         public const int PLAYERS = 4;       //可邀请的玩家 CMD_G_PlayerData
         public const int REQUEST = 9;       //申请加入的成员 CMD_G_FightTeamMember
         public const int MEMBERS = 6;       //成员 CMD_G_FightTeamMember
-        public const int RESOURCES = 7;     //资源 类型->数量
+        public const int RESOURCES = 12;    //遗迹BOSS奖励的资源 类型->数量
         public const int EVENT = 8;         //战队日志
         public const int HELPSUMMON = 11;   //遗迹召唤信息 CMD_G_FightTeamHelpSummonInfo
-        public const int REWARDITEMS = 12;  //奖励
-        public const int CHESTITEMS = 13;   //遗迹宝箱
+        public const int REWARDITEMS = 13;  //遗迹宝箱 宝箱序号->FightTeamSummonItem
         public const int TIMEBOSSHELP = 14; //限时BOSS CMD_G_FightTeamHelpSummonInfo
         public const int TIMEBOSSFIGHT = 15;//限时BOSS战斗信息 CMD_G_FTTimeBossFightInfo
         public const int TIMEBOSSITEM = 16; //限时BOSS宝箱
@@ -80,6 +79,18 @@ public class ClanData : ClientData
         if (!sInstances.TryGetValue(dwFTID, out data) || data.Expired)
             data = new ClanData(dwFTID, true, 600f);
         return data;
+    }
+
+    /// 类别的表; 还没有时建一张空表(战队窗口和消息处理都直接用它)
+    public new XMap<long, ValueType> GetDict(int type)
+    {
+        XMap<long, ValueType> dict = base.GetDict(type);
+        if (dict == null)
+        {
+            dict = new XMap<long, ValueType>();
+            this[type] = dict;
+        }
+        return dict;
     }
 
     public bool IsClanLeader(uint dwUserID)

@@ -21,7 +21,7 @@ public class ClanViewEventLog : ClanWndView
     {
         yield return null;
 
-        XMap<long, System.ValueType> dict = CurrentClan.GetDict(GameConst.FIGHTTEAM_EVENTLOG);
+        XMap<long, System.ValueType> dict = CurrentClan[GameConst.FIGHTTEAM_EVENTLOG] as XMap<long, System.ValueType>;
         if (dict != null)
         {
             UpdateDisplay(dict);
