@@ -494,6 +494,26 @@ public class ClanTests : IDisposable
         Assert.Contains("[0E7300]2[-]", info.lbLevel.text);
     }
 
+    // 科技窗口: 列出战队科技和自己的等级, 点一项打开它的升级对话框
+    [Fact]
+    public void ScienceWindowListsTheSciencesAndOpensTheUpgrade()
+    {
+        JoinClan(ME);
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO, new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 3 });
+        PlayerData.MyData[PlayerData.ARMY, 1] = new CMD_G_ArmyInfo { iArmyID = 1, iArmyGrade = 2 };
+        ClanViewScience wnd = Window<ClanViewScience>("WndClanScience");
+        Frames(2);
+        ClanScience science = wnd.pnSci.GetComponentInChildren<ClanScience>(true);
+        Assert.Equal(1, science.Data);
+        Assert.Equal("力量祝福", science.lbName.text);
+        Assert.Equal("lv:3/5", science.lbLevel.text);
+
+        Click(science);
+        ClanDlgBless dlg = (ClanDlgBless)UnityEngine.Object.FindObjectOfType(typeof(ClanDlgBless));
+        Assert.NotNull(dlg);
+        Assert.StartsWith("lv:3", dlg.lbCurr.text);
+    }
+
     // 科技(祝福)升级: 对话框显示等级, 升级发出请求; 成功后等级加一
     [Fact]
     public void ScienceUpgradeSendsTheRequestAndRaisesTheGrade()

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// 战队科技(祝福)项: 图标、名称和当前等级; 点击打开升级对话框 ClanDlgBless
 /// </summary>
-public class ClanScience : Obj<int>
+public class ClanScience : Unit
 {
     public static Vector2 Size = new Vector2(200, 120);
 
@@ -13,6 +13,11 @@ public class ClanScience : Obj<int>
     public UILabel lbName;
 
     public UILabel lbLevel;
+
+    int mData;
+
+    /// 科技(祝福)ID
+    public int Data { get { return mData; } }
 
     private void Start() { }
 
@@ -24,9 +29,9 @@ public class ClanScience : Obj<int>
         ClanDlgBless.Show(Unit.goTemp, Data);
     }
 
-    public override void Init(int data)
+    public void Init(int data)
     {
-        base.Init(data);
+        mData = data;
         G_FightTeamBless stBless = new G_FightTeamBless();
         FightTeamStructs.G_GetFightTeamBless(data, ref stBless);
         NumberScience science = PlayerData.MyData.GetData<NumberScience>(PlayerData.SDIC.SCIENCE_INFO, data);

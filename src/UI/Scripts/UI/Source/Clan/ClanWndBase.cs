@@ -18,6 +18,13 @@ public class ClanWndBase : MasterWnd {
         }
     }
 
+    /// 窗口的临时面板(Unit.goTemp): 提示、菜单、对话框放在这里
+    protected override void Init(object param = null)
+    {
+        Unit.CreateSubPanel(gameObject);
+        base.Init(param);
+    }
+
     /// 框架的页签(frame/Button1, Button2 ...)各打开哪个窗口; 预制没有给出时补上, 本窗口的页签为选中的
     protected void InitTabs(string frame, params string[] wnds)
     {
