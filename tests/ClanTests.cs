@@ -382,6 +382,57 @@ public class ClanTests : IDisposable
         Assert.Equal(1, Array.FindAll(manage.GetComponentsInChildren<ClanMemberRequestEntry>(), e => e.gameObject.activeSelf).Length);
     }
 
+    // 邀请玩家: 队长在邀请对话框里得到可邀请的玩家, 点邀请发出请求; 成功后该玩家标为已邀请
+    [Fact]
+    public void LeaderInvitesAPlayer()
+    {
+        JoinClan(ME);
+        ClanViewManage manage = Window<ClanViewManage>("WndClanManage");
+        manage.btnInvite.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        ClanDlgInvite dlg = DialogIn<ClanDlgInvite>(manage);
+        // 预制里的两个页签(好友、随机玩家)是向对话框报告的勾选框, 随机玩家页签选中
+        dlg.cks[0].name = "ckFriend";
+        dlg.cks[0].startsChecked = false;
+        dlg.cks[1].name = "ckRandom";
+        foreach (UICheckbox ck in dlg.cks) ck.eventReceiver = dlg.gameObject;
+        Frames(2);
+        Expect<CMD_G_FightTeam_CommonArg>(CMD_GAME.SUB_G_FIGHTTEAM_PLAY_LIST);
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_PLAY_LIST, new CMD_G_PlayerData { dwPlayerID = 30, cF_NickName = "路人甲" });
+        ClanMemberInviteEntry entry = dlg.GetComponentInChildren<ClanMemberInviteEntry>(true);
+        Assert.NotNull(entry);
+        Click(entry.btnCtrl);
+        CMD_G_FightTeamMember_ARG invite = Expect<CMD_G_FightTeamMember_ARG>(CMD_GAME.SUB_G_FIGHTTEAM_INVITE);
+        Assert.Equal(30u, invite.dwPlayerID);
+        Assert.Equal("路人甲", invite.cNickName);
+
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_INVITE_S, new CMD_G_FightTeam_Browse { dwUserID = 30 });
+        Assert.Equal("已成功发出邀请", Toast.LastText);
+        Assert.True(ClientData.GetStatus(ClientStat.INVITED, ClanData.MyData.GetData<CMD_G_PlayerData>(ClanData.SDIC.PLAYERS, 30).iF_Status));
+    }
+
+    // 招募: 队长发布招募(时长与花费取自招募表); 招募未过期时服务器询问, 确认后重新发布
+    [Fact]
+    public void LeaderPostsARecruitment()
+    {
+        JoinClan(ME);
+        ClanViewManage manage = Window<ClanViewManage>("WndClanManage");
+        Click(manage.btnRecruit);
+        ClanDlgRecruit dlg = DialogIn<ClanDlgRecruit>(manage);
+        Assert.Equal("发布60分钟，花费10钻石", dlg.lbCost.text);
+        dlg.inputRecruit.text = "招勇士";
+        Click(dlg.btnRecruit);
+        CMD_G_FightTeam_Recruit recruit = Expect<CMD_G_FightTeam_Recruit>(CMD_GAME.SUB_G_FIGHTTEAM_RECRUIT);
+        Assert.Equal(60, recruit.iDuration);
+        Assert.Equal("招勇士", recruit.cAnnounce);
+
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_RECRUIT_SURE, recruit);
+        ConfirmMessageBox();
+        Assert.Equal("招勇士", Expect<CMD_G_FightTeam_Recruit>(CMD_GAME.SUB_G_FIGHTTEAM_RECRUIT_SURE).cAnnounce);
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_RECRUIT, new CMD_G_FightTeam_RetCode { iCode = 490 });
+        Assert.Equal("发布招募成功!", Toast.LastText);
+        Assert.Equal(490, TownMain.GetMasterInfo().iDiamond);
+    }
+
     // 解散: 队长确认后发出解散请求, 服务器确认后战队数据清空
     [Fact]
     public void LeaderDismissesTheClan()
