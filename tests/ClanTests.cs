@@ -137,7 +137,7 @@ public class ClanTests : IDisposable
 
     static CMD_G_FightTeamMember Member(uint id, string name)
     {
-        return new CMD_G_FightTeamMember { dwFTID = CLAN, dwUserID = id, cNickName = name, iGrade = 20, iStatus = 2 };
+        return new CMD_G_FightTeamMember { dwFTID = CLAN, dwUserID = id, cNickName = name, iGrade = 20, iStatus = 2, iContribution = 500 };
     }
 
     // 已在战队中: 服务器推来战队信息和成员
@@ -570,22 +570,39 @@ public class ClanTests : IDisposable
     public void ScienceUpgradeSendsTheRequestAndRaisesTheGrade()
     {
         JoinClan(ME);
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO, new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 1 });
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO, new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 0 });
         GameObject parent = new GameObject("pnDialog");
         ClanDlgBless.Show(parent, 1);
         Frames(2);
         ClanDlgBless dlg = parent.GetComponentInChildren<ClanDlgBless>();
-        Assert.StartsWith("lv:1", dlg.lbCurr.text);
-        Assert.StartsWith("lv:2", dlg.lbNext.text);
+        Assert.StartsWith("lv:0", dlg.lbCurr.text);
+        Assert.StartsWith("lv:1", dlg.lbNext.text);
+        Assert.Equal("贡献值：500/100", dlg.lbContribution.text);
         Click(dlg.btnUpGrade);
         CMD_G_FightTeamScienceUpGrade up = Expect<CMD_G_FightTeamScienceUpGrade>(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_UP_GRADE);
         Assert.Equal(1, up.iScienceID);
 
         Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_UP_GRADE_SUC, new CMD_G_FightTeamScienceUpGradeSuc
         {
-            dwUserID = ME, iScienceID = 1, iContribution = 0, iScienceStatus = (int)ENUM_FightTeamScienceState.FT_SCIENCE_STATE_SUC,
+            dwUserID = ME, iScienceID = 1, iContribution = 400, iScienceStatus = (int)ENUM_FightTeamScienceState.FT_SCIENCE_STATE_SUC,
         });
-        Assert.Equal(2, PlayerData.MyData.GetData<NumberScience>(PlayerData.SDIC.SCIENCE_INFO, 1).iScienceGrade);
+        Assert.Equal(1, PlayerData.MyData.GetData<NumberScience>(PlayerData.SDIC.SCIENCE_INFO, 1).iScienceGrade);
+        Assert.Equal(400, ClanData.MyData.GetData<CMD_G_FightTeamMember>(ClanData.SDIC.MEMBERS, ME).iContribution);
+        Assert.Equal("[00FF00]恭喜你！科技升级成功[-]", Toast.LastText);
+    }
+
+    // 科技升级的条件: 贡献不够时不发请求
+    [Fact]
+    public void ScienceUpgradeNeedsTheContribution()
+    {
+        JoinClan(ME);
+        ClanData.MyData[ClanData.SDIC.MEMBERS, ME] = new CMD_G_FightTeamMember { dwFTID = CLAN, dwUserID = ME, cNickName = "我", iContribution = 50 };
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO, new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 0 });
+        GameObject parent = new GameObject("pnDialog");
+        ClanDlgBless.Show(parent, 1);
+        Frames(2);
+        Click(parent.GetComponentInChildren<ClanDlgBless>().btnUpGrade);
+        Assert.Null(Request(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_UP_GRADE));
     }
 
     // 遗迹: 队长召唤BOSS, 服务器开启召唤法阵后打开法阵窗口; 人数不足三人不能挑战, 可邀请队员
