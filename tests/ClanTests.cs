@@ -137,7 +137,7 @@ public class ClanTests : IDisposable
 
     static CMD_G_FightTeamMember Member(uint id, string name)
     {
-        return new CMD_G_FightTeamMember { dwFTID = CLAN, dwUserID = id, cNickName = name, iGrade = 20, iStatus = 2 };
+        return new CMD_G_FightTeamMember { dwFTID = CLAN, dwUserID = id, cNickName = name, iGrade = 20, iStatus = 2, iContribution = 500 };
     }
 
     // 已在战队中: 服务器推来战队信息和成员
@@ -256,6 +256,27 @@ public class ClanTests : IDisposable
         Assert.Equal("已申请", entries[1].btnJoin.GetComponentInChildren<UILabel>().text);
     }
 
+    // 战队提示: 点战队列表里的战队显示它的信息和成员, 提示里的申请按钮发出加入申请
+    [Fact]
+    public void ClanTipShowsTheClanAndRequestsToJoin()
+    {
+        ClanSeekList list = Window<ClanSeekList>("WndClanList");
+        CMD_G_FightTeamInfo wolf = new CMD_G_FightTeamInfo { dwFTID = 301, cFightTeamName = "狼群", iGrade = 1, iCount = 2, cMember = new CMD_MemberName[32], cDescription = "只收勇士" };
+        wolf.cMember[0].cName = "狼王";
+        wolf.cMember[1].cName = "小狼";
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_LIST, wolf);
+        Click(list.GetComponentsInChildren<ClanEntry>()[0]);
+
+        ClanTip tip = (ClanTip)UnityEngine.Object.FindObjectOfType(typeof(ClanTip));
+        Assert.NotNull(tip);
+        Assert.Equal("狼群", tip.lbClanName.text);
+        Assert.Equal("狼王", tip.lbLeaderName.text);
+        Assert.Equal("狼王\n小狼", tip.lbMemberList.text);
+        Assert.Equal("战队成员: 2/10", tip.lbMember.text);
+        Click(tip.btnRequest);
+        Assert.Equal(301u, Expect<CMD_G_FightTeam_ARG>(CMD_GAME.SUB_G_FIGHTTEAM_REQUEST).dwFTID);
+    }
+
     // 申请加入的等级限制: 领主等级不够时不发申请
     [Fact]
     public void JoinNeedsTheLordGrade()
@@ -359,6 +380,57 @@ public class ClanTests : IDisposable
         Reply(CMD_GAME.SUB_G_FIGHTTEAM_AGREE_S, new CMD_G_FightTeam_Browse { dwUserID = 20 });
         Assert.False(ClanData.MyData.hasData(ClanData.SDIC.REQUEST, 20));
         Assert.Equal(1, Array.FindAll(manage.GetComponentsInChildren<ClanMemberRequestEntry>(), e => e.gameObject.activeSelf).Length);
+    }
+
+    // 邀请玩家: 队长在邀请对话框里得到可邀请的玩家, 点邀请发出请求; 成功后该玩家标为已邀请
+    [Fact]
+    public void LeaderInvitesAPlayer()
+    {
+        JoinClan(ME);
+        ClanViewManage manage = Window<ClanViewManage>("WndClanManage");
+        manage.btnInvite.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        ClanDlgInvite dlg = DialogIn<ClanDlgInvite>(manage);
+        // 预制里的两个页签(好友、随机玩家)是向对话框报告的勾选框, 随机玩家页签选中
+        dlg.cks[0].name = "ckFriend";
+        dlg.cks[0].startsChecked = false;
+        dlg.cks[1].name = "ckRandom";
+        foreach (UICheckbox ck in dlg.cks) ck.eventReceiver = dlg.gameObject;
+        Frames(2);
+        Expect<CMD_G_FightTeam_CommonArg>(CMD_GAME.SUB_G_FIGHTTEAM_PLAY_LIST);
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_PLAY_LIST, new CMD_G_PlayerData { dwPlayerID = 30, cF_NickName = "路人甲" });
+        ClanMemberInviteEntry entry = dlg.GetComponentInChildren<ClanMemberInviteEntry>(true);
+        Assert.NotNull(entry);
+        Click(entry.btnCtrl);
+        CMD_G_FightTeamMember_ARG invite = Expect<CMD_G_FightTeamMember_ARG>(CMD_GAME.SUB_G_FIGHTTEAM_INVITE);
+        Assert.Equal(30u, invite.dwPlayerID);
+        Assert.Equal("路人甲", invite.cNickName);
+
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_INVITE_S, new CMD_G_FightTeam_Browse { dwUserID = 30 });
+        Assert.Equal("已成功发出邀请", Toast.LastText);
+        Assert.True(ClientData.GetStatus(ClientStat.INVITED, ClanData.MyData.GetData<CMD_G_PlayerData>(ClanData.SDIC.PLAYERS, 30).iF_Status));
+    }
+
+    // 招募: 队长发布招募(时长与花费取自招募表); 招募未过期时服务器询问, 确认后重新发布
+    [Fact]
+    public void LeaderPostsARecruitment()
+    {
+        JoinClan(ME);
+        ClanViewManage manage = Window<ClanViewManage>("WndClanManage");
+        Click(manage.btnRecruit);
+        ClanDlgRecruit dlg = DialogIn<ClanDlgRecruit>(manage);
+        Assert.Equal("发布60分钟，花费10钻石", dlg.lbCost.text);
+        dlg.inputRecruit.text = "招勇士";
+        Click(dlg.btnRecruit);
+        CMD_G_FightTeam_Recruit recruit = Expect<CMD_G_FightTeam_Recruit>(CMD_GAME.SUB_G_FIGHTTEAM_RECRUIT);
+        Assert.Equal(60, recruit.iDuration);
+        Assert.Equal("招勇士", recruit.cAnnounce);
+
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_RECRUIT_SURE, recruit);
+        ConfirmMessageBox();
+        Assert.Equal("招勇士", Expect<CMD_G_FightTeam_Recruit>(CMD_GAME.SUB_G_FIGHTTEAM_RECRUIT_SURE).cAnnounce);
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_RECRUIT, new CMD_G_FightTeam_RetCode { iCode = 490 });
+        Assert.Equal("发布招募成功!", Toast.LastText);
+        Assert.Equal(490, TownMain.GetMasterInfo().iDiamond);
     }
 
     // 解散: 队长确认后发出解散请求, 服务器确认后战队数据清空
@@ -473,27 +545,64 @@ public class ClanTests : IDisposable
         Assert.Contains("[0E7300]2[-]", info.lbLevel.text);
     }
 
+    // 科技窗口: 列出战队科技和自己的等级, 点一项打开它的升级对话框
+    [Fact]
+    public void ScienceWindowListsTheSciencesAndOpensTheUpgrade()
+    {
+        JoinClan(ME);
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO, new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 3 });
+        PlayerData.MyData[PlayerData.ARMY, 1] = new CMD_G_ArmyInfo { iArmyID = 1, iArmyGrade = 2 };
+        ClanViewScience wnd = Window<ClanViewScience>("WndClanScience");
+        Frames(2);
+        ClanScience science = wnd.pnSci.GetComponentInChildren<ClanScience>(true);
+        Assert.Equal(1, science.Data);
+        Assert.Equal("力量祝福", science.lbName.text);
+        Assert.Equal("lv:3/5", science.lbLevel.text);
+
+        Click(science);
+        ClanDlgBless dlg = (ClanDlgBless)UnityEngine.Object.FindObjectOfType(typeof(ClanDlgBless));
+        Assert.NotNull(dlg);
+        Assert.StartsWith("lv:3", dlg.lbCurr.text);
+    }
+
     // 科技(祝福)升级: 对话框显示等级, 升级发出请求; 成功后等级加一
     [Fact]
     public void ScienceUpgradeSendsTheRequestAndRaisesTheGrade()
     {
         JoinClan(ME);
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO, new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 1 });
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO, new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 0 });
         GameObject parent = new GameObject("pnDialog");
         ClanDlgBless.Show(parent, 1);
         Frames(2);
         ClanDlgBless dlg = parent.GetComponentInChildren<ClanDlgBless>();
-        Assert.StartsWith("lv:1", dlg.lbCurr.text);
-        Assert.StartsWith("lv:2", dlg.lbNext.text);
+        Assert.StartsWith("lv:0", dlg.lbCurr.text);
+        Assert.StartsWith("lv:1", dlg.lbNext.text);
+        Assert.Equal("贡献值：500/100", dlg.lbContribution.text);
         Click(dlg.btnUpGrade);
         CMD_G_FightTeamScienceUpGrade up = Expect<CMD_G_FightTeamScienceUpGrade>(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_UP_GRADE);
         Assert.Equal(1, up.iScienceID);
 
         Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_UP_GRADE_SUC, new CMD_G_FightTeamScienceUpGradeSuc
         {
-            dwUserID = ME, iScienceID = 1, iContribution = 0, iScienceStatus = (int)ENUM_FightTeamScienceState.FT_SCIENCE_STATE_SUC,
+            dwUserID = ME, iScienceID = 1, iContribution = 400, iScienceStatus = (int)ENUM_FightTeamScienceState.FT_SCIENCE_STATE_SUC,
         });
-        Assert.Equal(2, PlayerData.MyData.GetData<NumberScience>(PlayerData.SDIC.SCIENCE_INFO, 1).iScienceGrade);
+        Assert.Equal(1, PlayerData.MyData.GetData<NumberScience>(PlayerData.SDIC.SCIENCE_INFO, 1).iScienceGrade);
+        Assert.Equal(400, ClanData.MyData.GetData<CMD_G_FightTeamMember>(ClanData.SDIC.MEMBERS, ME).iContribution);
+        Assert.Equal("[00FF00]恭喜你！科技升级成功[-]", Toast.LastText);
+    }
+
+    // 科技升级的条件: 贡献不够时不发请求
+    [Fact]
+    public void ScienceUpgradeNeedsTheContribution()
+    {
+        JoinClan(ME);
+        ClanData.MyData[ClanData.SDIC.MEMBERS, ME] = new CMD_G_FightTeamMember { dwFTID = CLAN, dwUserID = ME, cNickName = "我", iContribution = 50 };
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO, new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 0 });
+        GameObject parent = new GameObject("pnDialog");
+        ClanDlgBless.Show(parent, 1);
+        Frames(2);
+        Click(parent.GetComponentInChildren<ClanDlgBless>().btnUpGrade);
+        Assert.Null(Request(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_UP_GRADE));
     }
 
     // 遗迹: 队长召唤BOSS, 服务器开启召唤法阵后打开法阵窗口; 人数不足三人不能挑战, 可邀请队员
@@ -528,6 +637,35 @@ public class ClanTests : IDisposable
         Assert.Equal(CLAN, BitConverter.ToUInt32(Request(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_INVIT).Value.byteData, 0));
     }
 
+    // 召唤奖励: 打败BOSS后遗迹里打开奖励窗口, 选一个宝箱发出领奖请求; 服务器给出宝箱里的物品后该宝箱不能再开
+    [Fact]
+    public void SummonRewardChestIsRequestedAndThenTaken()
+    {
+        JoinClan(ME);
+        CMD_G_FightTeamHelpSummonInfo won = new CMD_G_FightTeamHelpSummonInfo { dwUserID = 8, iBossIndex = 1, iErrorID = 38, dwHelpSummonID = new uint[6] };
+        won.dwHelpSummonID[0] = 8;
+        won.dwHelpSummonID[1] = ME;
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_BOSS_INFO, won);
+        ClanRelicView.ClickRelic(1);
+        Frames(3);
+        Click((MasterWnd.Wnd as ClanRelicView).btnSummon);
+        ClanRelicReward reward = MasterWnd.Wnd as ClanRelicReward;
+        Assert.NotNull(reward);
+        Frames(2);
+        Assert.Equal("哥布林", reward.lbBossName.text);
+
+        RelicRewardEntry chest = Array.Find(reward.GetComponentsInChildren<RelicRewardEntry>(true), e => e.index == 2);
+        Click(chest);
+        CMD_G_FightTeamSummonReward req = Expect<CMD_G_FightTeamSummonReward>(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_REWARD);
+        Assert.Equal(2, req.iChestIndex);
+        Assert.Equal(1, req.iUserIndex);
+
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_REWARD_ITEM, new FightTeamSummonItem { dwUserID = ME, iChestIndex = 2, iItemID = 1001, iCount = 1 });
+        Assert.Equal(ME, chest.dwPlayer);
+        Click(chest);
+        Assert.Equal("这个宝箱已经被打开了！", Toast.LastText);
+    }
+
     // 限时BOSS: 法阵开启后服务器发来战斗信息, 打开BOSS窗口(BOSS、伤害排名); 出击发出战斗请求, 别人的战果更新血量
     [Fact]
     public void TimeBossWindowShowsTheFightAndSendsTheAttack()
@@ -560,6 +698,25 @@ public class ClanTests : IDisposable
         Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_RETURN, new CMD_G_FTTimeBossFightReturn { dwUserID = 8, iHurt = 700, iCurrentHP = 1800, iFTFood = 10 });
         Assert.Equal("1800/3000", wnd.m_hpBar.labelHp.text);
         Assert.Equal(1200, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iHurt[1]);
+    }
+
+    // 战队窗口之间的页签: 信息、科技、管理、日志; 浏览、邀请、招募
+    [Fact]
+    public void TabsOpenTheOtherClanWindows()
+    {
+        JoinClan(ME);
+        ClanViewInfo info = Window<ClanViewInfo>("WndClanInfo");
+        Click(info.transform.Find("ClanViewFrame/Button3"));
+        Assert.True(MasterWnd.Wnd is ClanViewManage);
+        Click(MasterWnd.Wnd.transform.Find("ClanViewFrame/Button4"));
+        Assert.True(MasterWnd.Wnd is ClanViewEventLog);
+
+        ClanData.CleanAll();
+        ClanSeekList list = Window<ClanSeekList>("WndClanList");
+        Click(list.transform.Find("ClanFrame/Button2"));
+        Assert.True(MasterWnd.Wnd is ClanSeekInvitation);
+        Click(MasterWnd.Wnd.transform.Find("ClanFrame/Button3"));
+        Assert.True(MasterWnd.Wnd is ClanSeekRecruit);
     }
 
     // 战队日志: 窗口列出已有的事件, 新发生的事件加在最上面
