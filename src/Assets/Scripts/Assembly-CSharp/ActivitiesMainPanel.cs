@@ -102,6 +102,9 @@ public class ActivitiesMainPanel : MasterWnd
 		case E_ActivityType.E_Type_AccumulateCharge:
 			AccumulateChargePanel.Create();
 			break;
+		case E_ActivityType.E_Type_SCPvPFinalEight:
+			WndSCPvPFinalEight.Create();
+			break;
 		default:
 			if (data.GetCompeleteState() == (int)ENUM_ActiveStatus.ACTIVE_COMPLETED)
 				ActivitiesNetMsg.SendActiveRequest(data.GetID());
