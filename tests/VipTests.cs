@@ -384,7 +384,7 @@ public class VipTests
     }
 
     [Fact]
-    public void GiftBagPurchaseSendsTheRequestOrAsksForDiamonds()
+    public void GiftBagPurchaseSendsTheRequestAndUsesUpTheBag()
     {
         StartTown(iDiamond: 1000);
         ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(3401, 1 /* 可领取 */, 1));
