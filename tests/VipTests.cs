@@ -470,7 +470,7 @@ public class VipTests
             LotteryActivitiesPanel wnd = Open<LotteryActivitiesPanel>(LotteryActivitiesPanel.Create);
             Assert.Contains("10", wnd.m_lbTime.text);      // 今日剩余次数 10
             Assert.Contains("100", wnd.m_lbCost.text);     // 100 金币一次
-            wnd.ClickRun();
+            Click(wnd.m_turntable.m_btGo);
             CMD_Net_Mes req = server.Next(CMD_GAME.SUB_G_TURNTABLE_DRAW);
             Assert.Equal(1, Converter.Bytes2Struct<CMD_G_TurntableDrawRequest>(req.byteData).iTurntableID);
 
@@ -491,12 +491,12 @@ public class VipTests
         CMD_G_TurntableInfo info = new CMD_G_TurntableInfo { iTurntableID = 1, iCount = 0, iOpen = 1, reward = new G_NomalValue[LotteryActivitiesPanel.SLOT_SIZE] };
         ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_UPDATE, info);
         LotteryActivitiesPanel wnd = Open<LotteryActivitiesPanel>(LotteryActivitiesPanel.Create);
-        wnd.ClickRun();
+        Click(wnd.m_turntable.m_btGo);
         Assert.Equal("您的金币不足！", Toast.LastText);
 
         info.iCount = 10;   // 今天的次数用完
         ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_UPDATE, info);
-        wnd.ClickRun();
+        Click(wnd.m_turntable.m_btGo);
         Assert.Equal("您的次数已用完！", Toast.LastText);
     }
 

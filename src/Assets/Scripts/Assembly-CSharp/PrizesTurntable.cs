@@ -8,11 +8,19 @@ using UnityEngine;
 public class PrizesTurntable : MonoBehaviour
 {
 	public GameObject[] m_lights = new GameObject[14];
+	public GameObject m_btGo;				// 中间的开始按钮: 点了让所在的窗口开始抽奖(ClickRun)
 	public float m_fInterval = 0.05f;		// 转一格的时间
 	public float m_fSlowInterval = 0.02f;	// 变慢时每格多加的时间
 
 	bool m_bRunning = false;
 	int m_iCurrent = 0;
+
+	void Start()
+	{
+		MasterWnd wnd = NGUITools.FindInParents<MasterWnd>(gameObject);
+		if (wnd != null && m_btGo != null)
+			GlobalMethod.RegistObjectMessage(m_btGo, wnd.gameObject, "ClickRun");
+	}
 
 	public bool IsRunning()
 	{
