@@ -556,7 +556,8 @@ public class VipTests
         hub.AddComponent<MasterMessage>();
         using (Server server = new Server())
         {
-            BlackShop wnd = Open<BlackShop>(() => MasterWnd.Create("BlackShop"));
+            ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(1, 0, 1));
+            BlackShop wnd = Open<BlackShop>(() => Click(ActivityButtonList.Instance.btnBlackShop));
             Receive(CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_REFRESH_BLACK,
                 new CMD_G_MarketRefreshBlack { dwUserID = 7, iGoodsID1 = 2001, iGoodsID2 = 1001 });
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 城里的活动按钮: 活动, 首充, 转盘, 礼包, 月卡, 在线礼包, 充值, VIP; 按现有的活动显示,
+/// 城里的活动按钮: 活动, 首充, 转盘, 礼包, 月卡, 在线礼包, 充值, VIP, 商城, 黑市; 按现有的活动显示,
 /// 点了打开对应的窗口. 收到活动列表时(ActivitiesNetMsg)建立并刷新.
 /// </summary>
 public class ActivityButtonList : MonoBehaviour
@@ -18,6 +18,8 @@ public class ActivityButtonList : MonoBehaviour
 	public GameObject btnCharge;
 	public GameObject btnVIP;
 	public GameObject btnVIPUpgrade;
+	public GameObject btnMall;
+	public GameObject btnBlackShop;
 
 	private static ActivityButtonList m_instance = null;
 
@@ -53,6 +55,8 @@ public class ActivityButtonList : MonoBehaviour
 		GlobalMethod.RegistObjectMessage(btnCharge, gameObject, "ClickCharge");
 		GlobalMethod.RegistObjectMessage(btnVIP, gameObject, "ClickVIP");
 		GlobalMethod.RegistObjectMessage(btnVIPUpgrade, gameObject, "ClickVIPUpgrade");
+		GlobalMethod.RegistObjectMessage(btnMall, gameObject, "ClickMall");
+		GlobalMethod.RegistObjectMessage(btnBlackShop, gameObject, "ClickBlackShop");
 		Refresh();
 	}
 
@@ -116,6 +120,16 @@ public class ActivityButtonList : MonoBehaviour
 	void ClickVIPUpgrade()
 	{
 		VIPUpgradePanel.Create();
+	}
+
+	void ClickMall()
+	{
+		MasterMall.Create();
+	}
+
+	void ClickBlackShop()
+	{
+		MasterWnd.Create("BlackShop");
 	}
 
 	void OnDestroy()
