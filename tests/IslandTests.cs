@@ -427,5 +427,27 @@ public class IslandTests
         GuideStory.StartBattle(5, 5);
         Assert.Equal("Battle", Loading.NextLevelName);
     }
+
+    // 新手帮助：列出一级分类的帮助条目，点条目显示它的说明，可切换分类
+    [Fact]
+    public void NewHelpListsACategoryAndShowsTheEntryClicked()
+    {
+        StartGame();
+        MasterWnd.Create("NewHelpWnd/NewHelp");
+        Frames(2);
+        NewHelp help = MasterWnd.GetInstance<NewHelp>();
+        Assert.Equal("建筑", help.mTopButtonList[0].GetComponentInChildren<UILabel>().text);
+        Assert.True(help.mTopButtonList[1].gameObject.activeSelf);
+        Assert.False(help.mTopButtonList[2].gameObject.activeSelf);
+        Assert.StartsWith("点击建筑可以升级。", help.mLbDesc.text);
+
+        help.mTopButtonList[1].gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Assert.StartsWith("住宅会产出金币。", help.mLbDesc.text);
+
+        help.gameObject.SendMessage("OnClickBuilding");   // 一级分类按钮“建筑”的消息
+        Assert.Equal("城墙", help.mTopButtonList[0].GetComponentInChildren<UILabel>().text);
+        Assert.False(help.mTopButtonList[1].gameObject.activeSelf);
+        Assert.StartsWith("城墙保护城市不被攻破。", help.mLbDesc.text);
+    }
 #endif
 }
