@@ -21,6 +21,7 @@ public static class Host
         Directory.CreateDirectory(dataFolder);
         EngineLoop.ResourceFolders.Clear();
         EngineLoop.ResourceFolders.Add(Path.Combine(root, "src", "Resources"));
+        EngineLoop.ResourceFolders.Add(Path.Combine(AppContext.BaseDirectory, "Resources")); // 构建生成的资源(剧本 Story/*.bytes)
         EngineLoop.PrefabListFile = Path.Combine(root, "src", "Resources", "prefabs.txt");
         ReadScenes(Path.Combine(AppContext.BaseDirectory, "scenes.txt"));
         EngineLoop.SceneBuilder = BuildScene;
