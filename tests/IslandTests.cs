@@ -274,6 +274,27 @@ public class IslandTests
         }
     }
 
+    // 龙岛：走到任务事件后，任务追踪离开龙岛，告诉玩家任务要去哪里做
+    [Fact]
+    public void DragonIslandTaskGuideLeavesTheIslandForTheTask()
+    {
+        StartGame();
+        using (Server server = new Server())
+        {
+            IslandLogin(server, 0, 0);
+            MasterWnd.Create("DragonIsland/DragonIslandWnd");
+            Frames(2);
+            DragonIsland wnd = MasterWnd.GetInstance<DragonIsland>();
+            server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_THROW_SUC, new CMD_G_Throw_Suc { iNum = 2, iBeginPoint = 1, iPoint = 3, iEventID = 2 });
+            StepUntil(() => Toast.LastText.Contains("任务事件"));
+
+            wnd.mBtnGuide.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Frames(2);
+            Assert.Null(MasterWnd.GetInstance<DragonIsland>());
+            Assert.Equal("升级城市中心：将城市中心升到2级", Toast.LastText);
+        }
+    }
+
     // 龙岛：次数用完不能再掷
     [Fact]
     public void DragonIslandRefusesToRollWithNoThrowsLeft()
