@@ -274,6 +274,27 @@ public class IslandTests
         }
     }
 
+    // 龙岛：走到任务事件后，任务追踪离开龙岛，告诉玩家任务要去哪里做
+    [Fact]
+    public void DragonIslandTaskGuideLeavesTheIslandForTheTask()
+    {
+        StartGame();
+        using (Server server = new Server())
+        {
+            IslandLogin(server, 0, 0);
+            MasterWnd.Create("DragonIsland/DragonIslandWnd");
+            Frames(2);
+            DragonIsland wnd = MasterWnd.GetInstance<DragonIsland>();
+            server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_THROW_SUC, new CMD_G_Throw_Suc { iNum = 2, iBeginPoint = 1, iPoint = 3, iEventID = 2 });
+            StepUntil(() => Toast.LastText.Contains("任务事件"));
+
+            wnd.mBtnGuide.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Frames(2);
+            Assert.Null(MasterWnd.GetInstance<DragonIsland>());
+            Assert.Equal("升级城市中心：将城市中心升到2级", Toast.LastText);
+        }
+    }
+
     // 龙岛：次数用完不能再掷
     [Fact]
     public void DragonIslandRefusesToRollWithNoThrowsLeft()
@@ -426,6 +447,28 @@ public class IslandTests
         Loading.NextLevelName = string.Empty;
         GuideStory.StartBattle(5, 5);
         Assert.Equal("Battle", Loading.NextLevelName);
+    }
+
+    // 新手帮助：列出一级分类的帮助条目，点条目显示它的说明，可切换分类
+    [Fact]
+    public void NewHelpListsACategoryAndShowsTheEntryClicked()
+    {
+        StartGame();
+        MasterWnd.Create("NewHelpWnd/NewHelp");
+        Frames(2);
+        NewHelp help = MasterWnd.GetInstance<NewHelp>();
+        Assert.Equal("建筑", help.mTopButtonList[0].GetComponentInChildren<UILabel>().text);
+        Assert.True(help.mTopButtonList[1].gameObject.activeSelf);
+        Assert.False(help.mTopButtonList[2].gameObject.activeSelf);
+        Assert.StartsWith("点击建筑可以升级。", help.mLbDesc.text);
+
+        help.mTopButtonList[1].gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Assert.StartsWith("住宅会产出金币。", help.mLbDesc.text);
+
+        help.gameObject.SendMessage("OnClickBuilding");   // 一级分类按钮“建筑”的消息
+        Assert.Equal("城墙", help.mTopButtonList[0].GetComponentInChildren<UILabel>().text);
+        Assert.False(help.mTopButtonList[1].gameObject.activeSelf);
+        Assert.StartsWith("城墙保护城市不被攻破。", help.mLbDesc.text);
     }
 #endif
 }
