@@ -17,7 +17,7 @@ public static class ScriptMethod
 
     //战旗的战斗力：同样的属性，战旗只计一半
     public static int G_GetFightingFlagPower(int iHP, int iMana, int iAttack, int iDefence, int iPower, int iAgile, int iIntellect, int iSprite,
-        float fHitRate, float fDodgeRate, float fCritRate, float fToughness, float fIncreaseDamage, float fIncreaseResist, float fHPCeiling, float fOther)
+        float fHitRate, float fDodgeRate, float fCritRate, float fToughness, float fIncreaseDamage, float fIncreaseResist, float fHPCeiling, float fOther = 0f)
     {
         return G_GetFightingPower(iHP, iMana, iAttack, iDefence, iPower, iAgile, iIntellect, iSprite,
             fHitRate, fDodgeRate, fCritRate, fToughness, fIncreaseDamage, fIncreaseResist, fHPCeiling, fOther) / 2;
