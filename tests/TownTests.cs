@@ -364,6 +364,10 @@ public class TownTests
             Assert.Equal(3, BuildingManager.GetBuildingData((int)E_BuildingID.民居1).iBuildingGrade);
             Assert.Equal(1, ((BuildingDataInfo)BuildingManager.buildingDataList[(int)E_BuildingID.民居1]).iBuildingGrade);
 
+            // 只是查看: 点建筑不能掠夺
+            Click(Model(E_BuildingID.民居1).gameObject);
+            Assert.Equal("当前状态不能掠夺,请点击掠夺按钮进入掠夺状态！", Toast.LastText);
+
             // 回城: 告诉服务器，回到自己的城镇
             Click(ui.m_btExit);
             CMD_G_SeekBack? back = server.Request<CMD_G_SeekBack>(CMD_GAME.SUB_G_SEEK_BACK);
