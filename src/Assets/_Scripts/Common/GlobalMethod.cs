@@ -4,7 +4,7 @@ using System;
 /// <summary>
 /// 全局通用方法
 /// </summary>
-public class GlobalMethod
+public partial class GlobalMethod
 {
     /// <summary>
     /// 给按钮注册消息：触发时向target发送functionName
