@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// 游戏用词: 属性名(ScriptInfo.VALUE_TYPE_* -> 名称), 资源名(资源ID -> 名称)
+/// 游戏用词: 属性名(ScriptInfo.VALUE_TYPE_* -> 名称), 资源名(资源ID -> 名称), 装备部位名, 附魔栏位名
 /// </summary>
 public static class GWord
 {
@@ -21,6 +21,20 @@ public static class GWord
         {41, "生命回复"},
         {42, "魔法回复"},
         {48, "行走速度"},
+        {12, "等级"},
+        {22, "命中率"},
+        {23, "闪避率"},
+        {24, "暴击率"},
+        {25, "免爆"},
+        {26, "伤害加成"},
+        {27, "伤害减免"},
+        {28, "速度"},
+        {29, "暴击效果"},
+        {30, "闪避效果"},
+        {31, "专精效果"},
+        {32, "吞噬概率"},
+        {33, "吞噬额外经验"},
+        {36, "真实伤害"},
     };
 
     public static readonly XMap<int, string> dictResType = new XMap<int, string>
@@ -34,5 +48,23 @@ public static class GWord
         {43, "贡献"},
         {44, "战队资源"},
         {45, "战队道具"},
+        {0, "笑脸"},
+        {10, "经验"},
+        {11, "声望"},
+        {46, "VIP经验"},
     };
+
+    /// 装备部位名(G_Equipment.iEID -> 名称)
+    public static readonly XMap<int, string> dictEquipType = new XMap<int, string>
+    {
+        {11, "头盔"},
+        {12, "铠甲"},
+        {13, "护手"},
+        {14, "鞋子"},
+        {15, "武器"},
+        {16, "饰品"},
+    };
+
+    /// 附魔栏位名(栏位 1~3)
+    public static readonly List<string> liEnchantIdx = new List<string> { "第一栏", "第二栏", "第三栏" };
 }
