@@ -75,6 +75,22 @@ public class GuidePrompt
     }
 
     /// <summary>
+    /// 建筑可以收获（点了收获后 BuildingModel 以建筑ID去掉）
+    /// </summary>
+    public static void PromptHarvest(BuildingDataInfo building)
+    {
+        AddPrompt("收获了!", building.iBuildingID);
+    }
+
+    /// <summary>
+    /// 工人遇到事件（处理后 Worker 去掉）
+    /// </summary>
+    public static void PromptWorkerEvent(Worker worker)
+    {
+        AddPrompt("工人事件", worker);
+    }
+
+    /// <summary>
     /// 战队限时BOSS的战斗还没打完，可回到战斗窗口
     /// </summary>
     public static void PromptFTTimeBossWnd()

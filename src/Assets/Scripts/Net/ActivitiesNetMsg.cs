@@ -933,7 +933,7 @@ public class ActivitiesNetMsg : GameMsgHandler
             case (int)E_ActivityType.E_Type_SCBuildingUP:
                 {
                     Debug.LogError("51活动");
-                    foreach (var item in BuildingManager.buildingDataList.Values)
+                    foreach (BuildingDataInfo item in BuildingManager.buildingDataList.Values)
                     {
                         SetBuildingActivity(item);
                     }

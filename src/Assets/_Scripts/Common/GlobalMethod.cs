@@ -246,4 +246,58 @@ public partial class GlobalMethod
         Transform t = parent.transform.Find(name);
         if (t != null) UnityEngine.Object.Destroy(t.gameObject);
     }
+
+    /// <summary>
+    /// 消耗奖励组：资源放进 listRes，物品放进 listItem
+    /// </summary>
+    public static void PickCostReward(int iGroupID, System.Collections.Generic.List<G_Resource> listRes, System.Collections.Generic.List<G_Resource> listItem)
+    {
+        G_CostRewardGroup group = FightTeamStructs.GetCostRewardGroup(iGroupID);
+        if (group.res != null)
+            foreach (TeamResoure r in group.res)
+                if (r.iID != 0) listRes.Add(new G_Resource { iID = r.iID, iCount = r.iNum });
+        if (group.item != null)
+            foreach (TeamItem it in group.item)
+                if (it.iID != 0) listItem.Add(new G_Resource { iID = it.iID, iCount = it.iNum });
+    }
+
+    /// <summary>
+    /// 消耗组里缺的资源和物品，缺时(showTip)提示；够时返回true
+    /// </summary>
+    public static bool CalcLackResource(int iGroupID, bool showTip = true)
+    {
+        System.Collections.Generic.List<G_Resource> listRes = new System.Collections.Generic.List<G_Resource>();
+        System.Collections.Generic.List<G_Resource> listItem = new System.Collections.Generic.List<G_Resource>();
+        PickCostReward(iGroupID, listRes, listItem);
+        System.Collections.Generic.List<LackRes> costs = new System.Collections.Generic.List<LackRes>();
+        foreach (G_Resource r in listRes) costs.Add(new LackRes((int)GuideLack.ELackType.ELT_RES, r.iID, Math.Abs(r.iCount)));
+        foreach (G_Resource r in listItem) costs.Add(new LackRes((int)GuideLack.ELackType.ELT_ITEM, r.iID, Math.Abs(r.iCount)));
+        LackRes[] reses = costs.ToArray();
+        return MasterData.CalcLackResource(ref reses, showTip);
+    }
+
+    /// <summary>
+    /// 把消耗奖励组显示在一排图标上，多余的图标隐藏
+    /// </summary>
+    public static void CostRewardToIconValue(int iGroupID, IconValue[] icons, string x)
+    {
+        System.Collections.Generic.List<G_Resource> listRes = new System.Collections.Generic.List<G_Resource>();
+        System.Collections.Generic.List<G_Resource> listItem = new System.Collections.Generic.List<G_Resource>();
+        PickCostReward(iGroupID, listRes, listItem);
+        int i = 0;
+        foreach (G_Resource r in listRes)
+        {
+            if (i >= icons.Length) break;
+            icons[i].gameObject.SetActive(true);
+            icons[i++].Init(GuideLack.ELackType.ELT_RES, r.iID, Math.Abs(r.iCount), x);
+        }
+        foreach (G_Resource r in listItem)
+        {
+            if (i >= icons.Length) break;
+            icons[i].gameObject.SetActive(true);
+            icons[i++].Init(GuideLack.ELackType.ELT_ITEM, r.iID, Math.Abs(r.iCount), x);
+        }
+        for (; i < icons.Length; i++)
+            icons[i].gameObject.SetActive(false);
+    }
 }
