@@ -8,12 +8,12 @@ public class StartTests
 {
     static string Root { get { return Host.FindRoot(); } }
 
-    static string NewData()
+    public static string NewData()
     {
         return Directory.CreateTempSubdirectory("data").FullName;
     }
 
-    static string Patches(long version, params string[] files)
+    public static string Patches(long version, params string[] files)
     {
         string dir = Directory.CreateTempSubdirectory("patches").FullName;
         File.WriteAllText(Path.Combine(dir, PatchChecker.VERSION_FILE), version.ToString());
@@ -40,11 +40,11 @@ public class StartTests
     [Fact]
     public void UpToDateLaunchesTheLogin()
     {
+        Host.Start(Root, NewData());
         PatchHost patchHost = new PatchHost(Patches(PatchChecker.LocalVersion), MetaData.getInt("PatchPort", 80));
         patchHost.Start();
         try
         {
-            Host.Start(Root, NewData());
             RunUntil(() => Application.loadedLevelName == GameLauncher.LOGIN_SCENE);
             Assert.Equal(GameLauncher.LOGIN_SCENE, Application.loadedLevelName);
             Assert.NotNull(GameObject.Find("/GameLauncher"));
@@ -58,18 +58,12 @@ public class StartTests
     [Fact]
     public void NewerVersionDownloadsAndChecksThePatch()
     {
+        string data = NewData();
+        Host.Start(Root, data);
         PatchHost patchHost = new PatchHost(Patches(PatchChecker.LocalVersion + 1, "notice.txt"), MetaData.getInt("PatchPort", 80));
         patchHost.Start();
         try
         {
-            string data = NewData();
-            Host.Start(Root, data);
-            RunUntil(() => Application.loadedLevelName == GameLauncher.LOGIN_SCENE
-                || GameObject.Find("/PatchUI/goBox") != null);
-            if (Application.loadedLevelName != GameLauncher.LOGIN_SCENE)
-            {
-                Host.Click("/PatchUI/btnLeft"); // 非WLAN时确认下载
-            }
             RunUntil(() => Application.loadedLevelName == GameLauncher.LOGIN_SCENE);
             Assert.Equal(GameLauncher.LOGIN_SCENE, Application.loadedLevelName);
             Assert.Equal("patch notice.txt", File.ReadAllText(Path.Combine(data, "notice.txt")));
@@ -87,9 +81,10 @@ public class StartTests
         Host.Start(Root, NewData());
         PatchUI ui = RunUntil(() =>
         {
-            GameObject box = GameObject.Find("/PatchUI/goBox");
-            return box != null;
+            PatchUI shown = (PatchUI)Object.FindObjectOfType(typeof(PatchUI));
+            return shown != null && shown.errno != PatchUI.ERRNO.NOError;
         });
+        Host.Frames(1); // 状态在下一帧显示
         Assert.Equal("检查更新失败，请确认网络状况后重试!", ui.lbStatus.text);
         Assert.Equal("重试", ui.btnLeft.GetComponentInChildren<UILabel>().text);
 

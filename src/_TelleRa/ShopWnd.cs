@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -14,6 +16,33 @@ public class ShopWnd : MasterWnd
 
 	/// 当前选中的商品
 	public static MonoBehaviour SelectedItem = null;
+
+	public const string SLOT_PATH = "DynamicPrefabs/UIUnit/ShopSlot";
+
+	public UILabel lbMoney;
+
+	/// 商品格子
+	protected List<ShopSlot> slotList = new List<ShopSlot>();
+
+	/// <summary>
+	/// 商品列表: 每件商品一个格子(不够时从池里加), 多余的格子隐藏
+	/// </summary>
+	protected void ShowGoods(XMap<long, ValueType> goods)
+	{
+		GameObject pre = AssetBundleLoader.GetPrefab(SLOT_PATH);
+		for (int i = slotList.Count; i < goods.Count; i++)
+			slotList.Add(Slot<Item, CMD_G_ItemData>.CreatePooled<ShopSlot>(pnClip.gameObject, pre));
+		int index = 0;
+		foreach (CMD_G_ItemData gItem in goods.Values)
+		{
+			ShopSlot slot = slotList[index++];
+			slot.name = index.ToString();
+			slot.gameObject.SetActive(true);
+			slot.AddObj(gItem);
+		}
+		for (; index < slotList.Count; index++)
+			slotList[index].gameObject.SetActive(false);
+	}
 
 	protected override void OnDestroy()
 	{

@@ -1,0 +1,147 @@
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// 登录：账号登录、服务器列表、验证、创建领主、进入城镇，对着服务器替身(stubs/GameServer)
+[Collection("Game")]
+public class LoginTests
+{
+    const string WINDOW = "/PanelUI 1 Window/";
+    static bool sServerStarted;
+
+    static void StartServers()
+    {
+        if (sServerStarted) return;
+        sServerStarted = true;
+        string dir = Path.Combine(Host.FindRoot(), "stubs", "GameServer");
+        string[] args = { "--accounts", Path.Combine(dir, "accounts.example.txt"), "--replies", Path.Combine(dir, "replies.example.txt") };
+        new Thread(() => Program.Main(args)) { IsBackground = true }.Start();
+    }
+
+    static void RunUntil(System.Func<bool> done)
+    {
+        for (int i = 0; i < 600 && !done(); i++)
+        {
+            Host.Frames(1);
+        }
+    }
+
+    /// 窗口出现后过两帧(Start 里才登记按钮)再点
+    static void ClickWhenShown(string path)
+    {
+        RunUntil(() => Shown(path));
+        Host.Frames(2);
+        Host.Click(path);
+    }
+
+    static bool Shown(string path)
+    {
+        return GameObject.Find(path) != null;
+    }
+
+    /// 启动到登录场景，打开账号登录面板，输入账号密码并登录
+    static void LoginAs(string account, string password)
+    {
+        StartServers();
+        Host.Start(Host.FindRoot(), StartTests.NewData());
+        PatchHost patchHost = new PatchHost(StartTests.Patches(PatchChecker.LocalVersion), MetaData.getInt("PatchPort", 80));
+        patchHost.Start();
+        try
+        {
+            ClickWhenShown(WINDOW + "StartLoginPanel/m_btLogin");
+        }
+        finally
+        {
+            patchHost.Stop();
+        }
+        RunUntil(() => Shown(WINDOW + "AccountLoginPanel"));
+        Host.Frames(2);
+        Host.Input(WINDOW + "AccountLoginPanel/m_inputAccount", account);
+        Host.Input(WINDOW + "AccountLoginPanel/m_inputPassword", password);
+        Host.Click(WINDOW + "AccountLoginPanel/m_btLogin");
+    }
+
+    [Fact]
+    public void NewAccountCreatesALordAndEntersTheTown()
+    {
+        LoginAs("tester", "123456");
+        ClickWhenShown(WINDOW + "ServerListPanel/m_grid/Server0");
+        RunUntil(() => Shown(WINDOW + "CreateLordsPanel"));
+        Host.Frames(2);
+        Host.Input(WINDOW + "CreateLordsPanel/m_inputLordsName", "新领主");
+        Host.Click(WINDOW + "CreateLordsPanel/m_btCreateLords");
+        RunUntil(() => Application.loadedLevelName == ValidateServer.TOWN_SCENE);
+
+        Assert.Equal(ValidateServer.TOWN_SCENE, Application.loadedLevelName);
+        Assert.Equal("新领主", TownMain.MasterName);
+        Assert.Equal(NetState.NSConnected, HandleGameNetMessage.GetNS());
+    }
+
+    [Fact]
+    public void WrongPasswordStaysOnTheLoginPanel()
+    {
+        LoginAs("veteran", "654321");
+        RunUntil(() => Shown(WINDOW + "ServerListPanel") || Shown("/PanelUI 3 Toast/Toast"));
+
+        Assert.False(Shown(WINDOW + "ServerListPanel"));
+        Assert.True(Shown(WINDOW + "AccountLoginPanel"));
+    }
+
+    [Fact]
+    public void ShortAccountIsRefusedBeforeConnecting()
+    {
+        LoginAs("ab", "123456");
+        Host.Frames(20);
+
+        Assert.True(Shown(WINDOW + "AccountLoginPanel"));
+        Assert.Equal(PlayerInfo.m_AccountPasswordTip[(int)E_AccountPasswordError.eAccountToShort], Toast.LastText);
+    }
+
+    [Fact]
+    public void ChangedPasswordLogsIn()
+    {
+        LoginAs("veteran", "123456");
+        RunUntil(() => Shown(WINDOW + "ServerListPanel"));
+        Host.Click(WINDOW + "ServerListPanel/m_btBack");
+        RunUntil(() => Shown(WINDOW + "AccountLoginPanel"));
+        Host.Frames(2);
+        Host.Click(WINDOW + "AccountLoginPanel/m_btChangePassword");
+        RunUntil(() => Shown(WINDOW + "ChangePassword"));
+        Host.Frames(2);
+        Host.Input(WINDOW + "ChangePassword/InName", "veteran");
+        Host.Input(WINDOW + "ChangePassword/InOldPassword", "123456");
+        Host.Input(WINDOW + "ChangePassword/InNewPassword", "abcdef");
+        Host.Input(WINDOW + "ChangePassword/InSureNewPassword", "abcdef");
+        Host.Click(WINDOW + "ChangePassword/BtChange");
+        RunUntil(() => Toast.LastText == "修改成功密码");
+        Assert.Equal("修改成功密码", Toast.LastText);
+
+        LoginAs("veteran", "abcdef");
+        RunUntil(() => Shown(WINDOW + "ServerListPanel"));
+        Assert.True(Shown(WINDOW + "ServerListPanel"));
+    }
+
+    [Fact]
+    public void RegisteredAccountReachesTheServerList()
+    {
+        LoginAs("ab", "123456");
+        Host.Click(WINDOW + "AccountLoginPanel/m_btRegister");
+        RunUntil(() => Shown(WINDOW + "RegisterPanel"));
+        Host.Frames(2);
+        Host.Input(WINDOW + "RegisterPanel/m_inputAccount", "newbie" + System.Environment.TickCount % 100000);
+        Host.Input(WINDOW + "RegisterPanel/m_inputPassword", "123456");
+        Host.Click(WINDOW + "RegisterPanel/m_btRegister");
+        RunUntil(() => Shown(WINDOW + "ServerListPanel"));
+        Assert.True(Shown(WINDOW + "ServerListPanel"));
+    }
+
+    [Fact]
+    public void FastLoginReachesTheServerList()
+    {
+        LoginAs("ab", "123456");
+        Host.Click(WINDOW + "AccountLoginPanel/m_btFastLogin");
+        RunUntil(() => Shown(WINDOW + "ServerListPanel"));
+        Assert.True(Shown(WINDOW + "ServerListPanel"));
+    }
+}
