@@ -43,6 +43,15 @@ public class LoginTests
     /// 启动到登录场景，打开账号登录面板，输入账号密码并登录
     static void LoginAs(string account, string password)
     {
+        OpenAccountLogin();
+        Host.Input(WINDOW + "AccountLoginPanel/m_inputAccount", account);
+        Host.Input(WINDOW + "AccountLoginPanel/m_inputPassword", password);
+        Host.Click(WINDOW + "AccountLoginPanel/m_btLogin");
+    }
+
+    /// 启动到登录场景，打开账号登录面板
+    static void OpenAccountLogin()
+    {
         StartServers();
         Host.Start(Host.FindRoot(), StartTests.NewData());
         PatchHost patchHost = new PatchHost(StartTests.Patches(PatchChecker.LocalVersion), MetaData.getInt("PatchPort", 80));
@@ -57,9 +66,6 @@ public class LoginTests
         }
         RunUntil(() => Shown(WINDOW + "AccountLoginPanel"));
         Host.Frames(2);
-        Host.Input(WINDOW + "AccountLoginPanel/m_inputAccount", account);
-        Host.Input(WINDOW + "AccountLoginPanel/m_inputPassword", password);
-        Host.Click(WINDOW + "AccountLoginPanel/m_btLogin");
     }
 
     [Fact]
@@ -101,11 +107,7 @@ public class LoginTests
     [Fact]
     public void ChangedPasswordLogsIn()
     {
-        LoginAs("veteran", "123456");
-        RunUntil(() => Shown(WINDOW + "ServerListPanel"));
-        Host.Click(WINDOW + "ServerListPanel/m_btBack");
-        RunUntil(() => Shown(WINDOW + "AccountLoginPanel"));
-        Host.Frames(2);
+        OpenAccountLogin();
         Host.Click(WINDOW + "AccountLoginPanel/m_btChangePassword");
         RunUntil(() => Shown(WINDOW + "ChangePassword"));
         Host.Frames(2);
@@ -125,7 +127,7 @@ public class LoginTests
     [Fact]
     public void RegisteredAccountReachesTheServerList()
     {
-        LoginAs("ab", "123456");
+        OpenAccountLogin();
         Host.Click(WINDOW + "AccountLoginPanel/m_btRegister");
         RunUntil(() => Shown(WINDOW + "RegisterPanel"));
         Host.Frames(2);
@@ -139,7 +141,7 @@ public class LoginTests
     [Fact]
     public void FastLoginReachesTheServerList()
     {
-        LoginAs("ab", "123456");
+        OpenAccountLogin();
         Host.Click(WINDOW + "AccountLoginPanel/m_btFastLogin");
         RunUntil(() => Shown(WINDOW + "ServerListPanel"));
         Assert.True(Shown(WINDOW + "ServerListPanel"));

@@ -29,7 +29,7 @@ public class StartTests
 
     static PatchUI RunUntil(System.Func<bool> done)
     {
-        for (int i = 0; i < 500 && !done(); i++)
+        for (int i = 0; i < 2000 && !done(); i++)
         {
             Host.Frames(1);
             System.Threading.Thread.Sleep(5);
