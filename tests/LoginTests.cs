@@ -15,7 +15,10 @@ public class LoginTests
         if (sServerStarted) return;
         sServerStarted = true;
         string dir = Path.Combine(Host.FindRoot(), "stubs", "GameServer");
-        string[] args = { "--accounts", Path.Combine(dir, "accounts.example.txt"), "--replies", Path.Combine(dir, "replies.example.txt") };
+        // 进入游戏后服务器推送领主数据
+        string replies = Path.Combine(Directory.CreateTempSubdirectory("replies").FullName, "replies.txt");
+        File.WriteAllText(replies, "push MAIN_G_ENTER_ENV SUB_G_MASTER_INFO CMD_G_MasterData cNickName=新领主 iGrade=7 iGold=1500 iBagSlot=20\n");
+        string[] args = { "--accounts", Path.Combine(dir, "accounts.example.txt"), "--replies", replies };
         new Thread(() => Program.Main(args)) { IsBackground = true }.Start();
     }
 
@@ -81,6 +84,8 @@ public class LoginTests
 
         Assert.Equal(ValidateServer.TOWN_SCENE, Application.loadedLevelName);
         Assert.Equal("新领主", TownMain.MasterName);
+        RunUntil(() => TownMain.MasterInfo.iGrade == 7);
+        Assert.Equal(1500, PlayerData.MyData.GetData<CMD_G_MasterData>((long)MASTER_DATA.MASTER).iGold);
         Assert.Equal(NetState.NSConnected, HandleGameNetMessage.GetNS());
     }
 

@@ -126,12 +126,24 @@ public class ValidateServer : MonoBehaviour
     }
 
     /// <summary>
+    /// 进入游戏时收到的领主数据
+    /// </summary>
+    static void OnMasterInfo(CMD_Net_Mes mes)
+    {
+        CMD_G_MasterData master = Converter.Bytes2Struct<CMD_G_MasterData>(mes.byteData);
+        PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+        TownMain.SetMasterInfo(master);
+    }
+
+    /// <summary>
     /// 连接游戏服务器，进入城镇
     /// </summary>
     void EnterGame(CMD_V_EnterGameSuccess info)
     {
         mGameServer = info.GameServer;
         SdkControl.SetValidatedUser();
+        MasterData.InitClientPlayer(info.dwUserID);
+        HandleGameNetMessage.AddListener(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_MASTER_INFO, OnMasterInfo);
         CMD_G_EnterGame enter = new CMD_G_EnterGame();
         enter.dwUserID = info.dwUserID;
         enter.highValidate = info.highValidate;
