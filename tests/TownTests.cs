@@ -118,6 +118,8 @@ public class TownTests
         master.iMaxWorker = 5;
         master.iStamina = 50;
         TownMain.SetMasterInfo(master, false);
+        MasterData.InitClientPlayer(USER);
+        PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
         BuildingManager.SetTownType(BuildingManager.TownType.Own);
         MapLock.m_unLockInfo.Clear(); // 新登录: 还没有收到已解锁的区域
 
