@@ -19,7 +19,7 @@ public class PetBuffList : MasterWnd {
 		yield return 1;
 		
 		AssetBundleLoader.LoadPrefab("DynamicPrefabs/UIUnit/PetBuffSlot", (go) => {
-            XMap<long, System.ValueType> mapBuff = PlayerData.MyData.GetDict((int)EntityData.BuffData);
+            XMap<long, System.ValueType> mapBuff = PlayerData.MyData.GetDict((int)MASTER_DATA.PET_BUFF);
             foreach (CMD_G_BuffData data in mapBuff.Values)
             {
                 G_ItemBase buffBase = new G_ItemBase();
