@@ -25,6 +25,34 @@ public class PetTests : IDisposable
         server.Receive();
     }
 
+    const uint USER = 1001;
+
+    // 进城之后: 数据表(ScriptInfo), 领主, 城镇场景里的宠物和探访消息处理者
+    static void Lord()
+    {
+        EngineLoop.DataFolder = Directory.CreateTempSubdirectory("pets").FullName;
+        EngineLoop.ResourceFolders.Clear();
+        EngineLoop.ResourceFolders.Add(Path.Combine(Root(), "src", "Resources"));
+        new GameObject("GameLauncher").AddComponent<ScriptInfo>();
+        PlayerData.CleanAll();
+        new PlayerData(USER);
+        PlayerInfo.m_dwGameID = USER;
+        CMD_G_MasterData master = new CMD_G_MasterData();
+        master.dwUserID = USER;
+        master.cNickName = "lord";
+        master.iGrade = 20;
+        master.iGold = 5000;
+        TownMain.SetMasterInfo(master, false);
+        EngineLoop.CreatePlaceholder("PetMessage", typeof(PetMessage));
+        EngineLoop.CreatePlaceholder("VisitNetMsg", typeof(VisitNetMsg));
+        Frames(1);
+    }
+
+    static string LastToast()
+    {
+        return Toast.LastText;
+    }
+
     public void Dispose()
     {
         server.Close();
@@ -210,5 +238,101 @@ public class PetTests : IDisposable
         Click(wnd.mObjWeekTotal);
         VisitRecordItemTotal[] week = wnd.mPnClip.GetComponentsInChildren<VisitRecordItemTotal>();
         Assert.Equal(new[] { "本周小明来访3次", "本周小红来访1次" }, Array.ConvertAll(week, w => w.mLbVisitRecord.text));
+    }
+
+    // 宠物: 拥有的两个幻化形象列在窗口里, 选另一个幻化, 服务器回复后换上
+    [Fact]
+    public void PetChangeListsPetsAndChanges()
+    {
+        Lord();
+        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 1, iSkillID = new int[6] };
+        PetData.myData.changeInfo.Add(1, new CMD_G_PetChangeId { iChangeID = 1, iSkillID = 101 });
+        PetData.myData.changeInfo.Add(2, new CMD_G_PetChangeId { iChangeID = 2, iSkillID = 103 });
+
+        MasterWnd.Create("Pet/WndPetChange");
+        Frames(2);
+        WndPetChange wnd = Open<WndPetChange>("WndPetChange");
+        PetHeadSlot[] heads = wnd.goPetList.GetComponentsInChildren<PetHeadSlot>();
+        Assert.Equal(2, heads.Length);
+        Assert.StartsWith("生命加成：     100%\n", wnd.lbAttr.text);
+
+        Click(heads[1].gameObject);
+        Assert.Equal("水灵", wnd.lbName.text);
+        Click(wnd.buttonChange);
+        CMD_G_PetChange change = Converter.Bytes2Struct<CMD_G_PetChange>(Received(CMD_GAME.SUB_G_PET_CHANGE).byteData);
+        Assert.Equal(2, change.iChangeID);
+
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_CHANGE_RETURN, change, () => PetData.myData.petInfo.iChangeID == 2);
+        Assert.Equal("幻化成功", LastToast());
+    }
+
+    // 宠物技能: 替换成功, 替换失败(等级不足)
+    [Fact]
+    public void PetSkillEquipSucceedsAndFails()
+    {
+        Lord();
+        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 1, iSkillID = new int[6] };
+        PetMessage.SendSkill(3001, 2);
+        CMD_G_PetSkillEquip sent = Converter.Bytes2Struct<CMD_G_PetSkillEquip>(Received(CMD_GAME.SUB_G_PET_SKILL_EQUIP).byteData);
+        Assert.Equal(2, sent.iSkillBar);
+
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_EQUIP_RETURN,
+            new CMD_G_PetSkillEquipReturn { iSkillID = 3, iSkillBar = 2 }, () => PetData.myData.petInfo.iSkillID[2] == 3);
+        Assert.Equal("替换成功", LastToast());
+
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_EQUIP_FAIL,
+            new CMD_G_PetSkillEquipFail { iFailInfo = (int)ENUM_PET_SKILL.SKILL_GRADE }, () => LastToast() != "替换成功");
+        Assert.Equal("同类型等级不足，不能替换", LastToast());
+    }
+
+    // 宠物升级: 选数量喂食, 服务器回复新等级; 道具不足时提示
+    [Fact]
+    public void PetUpgradeFeedsTheChosenCount()
+    {
+        Lord();
+        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 1, iSkillID = new int[6] };
+        WndPetUpgradeNum.Show(new CMD_G_ItemData { iIndex = 101, iID = 1001, iCount = 5 });
+        Frames(2);
+        WndPetUpgradeNum num = Open<WndPetUpgradeNum>("WndPetUpgradeNum");
+        Assert.Equal("木材", num.lbName.text);
+        Click(num.btAdd);
+        Click(num.btAdd);
+        Assert.Equal("3/5", num.lbNum.text);
+        Click(num.btOK);
+        CMD_G_PetUpGrade up = Converter.Bytes2Struct<CMD_G_PetUpGrade>(Received(CMD_GAME.SUB_G_PET_UP_GRADE).byteData);
+        Assert.Equal(1001, up.iItemID);
+        Assert.Equal(3, up.iNum);
+
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_UP_GRADE_RETURN,
+            new CMD_G_PetUpGradeReturn { iGrade = 2, iExp = 60 }, () => PetData.myData.petInfo.iGrade == 2);
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_UP_GRADE_FAIL,
+            new CMD_G_PetUpGradeFail { iFailInfo = (int)ENUM_PET_UPGRADE.UPGRADE_ITEM_NUM }, () => LastToast() == "数量不足");
+    }
+
+    // 排行榜: 打开等级页请求数据, 收到后列出玩家
+    [Fact]
+    public void LeaderboardLevelTabListsPlayers()
+    {
+        Lord();
+        PlayerData.MyData[(int)MASTER_DATA.RANKING_LIST, (long)WndLeaderboard.EActiveLeaderboard.Level] = new CMD_G_RankingListStatus { iRankingCur = 7, iRankingChange = 2 };
+        MainUI main = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+        Frames(1);
+        Click(main.btnLeaderboard.gameObject);
+        Frames(2);
+        Received(CMD_GAME.SUB_G_TOP_GRADE);
+
+        CMD_G_TopGrade[] top = {
+            new CMD_G_TopGrade { dwUserID = 11, cName = "第一", iGrade = 30, iOccupation = 1, cFightingTeam = "龙", iFightingPower = 900 },
+            new CMD_G_TopGrade { dwUserID = 12, cName = "第二", iGrade = 28, iOccupation = 2, cFightingTeam = "虎", iFightingPower = 800 } };
+        byte[] head = Converter.Struct2Bytes(new CMD_G_TOPINFO { bCompression = 0 });
+        byte[] body = Converter.Structs2Bytes(top);
+        byte[] data = new byte[head.Length + body.Length];
+        head.CopyTo(data, 0);
+        body.CopyTo(data, head.Length);
+        WndLeaderboard wnd = Open<WndLeaderboard>("WndLeaderboard");
+        Push(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_GRADE_INFO, data, () => wnd.m_ListGrid.GetComponentsInChildren<LBLevelItem>().Length == 2);
+        LBLevelItem second = wnd.m_ListGrid.transform.Find("1").GetComponent<LBLevelItem>();
+        Assert.Equal("[692a00]第二[-]", second.m_lbNickName.text);
+        Assert.Equal("[ffeeac]28[-]", second.m_lbLevel.text);
     }
 }
