@@ -335,4 +335,83 @@ public class PetTests : IDisposable
         Assert.Equal("[692a00]第二[-]", second.m_lbNickName.text);
         Assert.Equal("[ffeeac]28[-]", second.m_lbLevel.text);
     }
+
+    static C_SeekData NewSeek()
+    {
+        C_SeekData seek = new C_SeekData();
+        seek.lFriend = new UserInfo[5];
+        seek.lRandPlayer = new UserInfo[5];
+        seek.aPresent = new G_CostRewardGroup[10];
+        for (int i = 0; i < seek.aPresent.Length; i++)
+        {
+            seek.aPresent[i].res = new TeamResoure[4];
+            seek.aPresent[i].item = new TeamItem[2];
+        }
+        return seek;
+    }
+
+    // 探访: 城镇的探访按钮打开探访窗口, 列出好友和随机玩家, 善意探访发给服务器; 次数用完时只提示
+    [Fact]
+    public void VisitListsPlayersAndSeeks()
+    {
+        Lord();
+        C_SeekData seek = NewSeek();
+        seek.lFriend[0] = new UserInfo { dwUserID = 21, cUserName = "好友甲", iLevel = 12, iOccupation = 1 };
+        seek.lRandPlayer[0] = new UserInfo { dwUserID = 31, cUserName = "路人乙", iLevel = 15, iOccupation = 2 };
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+
+        GameObject button = null;
+        FriendButton.Create(EngineLoop.CreatePlaceholder("FriendButtonList"), 2, go => button = go);
+        Click(button);
+        Visit visit = Open<Visit>("VisitWnd");
+        Transform friend = visit.transform.Find("PnTbChallenge/ChallengePlayers/FriendVisit0");
+        Assert.Equal("好友甲", friend.Find("BtInfo/LabelName").GetComponent<UILabel>().text);
+        Assert.False(visit.transform.Find("PnTbChallenge/ChallengePlayers/FriendVisit1").gameObject.activeSelf);
+        Assert.Equal("剩余3次", visit.mLbKindLeftTimes.text);
+
+        Click(friend.Find("BtFight").gameObject);
+        CMD_G_Seek sent = Converter.Bytes2Struct<CMD_G_Seek>(Received(CMD_GAME.SUB_G_SEEK_GOODWILL).byteData);
+        Assert.Equal(21u, sent.dwFID);
+
+        seek.iGoodWillTimes = 3;
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+        Click(friend.Find("BtFight").gameObject);
+        Assert.Equal("善意探访次数不足！", LastToast());
+    }
+
+    // 营救: 显示赎金, 付金币营救发出申请
+    [Fact]
+    public void RescuePaysTheRansom()
+    {
+        Lord();
+        RescueWnd.mUserId = 41;
+        MasterWnd.CreateNew(@"Visit/RescueWnd", null, null);
+        Frames(2);
+        RescueWnd wnd = Open<RescueWnd>("RescueWnd");
+        Assert.Equal("战斗：战斗胜利才能营救成功\n赎金：支付500金币可营救成功", wnd.mLbDesc.text);
+        Click(wnd.mBtnGold.gameObject);
+        CMD_G_SeekRescurApply apply = Converter.Bytes2Struct<CMD_G_SeekRescurApply>(Received(CMD_GAME.SUB_G_SEEK_RESCUE_APPLY).byteData);
+        Assert.Equal(41u, apply.dwDstUserID);
+        Assert.Equal(2, apply.iType);
+    }
+
+    // 收礼物: 自己城里的礼物打开礼物窗口, 列出收到的礼物, 领取发给服务器
+    [Fact]
+    public void PresentsAreListedAndTaken()
+    {
+        Lord();
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
+        C_SeekData seek = NewSeek();
+        seek.aPresent[0].iGroupID = 1;
+        seek.aPresent[0].res[0] = new TeamResoure { iID = 1, iNum = 100 };
+        seek.aPresent[0].item[0] = new TeamItem { iID = 1001, iNum = 2 };
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+
+        Click(EngineLoop.CreatePlaceholder("TownPresent", typeof(TownPresent)));
+        PresentWnd wnd = Open<PresentWnd>("PresentWnd");
+        PresentItem[] items = wnd.mObjRoot.GetComponentsInChildren<PresentItem>();
+        Assert.Equal(new[] { "100", "2" }, Array.ConvertAll(items, i => i.mLbNum.text));
+        Click(wnd.mBtnGet.gameObject);
+        Received(CMD_GAME.SUB_G_SEEK_APPLY_PRESENT);
+    }
 }
