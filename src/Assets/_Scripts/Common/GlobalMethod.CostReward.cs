@@ -44,27 +44,6 @@ public partial class GlobalMethod
         return MasterData.CalcLackResource(ref lack, bShow);
     }
 
-    /// <summary>花费/奖励组中的资源和物品依次显示在 icons 上(数量取绝对值, 前面加 x), 用不到的图标藏起来</summary>
-    public static void CostRewardToIconValue(int iGroupID, IconValue[] icons, string x)
-    {
-        List<G_Resource> listRes = new List<G_Resource>();
-        List<G_Resource> listItem = new List<G_Resource>();
-        PickCostReward(iGroupID, listRes, listItem);
-        int i = 0;
-        foreach (G_Resource res in listRes)
-        {
-            if (i < icons.Length)
-                icons[i++].Init(GuideLack.ELackType.ELT_RES, res.iID, System.Math.Abs(res.iCount), x);
-        }
-        foreach (G_Resource item in listItem)
-        {
-            if (i < icons.Length)
-                icons[i++].Init(GuideLack.ELackType.ELT_ITEM, item.iID, System.Math.Abs(item.iCount), x);
-        }
-        for (; i < icons.Length; i++)
-            icons[i].gameObject.SetActive(false);
-    }
-
     /// <summary>属性奖励(G_AttributesReward)的文字, 如 "攻击力+10 防御力+5"</summary>
     public static string CalcAttrReward(int iRewardID)
     {
