@@ -48,10 +48,8 @@ public class ClanTests : IDisposable
         PlayerData.MyData[PlayerData.SDIC.MASTER] = master;
         TownMain.SetMasterInfo(master);
 
-        GameObject hub = new GameObject("MasterMessage");
-        hub.AddComponent<MasterMessage>();
-        hub.AddComponent<ClanEventSender>();
-        hub.AddComponent<ClanEventParser>();
+        // 城镇场景的 MasterMessage 物体(场景表 example/Host/scenes.txt)
+        EngineLoop.CreatePlaceholder("MasterMessage", typeof(MasterMessage), typeof(ClanEventSender), typeof(ClanEventParser));
 
         listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
@@ -178,6 +176,22 @@ public class ClanTests : IDisposable
         Assert.NotNull(box);
         box.btnOK.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         Frames(1);
+    }
+
+    // 城镇主界面的战队按钮: 没有战队时打开战队列表, 有战队时打开战队信息
+    [Fact]
+    public void TownClanButtonOpensTheClanListOrTheClan()
+    {
+        // 城镇场景的根物体 MainUI, 宿主程序按场景表这样建它
+        MainUI main = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+        Frames(2);
+        Click(main.btnClan);
+        Assert.True(MasterWnd.Wnd is ClanSeekList);
+
+        JoinClan(8);
+        MasterWnd.CloseCurWnd();
+        Click(main.btnClan);
+        Assert.True(MasterWnd.Wnd is ClanViewInfo);
     }
 
     // 创建战队: 对话框检查名字后发出创建请求, 服务器发来战队信息后打开战队窗口
