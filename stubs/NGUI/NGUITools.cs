@@ -29,13 +29,6 @@ public static class NGUITools
 		return go.AddComponent<T>();
 	}
 
-	/// <summary>Destroys all children of the transform.</summary>
-	public static void DestroyChildren(this Transform t)
-	{
-		for (int i = t.childCount - 1; i >= 0; i--)
-			Object.Destroy(t.GetChild(i).gameObject);
-	}
-
 	static void Attach(GameObject go, GameObject parent)
 	{
 		Transform t = go.transform;
