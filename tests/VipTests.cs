@@ -56,6 +56,8 @@ public class VipTests
         master.iGrade = 10;
         master.iDiamond = iDiamond;
         master.iGold = iGold;
+        master.iBagSlot = 30;
+        PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
         TownMain.SetMasterInfo(master);
 
         GameObject net = new GameObject("Net");

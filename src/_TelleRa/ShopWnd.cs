@@ -18,6 +18,7 @@ public class ShopWnd : MasterWnd
 	public static MonoBehaviour SelectedItem = null;
 
 	public const string SLOT_PATH = "DynamicPrefabs/UIUnit/ShopSlot";
+	public const int REFRESH_HOURS_INDEX = 606;
 
 	public UILabel lbMoney;
 
@@ -42,6 +43,18 @@ public class ShopWnd : MasterWnd
 		}
 		for (; index < slotList.Count; index++)
 			slotList[index].gameObject.SetActive(false);
+	}
+
+	/// 黑市下次自动刷新的时刻: 每天从 0 点起每隔几小时(G_ValueRange 606)刷新一次
+	protected string CalcNextRefreshTime()
+	{
+		G_ValueRange gVal = new G_ValueRange();
+		int iHours = 6;
+		if (ScriptInfo.GetValueRange(REFRESH_HOURS_INDEX, ref gVal) && gVal.fMaxVal >= 1f)
+			iHours = (int)gVal.fMaxVal;
+		DateTime now = DateTime.Now;
+		DateTime next = now.Date.AddHours((now.Hour / iHours + 1) * iHours);
+		return next.ToString("HH:mm");
 	}
 
 	protected override void OnDestroy()
