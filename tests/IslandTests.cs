@@ -197,10 +197,6 @@ public class IslandTests
         }
     }
 
-#if ISLAND_JOBS
-    // 以下是 issue 12 各玩法的测试：等 ScriptInfo(数据表)、TownMain、DuplicateMessage 等进入构建后，
-    // 把龙岛、剧情、资源争夺的文件加进 build/Files.props，并定义 ISLAND_JOBS。
-
     static string Root()
     {
         string dir = AppContext.BaseDirectory;
@@ -470,5 +466,4 @@ public class IslandTests
         Assert.False(help.mTopButtonList[1].gameObject.activeSelf);
         Assert.StartsWith("城墙保护城市不被攻破。", help.mLbDesc.text);
     }
-#endif
 }
