@@ -83,4 +83,24 @@ public class NetworkTests
         for (int i = 0; i < 200 && socket.GetNS() == NetState.NSConnecting; i++) Thread.Sleep(5);
         Assert.Equal(NetState.NSNetError, socket.GetNS());
     }
+
+    [Fact]
+    public void AnnouncementWindowShowsItsDataAndClosesOnItsButton()
+    {
+        EngineLoop.Reset();
+        PlayerData.GlobalData = new PlayerData(0, false);
+        CMD_G_Announcement notice = new CMD_G_Announcement();
+        notice.cContent = "今晚维护";
+        PlayerData.GlobalData[(int)MASTER_DATA.ANNOUNCEMENT, 1] = notice;
+
+        GameAnnouncementPanel.Create(false);
+        StepUntil(() => PopupWnd.Instance != null);
+        EngineLoop.Step();
+        GameAnnouncementPanel wnd = (GameAnnouncementPanel)PopupWnd.Instance;
+        Assert.Contains("今晚维护", wnd.m_lbAnnouncement.textLabel.text);
+
+        wnd.btnClose.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        StepUntil(() => PopupWnd.Instance == null);
+        Assert.Null(PopupWnd.Instance);
+    }
 }
