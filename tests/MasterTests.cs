@@ -164,4 +164,78 @@ public class MasterTests
         EngineLoop.Step();
         Assert.Null(UnityEngine.Object.FindObjectOfType<TextTip>());
     }
+
+    // 领主窗口的消息: 启动场景读入数据表, 城镇的 MasterMessage 物体(发送者和解析者)连到本机的游戏服务器
+    sealed class Town : IDisposable
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        public CCSocket server;
+
+        public Town(int potential, int grade)
+        {
+            Host.Start(Host.FindRoot(), StartTests.NewData());
+            Host.Frames(1);
+            PlayerData.MyData = new PlayerData(7);
+            CMD_G_MasterData master = new CMD_G_MasterData { dwUserID = 7, iPotential = potential, iGrade = grade, iGold = 1000 };
+            PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+            PlayerData.MyData[(int)MASTER_DATA.TALENT] = new XMap<long, System.ValueType>();
+            TownMain.SetMasterInfo(master, false);
+            new GameObject("MasterMessage").AddComponent<MasterMessage>().gameObject.AddComponent<MasterWndEventSender>().gameObject.AddComponent<MasterEventParser>();
+            listener.Start();
+            HandleGameNetMessage.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            server = new CCSocket(listener.AcceptSocket());
+            server.Receive();
+            EngineLoop.Step();
+        }
+
+        public CMD_Net_Mes Request()
+        {
+            object mes = null;
+            StepUntil(() => server.GetNetMes(ref mes));
+            return (CMD_Net_Mes)mes;
+        }
+
+        public void Reply<T>(CMD_GAME main, CMD_GAME sub, T st) where T : struct
+        {
+            byte[] data = Converter.Struct2Bytes<T>(st);
+            server.Send((uint)main, (uint)sub, data, (uint)data.Length, false);
+        }
+
+        public void Dispose()
+        {
+            server.Close();
+            HandleGameNetMessage.Close();
+            listener.Stop();
+        }
+    }
+
+    static T OpenWindow<T>(string path) where T : MasterWnd
+    {
+        MasterWnd.Create(path);
+        StepUntil(() => MasterWnd.GetInstance<T>() != null);
+        for (int i = 0; i < 5; i++) EngineLoop.Step();
+        return MasterWnd.GetInstance<T>();
+    }
+
+    // 学天赋: 点"激活", 服务器收到下一个天赋的学习请求; 回复成功后天赋记入领主数据, 剩下的天赋点更新
+    [Fact]
+    public void LearningTheNextTalentSendsItAndTheReplyActivatesIt()
+    {
+        using (Town town = new Town(5, 10))
+        {
+            MasterTalent wnd = OpenWindow<MasterTalent>("MasterTalent");
+            Assert.Equal(1, MasterTalent.NextTalent);
+
+            wnd.btnLearn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            CMD_Net_Mes req = town.Request();
+            Assert.Equal((uint)CMD_GAME.SUB_G_LEARN_TALENT, req.dwSubID);
+            Assert.Equal(1, Converter.Bytes2Struct<CMD_G_LearnTalent>(req.byteData).iTalentID);
+
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_LEARN_TALENT_SUC, new CMD_G_LearnTalentSuc { dwUserID = 7, iTalentID = 1, iTalentNum = 4 });
+            StepUntil(() => PlayerData.MyData.hasData((int)MASTER_DATA.TALENT, 1));
+            Assert.True(PlayerData.MyData.hasData((int)MASTER_DATA.TALENT, 1));
+            Assert.Equal(4, TownMain.GetMasterInfo().iPotential);
+            Assert.Equal("获得[00FF00]强壮[-]", Toast.LastText);
+        }
+    }
 }
