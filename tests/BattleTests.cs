@@ -14,34 +14,6 @@ public class BattleTests
     const int Pos = 2;                                          // 领主与怪物的站位
     const int RightPos = Pos + (int)CMD_UPG_Hero.ENUM_Hero_Position.Position_maxcount;
 
-    static string Root
-    {
-        get
-        {
-            string dir = System.AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "Game.sln")))
-                dir = Path.GetDirectoryName(dir);
-            return dir;
-        }
-    }
-
-    // 战斗场景与城镇场景，同宿主程序按 example/Host/scenes.txt 搭的（根物体为缺少的场景资源的占位物体）
-    static bool BuildScene(string name)
-    {
-        switch (name)
-        {
-            case "Town":
-                EngineLoop.CreatePlaceholder("TownMain", typeof(DuplicateMessage));
-                return true;
-            case "Battle":
-                EngineLoop.CreatePlaceholder("Battle", typeof(BattleMain));
-                for (int i = 1; i <= 10; i++)
-                    EngineLoop.CreatePlaceholder("BattleUnit" + i, typeof(BattleUnit));
-                return true;
-        }
-        return false;
-    }
-
     class Server : System.IDisposable
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
@@ -95,13 +67,11 @@ public class BattleTests
             EngineLoop.Step();
     }
 
+    // 宿主程序启动（启动场景载入数据表），进入城镇场景(按 example/Host/scenes.txt 搭)，连上游戏服务器
     static Server StartInTown()
     {
-        EngineLoop.Reset();
-        EngineLoop.ResourceFolders.Clear();
-        EngineLoop.ResourceFolders.Add(Path.Combine(Root, "src", "Resources"));
-        EngineLoop.PrefabListFile = Path.Combine(Root, "src", "Resources", "prefabs.txt");
-        EngineLoop.SceneBuilder = BuildScene;
+        Host.Start(Host.FindRoot(), StartTests.NewData());
+        Host.Frames(1);
         TownMain.SetMasterInfo(new CMD_G_MasterData { iGold = 1000 }, false);
         Application.LoadLevel("Town");
         EngineLoop.Step();
