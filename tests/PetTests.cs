@@ -414,4 +414,45 @@ public class PetTests : IDisposable
         Click(wnd.mBtnGet.gameObject);
         Received(CMD_GAME.SUB_G_SEEK_APPLY_PRESENT);
     }
+
+    // 孵化宠物蛋: 服务器发来新宠物, 开蛋之后显示得到的宠物, 确定后打开宠物窗口
+    [Fact]
+    public void EggHatchesIntoTheNewPet()
+    {
+        Lord();
+        BaseWnd.GetLayer(BaseWnd.LAYER_MESSAGEBOX);
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_INFO,
+            new PetInfo { iPetID = 1041, iChangeID = 2, iGrade = 1, iSkillID = new int[] { 103, 0, 0, 0, 0, 0 } },
+            () => PetData.myData.changeInfo.ContainsKey(2));
+        StepUntil(() => GameObject.Find("WndPetGain") != null);
+        Frames(1);
+        WndPetGain gain = Open<WndPetGain>("WndPetGain");
+        Assert.Equal("水灵", gain.lbName.text);
+        Click(gain.btOK);
+        Assert.NotNull(GameObject.Find("WndPet"));
+    }
+
+    // 宠物技能升级: 成功时换成下一级技能, 没升上去时提示失败
+    [Fact]
+    public void PetSkillUpgradeSucceedsOrFails()
+    {
+        Lord();
+        BaseWnd.GetLayer(BaseWnd.LAYER_WINDOW);
+        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 5, iSkillID = new int[6] };
+        PetData.myData.changeInfo.Add(1, new CMD_G_PetChangeId { iChangeID = 1, iSkillID = 101 });
+        WndPetSkillUpgrade.Create(null, 101);
+        Frames(2);
+        WndPetSkillUpgrade wnd = Open<WndPetSkillUpgrade>("WndPetSkillUpgrade");
+        Assert.Equal("重击", wnd.lbSkillName.text);
+        Click(wnd.btUpgrade);
+        Received(CMD_GAME.SUB_G_PET_SKILL_UPGRADE);
+
+        CMD_G_PetSkillUpGradeReturn up = new CMD_G_PetSkillUpGradeReturn { iSkillID = 102, iPetChangeID = 1, iResType = new int[4], iResCount = new int[4] };
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_UPGRADE_RETURN, up, () => PetData.myData.changeInfo[1].iSkillID == 102);
+        Assert.Equal("技能升级成功", LastToast());
+        Assert.Equal("火球术", wnd.lbSkillName.text);
+
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_UPGRADE_RETURN, up, () => LastToast() == "技能升级失败");
+        Assert.Equal(102, PetData.myData.changeInfo[1].iSkillID);
+    }
 }
