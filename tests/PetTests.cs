@@ -347,6 +347,13 @@ public class PetTests : IDisposable
             seek.aPresent[i].res = new TeamResoure[4];
             seek.aPresent[i].item = new TeamItem[2];
         }
+        seek.aGivePresent = new G_CostRewardGroup[3];
+        for (int i = 0; i < seek.aGivePresent.Length; i++)
+        {
+            seek.aGivePresent[i].res = new TeamResoure[4];
+            seek.aGivePresent[i].item = new TeamItem[2];
+        }
+        seek.info = new CMD_G_UpdateVisitorInfo[30];
         return seek;
     }
 
@@ -454,5 +461,62 @@ public class PetTests : IDisposable
 
         Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_UPGRADE_RETURN, up, () => LastToast() == "技能升级失败");
         Assert.Equal(102, PetData.myData.changeInfo[1].iSkillID);
+    }
+
+    // 送礼物: 在好友城里打开送礼窗口, 选一件送出, 服务器回复后它从窗口里去掉
+    [Fact]
+    public void GivePresentSendsTheChosenOne()
+    {
+        Lord();
+        BuildingManager.SetTownType(BuildingManager.TownType.KindVisit);
+        C_SeekData seek = NewSeek();
+        seek.aGivePresent[0].iGroupID = 1;
+        seek.aGivePresent[0].item[0] = new TeamItem { iID = 1001, iNum = 1 };
+        seek.aGivePresent[1].iGroupID = 2;
+        seek.aGivePresent[1].item[0] = new TeamItem { iID = 2001, iNum = 1 };
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+
+        Click(EngineLoop.CreatePlaceholder("TownPresent", typeof(TownPresent)));
+        GivePresentWnd wnd = Open<GivePresentWnd>("GivePresentWnd");
+        Assert.Equal(2, GivePresentWnd.mGivePreentItemList.Count);
+        Click(wnd.mBtnGive.gameObject);
+        Assert.Equal("请选择一个有效的礼物赠送！", LastToast());
+
+        GivePresentItem sword = GivePresentWnd.mGivePreentItemList[1];
+        Assert.Equal("铁剑 X 1\n", sword.mLbPresentDesc.text);
+        sword.SendMessage("OnSureClick");
+        Click(wnd.mBtnGive.gameObject);
+        CMD_G_SeekGivePresent give = Converter.Bytes2Struct<CMD_G_SeekGivePresent>(Received(CMD_GAME.SUB_G_SEEK_GIVE_PRESENT).byteData);
+        Assert.Equal(new[] { 2, 0, 0 }, give.aPresent);
+
+        give.iResType = new int[4];
+        give.iResCount = new int[4];
+        Push(CMD_GAME.MAIN_G_SEEK, CMD_GAME.SUB_G_SEEK_GIVE_PRESENT_SUC, give, () => GivePresentWnd.mGivePreentItemList.Count == 1);
+        Assert.Equal("赠送礼物成功！", LastToast());
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
+    }
+
+    // 探访记录: 城镇的记录按钮列出来访记录, 被绑架的记录可以去营救
+    [Fact]
+    public void VisitRecordsListVisitorsAndLeadToRescue()
+    {
+        Lord();
+        C_SeekData seek = NewSeek();
+        seek.info[0] = new CMD_G_UpdateVisitorInfo { dwUserID = 51, cUserName = "强盗", iGrade = 9, bIsKidnap = 1,
+            seekInfo = new SeekInfo { iID = new int[4], iNum = new int[4] }, present = new int[3], iPlunderBID = new int[3], cVisitDesc = new byte[256] };
+        System.Text.Encoding.UTF8.GetBytes("强盗绑走了你的圣女").CopyTo(seek.info[0].cVisitDesc, 0);
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+
+        GameObject button = null;
+        FriendButton.Create(EngineLoop.CreatePlaceholder("FriendButtonList"), 3, go => button = go);
+        Click(button);
+        VisitRecord wnd = Open<VisitRecord>("VisitRecordWnd");
+        VisitRecordItem record = Assert.Single(wnd.mPnClip.GetComponentsInChildren<VisitRecordItem>());
+        Assert.Equal("强盗绑走了你的圣女", record.mLbVisitRecord.text);
+        Assert.True(record.mBtnHelp.gameObject.activeSelf);
+
+        Click(record.mBtnHelp.gameObject);
+        Assert.NotNull(GameObject.Find("RescueWnd"));
+        Assert.Equal(51u, RescueWnd.mUserId);
     }
 }
