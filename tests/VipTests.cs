@@ -587,6 +587,60 @@ public class VipTests
         }
     }
 
+    [Fact]
+    public void BuyDialogBuysTheChosenAmountOfAShopItem()
+    {
+        StartTown(iDiamond: 100);
+        GameObject hub = new GameObject("MasterMessage");
+        hub.AddComponent<MarketEventSender>();
+        hub.AddComponent<MarketEventParser>();
+        hub.AddComponent<MasterMessage>();
+        using (Server server = new Server())
+        {
+            ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(1, 0, 1));
+            BlackShop wnd = Open<BlackShop>(() => Click(ActivityButtonList.Instance.btnBlackShop));
+            Receive(CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_REFRESH_BLACK,
+                new CMD_G_MarketRefreshBlack { dwUserID = 7, iGoodsID1 = 1001 });
+            BuyDialog.Show(wnd.pnClip.GetComponentInChildren<ShopSlot>());
+            Frames(2);
+            BuyDialog dlg = (BuyDialog)UnityEngine.Object.FindObjectOfType(typeof(BuyDialog));
+            Assert.Equal("1", dlg.inputAmount.label.text);
+            Click(dlg.btnPlus.gameObject);
+            Assert.Equal(2, dlg.Num);
+            Click(dlg.btnBuy.gameObject);
+
+            CMD_G_MarketShoppingInfo buy = Converter.Bytes2Struct<CMD_G_MarketShoppingInfo>(server.Next(CMD_GAME.SUB_G_MARKET_SHOPPING).byteData);
+            Assert.Equal(1001, buy.iGoodsID);
+            Assert.Equal(2, buy.iNum);
+        }
+    }
+
+    [Fact]
+    public void ChangeNameRefusesABadNameAndSendsAGoodOne()
+    {
+        StartTown();
+        PlayerData.MyData[(int)MASTER_DATA.ITEM, 101] = new CMD_G_ItemData { iIndex = 101, iID = 1001, iCount = 1 };
+        BagSlot slot = new GameObject("Bag").AddComponent<BagSlot>();
+        slot.AddObj(new CMD_G_ItemData { iIndex = 101, iID = 1001, iCount = 1 });
+        using (Server server = new Server())
+        {
+            ChangeName.Show(slot, 17);
+            Frames(2);
+            ChangeName dlg = (ChangeName)UnityEngine.Object.FindObjectOfType(typeof(ChangeName));
+            Assert.Equal("请输入修改后的用户名", dlg.lbTip.text);
+
+            dlg.InChangeName.text = "ab";
+            Click(dlg.IBtOk.gameObject);
+            Assert.Equal("角色名长度不能小于2个汉字或4个字母", Toast.LastText);
+
+            dlg.InChangeName.text = "新名字";
+            Click(dlg.IBtOk.gameObject);
+            CMD_G_UseItem use = Converter.Bytes2Struct<CMD_G_UseItem>(server.Next(CMD_GAME.SUB_G_USE_ITEM).byteData);
+            Assert.Equal("新名字", use.sName);
+            Assert.Equal(101, use.iIndex);
+        }
+    }
+
     // ---- 在线礼包, 活动状态 ----
 
     [Fact]
