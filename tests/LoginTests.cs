@@ -15,7 +15,10 @@ public class LoginTests
         if (sServerStarted) return;
         sServerStarted = true;
         string dir = Path.Combine(Host.FindRoot(), "stubs", "GameServer");
-        string[] args = { "--accounts", Path.Combine(dir, "accounts.example.txt"), "--replies", Path.Combine(dir, "replies.example.txt") };
+        // 进入游戏后服务器推送领主数据
+        string replies = Path.Combine(Directory.CreateTempSubdirectory("replies").FullName, "replies.txt");
+        File.WriteAllText(replies, "push MAIN_G_ENTER_ENV SUB_G_MASTER_INFO CMD_G_MasterData cNickName=新领主 iGrade=7 iGold=1500 iBagSlot=20\n");
+        string[] args = { "--accounts", Path.Combine(dir, "accounts.example.txt"), "--replies", replies };
         new Thread(() => Program.Main(args)) { IsBackground = true }.Start();
     }
 
@@ -43,6 +46,15 @@ public class LoginTests
     /// 启动到登录场景，打开账号登录面板，输入账号密码并登录
     static void LoginAs(string account, string password)
     {
+        OpenAccountLogin();
+        Host.Input(WINDOW + "AccountLoginPanel/m_inputAccount", account);
+        Host.Input(WINDOW + "AccountLoginPanel/m_inputPassword", password);
+        Host.Click(WINDOW + "AccountLoginPanel/m_btLogin");
+    }
+
+    /// 启动到登录场景，打开账号登录面板
+    static void OpenAccountLogin()
+    {
         StartServers();
         Host.Start(Host.FindRoot(), StartTests.NewData());
         PatchHost patchHost = new PatchHost(StartTests.Patches(PatchChecker.LocalVersion), MetaData.getInt("PatchPort", 80));
@@ -57,9 +69,6 @@ public class LoginTests
         }
         RunUntil(() => Shown(WINDOW + "AccountLoginPanel"));
         Host.Frames(2);
-        Host.Input(WINDOW + "AccountLoginPanel/m_inputAccount", account);
-        Host.Input(WINDOW + "AccountLoginPanel/m_inputPassword", password);
-        Host.Click(WINDOW + "AccountLoginPanel/m_btLogin");
     }
 
     [Fact]
@@ -75,6 +84,8 @@ public class LoginTests
 
         Assert.Equal(ValidateServer.TOWN_SCENE, Application.loadedLevelName);
         Assert.Equal("新领主", TownMain.MasterName);
+        RunUntil(() => TownMain.MasterInfo.iGrade == 7);
+        Assert.Equal(1500, PlayerData.MyData.GetData<CMD_G_MasterData>((long)MASTER_DATA.MASTER).iGold);
         Assert.Equal(NetState.NSConnected, HandleGameNetMessage.GetNS());
     }
 
@@ -101,11 +112,7 @@ public class LoginTests
     [Fact]
     public void ChangedPasswordLogsIn()
     {
-        LoginAs("veteran", "123456");
-        RunUntil(() => Shown(WINDOW + "ServerListPanel"));
-        Host.Click(WINDOW + "ServerListPanel/m_btBack");
-        RunUntil(() => Shown(WINDOW + "AccountLoginPanel"));
-        Host.Frames(2);
+        OpenAccountLogin();
         Host.Click(WINDOW + "AccountLoginPanel/m_btChangePassword");
         RunUntil(() => Shown(WINDOW + "ChangePassword"));
         Host.Frames(2);
@@ -125,7 +132,7 @@ public class LoginTests
     [Fact]
     public void RegisteredAccountReachesTheServerList()
     {
-        LoginAs("ab", "123456");
+        OpenAccountLogin();
         Host.Click(WINDOW + "AccountLoginPanel/m_btRegister");
         RunUntil(() => Shown(WINDOW + "RegisterPanel"));
         Host.Frames(2);
@@ -139,7 +146,7 @@ public class LoginTests
     [Fact]
     public void FastLoginReachesTheServerList()
     {
-        LoginAs("ab", "123456");
+        OpenAccountLogin();
         Host.Click(WINDOW + "AccountLoginPanel/m_btFastLogin");
         RunUntil(() => Shown(WINDOW + "ServerListPanel"));
         Assert.True(Shown(WINDOW + "ServerListPanel"));
