@@ -341,6 +341,45 @@ public class IslandTests
         }
     }
 
+    // 龙珠：按活动数据显示；寻找失败提示原因，成功显示找到的龙珠；集齐七颗后神龙转动并许愿
+    [Fact]
+    public void DragonBallFindFailsOrFindsAndSevenBallsMakeAWish()
+    {
+        StartGame();
+        new GameObject("ActivitiesNetMsg").AddComponent<ActivitiesNetMsg>();
+        using (Server server = new Server())
+        {
+            server.Push(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, new CMD_G_ActiveEventRewardUpdate { iActiveID = 4001, iActiveQuanity = 5 });
+            StepUntil(() => ActivitiesData.GetFirstDataByType(40) != null);
+            MasterWnd.Create("DragonBall/WndDragonBall");
+            Frames(2);
+            PanelDragonBall panel = MasterWnd.GetInstance<WndDragonBall>().panelDragonBall;
+            Assert.Equal(2, DragonBallData.myData.GetBallNum());
+            Assert.Equal("bt_jihuo1", panel.dbButtonFind.GetComponentInChildren<UISprite>().spriteName);
+
+            panel.dbButtonFind.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            WndDragonBallFind find = WndDragonBallFind.mIntance;
+            find.btnFind.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Assert.Equal(7u, server.Next<CMD_G_DragonBallFind>(CMD_GAME.SUB_G_DRAGONBALL).dwUserID);
+            server.Push(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_DRAGONBALL_FAIL, new CMD_G_DragonBallFindFail { enFail = (int)ENUM_DragonBallFial.DRAGONBALL_NO_RES });
+            StepUntil(() => Toast.LastText == "资源不足");
+            Assert.Equal("资源不足", Toast.LastText);
+
+            server.Push(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_DRAGONBALL_SUC, new CMD_G_DragonBallFindSuc { iDragonBallID = 2, normalValue = new G_NomalValue[4] });
+            StepUntil(() => UnityEngine.Object.FindObjectOfType<WndDBFindResult>() != null);
+            WndDBFindResult result = UnityEngine.Object.FindObjectOfType<WndDBFindResult>();
+            Assert.Same(find.transform, result.transform.parent);
+            Assert.Equal("icon_longzhu2", result.spBall.spriteName);
+
+            server.Push(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, new CMD_G_ActiveEventRewardUpdate { iActiveID = 4001, iActiveQuanity = 127 });
+            StepUntil(() => DragonBallData.myData.CanWising());
+            panel.InitDisplay();
+            panel.dbButtonFind.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Assert.True(panel.tfDragon.gameObject.activeSelf);
+            Assert.Equal(7u, server.Next<CMD_G_DragonBallWish>(CMD_GAME.SUB_G_DRAGONBALL_WISHING).dwUserID);
+        }
+    }
+
     // 资源争夺：野怪的资源点可占领；占领后可生产、放弃，放弃后回到野怪手中
     [Fact]
     public void ResourceSpotIsOccupiedProducesAndIsGivenUp()

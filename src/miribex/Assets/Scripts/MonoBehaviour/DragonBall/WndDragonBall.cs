@@ -12,6 +12,9 @@ public class WndDragonBall : MasterWnd {
 
 	void Awake () {
 		mIntance = this;
+		if (Unit.goTemp == null) {
+			Unit.CreateSubPanel (gameObject);
+		}
 	}
 
 	protected override IEnumerator InitDisplay () {
