@@ -19,7 +19,8 @@ public class LoginTests
         string replies = Path.Combine(Directory.CreateTempSubdirectory("replies").FullName, "replies.txt");
         File.WriteAllText(replies, "push MAIN_G_ENTER_ENV SUB_G_MASTER_INFO CMD_G_MasterData cNickName=新领主 iGrade=7 iGold=1500 iBagSlot=20\n");
         string[] args = { "--accounts", Path.Combine(dir, "accounts.example.txt"), "--replies", replies };
-        new Thread(() => Program.Main(args)) { IsBackground = true }.Start();
+        // 端口被占用时登录的测试失败, 而不是让测试进程崩溃
+        new Thread(() => { try { Program.Main(args); } catch (System.Net.Sockets.SocketException) { } }) { IsBackground = true }.Start();
     }
 
     static void RunUntil(System.Func<bool> done)
