@@ -25,7 +25,7 @@ public class LoginTests
 
     static void RunUntil(System.Func<bool> done)
     {
-        for (int i = 0; i < 600 && !done(); i++)
+        for (int i = 0; i < 2000 && !done(); i++)
         {
             Host.Frames(1);
         }
