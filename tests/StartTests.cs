@@ -101,4 +101,18 @@ public class StartTests
             patchHost.Stop();
         }
     }
+
+    [Fact]
+    public void CancelOnTheErrorQuitsTheGame()
+    {
+        Host.Start(Root, NewData());
+        RunUntil(() =>
+        {
+            PatchUI shown = (PatchUI)Object.FindObjectOfType(typeof(PatchUI));
+            return shown != null && shown.errno != PatchUI.ERRNO.NOError;
+        });
+        Host.Frames(1);
+        Host.Click("/PatchUI/btnRight");
+        Assert.True(EngineLoop.QuitRequested);
+    }
 }
