@@ -1,19 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// 建筑头顶状态图标(可新建, 空闲, 可收获, 事件...), 上下浮动, 点击由建筑接收.
+/// 建筑头顶状态图标(可新建, 空闲, 可收获, 事件...), 像 HeadState 一样上下浮动, 点击由建筑接收.
 /// </summary>
-public class BuildingHeadState : MonoBehaviour
+public class BuildingHeadState : HeadState
 {
 	public const string PATH = "DynamicPrefabs/CityUnit/BuildingHeadState";
 
 	public UISprite m_spIcon;	//状态图标
 	public UISprite m_spBack;	//背景
-	public float m_fDriftDestion = 10;
-	public float m_fSpeed = 10;
-
-	private float m_fCurDestion;
-	private float m_fCurSpeed;
 
 	public static void Create(GameObject parent, string strIcon, bool bHideBack, AssetBundleLoader.DelegateAdded onCreated)
 	{
@@ -29,34 +24,6 @@ public class BuildingHeadState : MonoBehaviour
 				onCreated(go);
 			}
 		});
-	}
-
-	void Start()
-	{
-		m_fCurSpeed = m_fSpeed;
-	}
-
-	void Update()
-	{
-		float fDritf = m_fCurSpeed * Time.deltaTime;
-		Vector3 position = transform.localPosition;
-		position.y += fDritf;
-		transform.localPosition = position;
-		m_fCurDestion += fDritf;
-		if (m_fCurSpeed >= 0)
-		{
-			if (m_fCurDestion >= m_fDriftDestion)
-			{
-				m_fCurSpeed = -m_fSpeed;
-			}
-		}
-		else
-		{
-			if (m_fCurDestion <= -m_fDriftDestion)
-			{
-				m_fCurSpeed = m_fSpeed;
-			}
-		}
 	}
 
 	/// <summary>
