@@ -171,6 +171,7 @@ public class MasterTests
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         public CCSocket server;
 
+        // 城镇场景里 MasterMessage 物体上的 MasterMessage, MasterWndEventSender, MasterEventParser, ElmPowerEventParser
         public Town(int potential, int grade)
         {
             Host.Start(Host.FindRoot(), StartTests.NewData());
@@ -179,8 +180,10 @@ public class MasterTests
             CMD_G_MasterData master = new CMD_G_MasterData { dwUserID = 7, iPotential = potential, iGrade = grade, iGold = 1000 };
             PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
             PlayerData.MyData[(int)MASTER_DATA.TALENT] = new XMap<long, System.ValueType>();
+            foreach (MASTER_DATA type in new[] { MASTER_DATA.SKILL, MASTER_DATA.ITEM, MASTER_DATA.EQUIP_DATA, MASTER_DATA.ARMY, MASTER_DATA.BUFF, MASTER_DATA.BATTLE_FLAG, MASTER_DATA.ELM_MARROW, MASTER_DATA.ELM_ATTR, MASTER_DATA.TITLE, MASTER_DATA.ARMY_OCCUPATION, MASTER_DATA.WALL_ARMY_OCCUPATION })
+                PlayerData.MyData[(int)type] = new XMap<long, System.ValueType>();
             TownMain.SetMasterInfo(master, false);
-            new GameObject("MasterMessage").AddComponent<MasterMessage>().gameObject.AddComponent<MasterWndEventSender>().gameObject.AddComponent<MasterEventParser>();
+            new GameObject("MasterMessage").AddComponent<MasterMessage>().gameObject.AddComponent<MasterWndEventSender>().gameObject.AddComponent<MasterEventParser>().gameObject.AddComponent<ElmPowerEventParser>();
             listener.Start();
             HandleGameNetMessage.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
             server = new CCSocket(listener.AcceptSocket());
@@ -236,6 +239,121 @@ public class MasterTests
             Assert.True(PlayerData.MyData.hasData((int)MASTER_DATA.TALENT, 1));
             Assert.Equal(4, TownMain.GetMasterInfo().iPotential);
             Assert.Equal("获得[00FF00]强壮[-]", Toast.LastText);
+        }
+    }
+
+    // 天赋点不够: 不发请求, 打开缺少资源的面板
+    [Fact]
+    public void LearningATalentIsRefusedWhenPointsAreShort()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            MasterTalent wnd = OpenWindow<MasterTalent>("MasterTalent");
+            wnd.btnLearn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            EngineLoop.Step();
+
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<GuideLack>());
+            object mes = null;
+            for (int i = 0; i < 20; i++) { EngineLoop.Step(); Thread.Sleep(5); }
+            Assert.False(town.server.GetNetMes(ref mes));
+        }
+    }
+
+    // 服务器拒绝学天赋: 提示原因
+    [Fact]
+    public void TalentRefusedByTheServerShowsTheReason()
+    {
+        using (Town town = new Town(5, 10))
+        {
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_LEARN_TALENT_FAIL, new CMD_G_LearnTalentFail { dwUserID = 7, enFail = ENUM_LearnTalentFail.ELT_NO_PREV_TALENT });
+            StepUntil(() => Toast.LastText == "请先激活前一个神器");
+            Assert.Equal("请先激活前一个神器", Toast.LastText);
+        }
+    }
+
+    // 领主详情: 城镇主界面的领主按钮打开详情窗口, 显示领主的战斗属性
+    [Fact]
+    public void TheLordButtonOpensTheDetailWithTheLordsStatus()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            PlayerData.MyData[(int)MASTER_DATA.BATTLE_STATUS] = new CMD_G_BattleStatusData { iAttack = 120, iDefence = 45, iMaxHP = 900 };
+            MainUI ui = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+            EngineLoop.Step();
+
+            ui.btnMaster.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            StepUntil(() => MasterWnd.GetInstance<MasterDetail>() != null);
+            EngineLoop.Step();
+            MasterDetail wnd = MasterWnd.GetInstance<MasterDetail>();
+            Assert.Equal("攻击：[A75301]120[-]", wnd.lbAttack.text);
+            Assert.Equal("防御：[A75301]45[-]", wnd.lbDefence.text);
+        }
+    }
+
+    // 领主升级: 回复成功后领主等级更新, 弹出升级窗口
+    [Fact]
+    public void LordUpgradeReplyRaisesTheGradeAndShowsTheUpgradeWindow()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_MASTER_UPGRADE_SUC, new CMD_G_LevelUpgradeSuc { dwUser = 7, iLevel = 11, iXp = 30 });
+            StepUntil(() => UnityEngine.Object.FindObjectOfType<MasterUpgradeWnd>() != null);
+            Assert.Equal(11, UnityEngine.Object.FindObjectOfType<MasterUpgradeWnd>().iGrade);
+            Assert.Equal(11, TownMain.GetMasterInfo().iGrade);
+            Assert.Equal(30, TownMain.GetMasterInfo().iGradeXp);
+        }
+    }
+
+    // 开启符文袋: 服务器发来得到的东西, 符文袋动画窗口和得到的物品列表出现
+    [Fact]
+    public void ChestItemsReplyOpensTheRuneBagWithTheGoods()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            LackRes[] goods = { new LackRes((int)GuideLack.ELackType.ELT_RES, 1, 500), new LackRes((int)GuideLack.ELackType.ELT_ITEM, 2001, 1) };
+            byte[] data = new byte[0];
+            foreach (LackRes res in goods)
+            {
+                byte[] one = Converter.Struct2Bytes<LackRes>(res);
+                byte[] all = new byte[data.Length + one.Length];
+                data.CopyTo(all, 0);
+                one.CopyTo(all, data.Length);
+                data = all;
+            }
+            town.server.Send((uint)CMD_GAME.MAIN_G_MASTER_EVENT_CITY, (uint)CMD_GAME.SUB_G_CHEST_ITEM, data, (uint)data.Length, false);
+            StepUntil(() => UnityEngine.Object.FindObjectOfType<DlgChestItem>() != null);
+
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType<OpeningRuneBag>());
+            DlgChestItem dlg = UnityEngine.Object.FindObjectOfType<DlgChestItem>();
+            Assert.Equal(2, dlg.goItems.GetComponentsInChildren<IconValue>(true).Length);
+        }
+    }
+
+    // 强化: 成功后装备等级记入领主数据; 失败提示原因
+    [Fact]
+    public void SmithingRepliesRaiseTheEquipmentLevelOrShowTheReason()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_SMITHING_EQUIP_SUC, new CMD_G_SmithingEquipSuc { dwUserID = 7, key = 55, iLevel = 3 });
+            StepUntil(() => Item.GetEquipData(55).iLevel == 3);
+            Assert.Equal(3, Item.GetEquipData(55).iLevel);
+
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_SMITHING_EQUIP_FAIL, new CMD_G_SmithingEquipFail { dwUserID = 7, enFail = ENUM_SmithingEquipFail.ESE_COOLDOWN });
+            StepUntil(() => Toast.LastText == "强化冷却中");
+            Assert.Equal("强化冷却中", Toast.LastText);
+        }
+    }
+
+    // 元素之力: 吞噬元素失败时提示原因
+    [Fact]
+    public void EatingAnElementRefusedShowsTheReason()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            town.Reply(CMD_GAME.MAIN_G_ELEMENT_POWER, CMD_GAME.SUB_G_EAT_ELM_FAIL, new CMD_G_EatElmFail { enFail = 29 });
+            StepUntil(() => Toast.LastText == "无法吞噬更高级的纹章");
+            Assert.Equal("无法吞噬更高级的纹章", Toast.LastText);
         }
     }
 }

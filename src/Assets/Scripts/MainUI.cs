@@ -22,6 +22,8 @@ public class MainUI : MonoBehaviour
     public UIButton btnClan;
     public UIButton btnPet;
     public UIButton btnLeaderboard;
+    // 领主: 详情(再去强化、元素之力), 背包, 天赋, 称号, 布阵, 签到
+    public UIButton btnMaster, btnItem, btnTalent, btnTitle, btnArray, btnDaily;
 
     void Awake()
     {
@@ -33,7 +35,18 @@ public class MainUI : MonoBehaviour
         GlobalMethod.RegistObjectMessage(btnClan.gameObject, gameObject, "OnButtonClan", UIButtonMessage.Trigger.OnClick, true);
         GlobalMethod.RegistObjectMessage(btnPet.gameObject, gameObject, "OnButtonPet", UIButtonMessage.Trigger.OnClick, true);
         GlobalMethod.RegistObjectMessage(btnLeaderboard.gameObject, gameObject, "OnButtonLeaderboard", UIButtonMessage.Trigger.OnClick, true);
+        OpenOnClick(btnMaster, "MasterDetail");
+        OpenOnClick(btnItem, "WndItem");
+        OpenOnClick(btnTalent, "MasterTalent");
+        OpenOnClick(btnTitle, "MasterTitle");
+        OpenOnClick(btnArray, "MasterArray");
+        OpenOnClick(btnDaily, "WndDaily");
         UpdateLayout(null);
+    }
+
+    static void OpenOnClick(UIButton btn, string wnd)
+    {
+        UIEventListener.Get(btn.gameObject).onClick = go => MasterWnd.Create(wnd);
     }
 
     /// 战队按钮: 有战队时打开战队信息, 否则打开战队列表

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 学天赋, 强化装备, 镶嵌宝石的成功和失败.
+/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 领主升级, 学天赋, 强化装备, 镶嵌宝石的成功和失败, 开启符文袋得到的东西.
 /// </summary>
 public class MasterEventParser : EventParser
 {
@@ -13,15 +13,24 @@ public class MasterEventParser : EventParser
         get
         {
             List<CMD_GAME> list = new List<CMD_GAME>();
+            list.Add(CMD_GAME.SUB_G_MASTER_UPGRADE_SUC);
+            list.Add(CMD_GAME.SUB_G_MASTER_UPGRADE_FAIL);
             list.Add(CMD_GAME.SUB_G_LEARN_TALENT_SUC);
             list.Add(CMD_GAME.SUB_G_LEARN_TALENT_FAIL);
             list.Add(CMD_GAME.SUB_G_SMITHING_EQUIP_SUC);
             list.Add(CMD_GAME.SUB_G_SMITHING_EQUIP_FAIL);
             list.Add(CMD_GAME.SUB_G_EMBED_EQUIP_SUC);
             list.Add(CMD_GAME.SUB_G_EMBED_EQUIP_FAIL);
+            list.Add(CMD_GAME.SUB_G_CHEST_ITEM);
             return list;
         }
     }
+
+    static readonly XMap<ENUM_LevelUpgradeFail, string> dictUpgradeFail = new XMap<ENUM_LevelUpgradeFail, string>
+    {
+        {ENUM_LevelUpgradeFail.LUF_NO_XP, "经验不足"},
+        {ENUM_LevelUpgradeFail.LUF_NO_NEXT_UPGRADE, "已经是最高等级"},
+    };
 
     static readonly XMap<ENUM_LearnTalentFail, string> dictTalentFail = new XMap<ENUM_LearnTalentFail, string>
     {
@@ -49,6 +58,31 @@ public class MasterEventParser : EventParser
         {ENUM_EmbedEquipFail.EEE_SAME_GEM, "已经镶嵌了相同的宝石"},
     };
 
+    static void SetMaster(CMD_G_MasterData master)
+    {
+        TownMain.SetMasterInfo(master, false);
+        PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+    }
+
+    #region 领主升级
+    private void SUB_G_MASTER_UPGRADE_SUC(CMD_Net_Mes nm)
+    {
+        CMD_G_LevelUpgradeSuc info = Converter.Bytes2Struct<CMD_G_LevelUpgradeSuc>(nm.byteData);
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iGrade = info.iLevel;
+        master.iGradeXp = info.iXp;
+        SetMaster(master);
+        MainUI.UpdateLayout(null);
+        MasterUpgradeWnd.Create(info.iLevel);
+    }
+
+    private void SUB_G_MASTER_UPGRADE_FAIL(CMD_Net_Mes nm)
+    {
+        CMD_G_LevelUpgradeFail info = Converter.Bytes2Struct<CMD_G_LevelUpgradeFail>(nm.byteData);
+        Toast.Error(dictUpgradeFail, info.ucf);
+    }
+    #endregion
+
     #region 天赋
     private void SUB_G_LEARN_TALENT_SUC(CMD_Net_Mes nm)
     {
@@ -59,7 +93,7 @@ public class MasterEventParser : EventParser
         PlayerData.MyData[(int)MASTER_DATA.TALENT, info.iTalentID] = new CMD_G_TalentData { iID = info.iTalentID, iStatus = (int)Talent.StatusType.Active };
         CMD_G_MasterData master = TownMain.GetMasterInfo();
         master.iPotential = info.iTalentNum;     // 剩下的天赋点
-        TownMain.SetMasterInfo(master, false);
+        SetMaster(master);
 
         MasterTalent wnd = MasterWnd.GetInstance<MasterTalent>();
         if (wnd != null)
@@ -122,4 +156,12 @@ public class MasterEventParser : EventParser
         Toast.Error(dictEmbedFail, info.enFail);
     }
     #endregion
+
+    /// 开启符文袋(宝箱)得到的东西: 每项一个 LackRes(种类, ID, 数量)
+    private void SUB_G_CHEST_ITEM(CMD_Net_Mes nm)
+    {
+        LackRes[] reses = Converter.Bytes2Structs<LackRes>(nm.byteData, 0);
+        if (reses != null && reses.Length > 0)
+            OpeningRuneBag.Create(reses);
+    }
 }
