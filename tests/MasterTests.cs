@@ -356,4 +356,38 @@ public class MasterTests
             Assert.Equal("无法吞噬更高级的纹章", Toast.LastText);
         }
     }
+
+    // 称号: 已获得的可以使用(点"使用"发请求), 未获得的灰掉; 回复成功后它是使用中的称号
+    [Fact]
+    public void AnOwnedTitleCanBeUsedAndTheReplyMarksItUsed()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            PlayerInfo.m_dwGameID = 7;
+            int[] all = new int[128];
+            all[0] = 1;
+            all[1] = 2;
+            town.Reply(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_TITLE_LIST, new CMD_G_TitleList { iTitle = all });
+            town.Reply(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_TITLE_DATA, new CMD_G_TitleData { iTitleID = 1 });
+            StepUntil(() => PlayerData.MyData.hasData((int)MASTER_DATA.TITLE, 1));
+            MasterTitle wnd = OpenWindow<MasterTitle>("MasterTitle");
+            Assert.Equal(2, wnd.ItemMap.Count);
+
+            wnd.ItemMap[2].gameObject.SendMessage("OnClick");
+            Assert.Equal(TitleItem.TitleState.TITLE_INACTIVE, wnd.ItemMap[2].State);
+            Assert.Equal("bt_hui", wnd.btUseTitle.normalSprite);
+
+            wnd.ItemMap[1].gameObject.SendMessage("OnClick");
+            Assert.Equal("bt_lv", wnd.btUseTitle.normalSprite);
+            wnd.btUseTitle.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            CMD_Net_Mes req = town.Request();
+            Assert.Equal((uint)CMD_GAME.SUB_G_TITLE_USE, req.dwSubID);
+            Assert.Equal(1, Converter.Bytes2Struct<CMD_G_TitleUse>(req.byteData).iTitleID);
+
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_TITLE_USE_SUC, new CMD_G_TitleUseSuc { iType = 1, iTitleID = 1, iLeftTime = 3600 });
+            StepUntil(() => wnd.ItemMap[1].State == TitleItem.TitleState.TITLE_USED);
+            Assert.Equal(TitleItem.TitleState.TITLE_USED, wnd.ItemMap[1].State);
+            Assert.Equal("取消使用", wnd.btUseTitle.GetComponentInChildren<UILabel>().text);
+        }
+    }
 }

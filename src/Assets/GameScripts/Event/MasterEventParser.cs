@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 领主升级, 学天赋, 强化装备, 镶嵌宝石的成功和失败, 开启符文袋得到的东西.
+/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 领主升级, 学天赋, 强化装备, 镶嵌宝石, 使用称号的成功和失败, 开启符文袋得到的东西.
 /// </summary>
 public class MasterEventParser : EventParser
 {
@@ -22,6 +22,11 @@ public class MasterEventParser : EventParser
             list.Add(CMD_GAME.SUB_G_EMBED_EQUIP_SUC);
             list.Add(CMD_GAME.SUB_G_EMBED_EQUIP_FAIL);
             list.Add(CMD_GAME.SUB_G_CHEST_ITEM);
+            list.Add(CMD_GAME.SUB_G_TITLE_LIST);
+            list.Add(CMD_GAME.SUB_G_TITLE_DATA);
+            list.Add(CMD_GAME.SUB_G_ACTIVE_TITLE);
+            list.Add(CMD_GAME.SUB_G_TITLE_USE_SUC);
+            list.Add(CMD_GAME.SUB_G_TITLE_USE_FAIL);
             return list;
         }
     }
@@ -30,6 +35,13 @@ public class MasterEventParser : EventParser
     {
         {ENUM_LevelUpgradeFail.LUF_NO_XP, "经验不足"},
         {ENUM_LevelUpgradeFail.LUF_NO_NEXT_UPGRADE, "已经是最高等级"},
+    };
+
+    static readonly XMap<ENUM_UseTitleFail, string> dictTitleFail = new XMap<ENUM_UseTitleFail, string>
+    {
+        {ENUM_UseTitleFail.EUT_NOT_ACTIVE, "尚未获得这个称号"},
+        {ENUM_UseTitleFail.EUT_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
+        {ENUM_UseTitleFail.EUT_TO_TIME, "称号已到期"},
     };
 
     static readonly XMap<ENUM_LearnTalentFail, string> dictTalentFail = new XMap<ENUM_LearnTalentFail, string>
@@ -164,4 +176,61 @@ public class MasterEventParser : EventParser
         if (reses != null && reses.Length > 0)
             OpeningRuneBag.Create(reses);
     }
+
+    #region 称号
+    /// 进入游戏时: 全部称号的ID
+    private void SUB_G_TITLE_LIST(CMD_Net_Mes nm)
+    {
+        PlayerData.GlobalData[(int)MASTER_DATA.TITLE] = Converter.Bytes2Struct<CMD_G_TitleList>(nm.byteData);
+    }
+
+    /// 进入游戏时: 已获得的称号
+    private void SUB_G_TITLE_DATA(CMD_Net_Mes nm)
+    {
+        SUB_G_ACTIVE_TITLE(nm);
+    }
+
+    /// 获得称号
+    private void SUB_G_ACTIVE_TITLE(CMD_Net_Mes nm)
+    {
+        CMD_G_TitleData[] titles = Converter.Bytes2Structs<CMD_G_TitleData>(nm.byteData, 0);
+        if (titles == null)
+            return;
+        foreach (CMD_G_TitleData title in titles)
+        {
+            if (title.iTitleID != 0)
+                PlayerData.MyData[(int)MASTER_DATA.TITLE, title.iTitleID] = new G_TitleData { iTitleID = title.iTitleID, iEffectiveTime = title.iEffectiveTime, bIsUse = title.bIsUse != 0 };
+        }
+    }
+
+    /// 使用(iType 非0)或取消使用称号: 同一时间只用一个称号
+    private void SUB_G_TITLE_USE_SUC(CMD_Net_Mes nm)
+    {
+        CMD_G_TitleUseSuc info = Converter.Bytes2Struct<CMD_G_TitleUseSuc>(nm.byteData);
+        XMap<long, System.ValueType> dictTitle = PlayerData.MyData.GetDict((int)MASTER_DATA.TITLE);
+        if (dictTitle == null)
+            return;
+        foreach (long id in new List<long>(dictTitle.Keys))
+        {
+            G_TitleData title = (G_TitleData)dictTitle[id];
+            title.bIsUse = id == info.iTitleID && info.iType != 0;
+            if (id == info.iTitleID)
+                title.iEffectiveTime = info.iLeftTime;
+            dictTitle[id] = title;
+        }
+
+        MasterTitle wnd = MasterWnd.GetInstance<MasterTitle>();
+        if (wnd != null && wnd.ItemMap.ContainsKey(info.iTitleID))
+        {
+            wnd.m_CurrUseTitleId = info.iType != 0 ? info.iTitleID : 0;
+            wnd.SetButtonEnable(wnd.ItemMap[info.iTitleID].State);
+        }
+    }
+
+    private void SUB_G_TITLE_USE_FAIL(CMD_Net_Mes nm)
+    {
+        CMD_G_TitleUseFail info = Converter.Bytes2Struct<CMD_G_TitleUseFail>(nm.byteData);
+        Toast.Error(dictTitleFail, info.enFail);
+    }
+    #endregion
 }
