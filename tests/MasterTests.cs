@@ -390,4 +390,33 @@ public class MasterTests
             Assert.Equal("取消使用", wnd.btUseTitle.GetComponentInChildren<UILabel>().text);
         }
     }
+
+    // 背包: 城镇的背包按钮打开背包, 道具在它的格子里; 点格子显示道具提示(名字和说明)
+    [Fact]
+    public void TheBagShowsItsItemsAndAClickShowsTheItemsTip()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            CMD_G_MasterData master = TownMain.GetMasterInfo();
+            master.iBagSlot = 5;
+            PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+            PlayerData.MyData[(int)MASTER_DATA.ITEM, 102] = new CMD_G_ItemData { key = 77, iIndex = 102, iID = 3001, iCount = 3 };
+            MainUI ui = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+            EngineLoop.Step();
+
+            ui.btnItem.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            StepUntil(() => MasterWnd.GetInstance<MasterItem>() != null);
+            for (int i = 0; i < 3; i++) EngineLoop.Step();
+            BagSlot[] slots = MasterWnd.Wnd.GetComponentsInChildren<BagSlot>(true);
+            Assert.Equal(5, slots.Length);
+            BagSlot slot = System.Array.Find(slots, s => s.itemIndex == 102);
+            Assert.Equal(3001, slot.Obj.Data.iID);
+
+            slot.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            ItemTip tip = Unit.goTemp.GetComponentInChildren<ItemTip>();
+            Assert.NotNull(tip);
+            Assert.Contains("火焰宝石", tip.lbName.text);
+            Assert.Contains("增加攻击", tip.lbDesc.text);
+        }
+    }
 }

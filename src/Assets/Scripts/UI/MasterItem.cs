@@ -88,6 +88,13 @@ public class MasterItem : MasterWnd
         }
     }
 
+    /// 窗口的临时面板(Unit.goTemp): 道具提示放在这里
+    protected override void Init(object param = null)
+    {
+        Unit.CreateSubPanel(gameObject);
+        base.Init(param);
+    }
+
     protected override IEnumerator InitDisplay()
     {
         yield return 1;
