@@ -174,8 +174,17 @@ public class MasterTests
         // 城镇场景里 MasterMessage 物体上的 MasterMessage, MasterWndEventSender, MasterEventParser, ElmPowerEventParser
         public Town(int potential, int grade)
         {
-            Host.Start(Host.FindRoot(), StartTests.NewData());
-            Host.Frames(1);
+            // 只要数据表(ScriptInfo 读入), 不走启动流程: 启动场景会去检查版本、进登录场景
+            string root = Host.FindRoot();
+            EngineLoop.Reset();
+            EngineLoop.DataFolder = StartTests.NewData();
+            Directory.CreateDirectory(EngineLoop.DataFolder);
+            EngineLoop.ResourceFolders.Clear();
+            EngineLoop.ResourceFolders.Add(Path.Combine(root, "src", "Resources"));
+            EngineLoop.PrefabListFile = Path.Combine(root, "src", "Resources", "prefabs.txt");
+            new GameObject("ScriptInfo").AddComponent<ScriptInfo>();
+            EngineLoop.Step();
+            MasterWnd.Wnd = null;   // 上一个测试的窗口已随引擎重置
             PlayerData.MyData = new PlayerData(7);
             CMD_G_MasterData master = new CMD_G_MasterData { dwUserID = 7, iPotential = potential, iGrade = grade, iGold = 1000 };
             PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
