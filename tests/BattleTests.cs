@@ -293,6 +293,29 @@ public class BattleTests
     }
 
     [Fact]
+    public void ClanTimeBossBattleStartsAtOnceAndEndsOnTheClanBossResult()
+    {
+        using (Server server = StartInTown())
+        {
+            FightingTeamPVE team = new FightingTeamPVE();
+            team.iLen = new int[] { 1, 0, 0, 0, 0 };
+            team.iWiner = new int[] { (int)BattleUnit.WINER.WINER_RIGHT, 0, 0, 0, 0 };
+            team.MasterInfo = new[] { Master("Lord", 100), Master("", 0), Master("", 0) };
+            team.MonsterInfo = new[] { Monster(3000), Monster(0), Monster(0) };
+            // 城镇的 MasterMessage 上的 FightingEventParser 收到战斗就进入
+            server.Send(CMD_GAME.SUB_G_FT_TIME_BOSS, TeamFighting(team,
+                Frame(1, RightPos, Pos, CMD_BATTLE.TargetType.Damage | CMD_BATTLE.TargetType.Dead, 100)));
+            Assert.Equal("Battle", Application.loadedLevelName);
+            Assert.Equal(BattleMain.BattleType.TeamBossPVE, BattleMain.m_BattleType);
+            Assert.Equal(MasterData.MasterStatus.STAT_BATTLE, MasterData.Status);
+
+            StepUntil(() => GameObject.Find("WndClanBossResult") != null);
+            Assert.NotNull(GameObject.Find("WndClanBossResult").GetComponent<WndClanBossResult>());
+            Assert.True(Unit(Pos).IsDead);
+        }
+    }
+
+    [Fact]
     public void WatchingAPvpRecordNeedsNoRewardAndCanBeEnded()
     {
         using (Server server = StartInTown())
