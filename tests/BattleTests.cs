@@ -197,9 +197,11 @@ public class BattleTests
             Assert.Equal("+300", wnd.m_MobWin.m_lbGold.text);
             Assert.Equal("+20", wnd.m_MobWin.m_lbExp.text);
 
+            Assert.Equal(MasterData.MasterStatus.STAT_BATTLE, MasterData.Status);
             wnd.m_BtBackToTown.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             EngineLoop.Step();
             Assert.Equal("Town", Application.loadedLevelName);
+            Assert.Equal(MasterData.MasterStatus.STAT_TOWN, MasterData.Status);
         }
     }
 

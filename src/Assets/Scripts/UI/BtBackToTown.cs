@@ -13,6 +13,7 @@ public class BtBackToTown : MonoBehaviour
     void OnClick()
     {
         m_bReplay = false;
+        MasterData.Status = MasterData.MasterStatus.STAT_TOWN;
         BattleMain.m_bScenarioPassed = false;
         BattleMain.m_iSceneBg = 0;
         BattleMultiplayer.ClearData();
