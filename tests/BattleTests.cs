@@ -44,6 +44,13 @@ public class BattleTests
             EngineLoop.Step();
         }
 
+        // 按游戏服务器替身的 push 行发出
+        public void Push(string line)
+        {
+            ReplyFile.Message mes = new ReplyFile().ParseMessage(ReplyFile.Tokenize(line.Substring(5)), 0);
+            Send((CMD_GAME)mes.sub, mes.Build());
+        }
+
         public void Dispose()
         {
             socket.Close();
@@ -159,14 +166,15 @@ public class BattleTests
     {
         using (Server server = StartInTown())
         {
-            server.Send(CMD_GAME.SUB_G_FIGHTING_MASTER, Converter.Struct2Bytes(Master("Lord", 500)));
-            server.Send(CMD_GAME.SUB_G_MOSTER_INFO, Converter.Struct2Bytes(Monster(300)));
-            server.Send(CMD_GAME.SUB_G_FIGHTING_INFO_PVE, FightInfo((int)BattleUnit.WINER.WINER_LEFT, WinningFight()));
+            // 游戏服务器替身的 push 行(stubs/GameServer/battle.pushes.txt)
+            string[] pushes = System.Array.FindAll(File.ReadAllLines(Path.Combine(Host.FindRoot(), "stubs", "GameServer", "battle.pushes.txt")), l => l.StartsWith("push "));
+            Assert.Equal(4, pushes.Length);
+            for (int i = 0; i < 3; i++)
+                server.Push(pushes[i]);
             // 奖励还没到：留在城镇
             Assert.Equal("Town", Application.loadedLevelName);
 
-            CMD_G_FightingReward reward = new CMD_G_FightingReward { iExperience = 20, iGold = 300, iGoods = new int[16], iGoodsCount = new int[16], iStarCount = 2 };
-            server.Send(CMD_GAME.SUB_G_FIGHTING_REWARD, Converter.Struct2Bytes(reward));
+            server.Push(pushes[3]);
             Assert.Equal("Battle", Application.loadedLevelName);
             Assert.Equal(BattleMain.BattleType.Duplicate, BattleMain.m_BattleType);
             Assert.Equal(1300, TownMain.GetMasterInfo().iGold);
