@@ -309,28 +309,94 @@ public class PetTests : IDisposable
             new CMD_G_PetUpGradeFail { iFailInfo = (int)ENUM_PET_UPGRADE.UPGRADE_ITEM_NUM }, () => LastToast() == "数量不足");
     }
 
-    // 排行榜: 打开等级页请求数据, 收到后列出玩家
-    [Fact]
-    public void LeaderboardLevelTabListsPlayers()
+    // 城镇的排行榜按钮打开排行榜(默认等级页, 请求等级排名)
+    WndLeaderboard OpenLeaderboard()
     {
-        Lord();
-        PlayerData.MyData[(int)MASTER_DATA.RANKING_LIST, (long)WndLeaderboard.EActiveLeaderboard.Level] = new CMD_G_RankingListStatus { iRankingCur = 7, iRankingChange = 2 };
+        foreach (WndLeaderboard.EActiveLeaderboard tab in Enum.GetValues(typeof(WndLeaderboard.EActiveLeaderboard)))
+            PlayerData.MyData[(int)MASTER_DATA.RANKING_LIST, (long)tab] = new CMD_G_RankingListStatus { iType = (ENUM_RANKING_LIST_TYPE)tab, iRankingCur = 7, iRankingChange = 2 };
         MainUI main = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
         Frames(1);
         Click(main.btnLeaderboard.gameObject);
         Frames(2);
         Received(CMD_GAME.SUB_G_TOP_GRADE);
+        return Open<WndLeaderboard>("WndLeaderboard");
+    }
+
+    // 排行榜页签按钮(窗口预制上的)
+    static void Tab(WndLeaderboard wnd, WndLeaderboard.EActiveLeaderboard tab)
+    {
+        GameObject bt = new GameObject("Bt" + tab);
+        bt.transform.parent = wnd.transform;
+        LBTabButton button = bt.AddComponent<LBTabButton>();
+        button.m_Tab = tab;
+        button.m_Window = wnd;
+        new GameObject("Background").AddComponent<UISprite>().transform.parent = bt.transform;
+        Frames(1);
+        Click(bt);
+    }
+
+    static byte[] TopData<T>(T[] rows) where T : struct
+    {
+        byte[] head = Converter.Struct2Bytes(new CMD_G_TOPINFO { bCompression = 0 });
+        byte[] body = Converter.Structs2Bytes(rows);
+        byte[] data = new byte[head.Length + body.Length];
+        head.CopyTo(data, 0);
+        body.CopyTo(data, head.Length);
+        return data;
+    }
+
+    // 排行榜各页签各自请求自己的排名
+    [Fact]
+    public void LeaderboardTabsRequestTheirRankings()
+    {
+        Lord();
+        WndLeaderboard wnd = OpenLeaderboard();
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Power);
+        Received(CMD_GAME.SUB_G_TOP_FIGHTINGPOWER);
+        Assert.Equal("我的战斗力排行:", wnd.m_lbSelfIndicator.text);
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Plunder);
+        Received(CMD_GAME.SUB_G_TOP_PLUNDER);
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Flag);
+        Received(CMD_GAME.SUB_G_TOP_FIGHTINGFLAG);
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Team);
+        Received(CMD_GAME.SUB_G_TOP_FIGHTINGTEAM);
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Name);
+        Received(CMD_GAME.SUB_G_TOP_RANKING);
+        Assert.Equal("我的称号排行:", wnd.m_lbSelfIndicator.text);
+    }
+
+    // 连胜榜: 点榜上的玩家弹出菜单, 选挑战发出挑战
+    [Fact]
+    public void ChainChallengeFromTheFloatMenu()
+    {
+        Lord();
+        WndLeaderboard wnd = OpenLeaderboard();
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Chain);
+        Received(CMD_GAME.SUB_G_TOP_CONTINUOUS_WIN);
+        CMD_G_TopContinuousWin[] top = { new CMD_G_TopContinuousWin { dwUserID = 61, cName = "连胜王", iGrade = 25, iContinuousWinNum = 12, iFightingPower = 999 } };
+        Push(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_CONTINUOUS_WIN_INFO, TopData(top), () => wnd.m_ListGrid.GetComponentsInChildren<LBChainItem>().Length == 1);
+        LBChainItem king = wnd.m_ListGrid.GetComponentInChildren<LBChainItem>();
+        Assert.Equal("[ffeeac]12[-]", king.m_lbChain.text);
+
+        Click(king.gameObject);
+        Assert.True(UIFloatMenu.Instance.IsOpen);
+        Click(UIFloatMenu.Instance.transform.Find("挑战").gameObject);
+        CMD_G_TOPCHALLENGE challenge = Converter.Bytes2Struct<CMD_G_TOPCHALLENGE>(Received(CMD_GAME.SUB_G_TOP_CHALLENGE).byteData);
+        Assert.Equal(61u, challenge.dwDstUserID);
+        Assert.False(UIFloatMenu.Instance.IsOpen);
+    }
+
+    // 排行榜: 打开等级页请求数据, 收到后列出玩家
+    [Fact]
+    public void LeaderboardLevelTabListsPlayers()
+    {
+        Lord();
+        WndLeaderboard wnd = OpenLeaderboard();
 
         CMD_G_TopGrade[] top = {
             new CMD_G_TopGrade { dwUserID = 11, cName = "第一", iGrade = 30, iOccupation = 1, cFightingTeam = "龙", iFightingPower = 900 },
             new CMD_G_TopGrade { dwUserID = 12, cName = "第二", iGrade = 28, iOccupation = 2, cFightingTeam = "虎", iFightingPower = 800 } };
-        byte[] head = Converter.Struct2Bytes(new CMD_G_TOPINFO { bCompression = 0 });
-        byte[] body = Converter.Structs2Bytes(top);
-        byte[] data = new byte[head.Length + body.Length];
-        head.CopyTo(data, 0);
-        body.CopyTo(data, head.Length);
-        WndLeaderboard wnd = Open<WndLeaderboard>("WndLeaderboard");
-        Push(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_GRADE_INFO, data, () => wnd.m_ListGrid.GetComponentsInChildren<LBLevelItem>().Length == 2);
+        Push(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_GRADE_INFO, TopData(top), () => wnd.m_ListGrid.GetComponentsInChildren<LBLevelItem>().Length == 2);
         LBLevelItem second = wnd.m_ListGrid.transform.Find("1").GetComponent<LBLevelItem>();
         Assert.Equal("[692a00]第二[-]", second.m_lbNickName.text);
         Assert.Equal("[ffeeac]28[-]", second.m_lbLevel.text);
