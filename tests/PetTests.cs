@@ -442,14 +442,25 @@ public class PetTests : IDisposable
         Assert.False(visit.transform.Find("PnTbChallenge/ChallengePlayers/FriendVisit1").gameObject.activeSelf);
         Assert.Equal("剩余3次", visit.mLbKindLeftTimes.text);
 
-        Click(friend.Find("BtFight").gameObject);
-        CMD_G_Seek sent = Converter.Bytes2Struct<CMD_G_Seek>(Received(CMD_GAME.SUB_G_SEEK_GOODWILL).byteData);
-        Assert.Equal(21u, sent.dwFID);
-
         seek.iGoodWillTimes = 3;
         PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
         Click(friend.Find("BtFight").gameObject);
         Assert.Equal("善意探访次数不足！", LastToast());
+
+        seek.iGoodWillTimes = 0;
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+        Click(friend.Find("BtFight").gameObject);
+        CMD_G_Seek sent = Converter.Bytes2Struct<CMD_G_Seek>(Received(CMD_GAME.SUB_G_SEEK_GOODWILL).byteData);
+        Assert.Equal(21u, sent.dwFID);
+
+        // 探访成功: 记下次数, 这位好友已探访, 接着去他的城里
+        CMD_G_SeekGoodWillSuc suc = new CMD_G_SeekGoodWillSuc { iTimes = 1, dwUserId = 21, aPresent = NewSeek().aGivePresent };
+        Push(CMD_GAME.MAIN_G_SEEK, CMD_GAME.SUB_G_SEEK_GOODWILL_SUC, suc, () => BuildingManager.GetTownType() == BuildingManager.TownType.KindVisit);
+        C_SeekData after = (C_SeekData)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData];
+        Assert.Equal(1, after.iGoodWillTimes);
+        Assert.Equal(1, after.lFriend[0].iStatus);
+        Assert.False(friend.Find("BtFight").gameObject.activeSelf);
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
     }
 
     // 营救: 显示赎金, 付金币营救发出申请
