@@ -596,4 +596,26 @@ public class PetTests : IDisposable
         Assert.NotNull(GameObject.Find("RescueWnd"));
         Assert.Equal(51u, RescueWnd.mUserId);
     }
+
+    // 宠物装备: 宠物装备格打开装备窗口, 列出背包里的宠物装备, 选一件换上(使用道具)
+    [Fact]
+    public void PetEquipmentIsChosenFromTheBag()
+    {
+        Lord();
+        EngineLoop.CreatePlaceholder("MasterMessage", typeof(MasterMessage), typeof(MasterEventSender));
+        PlayerData.MyData[(int)MASTER_DATA.ITEM, 101] = new CMD_G_ItemData { iIndex = 101, iID = 4001, iCount = 1 };
+        PlayerData.MyData[(int)MASTER_DATA.ITEM, 102] = new CMD_G_ItemData { iIndex = 102, iID = 1001, iCount = 9 };
+        Frames(1);
+
+        WndPetEqupment.Create(ScriptInfo.ITEM_SLOT_PET1);
+        Frames(2);
+        WndPetEqupment wnd = Open<WndPetEqupment>("WndPetEquipment");
+        Assert.Equal(ScriptInfo.ITEM_SLOT_PET1, PetData.myData.m_SelectEqupmentSlotID);
+        Assert.Equal(101, Assert.Single(wnd.slotList.Values).Obj.Data.iIndex);
+
+        Click(wnd.m_goItems.transform.Find("101").gameObject);
+        Click(wnd.m_btChange);
+        CMD_G_UseItem use = Converter.Bytes2Struct<CMD_G_UseItem>(Received(CMD_GAME.SUB_G_USE_ITEM).byteData);
+        Assert.Equal(101, use.iIndex);
+    }
 }
