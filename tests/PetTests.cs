@@ -618,4 +618,32 @@ public class PetTests : IDisposable
         CMD_G_UseItem use = Converter.Bytes2Struct<CMD_G_UseItem>(Received(CMD_GAME.SUB_G_USE_ITEM).byteData);
         Assert.Equal(101, use.iIndex);
     }
+
+    // 宠物洞穴: 洞穴的生产按钮打开洞穴窗口, 列出能培养的项目, 选一项发出生产
+    [Fact]
+    public void PetCaveListsItsProductsAndProduces()
+    {
+        Lord();
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
+        BuildingManager.InitAllBuilding();
+        BuildingManager.SetBuildingData(BuildingManager.buildingDataList, new CMD_G_BuildingData[] { new CMD_G_BuildingData { iID = (int)E_BuildingID.洞穴, iGrade = 1 } });
+        BuildingFunctionPanel.Create((int)E_BuildingID.洞穴);
+        Frames(2);
+        Click(MasterWnd.GetInstance<BuildingFunctionPanel>().m_btnProduct);
+        Frames(2);
+        PetCavePanel cave = Open<PetCavePanel>("PetCavePanel");
+        Assert.Equal("[0e7300]洞穴LV1[-]", cave.m_lbNameGrade.text);
+        ProductItemNew[] products = cave.m_objProductList.GetComponentsInChildren<ProductItemNew>();
+        Assert.Equal(new[] { "1", "2" }, Array.ConvertAll(products, p => p.name));
+
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iWorker = 3;
+        TownMain.SetMasterInfo(master, false);
+        Click(products[0].gameObject);
+        Assert.Equal("需要VIP[ff0000]黄金VIP[-]才能开启", LastToast());   // 这一项要VIP才开放
+        Click(products[1].gameObject);
+        CMD_G_Product product = Converter.Bytes2Struct<CMD_G_Product>(Received(CMD_GAME.SUB_G_BUILDING_PRODUCT).byteData);
+        Assert.Equal((int)E_BuildingID.洞穴, product.iBID);
+        Assert.Equal(2, product.iType);
+    }
 }

@@ -47,6 +47,9 @@ public class BuildingFunctionPanel : BaseBuildingPanel
 
 	void OnButtonProduct()
 	{
-		CreatePanel(PRODUCT_PATH, m_Bulding.iBuildingID);
+		if (m_Bulding.iBuildingID == (int)E_BuildingID.洞穴)
+			PetCavePanel.Create();		//宠物洞穴
+		else
+			CreatePanel(PRODUCT_PATH, m_Bulding.iBuildingID);
 	}
 }
