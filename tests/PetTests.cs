@@ -271,9 +271,21 @@ public class PetTests : IDisposable
     public void PetSkillEquipSucceedsAndFails()
     {
         Lord();
-        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 1, iSkillID = new int[6] };
-        PetMessage.SendSkill(3001, 2);
+        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 1, iSkillID = new int[] { 0, 0, 1, 0, 0, 0 } };
+        PlayerData.MyData[(int)MASTER_DATA.ITEM, 102] = new CMD_G_ItemData { iIndex = 102, iID = 5101, iCount = 1 };
+        // 宠物窗口的第一个技能栏打开技能窗口, 选技能书, 看成功率, 确认后学习
+        PassiveSkillSlot bar = EngineLoop.CreatePlaceholder("PassiveSkillSlot0", typeof(PassiveSkillSlot)).GetComponent<PassiveSkillSlot>();
+        bar.Init(0, 1);
+        Click(bar.gameObject);
+        Frames(2);
+        WndPetSkill wnd = Open<WndPetSkill>("WndPetSkill");
+        Click(wnd.goItems.transform.Find("102").gameObject);
+        Assert.StartsWith("更换成功率：", wnd.lbSuccess.text);
+        Click(wnd.btChange);
+        MessageBox box = (MessageBox)UnityEngine.Object.FindObjectOfType(typeof(MessageBox));
+        Click(box.btnOK);
         CMD_G_PetSkillEquip sent = Converter.Bytes2Struct<CMD_G_PetSkillEquip>(Received(CMD_GAME.SUB_G_PET_SKILL_EQUIP).byteData);
+        Assert.Equal(5101, sent.iItemID);
         Assert.Equal(2, sent.iSkillBar);
 
         Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_EQUIP_RETURN,
