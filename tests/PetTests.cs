@@ -271,9 +271,21 @@ public class PetTests : IDisposable
     public void PetSkillEquipSucceedsAndFails()
     {
         Lord();
-        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 1, iSkillID = new int[6] };
-        PetMessage.SendSkill(3001, 2);
+        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 1, iSkillID = new int[] { 0, 0, 1, 0, 0, 0 } };
+        PlayerData.MyData[(int)MASTER_DATA.ITEM, 102] = new CMD_G_ItemData { iIndex = 102, iID = 5101, iCount = 1 };
+        // 宠物窗口的第一个技能栏打开技能窗口, 选技能书, 看成功率, 确认后学习
+        PassiveSkillSlot bar = EngineLoop.CreatePlaceholder("PassiveSkillSlot0", typeof(PassiveSkillSlot)).GetComponent<PassiveSkillSlot>();
+        bar.Init(0, 1);
+        Click(bar.gameObject);
+        Frames(2);
+        WndPetSkill wnd = Open<WndPetSkill>("WndPetSkill");
+        Click(wnd.goItems.transform.Find("102").gameObject);
+        Assert.StartsWith("更换成功率：", wnd.lbSuccess.text);
+        Click(wnd.btChange);
+        MessageBox box = (MessageBox)UnityEngine.Object.FindObjectOfType(typeof(MessageBox));
+        Click(box.btnOK);
         CMD_G_PetSkillEquip sent = Converter.Bytes2Struct<CMD_G_PetSkillEquip>(Received(CMD_GAME.SUB_G_PET_SKILL_EQUIP).byteData);
+        Assert.Equal(5101, sent.iItemID);
         Assert.Equal(2, sent.iSkillBar);
 
         Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_EQUIP_RETURN,
@@ -309,28 +321,94 @@ public class PetTests : IDisposable
             new CMD_G_PetUpGradeFail { iFailInfo = (int)ENUM_PET_UPGRADE.UPGRADE_ITEM_NUM }, () => LastToast() == "数量不足");
     }
 
-    // 排行榜: 打开等级页请求数据, 收到后列出玩家
-    [Fact]
-    public void LeaderboardLevelTabListsPlayers()
+    // 城镇的排行榜按钮打开排行榜(默认等级页, 请求等级排名)
+    WndLeaderboard OpenLeaderboard()
     {
-        Lord();
-        PlayerData.MyData[(int)MASTER_DATA.RANKING_LIST, (long)WndLeaderboard.EActiveLeaderboard.Level] = new CMD_G_RankingListStatus { iRankingCur = 7, iRankingChange = 2 };
+        foreach (WndLeaderboard.EActiveLeaderboard tab in Enum.GetValues(typeof(WndLeaderboard.EActiveLeaderboard)))
+            PlayerData.MyData[(int)MASTER_DATA.RANKING_LIST, (long)tab] = new CMD_G_RankingListStatus { iType = (ENUM_RANKING_LIST_TYPE)tab, iRankingCur = 7, iRankingChange = 2 };
         MainUI main = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
         Frames(1);
         Click(main.btnLeaderboard.gameObject);
         Frames(2);
         Received(CMD_GAME.SUB_G_TOP_GRADE);
+        return Open<WndLeaderboard>("WndLeaderboard");
+    }
+
+    // 排行榜页签按钮(窗口预制上的)
+    static void Tab(WndLeaderboard wnd, WndLeaderboard.EActiveLeaderboard tab)
+    {
+        GameObject bt = new GameObject("Bt" + tab);
+        bt.transform.parent = wnd.transform;
+        LBTabButton button = bt.AddComponent<LBTabButton>();
+        button.m_Tab = tab;
+        button.m_Window = wnd;
+        new GameObject("Background").AddComponent<UISprite>().transform.parent = bt.transform;
+        Frames(1);
+        Click(bt);
+    }
+
+    static byte[] TopData<T>(T[] rows) where T : struct
+    {
+        byte[] head = Converter.Struct2Bytes(new CMD_G_TOPINFO { bCompression = 0 });
+        byte[] body = Converter.Structs2Bytes(rows);
+        byte[] data = new byte[head.Length + body.Length];
+        head.CopyTo(data, 0);
+        body.CopyTo(data, head.Length);
+        return data;
+    }
+
+    // 排行榜各页签各自请求自己的排名
+    [Fact]
+    public void LeaderboardTabsRequestTheirRankings()
+    {
+        Lord();
+        WndLeaderboard wnd = OpenLeaderboard();
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Power);
+        Received(CMD_GAME.SUB_G_TOP_FIGHTINGPOWER);
+        Assert.Equal("我的战斗力排行:", wnd.m_lbSelfIndicator.text);
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Plunder);
+        Received(CMD_GAME.SUB_G_TOP_PLUNDER);
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Flag);
+        Received(CMD_GAME.SUB_G_TOP_FIGHTINGFLAG);
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Team);
+        Received(CMD_GAME.SUB_G_TOP_FIGHTINGTEAM);
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Name);
+        Received(CMD_GAME.SUB_G_TOP_RANKING);
+        Assert.Equal("我的称号排行:", wnd.m_lbSelfIndicator.text);
+    }
+
+    // 连胜榜: 点榜上的玩家弹出菜单, 选挑战发出挑战
+    [Fact]
+    public void ChainChallengeFromTheFloatMenu()
+    {
+        Lord();
+        WndLeaderboard wnd = OpenLeaderboard();
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Chain);
+        Received(CMD_GAME.SUB_G_TOP_CONTINUOUS_WIN);
+        CMD_G_TopContinuousWin[] top = { new CMD_G_TopContinuousWin { dwUserID = 61, cName = "连胜王", iGrade = 25, iContinuousWinNum = 12, iFightingPower = 999 } };
+        Push(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_CONTINUOUS_WIN_INFO, TopData(top), () => wnd.m_ListGrid.GetComponentsInChildren<LBChainItem>().Length == 1);
+        LBChainItem king = wnd.m_ListGrid.GetComponentInChildren<LBChainItem>();
+        Assert.Equal("[ffeeac]12[-]", king.m_lbChain.text);
+
+        Click(king.gameObject);
+        Assert.True(UIFloatMenu.Instance.IsOpen);
+        Click(UIFloatMenu.Instance.transform.Find("挑战").gameObject);
+        CMD_G_TOPCHALLENGE challenge = Converter.Bytes2Struct<CMD_G_TOPCHALLENGE>(Received(CMD_GAME.SUB_G_TOP_CHALLENGE).byteData);
+        Assert.Equal(61u, challenge.dwDstUserID);
+        Assert.False(UIFloatMenu.Instance.IsOpen);
+    }
+
+    // 排行榜: 打开等级页请求数据, 收到后列出玩家
+    [Fact]
+    public void LeaderboardLevelTabListsPlayers()
+    {
+        Lord();
+        WndLeaderboard wnd = OpenLeaderboard();
 
         CMD_G_TopGrade[] top = {
             new CMD_G_TopGrade { dwUserID = 11, cName = "第一", iGrade = 30, iOccupation = 1, cFightingTeam = "龙", iFightingPower = 900 },
             new CMD_G_TopGrade { dwUserID = 12, cName = "第二", iGrade = 28, iOccupation = 2, cFightingTeam = "虎", iFightingPower = 800 } };
-        byte[] head = Converter.Struct2Bytes(new CMD_G_TOPINFO { bCompression = 0 });
-        byte[] body = Converter.Structs2Bytes(top);
-        byte[] data = new byte[head.Length + body.Length];
-        head.CopyTo(data, 0);
-        body.CopyTo(data, head.Length);
-        WndLeaderboard wnd = Open<WndLeaderboard>("WndLeaderboard");
-        Push(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_GRADE_INFO, data, () => wnd.m_ListGrid.GetComponentsInChildren<LBLevelItem>().Length == 2);
+        Push(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_GRADE_INFO, TopData(top), () => wnd.m_ListGrid.GetComponentsInChildren<LBLevelItem>().Length == 2);
         LBLevelItem second = wnd.m_ListGrid.transform.Find("1").GetComponent<LBLevelItem>();
         Assert.Equal("[692a00]第二[-]", second.m_lbNickName.text);
         Assert.Equal("[ffeeac]28[-]", second.m_lbLevel.text);
@@ -376,14 +454,25 @@ public class PetTests : IDisposable
         Assert.False(visit.transform.Find("PnTbChallenge/ChallengePlayers/FriendVisit1").gameObject.activeSelf);
         Assert.Equal("剩余3次", visit.mLbKindLeftTimes.text);
 
-        Click(friend.Find("BtFight").gameObject);
-        CMD_G_Seek sent = Converter.Bytes2Struct<CMD_G_Seek>(Received(CMD_GAME.SUB_G_SEEK_GOODWILL).byteData);
-        Assert.Equal(21u, sent.dwFID);
-
         seek.iGoodWillTimes = 3;
         PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
         Click(friend.Find("BtFight").gameObject);
         Assert.Equal("善意探访次数不足！", LastToast());
+
+        seek.iGoodWillTimes = 0;
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+        Click(friend.Find("BtFight").gameObject);
+        CMD_G_Seek sent = Converter.Bytes2Struct<CMD_G_Seek>(Received(CMD_GAME.SUB_G_SEEK_GOODWILL).byteData);
+        Assert.Equal(21u, sent.dwFID);
+
+        // 探访成功: 记下次数, 这位好友已探访, 接着去他的城里
+        CMD_G_SeekGoodWillSuc suc = new CMD_G_SeekGoodWillSuc { iTimes = 1, dwUserId = 21, aPresent = NewSeek().aGivePresent };
+        Push(CMD_GAME.MAIN_G_SEEK, CMD_GAME.SUB_G_SEEK_GOODWILL_SUC, suc, () => BuildingManager.GetTownType() == BuildingManager.TownType.KindVisit);
+        C_SeekData after = (C_SeekData)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData];
+        Assert.Equal(1, after.iGoodWillTimes);
+        Assert.Equal(1, after.lFriend[0].iStatus);
+        Assert.False(friend.Find("BtFight").gameObject.activeSelf);
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
     }
 
     // 营救: 显示赎金, 付金币营救发出申请
@@ -518,5 +607,55 @@ public class PetTests : IDisposable
         Click(record.mBtnHelp.gameObject);
         Assert.NotNull(GameObject.Find("RescueWnd"));
         Assert.Equal(51u, RescueWnd.mUserId);
+    }
+
+    // 宠物装备: 宠物装备格打开装备窗口, 列出背包里的宠物装备, 选一件换上(使用道具)
+    [Fact]
+    public void PetEquipmentIsChosenFromTheBag()
+    {
+        Lord();
+        EngineLoop.CreatePlaceholder("MasterMessage", typeof(MasterMessage), typeof(MasterEventSender));
+        PlayerData.MyData[(int)MASTER_DATA.ITEM, 101] = new CMD_G_ItemData { iIndex = 101, iID = 4001, iCount = 1 };
+        PlayerData.MyData[(int)MASTER_DATA.ITEM, 102] = new CMD_G_ItemData { iIndex = 102, iID = 1001, iCount = 9 };
+        Frames(1);
+
+        WndPetEqupment.Create(ScriptInfo.ITEM_SLOT_PET1);
+        Frames(2);
+        WndPetEqupment wnd = Open<WndPetEqupment>("WndPetEquipment");
+        Assert.Equal(ScriptInfo.ITEM_SLOT_PET1, PetData.myData.m_SelectEqupmentSlotID);
+        Assert.Equal(101, Assert.Single(wnd.slotList.Values).Obj.Data.iIndex);
+
+        Click(wnd.m_goItems.transform.Find("101").gameObject);
+        Click(wnd.m_btChange);
+        CMD_G_UseItem use = Converter.Bytes2Struct<CMD_G_UseItem>(Received(CMD_GAME.SUB_G_USE_ITEM).byteData);
+        Assert.Equal(101, use.iIndex);
+    }
+
+    // 宠物洞穴: 洞穴的生产按钮打开洞穴窗口, 列出能培养的项目, 选一项发出生产
+    [Fact]
+    public void PetCaveListsItsProductsAndProduces()
+    {
+        Lord();
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
+        BuildingManager.InitAllBuilding();
+        BuildingManager.SetBuildingData(BuildingManager.buildingDataList, new CMD_G_BuildingData[] { new CMD_G_BuildingData { iID = (int)E_BuildingID.洞穴, iGrade = 1 } });
+        BuildingFunctionPanel.Create((int)E_BuildingID.洞穴);
+        Frames(2);
+        Click(MasterWnd.GetInstance<BuildingFunctionPanel>().m_btnProduct);
+        Frames(2);
+        PetCavePanel cave = Open<PetCavePanel>("PetCavePanel");
+        Assert.Equal("[0e7300]洞穴LV1[-]", cave.m_lbNameGrade.text);
+        ProductItemNew[] products = cave.m_objProductList.GetComponentsInChildren<ProductItemNew>();
+        Assert.Equal(new[] { "1", "2" }, Array.ConvertAll(products, p => p.name));
+
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iWorker = 3;
+        TownMain.SetMasterInfo(master, false);
+        Click(products[0].gameObject);
+        Assert.Equal("需要VIP[ff0000]黄金VIP[-]才能开启", LastToast());   // 这一项要VIP才开放
+        Click(products[1].gameObject);
+        CMD_G_Product product = Converter.Bytes2Struct<CMD_G_Product>(Received(CMD_GAME.SUB_G_BUILDING_PRODUCT).byteData);
+        Assert.Equal((int)E_BuildingID.洞穴, product.iBID);
+        Assert.Equal(2, product.iType);
     }
 }
