@@ -13,9 +13,9 @@ public class GuideLack : MonoBehaviour
     {
         ELT_RES = 0,        // 资源(金币, 钻石, ...)
         ELT_BUILD = 1,      // 建筑等级
-        ELT_GRADE = 2,      // 等级(1 君主, 2 战队)
+        ELT_ELM = 2,        // 纹章
         ELT_ITEM = 3,       // 道具
-        ELT_ELM = 4,        // 纹章
+        ELT_GRADE = 4,      // 等级(1 君主, 2 战队)
         ELT_ARMY = 5,       // 武将等级
         ELT_TALENT = 6,     // 天赋
     }

@@ -4,7 +4,7 @@ using System;
 /// <summary>
 /// 全局通用方法
 /// </summary>
-public partial class GlobalMethod
+public class GlobalMethod
 {
     /// <summary>
     /// 给按钮注册消息：触发时向target发送functionName
@@ -274,6 +274,24 @@ public partial class GlobalMethod
         foreach (G_Resource r in listItem) costs.Add(new LackRes((int)GuideLack.ELackType.ELT_ITEM, r.iID, Math.Abs(r.iCount)));
         LackRes[] reses = costs.ToArray();
         return MasterData.CalcLackResource(ref reses, showTip);
+    }
+
+    /// <summary>属性奖励(G_AttributesReward)的文字, 如 "攻击力+10 防御力+5"</summary>
+    public static string CalcAttrReward(int iRewardID)
+    {
+        G_AttributesReward reward = new G_AttributesReward();
+        if (ScriptInfo.G_GetAttributesReward(iRewardID, ref reward) == 0)
+            return string.Empty;
+        System.Text.StringBuilder sb = new System.Text.StringBuilder();
+        int[] types = { reward.iResType1, reward.iResType2, reward.iResType3, reward.iResType4 };
+        float[] values = { reward.fResNum1, reward.fResNum2, reward.fResNum3, reward.fResNum4 };
+        for (int i = 0; i < types.Length; i++)
+        {
+            string name;
+            if (types[i] != 0 && GWord.dictAttrType.TryGetValue(types[i], out name))
+                sb.Append(sb.Length > 0 ? " " : string.Empty).Append(UILabelEx.Get(name)).Append("+").Append(values[i]);
+        }
+        return sb.ToString();
     }
 
     /// <summary>

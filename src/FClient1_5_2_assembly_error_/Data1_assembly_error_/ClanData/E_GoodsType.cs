@@ -3,6 +3,6 @@
 /// </summary>
 public enum E_GoodsType
 {
-    good_res = 0,   //资源
-    good_item = 1,  //道具
+    good_res = GuideLack.ELackType.ELT_RES,     //资源
+    good_item = GuideLack.ELackType.ELT_ITEM,   //道具
 }
