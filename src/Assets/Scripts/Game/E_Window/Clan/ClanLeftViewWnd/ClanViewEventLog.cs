@@ -44,7 +44,7 @@ public class ClanViewEventLog : ClanWndView
         List<string> lines = new List<string>();
         foreach (CMD_G_FightTeamEventLog log in dict.Values)
         {
-            lines.Insert(0, "[692A00]" + GlobalMethod.TotalSecondsToDateString(log.lDate) + "[-] " + log.cEventDesc);
+            lines.Insert(0, "[692A00]" + GlobalMethod.TotalSecondsToDateString(log.lDate) + "[-] " + ChatBroadcast.ParseTxt(log.cEventDesc));
         }
         lbLog.text = string.Join("\n", lines.ToArray());
     }
