@@ -25,6 +25,34 @@ public class PetTests : IDisposable
         server.Receive();
     }
 
+    const uint USER = 1001;
+
+    // 进城之后: 数据表(ScriptInfo), 领主, 城镇场景里的宠物和探访消息处理者
+    static void Lord()
+    {
+        EngineLoop.DataFolder = Directory.CreateTempSubdirectory("pets").FullName;
+        EngineLoop.ResourceFolders.Clear();
+        EngineLoop.ResourceFolders.Add(Path.Combine(Root(), "src", "Resources"));
+        new GameObject("GameLauncher").AddComponent<ScriptInfo>();
+        PlayerData.CleanAll();
+        new PlayerData(USER);
+        PlayerInfo.m_dwGameID = USER;
+        CMD_G_MasterData master = new CMD_G_MasterData();
+        master.dwUserID = USER;
+        master.cNickName = "lord";
+        master.iGrade = 20;
+        master.iGold = 5000;
+        TownMain.SetMasterInfo(master, false);
+        EngineLoop.CreatePlaceholder("PetMessage", typeof(PetMessage));
+        EngineLoop.CreatePlaceholder("VisitNetMsg", typeof(VisitNetMsg));
+        Frames(1);
+    }
+
+    static string LastToast()
+    {
+        return Toast.LastText;
+    }
+
     public void Dispose()
     {
         server.Close();
@@ -210,5 +238,285 @@ public class PetTests : IDisposable
         Click(wnd.mObjWeekTotal);
         VisitRecordItemTotal[] week = wnd.mPnClip.GetComponentsInChildren<VisitRecordItemTotal>();
         Assert.Equal(new[] { "本周小明来访3次", "本周小红来访1次" }, Array.ConvertAll(week, w => w.mLbVisitRecord.text));
+    }
+
+    // 宠物: 拥有的两个幻化形象列在窗口里, 选另一个幻化, 服务器回复后换上
+    [Fact]
+    public void PetChangeListsPetsAndChanges()
+    {
+        Lord();
+        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 1, iSkillID = new int[6] };
+        PetData.myData.changeInfo.Add(1, new CMD_G_PetChangeId { iChangeID = 1, iSkillID = 101 });
+        PetData.myData.changeInfo.Add(2, new CMD_G_PetChangeId { iChangeID = 2, iSkillID = 103 });
+
+        MasterWnd.Create("Pet/WndPetChange");
+        Frames(2);
+        WndPetChange wnd = Open<WndPetChange>("WndPetChange");
+        PetHeadSlot[] heads = wnd.goPetList.GetComponentsInChildren<PetHeadSlot>();
+        Assert.Equal(2, heads.Length);
+        Assert.StartsWith("生命加成：     100%\n", wnd.lbAttr.text);
+
+        Click(heads[1].gameObject);
+        Assert.Equal("水灵", wnd.lbName.text);
+        Click(wnd.buttonChange);
+        CMD_G_PetChange change = Converter.Bytes2Struct<CMD_G_PetChange>(Received(CMD_GAME.SUB_G_PET_CHANGE).byteData);
+        Assert.Equal(2, change.iChangeID);
+
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_CHANGE_RETURN, change, () => PetData.myData.petInfo.iChangeID == 2);
+        Assert.Equal("幻化成功", LastToast());
+    }
+
+    // 宠物技能: 替换成功, 替换失败(等级不足)
+    [Fact]
+    public void PetSkillEquipSucceedsAndFails()
+    {
+        Lord();
+        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 1, iSkillID = new int[6] };
+        PetMessage.SendSkill(3001, 2);
+        CMD_G_PetSkillEquip sent = Converter.Bytes2Struct<CMD_G_PetSkillEquip>(Received(CMD_GAME.SUB_G_PET_SKILL_EQUIP).byteData);
+        Assert.Equal(2, sent.iSkillBar);
+
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_EQUIP_RETURN,
+            new CMD_G_PetSkillEquipReturn { iSkillID = 3, iSkillBar = 2 }, () => PetData.myData.petInfo.iSkillID[2] == 3);
+        Assert.Equal("替换成功", LastToast());
+
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_EQUIP_FAIL,
+            new CMD_G_PetSkillEquipFail { iFailInfo = (int)ENUM_PET_SKILL.SKILL_GRADE }, () => LastToast() != "替换成功");
+        Assert.Equal("同类型等级不足，不能替换", LastToast());
+    }
+
+    // 宠物升级: 选数量喂食, 服务器回复新等级; 道具不足时提示
+    [Fact]
+    public void PetUpgradeFeedsTheChosenCount()
+    {
+        Lord();
+        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 1, iSkillID = new int[6] };
+        WndPetUpgradeNum.Show(new CMD_G_ItemData { iIndex = 101, iID = 1001, iCount = 5 });
+        Frames(2);
+        WndPetUpgradeNum num = Open<WndPetUpgradeNum>("WndPetUpgradeNum");
+        Assert.Equal("木材", num.lbName.text);
+        Click(num.btAdd);
+        Click(num.btAdd);
+        Assert.Equal("3/5", num.lbNum.text);
+        Click(num.btOK);
+        CMD_G_PetUpGrade up = Converter.Bytes2Struct<CMD_G_PetUpGrade>(Received(CMD_GAME.SUB_G_PET_UP_GRADE).byteData);
+        Assert.Equal(1001, up.iItemID);
+        Assert.Equal(3, up.iNum);
+
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_UP_GRADE_RETURN,
+            new CMD_G_PetUpGradeReturn { iGrade = 2, iExp = 60 }, () => PetData.myData.petInfo.iGrade == 2);
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_UP_GRADE_FAIL,
+            new CMD_G_PetUpGradeFail { iFailInfo = (int)ENUM_PET_UPGRADE.UPGRADE_ITEM_NUM }, () => LastToast() == "数量不足");
+    }
+
+    // 排行榜: 打开等级页请求数据, 收到后列出玩家
+    [Fact]
+    public void LeaderboardLevelTabListsPlayers()
+    {
+        Lord();
+        PlayerData.MyData[(int)MASTER_DATA.RANKING_LIST, (long)WndLeaderboard.EActiveLeaderboard.Level] = new CMD_G_RankingListStatus { iRankingCur = 7, iRankingChange = 2 };
+        MainUI main = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+        Frames(1);
+        Click(main.btnLeaderboard.gameObject);
+        Frames(2);
+        Received(CMD_GAME.SUB_G_TOP_GRADE);
+
+        CMD_G_TopGrade[] top = {
+            new CMD_G_TopGrade { dwUserID = 11, cName = "第一", iGrade = 30, iOccupation = 1, cFightingTeam = "龙", iFightingPower = 900 },
+            new CMD_G_TopGrade { dwUserID = 12, cName = "第二", iGrade = 28, iOccupation = 2, cFightingTeam = "虎", iFightingPower = 800 } };
+        byte[] head = Converter.Struct2Bytes(new CMD_G_TOPINFO { bCompression = 0 });
+        byte[] body = Converter.Structs2Bytes(top);
+        byte[] data = new byte[head.Length + body.Length];
+        head.CopyTo(data, 0);
+        body.CopyTo(data, head.Length);
+        WndLeaderboard wnd = Open<WndLeaderboard>("WndLeaderboard");
+        Push(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_GRADE_INFO, data, () => wnd.m_ListGrid.GetComponentsInChildren<LBLevelItem>().Length == 2);
+        LBLevelItem second = wnd.m_ListGrid.transform.Find("1").GetComponent<LBLevelItem>();
+        Assert.Equal("[692a00]第二[-]", second.m_lbNickName.text);
+        Assert.Equal("[ffeeac]28[-]", second.m_lbLevel.text);
+    }
+
+    static C_SeekData NewSeek()
+    {
+        C_SeekData seek = new C_SeekData();
+        seek.lFriend = new UserInfo[5];
+        seek.lRandPlayer = new UserInfo[5];
+        seek.aPresent = new G_CostRewardGroup[10];
+        for (int i = 0; i < seek.aPresent.Length; i++)
+        {
+            seek.aPresent[i].res = new TeamResoure[4];
+            seek.aPresent[i].item = new TeamItem[2];
+        }
+        seek.aGivePresent = new G_CostRewardGroup[3];
+        for (int i = 0; i < seek.aGivePresent.Length; i++)
+        {
+            seek.aGivePresent[i].res = new TeamResoure[4];
+            seek.aGivePresent[i].item = new TeamItem[2];
+        }
+        seek.info = new CMD_G_UpdateVisitorInfo[30];
+        return seek;
+    }
+
+    // 探访: 城镇的探访按钮打开探访窗口, 列出好友和随机玩家, 善意探访发给服务器; 次数用完时只提示
+    [Fact]
+    public void VisitListsPlayersAndSeeks()
+    {
+        Lord();
+        C_SeekData seek = NewSeek();
+        seek.lFriend[0] = new UserInfo { dwUserID = 21, cUserName = "好友甲", iLevel = 12, iOccupation = 1 };
+        seek.lRandPlayer[0] = new UserInfo { dwUserID = 31, cUserName = "路人乙", iLevel = 15, iOccupation = 2 };
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+
+        GameObject button = null;
+        FriendButton.Create(EngineLoop.CreatePlaceholder("FriendButtonList"), 2, go => button = go);
+        Click(button);
+        Visit visit = Open<Visit>("VisitWnd");
+        Transform friend = visit.transform.Find("PnTbChallenge/ChallengePlayers/FriendVisit0");
+        Assert.Equal("好友甲", friend.Find("BtInfo/LabelName").GetComponent<UILabel>().text);
+        Assert.False(visit.transform.Find("PnTbChallenge/ChallengePlayers/FriendVisit1").gameObject.activeSelf);
+        Assert.Equal("剩余3次", visit.mLbKindLeftTimes.text);
+
+        Click(friend.Find("BtFight").gameObject);
+        CMD_G_Seek sent = Converter.Bytes2Struct<CMD_G_Seek>(Received(CMD_GAME.SUB_G_SEEK_GOODWILL).byteData);
+        Assert.Equal(21u, sent.dwFID);
+
+        seek.iGoodWillTimes = 3;
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+        Click(friend.Find("BtFight").gameObject);
+        Assert.Equal("善意探访次数不足！", LastToast());
+    }
+
+    // 营救: 显示赎金, 付金币营救发出申请
+    [Fact]
+    public void RescuePaysTheRansom()
+    {
+        Lord();
+        RescueWnd.mUserId = 41;
+        MasterWnd.CreateNew(@"Visit/RescueWnd", null, null);
+        Frames(2);
+        RescueWnd wnd = Open<RescueWnd>("RescueWnd");
+        Assert.Equal("战斗：战斗胜利才能营救成功\n赎金：支付500金币可营救成功", wnd.mLbDesc.text);
+        Click(wnd.mBtnGold.gameObject);
+        CMD_G_SeekRescurApply apply = Converter.Bytes2Struct<CMD_G_SeekRescurApply>(Received(CMD_GAME.SUB_G_SEEK_RESCUE_APPLY).byteData);
+        Assert.Equal(41u, apply.dwDstUserID);
+        Assert.Equal(2, apply.iType);
+    }
+
+    // 收礼物: 自己城里的礼物打开礼物窗口, 列出收到的礼物, 领取发给服务器
+    [Fact]
+    public void PresentsAreListedAndTaken()
+    {
+        Lord();
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
+        C_SeekData seek = NewSeek();
+        seek.aPresent[0].iGroupID = 1;
+        seek.aPresent[0].res[0] = new TeamResoure { iID = 1, iNum = 100 };
+        seek.aPresent[0].item[0] = new TeamItem { iID = 1001, iNum = 2 };
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+
+        Click(EngineLoop.CreatePlaceholder("TownPresent", typeof(TownPresent)));
+        PresentWnd wnd = Open<PresentWnd>("PresentWnd");
+        PresentItem[] items = wnd.mObjRoot.GetComponentsInChildren<PresentItem>();
+        Assert.Equal(new[] { "100", "2" }, Array.ConvertAll(items, i => i.mLbNum.text));
+        Click(wnd.mBtnGet.gameObject);
+        Received(CMD_GAME.SUB_G_SEEK_APPLY_PRESENT);
+    }
+
+    // 孵化宠物蛋: 服务器发来新宠物, 开蛋之后显示得到的宠物, 确定后打开宠物窗口
+    [Fact]
+    public void EggHatchesIntoTheNewPet()
+    {
+        Lord();
+        BaseWnd.GetLayer(BaseWnd.LAYER_MESSAGEBOX);
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_INFO,
+            new PetInfo { iPetID = 1041, iChangeID = 2, iGrade = 1, iSkillID = new int[] { 103, 0, 0, 0, 0, 0 } },
+            () => PetData.myData.changeInfo.ContainsKey(2));
+        StepUntil(() => GameObject.Find("WndPetGain") != null);
+        Frames(1);
+        WndPetGain gain = Open<WndPetGain>("WndPetGain");
+        Assert.Equal("水灵", gain.lbName.text);
+        Click(gain.btOK);
+        Assert.NotNull(GameObject.Find("WndPet"));
+    }
+
+    // 宠物技能升级: 成功时换成下一级技能, 没升上去时提示失败
+    [Fact]
+    public void PetSkillUpgradeSucceedsOrFails()
+    {
+        Lord();
+        BaseWnd.GetLayer(BaseWnd.LAYER_WINDOW);
+        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 5, iSkillID = new int[6] };
+        PetData.myData.changeInfo.Add(1, new CMD_G_PetChangeId { iChangeID = 1, iSkillID = 101 });
+        WndPetSkillUpgrade.Create(null, 101);
+        Frames(2);
+        WndPetSkillUpgrade wnd = Open<WndPetSkillUpgrade>("WndPetSkillUpgrade");
+        Assert.Equal("重击", wnd.lbSkillName.text);
+        Click(wnd.btUpgrade);
+        Received(CMD_GAME.SUB_G_PET_SKILL_UPGRADE);
+
+        CMD_G_PetSkillUpGradeReturn up = new CMD_G_PetSkillUpGradeReturn { iSkillID = 102, iPetChangeID = 1, iResType = new int[4], iResCount = new int[4] };
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_UPGRADE_RETURN, up, () => PetData.myData.changeInfo[1].iSkillID == 102);
+        Assert.Equal("技能升级成功", LastToast());
+        Assert.Equal("火球术", wnd.lbSkillName.text);
+
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_UPGRADE_RETURN, up, () => LastToast() == "技能升级失败");
+        Assert.Equal(102, PetData.myData.changeInfo[1].iSkillID);
+    }
+
+    // 送礼物: 在好友城里打开送礼窗口, 选一件送出, 服务器回复后它从窗口里去掉
+    [Fact]
+    public void GivePresentSendsTheChosenOne()
+    {
+        Lord();
+        BuildingManager.SetTownType(BuildingManager.TownType.KindVisit);
+        C_SeekData seek = NewSeek();
+        seek.aGivePresent[0].iGroupID = 1;
+        seek.aGivePresent[0].item[0] = new TeamItem { iID = 1001, iNum = 1 };
+        seek.aGivePresent[1].iGroupID = 2;
+        seek.aGivePresent[1].item[0] = new TeamItem { iID = 2001, iNum = 1 };
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+
+        Click(EngineLoop.CreatePlaceholder("TownPresent", typeof(TownPresent)));
+        GivePresentWnd wnd = Open<GivePresentWnd>("GivePresentWnd");
+        Assert.Equal(2, GivePresentWnd.mGivePreentItemList.Count);
+        Click(wnd.mBtnGive.gameObject);
+        Assert.Equal("请选择一个有效的礼物赠送！", LastToast());
+
+        GivePresentItem sword = GivePresentWnd.mGivePreentItemList[1];
+        Assert.Equal("铁剑 X 1\n", sword.mLbPresentDesc.text);
+        sword.SendMessage("OnSureClick");
+        Click(wnd.mBtnGive.gameObject);
+        CMD_G_SeekGivePresent give = Converter.Bytes2Struct<CMD_G_SeekGivePresent>(Received(CMD_GAME.SUB_G_SEEK_GIVE_PRESENT).byteData);
+        Assert.Equal(new[] { 2, 0, 0 }, give.aPresent);
+
+        give.iResType = new int[4];
+        give.iResCount = new int[4];
+        Push(CMD_GAME.MAIN_G_SEEK, CMD_GAME.SUB_G_SEEK_GIVE_PRESENT_SUC, give, () => GivePresentWnd.mGivePreentItemList.Count == 1);
+        Assert.Equal("赠送礼物成功！", LastToast());
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
+    }
+
+    // 探访记录: 城镇的记录按钮列出来访记录, 被绑架的记录可以去营救
+    [Fact]
+    public void VisitRecordsListVisitorsAndLeadToRescue()
+    {
+        Lord();
+        C_SeekData seek = NewSeek();
+        seek.info[0] = new CMD_G_UpdateVisitorInfo { dwUserID = 51, cUserName = "强盗", iGrade = 9, bIsKidnap = 1,
+            seekInfo = new SeekInfo { iID = new int[4], iNum = new int[4] }, present = new int[3], iPlunderBID = new int[3], cVisitDesc = new byte[256] };
+        System.Text.Encoding.UTF8.GetBytes("强盗绑走了你的圣女").CopyTo(seek.info[0].cVisitDesc, 0);
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+
+        GameObject button = null;
+        FriendButton.Create(EngineLoop.CreatePlaceholder("FriendButtonList"), 3, go => button = go);
+        Click(button);
+        VisitRecord wnd = Open<VisitRecord>("VisitRecordWnd");
+        VisitRecordItem record = Assert.Single(wnd.mPnClip.GetComponentsInChildren<VisitRecordItem>());
+        Assert.Equal("强盗绑走了你的圣女", record.mLbVisitRecord.text);
+        Assert.True(record.mBtnHelp.gameObject.activeSelf);
+
+        Click(record.mBtnHelp.gameObject);
+        Assert.NotNull(GameObject.Find("RescueWnd"));
+        Assert.Equal(51u, RescueWnd.mUserId);
     }
 }
