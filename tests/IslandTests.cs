@@ -380,6 +380,59 @@ public class IslandTests
         }
     }
 
+    // 城镇事件：服务器推送的宝箱事件出现在城里；领奖的请求发给服务器，奖励到账、宝箱消失；超时的事件也消失
+    [Fact]
+    public void TownEventIsAwardedOrTimesOut()
+    {
+        StartGame();
+        PlayerInfo.m_dwGameID = 7;
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iBagSlot = 20;
+        PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+        TownMain.SetMasterInfo(master, false);
+        EventNetMsg.ClearEventData();
+        new GameObject("EventNetMsg").AddComponent<EventNetMsg>();
+        using (Server server = new Server())
+        {
+            server.Push(CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_EVENT, new CMD_G_Event { dwUserID = 7, iIndex = 0, et = ENUM_EventType.EVENT_TREASURE });
+            StepUntil(() => Treasure.GetEventTreasure(2) != null);
+            Assert.Single(EventNetMsg.m_EventList);
+
+            EventNetMsg.SendApplyEventAward(0, 1, (int)ENUM_EventType.EVENT_TREASURE);
+            CMD_G_ApplyAwardEvent apply = server.Next<CMD_G_ApplyAwardEvent>(CMD_GAME.SUB_G_APPLY_AWARD_EVENT);
+            Assert.Equal(ENUM_EventType.EVENT_TREASURE, apply.et);
+            Assert.Equal(1, apply.iAwardID);
+            Assert.Equal(7u, apply.dwUserID);
+
+            server.Push(CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_AWARD_EVENT, new CMD_G_AwardEvent
+            {
+                dwUserID = 7, et = (int)ENUM_EventType.EVENT_TREASURE, iIndex = 0, iAwardID = 1, iGold = 1300, iFood = 800, iXp = 50
+            });
+            StepUntil(() => Treasure.GetEventTreasure(2) == null);
+            Assert.Equal(1300, TownMain.GetMasterInfo().iGold);
+            Assert.Empty(EventNetMsg.m_EventList);
+
+            server.Push(CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_EVENT, new CMD_G_Event { dwUserID = 7, iIndex = 0, et = ENUM_EventType.EVENT_TREASURE });
+            StepUntil(() => Treasure.GetEventTreasure(2) != null);
+            server.Push(CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_TIMEOUT_EVENT, new CMD_G_EventTimeOut { dwUserID = 7, iIndex = 0, et = ENUM_EventType.EVENT_TREASURE });
+            StepUntil(() => Treasure.GetEventTreasure(2) == null);
+            Assert.Empty(EventNetMsg.m_EventList);
+        }
+    }
+
+    // 城镇事件：背包满时不申请奖励
+    [Fact]
+    public void TownEventAwardWaitsForBagSpace()
+    {
+        StartGame();
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iBagSlot = 0;
+        PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+        EventNetMsg.SendApplyEventAward(0, 1, (int)ENUM_EventType.EVENT_TREASURE);
+        Frames(2);
+        Assert.Equal(GSTR.dictErrorInfo[4], Toast.LastText);
+    }
+
     // 资源争夺：野怪的资源点可占领；占领后可生产、放弃，放弃后回到野怪手中
     [Fact]
     public void ResourceSpotIsOccupiedProducesAndIsGivenUp()
