@@ -475,6 +475,19 @@ public class IslandTests
             panel.m_btProduct.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Assert.Equal(99u, server.Next<CMD_G_ResSpotApply>(CMD_GAME.SUB_G_RESSPOT_PRODUCT_APPLY).dwTeamID);
 
+            // 地图上的资源点：有产出时点它收获
+            SpotItem item = null;
+            SpotItem.Create(new GameObject("SpotList"), spot, delegate(GameObject go) { item = go.GetComponent<SpotItem>(); });
+            Assert.Equal("[0000ff]龙骑士[-]", item.m_lbTeamName.text);
+            item.gameObject.SendMessage("OnClick");
+            Assert.Equal(1, server.Next<CMD_G_ResSpotApply>(CMD_GAME.SUB_G_RESSPOT_HARVEST_APPLY).iSpotID);
+            server.Push(CMD_GAME.MAIN_G_RES_GRAB, CMD_GAME.SUB_G_RESSPOT_HARVEST_APPLY_SUC, new CMD_G_ResSpotHarvestSuc
+            {
+                iScenceID = 1, iSpotID = 1, iStatuts = ENUM_RES_SPOT_STATUS.SPOT_IDLE, iResType = 2, iOutput = 300
+            });
+            StepUntil(() => spot.GetResCountCur() == 0);
+            Assert.Equal(ENUM_RES_SPOT_STATUS.SPOT_IDLE, spot.GetStatus());
+
             panel.m_btGiveUp.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Assert.Equal(1, server.Next<CMD_G_ResSpotApply>(CMD_GAME.SUB_G_RESSPOT_GIVEUP_APPLY).iSpotID);
             server.Push(CMD_GAME.MAIN_G_RES_GRAB, CMD_GAME.SUB_G_RESSPOT_GIVEUP_APPLY_SUC, new CMD_G_ResSpotGiveUpSuc { iScenceID = 1, iSpotID = 1 });
