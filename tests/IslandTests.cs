@@ -96,9 +96,10 @@ public class IslandTests
     public void PromptListShowsEventPromptsUntilHandled()
     {
         EngineLoop.Reset();
-        PromptList list = new GameObject("PromptList").AddComponent<PromptList>();
+        MainUI main = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+        Frames(1);      // 城镇主界面的提示栏
+        PromptList list = main.promptList;
         UILabel label = list.gameObject.AddComponent<UILabel>();
-        GuidePrompt.PromptPanel = list.gameObject;
 
         GuidePrompt.PromptSpotEvent(3);
         GuidePrompt.PromptFTTimeBossWnd();
@@ -252,7 +253,9 @@ public class IslandTests
         using (Server server = new Server())
         {
             IslandLogin(server, 1, 0);
-            MasterWnd.Create("DragonIsland/DragonIslandWnd");
+            MainUI main = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+            Frames(1);
+            main.btnDragonIsland.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 城镇主界面的龙岛按钮
             Frames(2);
             DragonIsland wnd = MasterWnd.GetInstance<DragonIsland>();
             Assert.Equal("剩余投掷次数4次\n\n", wnd.mLbLeftTimes.text);
@@ -351,7 +354,9 @@ public class IslandTests
         {
             server.Push(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, new CMD_G_ActiveEventRewardUpdate { iActiveID = 4001, iActiveQuanity = 5 });
             StepUntil(() => ActivitiesData.GetFirstDataByType(40) != null);
-            MasterWnd.Create("DragonBall/WndDragonBall");
+            MainUI main = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+            Frames(1);
+            main.btnDragonBall.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 城镇主界面的龙珠按钮
             Frames(2);
             PanelDragonBall panel = MasterWnd.GetInstance<WndDragonBall>().panelDragonBall;
             Assert.Equal(2, DragonBallData.myData.GetBallNum());
@@ -555,7 +560,9 @@ public class IslandTests
     public void NewHelpListsACategoryAndShowsTheEntryClicked()
     {
         StartGame();
-        MasterWnd.Create("NewHelpWnd/NewHelp");
+        MainUI main = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+        Frames(1);
+        main.btnHelp.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 城镇主界面的帮助按钮
         Frames(2);
         NewHelp help = MasterWnd.GetInstance<NewHelp>();
         Assert.Equal("建筑", help.mTopButtonList[0].GetComponentInChildren<UILabel>().text);

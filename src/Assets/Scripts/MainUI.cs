@@ -22,6 +22,10 @@ public class MainUI : MonoBehaviour
     public UIButton btnClan;
     public UIButton btnPet;
     public UIButton btnLeaderboard;
+    public UIButton btnDragonIsland;
+    public UIButton btnDragonBall;
+    public UIButton btnHelp;
+    public PromptList promptList;
 
     void Awake()
     {
@@ -33,6 +37,10 @@ public class MainUI : MonoBehaviour
         GlobalMethod.RegistObjectMessage(btnClan.gameObject, gameObject, "OnButtonClan", UIButtonMessage.Trigger.OnClick, true);
         GlobalMethod.RegistObjectMessage(btnPet.gameObject, gameObject, "OnButtonPet", UIButtonMessage.Trigger.OnClick, true);
         GlobalMethod.RegistObjectMessage(btnLeaderboard.gameObject, gameObject, "OnButtonLeaderboard", UIButtonMessage.Trigger.OnClick, true);
+        GlobalMethod.RegistObjectMessage(btnDragonIsland.gameObject, gameObject, "OnButtonDragonIsland", UIButtonMessage.Trigger.OnClick, true);
+        GlobalMethod.RegistObjectMessage(btnDragonBall.gameObject, gameObject, "OnButtonDragonBall", UIButtonMessage.Trigger.OnClick, true);
+        GlobalMethod.RegistObjectMessage(btnHelp.gameObject, gameObject, "OnButtonHelp", UIButtonMessage.Trigger.OnClick, true);
+        GuidePrompt.PromptPanel = promptList.gameObject;
         UpdateLayout(null);
     }
 
@@ -52,6 +60,24 @@ public class MainUI : MonoBehaviour
     void OnButtonLeaderboard()
     {
         MasterWnd.Create("WndLeaderboard");
+    }
+
+    /// 龙岛按钮
+    void OnButtonDragonIsland()
+    {
+        MasterWnd.Create("DragonIsland/DragonIslandWnd");
+    }
+
+    /// 龙珠按钮
+    void OnButtonDragonBall()
+    {
+        MasterWnd.Create("DragonBall/WndDragonBall");
+    }
+
+    /// 帮助按钮
+    void OnButtonHelp()
+    {
+        MasterWnd.Create("NewHelpWnd/NewHelp");
     }
 
     void OnDestroy()
