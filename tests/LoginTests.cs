@@ -84,6 +84,7 @@ public class LoginTests
         RunUntil(() => Application.loadedLevelName == ValidateServer.TOWN_SCENE);
 
         Assert.Equal(ValidateServer.TOWN_SCENE, Application.loadedLevelName);
+        Assert.NotNull(Object.FindObjectOfType(typeof(OpeningStory))); // 新领主第一次进城播放开场剧情
         Assert.Equal("新领主", TownMain.MasterName);
         RunUntil(() => TownMain.MasterInfo.iGrade == 7);
         Assert.Equal(1500, PlayerData.MyData.GetData<CMD_G_MasterData>((long)MASTER_DATA.MASTER).iGold);
@@ -94,10 +95,12 @@ public class LoginTests
     public void WrongPasswordStaysOnTheLoginPanel()
     {
         LoginAs("veteran", "654321");
-        RunUntil(() => Shown(WINDOW + "ServerListPanel") || Shown("/PanelUI 3 Toast/Toast"));
+        RunUntil(() => Object.FindObjectOfType(typeof(MessageBox)) != null);
 
         Assert.False(Shown(WINDOW + "ServerListPanel"));
         Assert.True(Shown(WINDOW + "AccountLoginPanel"));
+        MessageBox box = (MessageBox)Object.FindObjectOfType(typeof(MessageBox));
+        Assert.Contains("账号若无法正常登陆请使用快速登陆", box.lbContent.text);
     }
 
     [Fact]
@@ -151,5 +154,27 @@ public class LoginTests
         Host.Click(WINDOW + "AccountLoginPanel/m_btFastLogin");
         RunUntil(() => Shown(WINDOW + "ServerListPanel"));
         Assert.True(Shown(WINDOW + "ServerListPanel"));
+    }
+
+    [Fact]
+    public void EmptyLordNameIsRefusedByThePanel()
+    {
+        OpenAccountLogin();
+        Host.Click(WINDOW + "AccountLoginPanel/m_btRegister");
+        RunUntil(() => Shown(WINDOW + "RegisterPanel"));
+        Host.Frames(2);
+        Host.Input(WINDOW + "RegisterPanel/m_inputAccount", "lordless" + System.Environment.TickCount % 100000);
+        Host.Input(WINDOW + "RegisterPanel/m_inputPassword", "123456");
+        Host.Click(WINDOW + "RegisterPanel/m_btRegister");
+        ClickWhenShown(WINDOW + "ServerListPanel/m_grid/Server0");
+        RunUntil(() => Shown(WINDOW + "CreateLordsPanel"));
+        Host.Frames(2);
+        Host.Input(WINDOW + "CreateLordsPanel/m_inputLordsName", "");
+        Host.Click(WINDOW + "CreateLordsPanel/m_btCreateLords");
+        Host.Frames(50);
+
+        Assert.True(Shown(WINDOW + "CreateLordsPanel"));
+        Assert.StartsWith("角色名", Toast.LastText);
+        Assert.NotEqual(ValidateServer.TOWN_SCENE, Application.loadedLevelName);
     }
 }

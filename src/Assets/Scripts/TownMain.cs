@@ -17,6 +17,11 @@ public class TownMain : MonoBehaviour
     void Awake()
     {
         BuildTown();
+        if (ValidateServer.m_bNewLord)
+        {
+            ValidateServer.m_bNewLord = false;
+            OpeningStory.Create();
+        }
     }
 
     /// <summary>

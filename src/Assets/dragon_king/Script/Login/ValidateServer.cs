@@ -13,6 +13,8 @@ public class ValidateServer : MonoBehaviour
     public static string m_strIP;
     public static int m_iPort;
     public static int m_iSid;
+    /// 刚创建的领主: 第一次进城时播放开场剧情
+    public static bool m_bNewLord;
     static ValidateServer m_instance;
     CCSocket m_socket = new CCSocket();
     bool m_bValidated = false;
@@ -117,6 +119,7 @@ public class ValidateServer : MonoBehaviour
             case NETMSG_VALIDATE_SUBID.NETSUB_S2C_CREATE_ROLE_SUCCESS:
                 CMD_V_CreateRoleSuccess suc = Converter.Bytes2Struct<CMD_V_CreateRoleSuccess>(mes.byteData);
                 TownMain.MasterName = Converter.RealTrim(suc.cName);
+                m_bNewLord = true;
                 break;
             case NETMSG_VALIDATE_SUBID.NETSUB_S2C_ENTER_GAME_SUCCESS:
                 CMD_V_EnterGameSuccess enter = Converter.Bytes2Struct<CMD_V_EnterGameSuccess>(mes.byteData);
