@@ -428,4 +428,32 @@ public class MasterTests
             Assert.Contains("增加攻击", tip.lbDesc.text);
         }
     }
+
+    // 增益: 格子显示剩下的时间, 每秒减一
+    [Fact]
+    public void ABuffCountsDownItsTimeLeft()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            BuildingManager.SetTownType(BuildingManager.TownType.Own);
+            // 格子的样子(预制不在工程里): 时间、效果、箭头
+            GameObject prefab = new GameObject("BuffSlot");
+            foreach (string child in new[] { "lbTime", "lbEffect", "spArrow" })
+            {
+                GameObject go = new GameObject(child);
+                go.transform.parent = prefab.transform;
+                if (child == "spArrow") go.AddComponent<UISprite>(); else go.AddComponent<UILabel>();
+            }
+            prefab.AddComponent<BuffSlot>();
+            long end = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 90;
+            BuffSlot slot = (BuffSlot)BaseSlot.Create(new GameObject("Buffs"), prefab, new CMD_G_BuffData { iGroup = 1, iID = 5001, leftTime = end });
+            UILabel lbTime = slot.transform.Find("lbTime").GetComponent<UILabel>();
+            EngineLoop.Step();
+            Assert.Equal("00:01:30", lbTime.text);
+            Assert.Equal("一小时内攻击提高", slot.transform.Find("lbEffect").GetComponent<UILabel>().text);
+
+            for (int i = 0; i * EngineLoop.FrameTime < 1.01f; i++) EngineLoop.Step();
+            Assert.Equal("00:01:29", lbTime.text);
+        }
+    }
 }
