@@ -456,4 +456,25 @@ public class MasterTests
             Assert.Equal("00:01:29", lbTime.text);
         }
     }
+
+    // 附魔: 成功时弹出旧等级和新等级, 记下新等级; 失败时失败次数加一, 提示
+    [Fact]
+    public void EnchantRepliesShowTheNewGradeOrCountTheFailure()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_ENCHANT_SUC, new CMD_G_EnchantSuc { dwUserID = 7, iBID = 15, iIDX = 1, iGrade = 2, iGold = 800 });
+            StepUntil(() => UnityEngine.Object.FindObjectOfType<MasterEnchantSuc>() != null);
+            MasterEnchantSuc suc = UnityEngine.Object.FindObjectOfType<MasterEnchantSuc>();
+            Assert.Equal("1", suc.lbOldGrade.text);
+            Assert.Equal("[2dcf22]2[-]", suc.lbNewGrade.text);
+            Assert.Equal(800, TownMain.GetMasterInfo().iGold);
+
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_ENCHANT_FAIL, new CMD_G_EnchantFail { dwUserID = 7, iBID = 15, iIDX = 1, enFail = ENUM_EnchantFail.EEN_FAIL });
+            StepUntil(() => Toast.LastText == "附魔失败");
+            CMD_G_EnchantData data = PlayerData.MyData.GetData<CMD_G_EnchantData>((int)MASTER_DATA.EnchantData, GlobalMethod.CombineInt32(15, 1));
+            Assert.Equal(2, data.iGrade);
+            Assert.Equal(1, data.iFailCount);
+        }
+    }
 }

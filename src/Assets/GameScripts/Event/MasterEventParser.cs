@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 领主升级, 学天赋, 强化装备, 镶嵌宝石, 使用称号的成功和失败, 开启符文袋得到的东西.
+/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 领主升级, 学天赋, 强化装备, 镶嵌宝石, 附魔, 使用称号的成功和失败, 开启符文袋得到的东西.
 /// </summary>
 public class MasterEventParser : EventParser
 {
@@ -21,6 +21,8 @@ public class MasterEventParser : EventParser
             list.Add(CMD_GAME.SUB_G_SMITHING_EQUIP_FAIL);
             list.Add(CMD_GAME.SUB_G_EMBED_EQUIP_SUC);
             list.Add(CMD_GAME.SUB_G_EMBED_EQUIP_FAIL);
+            list.Add(CMD_GAME.SUB_G_ENCHANT_SUC);
+            list.Add(CMD_GAME.SUB_G_ENCHANT_FAIL);
             list.Add(CMD_GAME.SUB_G_CHEST_ITEM);
             list.Add(CMD_GAME.SUB_G_TITLE_LIST);
             list.Add(CMD_GAME.SUB_G_TITLE_DATA);
@@ -42,6 +44,20 @@ public class MasterEventParser : EventParser
         {ENUM_UseTitleFail.EUT_NOT_ACTIVE, "尚未获得这个称号"},
         {ENUM_UseTitleFail.EUT_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
         {ENUM_UseTitleFail.EUT_TO_TIME, "称号已到期"},
+    };
+
+    static readonly XMap<ENUM_EnchantFail, string> dictEnchantFail = new XMap<ENUM_EnchantFail, string>
+    {
+        {ENUM_EnchantFail.EEN_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
+        {ENUM_EnchantFail.EEN_NO_DIAMOND, "钻石不足"},
+        {ENUM_EnchantFail.EEN_NO_TALENTNUM, "天赋点不足"},
+        {ENUM_EnchantFail.EEN_NO_GRADE, "领主等级不足"},
+        {ENUM_EnchantFail.EEN_NO_PREV, "之前的附魔等级尚未解锁"},
+        {ENUM_EnchantFail.EEN_NO_NEXT, "已经是最高的附魔等级"},
+        {ENUM_EnchantFail.EEN_NO_GOLD, "金币不足"},
+        {ENUM_EnchantFail.EEN_NO_ITEM, "缺少材料"},
+        {ENUM_EnchantFail.EEN_FAIL, "附魔失败"},
+        {ENUM_EnchantFail.EEN_NO_RES, "资源不足"},
     };
 
     static readonly XMap<ENUM_LearnTalentFail, string> dictTalentFail = new XMap<ENUM_LearnTalentFail, string>
@@ -160,6 +176,39 @@ public class MasterEventParser : EventParser
 
         Toast.Success(CMD_GAME.SUB_G_EMBED_EQUIP_SUC);
         MasterWnd.UpdateDisplay<MasterEmbed>(equip);
+    }
+
+    /// 附魔成功: iGrade 为新的等级, 弹出附魔成功(旧等级 -> 新等级)
+    private void SUB_G_ENCHANT_SUC(CMD_Net_Mes nm)
+    {
+        CMD_G_EnchantSuc info = Converter.Bytes2Struct<CMD_G_EnchantSuc>(nm.byteData);
+        long key = GlobalMethod.CombineInt32(info.iBID, info.iIDX);
+        CMD_G_EnchantData old = new CMD_G_EnchantData { iBID = info.iBID, iIDX = info.iIDX, iGrade = info.iGrade - 1 };
+        PlayerData.MyData[(int)MASTER_DATA.EnchantData, key] = new CMD_G_EnchantData { iBID = info.iBID, iIDX = info.iIDX, iGrade = info.iGrade };
+
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iGold = info.iGold;
+        master.iDiamond = info.iDiamond;
+        master.iPotential = info.iTalentNum;
+        SetMaster(master);
+
+        MasterEnchantSuc.Create(BaseWnd.GetLayer(BaseWnd.LAYER_MESSAGEBOX), old);
+    }
+
+    /// 附魔失败: 失败次数记下, 提示原因
+    private void SUB_G_ENCHANT_FAIL(CMD_Net_Mes nm)
+    {
+        CMD_G_EnchantFail info = Converter.Bytes2Struct<CMD_G_EnchantFail>(nm.byteData);
+        if (info.enFail == ENUM_EnchantFail.EEN_FAIL)
+        {
+            long key = GlobalMethod.CombineInt32(info.iBID, info.iIDX);
+            CMD_G_EnchantData data = PlayerData.MyData.GetData<CMD_G_EnchantData>((int)MASTER_DATA.EnchantData, key);
+            data.iBID = info.iBID;
+            data.iIDX = info.iIDX;
+            data.iFailCount++;
+            PlayerData.MyData[(int)MASTER_DATA.EnchantData, key] = data;
+        }
+        Toast.Error(dictEnchantFail, info.enFail);
     }
 
     private void SUB_G_EMBED_EQUIP_FAIL(CMD_Net_Mes nm)
