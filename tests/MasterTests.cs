@@ -477,4 +477,23 @@ public class MasterTests
             Assert.Equal(1, data.iFailCount);
         }
     }
+
+    // 传承: 两件装备的强化等级交换成回复里的; 宝石镶嵌: 宝石进装备的那个孔; 失败时提示原因
+    [Fact]
+    public void InheritAndEmbedRepliesChangeTheEquipmentOrShowTheReason()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_INHERIT_EQUIP_SUC, new CMD_G_InheritEquipSuc { dwUserID = 7, keySrc = 11, iLvSrc = 0, keyDst = 12, iLvDst = 5 });
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_EMBED_EQUIP_SUC, new CMD_G_EmbedEquipSuc { dwUserID = 7, key = 12, iGemID = 3001, iSlot = 2 });
+            StepUntil(() => Item.GetEquipData(12).Gem[2] == 3001);
+            Assert.Equal(5, Item.GetEquipData(12).iLevel);
+            Assert.Equal(0, Item.GetEquipData(11).iLevel);
+            Assert.Equal(3001, Item.GetEquipData(12).Gem[2]);
+
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_EMBED_EQUIP_FAIL, new CMD_G_EmbedEquipFail { dwUserID = 7, enFail = ENUM_EmbedEquipFail.EEE_SAME_GEM });
+            StepUntil(() => Toast.LastText == "已经镶嵌了相同的宝石");
+            Assert.Equal("已经镶嵌了相同的宝石", Toast.LastText);
+        }
+    }
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 领主升级, 学天赋, 强化装备, 镶嵌宝石, 附魔, 使用称号的成功和失败, 开启符文袋得到的东西.
+/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 领主升级, 学天赋, 强化装备, 镶嵌宝石, 锻造, 传承, 附魔, 使用称号的成功和失败, 开启符文袋得到的东西.
 /// </summary>
 public class MasterEventParser : EventParser
 {
@@ -21,6 +21,9 @@ public class MasterEventParser : EventParser
             list.Add(CMD_GAME.SUB_G_SMITHING_EQUIP_FAIL);
             list.Add(CMD_GAME.SUB_G_EMBED_EQUIP_SUC);
             list.Add(CMD_GAME.SUB_G_EMBED_EQUIP_FAIL);
+            list.Add(CMD_GAME.SUB_G_FORGE_EQUIP_FAIL);
+            list.Add(CMD_GAME.SUB_G_INHERIT_EQUIP_SUC);
+            list.Add(CMD_GAME.SUB_G_INHERIT_EQUIP_FAIL);
             list.Add(CMD_GAME.SUB_G_ENCHANT_SUC);
             list.Add(CMD_GAME.SUB_G_ENCHANT_FAIL);
             list.Add(CMD_GAME.SUB_G_CHEST_ITEM);
@@ -44,6 +47,22 @@ public class MasterEventParser : EventParser
         {ENUM_UseTitleFail.EUT_NOT_ACTIVE, "尚未获得这个称号"},
         {ENUM_UseTitleFail.EUT_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
         {ENUM_UseTitleFail.EUT_TO_TIME, "称号已到期"},
+    };
+
+    static readonly XMap<ENUM_ForgeEquipFail, string> dictForgeFail = new XMap<ENUM_ForgeEquipFail, string>
+    {
+        {ENUM_ForgeEquipFail.EFE_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
+        {ENUM_ForgeEquipFail.EFE_NO_GOLD, "金币不足"},
+        {ENUM_ForgeEquipFail.EFE_NO_DIAMOND, "钻石不足"},
+        {ENUM_ForgeEquipFail.EFE_NO_ITEM, "缺少材料"},
+        {ENUM_ForgeEquipFail.EFE_CANNOT_FORGE, "这件装备不能锻造"},
+    };
+
+    static readonly XMap<ENUM_InheritEquipFail, string> dictInheritFail = new XMap<ENUM_InheritEquipFail, string>
+    {
+        {ENUM_InheritEquipFail.EIE_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
+        {ENUM_InheritEquipFail.EIE_NO_SRC, "请选择用来传承的装备"},
+        {ENUM_InheritEquipFail.EIE_NO_DIFF, "不能传承给同一件装备"},
     };
 
     static readonly XMap<ENUM_EnchantFail, string> dictEnchantFail = new XMap<ENUM_EnchantFail, string>
@@ -142,10 +161,7 @@ public class MasterEventParser : EventParser
     private void SUB_G_SMITHING_EQUIP_SUC(CMD_Net_Mes nm)
     {
         CMD_G_SmithingEquipSuc info = Converter.Bytes2Struct<CMD_G_SmithingEquipSuc>(nm.byteData);
-        CMD_G_EquipData equip = Item.GetEquipData(info.key);
-        equip.key = info.key;
-        equip.iLevel = info.iLevel;
-        PlayerData.MyData[(int)DATA_ID.PLAYER_INT_EQUIP, info.key] = equip;
+        CMD_G_EquipData equip = SetEquipLevel(info.key, info.iLevel);
 
         MasterSmithing wnd = MasterWnd.GetInstance<MasterSmithing>();
         if (wnd != null)
@@ -176,6 +192,36 @@ public class MasterEventParser : EventParser
 
         Toast.Success(CMD_GAME.SUB_G_EMBED_EQUIP_SUC);
         MasterWnd.UpdateDisplay<MasterEmbed>(equip);
+    }
+
+    private void SUB_G_FORGE_EQUIP_FAIL(CMD_Net_Mes nm)
+    {
+        CMD_G_ForgeEquipFail info = Converter.Bytes2Struct<CMD_G_ForgeEquipFail>(nm.byteData);
+        Toast.Error(dictForgeFail, info.enFail);
+    }
+
+    /// 传承成功: 两件装备的强化等级换成传承后的
+    private void SUB_G_INHERIT_EQUIP_SUC(CMD_Net_Mes nm)
+    {
+        CMD_G_InheritEquipSuc info = Converter.Bytes2Struct<CMD_G_InheritEquipSuc>(nm.byteData);
+        SetEquipLevel(info.keySrc, info.iLvSrc);
+        SetEquipLevel(info.keyDst, info.iLvDst);
+        Toast.Success(CMD_GAME.SUB_G_INHERIT_EQUIP_SUC);
+    }
+
+    private void SUB_G_INHERIT_EQUIP_FAIL(CMD_Net_Mes nm)
+    {
+        CMD_G_InheritEquipFail info = Converter.Bytes2Struct<CMD_G_InheritEquipFail>(nm.byteData);
+        Toast.Error(dictInheritFail, info.enFail);
+    }
+
+    static CMD_G_EquipData SetEquipLevel(uint key, int iLevel)
+    {
+        CMD_G_EquipData equip = Item.GetEquipData(key);
+        equip.key = key;
+        equip.iLevel = iLevel;
+        PlayerData.MyData[(int)DATA_ID.PLAYER_INT_EQUIP, key] = equip;
+        return equip;
     }
 
     /// 附魔成功: iGrade 为新的等级, 弹出附魔成功(旧等级 -> 新等级)
