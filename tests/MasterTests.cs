@@ -171,7 +171,7 @@ public class MasterTests
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         public CCSocket server;
 
-        // 城镇场景里 MasterMessage 物体上的 MasterMessage, MasterWndEventSender, MasterEventParser, ElmPowerEventParser
+        // 城镇场景里 MasterMessage 物体上的 MasterMessage, MasterWndEventSender, MasterEventParser, ElmPowerEventParser, ElmPowerEventSender
         public Town(int potential, int grade)
         {
             // 只要数据表(ScriptInfo 读入), 不走启动流程: 启动场景会去检查版本、进登录场景
@@ -192,7 +192,7 @@ public class MasterTests
             foreach (MASTER_DATA type in new[] { MASTER_DATA.SKILL, MASTER_DATA.ITEM, MASTER_DATA.EQUIP_DATA, MASTER_DATA.ARMY, MASTER_DATA.BUFF, MASTER_DATA.BATTLE_FLAG, MASTER_DATA.ELM_MARROW, MASTER_DATA.ELM_ATTR, MASTER_DATA.TITLE, MASTER_DATA.ARMY_OCCUPATION, MASTER_DATA.WALL_ARMY_OCCUPATION })
                 PlayerData.MyData[(int)type] = new XMap<long, System.ValueType>();
             TownMain.SetMasterInfo(master, false);
-            new GameObject("MasterMessage").AddComponent<MasterMessage>().gameObject.AddComponent<MasterWndEventSender>().gameObject.AddComponent<MasterEventParser>().gameObject.AddComponent<ElmPowerEventParser>();
+            new GameObject("MasterMessage").AddComponent<MasterMessage>().gameObject.AddComponent<MasterWndEventSender>().gameObject.AddComponent<MasterEventParser>().gameObject.AddComponent<ElmPowerEventParser>().gameObject.AddComponent<ElmPowerEventSender>();
             listener.Start();
             HandleGameNetMessage.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
             server = new CCSocket(listener.AcceptSocket());
@@ -494,6 +494,35 @@ public class MasterTests
             town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_EMBED_EQUIP_FAIL, new CMD_G_EmbedEquipFail { dwUserID = 7, enFail = ENUM_EmbedEquipFail.EEE_SAME_GEM });
             StepUntil(() => Toast.LastText == "已经镶嵌了相同的宝石");
             Assert.Equal("已经镶嵌了相同的宝石", Toast.LastText);
+        }
+    }
+
+    // 元素之力的吞噬: 预览显示吞噬的个数和经验, 确定时发出吞噬请求; 回复成功后显示纹章的新等级和经验
+    [Fact]
+    public void EatingElementsSendsTheRequestAndShowsTheResult()
+    {
+        using (Town town = new Town(0, 20))
+        {
+            PlayerData.MyData[(int)MASTER_DATA.ELM_MARROW, 1] = new CMD_G_ItemData { key = 501, iIndex = 1, iID = 9001, iCount = 1 };
+            PlayerData.MyData[(int)MASTER_DATA.ELM_MARROW, 2] = new CMD_G_ItemData { key = 502, iIndex = 2, iID = 10001, iCount = 3 };
+            PlayerData.MyData[(int)MASTER_DATA.ELM_ATTR, 501] = new CMD_G_ElmAttr { key = 501, iLevel = 1, iExp = 10, attrs = new float[2] };
+            CMD_G_EatSomeElm eating = new CMD_G_EatSomeElm { dwUserID = 7, iIdxSrc = 1, arrayDst = new int[InfoDefine.ELM_SLOT_COUNT] };
+            eating.arrayDst[0] = 2;
+            DlgElmEatPreview.Create(new GameObject("Temp"), ref eating, eating);
+            DlgElmEatPreview dlg = UnityEngine.Object.FindObjectOfType<DlgElmEatPreview>();
+            Assert.Equal("吞噬[00FF00]1[-]个纹章或微粒, 获得经验[00FF00]90[-]", dlg.lbInfo.text);
+
+            dlg.btnOK.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            CMD_Net_Mes req = town.Request();
+            Assert.Equal((uint)CMD_GAME.MAIN_G_ELEMENT_POWER, req.dwMainID);
+            Assert.Equal((uint)CMD_GAME.SUB_G_EAT_SOMEELM, req.dwSubID);
+            CMD_G_EatSomeElm sent = Converter.Bytes2Struct<CMD_G_EatSomeElm>(req.byteData);
+            Assert.Equal(1, sent.iIdxSrc);
+            Assert.Equal(2, sent.arrayDst[0]);
+
+            town.Reply(CMD_GAME.MAIN_G_ELEMENT_POWER, CMD_GAME.SUB_G_EAT_ELM_SUC, new CMD_G_EatElmSuc { dwUserID = 7, key = 501, iLevel = 2, iExp = 0, nCrit = 1 });
+            StepUntil(() => UnityEngine.Object.FindObjectOfType<DlgElmEatResult>() != null);
+            Assert.StartsWith("等级 1 -> [00FF00]2[-]", UnityEngine.Object.FindObjectOfType<DlgElmEatResult>().lbInfo.text);
         }
     }
 }
