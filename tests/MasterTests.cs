@@ -525,4 +525,25 @@ public class MasterTests
             Assert.StartsWith("等级 1 -> [00FF00]2[-]", UnityEngine.Object.FindObjectOfType<DlgElmEatResult>().lbInfo.text);
         }
     }
+
+    // 签到窗口: 城镇的签到按钮打开它, 今天之前的是过期的, 今天的可以领
+    [Fact]
+    public void TheSignInWindowMarksTodayAndThePastDays()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            PlayerData.MyData[(int)MASTER_DATA.DAILY_LOGIN] = new CMD_G_DailyLogin { iCurrent = 3, iFinish = 7, bReward = 0 };
+            MainUI ui = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+            EngineLoop.Step();
+
+            ui.btnDaily.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            StepUntil(() => MasterWnd.GetInstance<MasterDaily>() != null);
+            for (int i = 0; i < 3; i++) EngineLoop.Step();
+            MasterDaily wnd = MasterWnd.GetInstance<MasterDaily>();
+            Assert.Equal(7, wnd.SignIns.Length);
+            Assert.Equal(SignInEntry.STAT.Expired, wnd.SignIns[1].Stat);
+            Assert.Equal(SignInEntry.STAT.Valid, wnd.SignIns[2].Stat);
+            Assert.Equal(SignInEntry.STAT.Invalid, wnd.SignIns[3].Stat);
+        }
+    }
 }
