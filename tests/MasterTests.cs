@@ -546,4 +546,29 @@ public class MasterTests
             Assert.Equal(SignInEntry.STAT.Invalid, wnd.SignIns[3].Stat);
         }
     }
+
+    // 别的领主的信息: 请求发出后, 回复的信息显示在领主信息窗口
+    [Fact]
+    public void AnotherLordsInfoIsRequestedAndShown()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            PlayerInfo.m_dwGameID = 7;
+            WndMasterInfo.SendMessage(99);
+            CMD_Net_Mes req = town.Request();
+            Assert.Equal((uint)CMD_GAME.SUB_G_MASTER_ANOTHER_INFO, req.dwSubID);
+            Assert.Equal(99u, Converter.Bytes2Struct<CMD_G_ANOTHER_ARG>(req.byteData).dwAnotherID);
+
+            PVPUserInfo info = Converter.Bytes2Struct<PVPUserInfo>(new byte[System.Runtime.InteropServices.Marshal.SizeOf(typeof(PVPUserInfo))]);
+            info.dwUserID = 99;
+            info.iGrade = 12;
+            info.cUserName = "远方的领主";
+            info.iAttack = 300;
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_MASTER_ANOTHER_INFO, info);
+            StepUntil(() => WndMasterInfo.mGo != null);
+            WndMasterInfo wnd = WndMasterInfo.mGo.GetComponent<WndMasterInfo>();
+            Assert.Equal("12", wnd.ViewBase.mLabelLevel.text);
+            Assert.Equal("攻击：[692A00]300[-]", wnd.ViewBase.mLabelAttack.text);
+        }
+    }
 }

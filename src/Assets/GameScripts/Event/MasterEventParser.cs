@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 领主升级, 学天赋, 强化装备, 镶嵌宝石, 锻造, 传承, 附魔, 使用称号的成功和失败, 开启符文袋得到的东西.
+/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 别的领主的信息, 领主升级, 学天赋, 强化装备, 镶嵌宝石, 锻造, 传承, 附魔, 使用称号的成功和失败, 开启符文袋得到的东西.
 /// </summary>
 public class MasterEventParser : EventParser
 {
@@ -13,6 +13,7 @@ public class MasterEventParser : EventParser
         get
         {
             List<CMD_GAME> list = new List<CMD_GAME>();
+            list.Add(CMD_GAME.SUB_G_MASTER_ANOTHER_INFO);
             list.Add(CMD_GAME.SUB_G_MASTER_UPGRADE_SUC);
             list.Add(CMD_GAME.SUB_G_MASTER_UPGRADE_FAIL);
             list.Add(CMD_GAME.SUB_G_LEARN_TALENT_SUC);
@@ -109,6 +110,13 @@ public class MasterEventParser : EventParser
     {
         TownMain.SetMasterInfo(master, false);
         PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+    }
+
+    /// 别的领主的信息(WndMasterInfo.SendMessage 的回复): 领主信息窗口
+    private void SUB_G_MASTER_ANOTHER_INFO(CMD_Net_Mes nm)
+    {
+        PVPUserInfo info = Converter.Bytes2Struct<PVPUserInfo>(nm.byteData);
+        WndMasterInfo.Show(0, info);
     }
 
     #region 领主升级
