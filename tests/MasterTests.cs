@@ -171,7 +171,7 @@ public class MasterTests
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         public CCSocket server;
 
-        // 城镇场景里 MasterMessage 物体上的 MasterMessage, MasterWndEventSender, MasterEventParser, ElmPowerEventParser
+        // 城镇场景里 MasterMessage 物体上的 MasterMessage, MasterWndEventSender, MasterEventParser, ElmPowerEventParser, ElmPowerEventSender
         public Town(int potential, int grade)
         {
             // 只要数据表(ScriptInfo 读入), 不走启动流程: 启动场景会去检查版本、进登录场景
@@ -192,7 +192,7 @@ public class MasterTests
             foreach (MASTER_DATA type in new[] { MASTER_DATA.SKILL, MASTER_DATA.ITEM, MASTER_DATA.EQUIP_DATA, MASTER_DATA.ARMY, MASTER_DATA.BUFF, MASTER_DATA.BATTLE_FLAG, MASTER_DATA.ELM_MARROW, MASTER_DATA.ELM_ATTR, MASTER_DATA.TITLE, MASTER_DATA.ARMY_OCCUPATION, MASTER_DATA.WALL_ARMY_OCCUPATION })
                 PlayerData.MyData[(int)type] = new XMap<long, System.ValueType>();
             TownMain.SetMasterInfo(master, false);
-            new GameObject("MasterMessage").AddComponent<MasterMessage>().gameObject.AddComponent<MasterWndEventSender>().gameObject.AddComponent<MasterEventParser>().gameObject.AddComponent<ElmPowerEventParser>();
+            new GameObject("MasterMessage").AddComponent<MasterMessage>().gameObject.AddComponent<MasterWndEventSender>().gameObject.AddComponent<MasterEventParser>().gameObject.AddComponent<ElmPowerEventParser>().gameObject.AddComponent<ElmPowerEventSender>();
             listener.Start();
             HandleGameNetMessage.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
             server = new CCSocket(listener.AcceptSocket());
@@ -426,6 +426,149 @@ public class MasterTests
             Assert.NotNull(tip);
             Assert.Contains("火焰宝石", tip.lbName.text);
             Assert.Contains("增加攻击", tip.lbDesc.text);
+        }
+    }
+
+    // 增益: 格子显示剩下的时间, 每秒减一
+    [Fact]
+    public void ABuffCountsDownItsTimeLeft()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            BuildingManager.SetTownType(BuildingManager.TownType.Own);
+            // 格子的样子(预制不在工程里): 时间、效果、箭头
+            GameObject prefab = new GameObject("BuffSlot");
+            foreach (string child in new[] { "lbTime", "lbEffect", "spArrow" })
+            {
+                GameObject go = new GameObject(child);
+                go.transform.parent = prefab.transform;
+                if (child == "spArrow") go.AddComponent<UISprite>(); else go.AddComponent<UILabel>();
+            }
+            prefab.AddComponent<BuffSlot>();
+            long end = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 90;
+            BuffSlot slot = (BuffSlot)BaseSlot.Create(new GameObject("Buffs"), prefab, new CMD_G_BuffData { iGroup = 1, iID = 5001, leftTime = end });
+            UILabel lbTime = slot.transform.Find("lbTime").GetComponent<UILabel>();
+            EngineLoop.Step();
+            Assert.Equal("00:01:30", lbTime.text);
+            Assert.Equal("一小时内攻击提高", slot.transform.Find("lbEffect").GetComponent<UILabel>().text);
+
+            for (int i = 0; i * EngineLoop.FrameTime < 1.01f; i++) EngineLoop.Step();
+            Assert.Equal("00:01:29", lbTime.text);
+        }
+    }
+
+    // 附魔: 成功时弹出旧等级和新等级, 记下新等级; 失败时失败次数加一, 提示
+    [Fact]
+    public void EnchantRepliesShowTheNewGradeOrCountTheFailure()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_ENCHANT_SUC, new CMD_G_EnchantSuc { dwUserID = 7, iBID = 15, iIDX = 1, iGrade = 2, iGold = 800 });
+            StepUntil(() => UnityEngine.Object.FindObjectOfType<MasterEnchantSuc>() != null);
+            MasterEnchantSuc suc = UnityEngine.Object.FindObjectOfType<MasterEnchantSuc>();
+            Assert.Equal("1", suc.lbOldGrade.text);
+            Assert.Equal("[2dcf22]2[-]", suc.lbNewGrade.text);
+            Assert.Equal(800, TownMain.GetMasterInfo().iGold);
+
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_ENCHANT_FAIL, new CMD_G_EnchantFail { dwUserID = 7, iBID = 15, iIDX = 1, enFail = ENUM_EnchantFail.EEN_FAIL });
+            StepUntil(() => Toast.LastText == "附魔失败");
+            CMD_G_EnchantData data = PlayerData.MyData.GetData<CMD_G_EnchantData>((int)MASTER_DATA.EnchantData, GlobalMethod.CombineInt32(15, 1));
+            Assert.Equal(2, data.iGrade);
+            Assert.Equal(1, data.iFailCount);
+        }
+    }
+
+    // 传承: 两件装备的强化等级交换成回复里的; 宝石镶嵌: 宝石进装备的那个孔; 失败时提示原因
+    [Fact]
+    public void InheritAndEmbedRepliesChangeTheEquipmentOrShowTheReason()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_INHERIT_EQUIP_SUC, new CMD_G_InheritEquipSuc { dwUserID = 7, keySrc = 11, iLvSrc = 0, keyDst = 12, iLvDst = 5 });
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_EMBED_EQUIP_SUC, new CMD_G_EmbedEquipSuc { dwUserID = 7, key = 12, iGemID = 3001, iSlot = 2 });
+            StepUntil(() => Item.GetEquipData(12).Gem[2] == 3001);
+            Assert.Equal(5, Item.GetEquipData(12).iLevel);
+            Assert.Equal(0, Item.GetEquipData(11).iLevel);
+            Assert.Equal(3001, Item.GetEquipData(12).Gem[2]);
+
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_EMBED_EQUIP_FAIL, new CMD_G_EmbedEquipFail { dwUserID = 7, enFail = ENUM_EmbedEquipFail.EEE_SAME_GEM });
+            StepUntil(() => Toast.LastText == "已经镶嵌了相同的宝石");
+            Assert.Equal("已经镶嵌了相同的宝石", Toast.LastText);
+        }
+    }
+
+    // 元素之力的吞噬: 预览显示吞噬的个数和经验, 确定时发出吞噬请求; 回复成功后显示纹章的新等级和经验
+    [Fact]
+    public void EatingElementsSendsTheRequestAndShowsTheResult()
+    {
+        using (Town town = new Town(0, 20))
+        {
+            PlayerData.MyData[(int)MASTER_DATA.ELM_MARROW, 1] = new CMD_G_ItemData { key = 501, iIndex = 1, iID = 9001, iCount = 1 };
+            PlayerData.MyData[(int)MASTER_DATA.ELM_MARROW, 2] = new CMD_G_ItemData { key = 502, iIndex = 2, iID = 10001, iCount = 3 };
+            PlayerData.MyData[(int)MASTER_DATA.ELM_ATTR, 501] = new CMD_G_ElmAttr { key = 501, iLevel = 1, iExp = 10, attrs = new float[2] };
+            CMD_G_EatSomeElm eating = new CMD_G_EatSomeElm { dwUserID = 7, iIdxSrc = 1, arrayDst = new int[InfoDefine.ELM_SLOT_COUNT] };
+            eating.arrayDst[0] = 2;
+            DlgElmEatPreview.Create(new GameObject("Temp"), ref eating, eating);
+            DlgElmEatPreview dlg = UnityEngine.Object.FindObjectOfType<DlgElmEatPreview>();
+            Assert.Equal("吞噬[00FF00]1[-]个纹章或微粒, 获得经验[00FF00]90[-]", dlg.lbInfo.text);
+
+            dlg.btnOK.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            CMD_Net_Mes req = town.Request();
+            Assert.Equal((uint)CMD_GAME.MAIN_G_ELEMENT_POWER, req.dwMainID);
+            Assert.Equal((uint)CMD_GAME.SUB_G_EAT_SOMEELM, req.dwSubID);
+            CMD_G_EatSomeElm sent = Converter.Bytes2Struct<CMD_G_EatSomeElm>(req.byteData);
+            Assert.Equal(1, sent.iIdxSrc);
+            Assert.Equal(2, sent.arrayDst[0]);
+
+            town.Reply(CMD_GAME.MAIN_G_ELEMENT_POWER, CMD_GAME.SUB_G_EAT_ELM_SUC, new CMD_G_EatElmSuc { dwUserID = 7, key = 501, iLevel = 2, iExp = 0, nCrit = 1 });
+            StepUntil(() => UnityEngine.Object.FindObjectOfType<DlgElmEatResult>() != null);
+            Assert.StartsWith("等级 1 -> [00FF00]2[-]", UnityEngine.Object.FindObjectOfType<DlgElmEatResult>().lbInfo.text);
+        }
+    }
+
+    // 签到窗口: 城镇的签到按钮打开它, 今天之前的是过期的, 今天的可以领
+    [Fact]
+    public void TheSignInWindowMarksTodayAndThePastDays()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            PlayerData.MyData[(int)MASTER_DATA.DAILY_LOGIN] = new CMD_G_DailyLogin { iCurrent = 3, iFinish = 7, bReward = 0 };
+            MainUI ui = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+            EngineLoop.Step();
+
+            ui.btnDaily.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            StepUntil(() => MasterWnd.GetInstance<MasterDaily>() != null);
+            for (int i = 0; i < 3; i++) EngineLoop.Step();
+            MasterDaily wnd = MasterWnd.GetInstance<MasterDaily>();
+            Assert.Equal(7, wnd.SignIns.Length);
+            Assert.Equal(SignInEntry.STAT.Expired, wnd.SignIns[1].Stat);
+            Assert.Equal(SignInEntry.STAT.Valid, wnd.SignIns[2].Stat);
+            Assert.Equal(SignInEntry.STAT.Invalid, wnd.SignIns[3].Stat);
+        }
+    }
+
+    // 别的领主的信息: 请求发出后, 回复的信息显示在领主信息窗口
+    [Fact]
+    public void AnotherLordsInfoIsRequestedAndShown()
+    {
+        using (Town town = new Town(0, 10))
+        {
+            PlayerInfo.m_dwGameID = 7;
+            WndMasterInfo.SendMessage(99);
+            CMD_Net_Mes req = town.Request();
+            Assert.Equal((uint)CMD_GAME.SUB_G_MASTER_ANOTHER_INFO, req.dwSubID);
+            Assert.Equal(99u, Converter.Bytes2Struct<CMD_G_ANOTHER_ARG>(req.byteData).dwAnotherID);
+
+            PVPUserInfo info = Converter.Bytes2Struct<PVPUserInfo>(new byte[System.Runtime.InteropServices.Marshal.SizeOf(typeof(PVPUserInfo))]);
+            info.dwUserID = 99;
+            info.iGrade = 12;
+            info.cUserName = "远方的领主";
+            info.iAttack = 300;
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_MASTER_ANOTHER_INFO, info);
+            StepUntil(() => WndMasterInfo.mGo != null);
+            WndMasterInfo wnd = WndMasterInfo.mGo.GetComponent<WndMasterInfo>();
+            Assert.Equal("12", wnd.ViewBase.mLabelLevel.text);
+            Assert.Equal("攻击：[692A00]300[-]", wnd.ViewBase.mLabelAttack.text);
         }
     }
 }
