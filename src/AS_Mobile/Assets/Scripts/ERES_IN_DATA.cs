@@ -2,6 +2,6 @@
 public enum ERES_IN_DATA
 {
     BASEMATERIAL = 0,   //基础资源
-    MASTERLV = 2,       //君主等级
+    MASTERLV = 4,       //君主等级(GuideLack.ELackType.ELT_GRADE)
     MASTERTALENT = 6,   //前置天赋
 }
