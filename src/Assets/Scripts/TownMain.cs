@@ -127,6 +127,7 @@ public class TownMain : MonoBehaviour
         if (bUpdate)
         {
             Debug.Log(string.Format("Master {0}: grade {1}, gold {2}, diamond {3}", MasterName, info.iGrade, info.iGold, info.iDiamond));
+            MainUI.UpdateLayout(null);  // 等级变了, 主界面按等级开启的按钮跟着变
         }
     }
 
