@@ -96,9 +96,10 @@ public class IslandTests
     public void PromptListShowsEventPromptsUntilHandled()
     {
         EngineLoop.Reset();
-        PromptList list = new GameObject("PromptList").AddComponent<PromptList>();
+        MainUI main = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+        Frames(1);      // 城镇主界面的提示栏
+        PromptList list = main.promptList;
         UILabel label = list.gameObject.AddComponent<UILabel>();
-        GuidePrompt.PromptPanel = list.gameObject;
 
         GuidePrompt.PromptSpotEvent(3);
         GuidePrompt.PromptFTTimeBossWnd();
@@ -252,7 +253,9 @@ public class IslandTests
         using (Server server = new Server())
         {
             IslandLogin(server, 1, 0);
-            MasterWnd.Create("DragonIsland/DragonIslandWnd");
+            MainUI main = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+            Frames(1);
+            main.btnDragonIsland.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 城镇主界面的龙岛按钮
             Frames(2);
             DragonIsland wnd = MasterWnd.GetInstance<DragonIsland>();
             Assert.Equal("剩余投掷次数4次\n\n", wnd.mLbLeftTimes.text);
@@ -351,7 +354,9 @@ public class IslandTests
         {
             server.Push(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, new CMD_G_ActiveEventRewardUpdate { iActiveID = 4001, iActiveQuanity = 5 });
             StepUntil(() => ActivitiesData.GetFirstDataByType(40) != null);
-            MasterWnd.Create("DragonBall/WndDragonBall");
+            MainUI main = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+            Frames(1);
+            main.btnDragonBall.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 城镇主界面的龙珠按钮
             Frames(2);
             PanelDragonBall panel = MasterWnd.GetInstance<WndDragonBall>().panelDragonBall;
             Assert.Equal(2, DragonBallData.myData.GetBallNum());
@@ -378,6 +383,59 @@ public class IslandTests
             Assert.True(panel.tfDragon.gameObject.activeSelf);
             Assert.Equal(7u, server.Next<CMD_G_DragonBallWish>(CMD_GAME.SUB_G_DRAGONBALL_WISHING).dwUserID);
         }
+    }
+
+    // 城镇事件：服务器推送的宝箱事件出现在城里；领奖的请求发给服务器，奖励到账、宝箱消失；超时的事件也消失
+    [Fact]
+    public void TownEventIsAwardedOrTimesOut()
+    {
+        StartGame();
+        PlayerInfo.m_dwGameID = 7;
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iBagSlot = 20;
+        PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+        TownMain.SetMasterInfo(master, false);
+        EventNetMsg.ClearEventData();
+        new GameObject("EventNetMsg").AddComponent<EventNetMsg>();
+        using (Server server = new Server())
+        {
+            server.Push(CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_EVENT, new CMD_G_Event { dwUserID = 7, iIndex = 0, et = ENUM_EventType.EVENT_TREASURE });
+            StepUntil(() => Treasure.GetEventTreasure(2) != null);
+            Assert.Single(EventNetMsg.m_EventList);
+
+            EventNetMsg.SendApplyEventAward(0, 1, (int)ENUM_EventType.EVENT_TREASURE);
+            CMD_G_ApplyAwardEvent apply = server.Next<CMD_G_ApplyAwardEvent>(CMD_GAME.SUB_G_APPLY_AWARD_EVENT);
+            Assert.Equal(ENUM_EventType.EVENT_TREASURE, apply.et);
+            Assert.Equal(1, apply.iAwardID);
+            Assert.Equal(7u, apply.dwUserID);
+
+            server.Push(CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_AWARD_EVENT, new CMD_G_AwardEvent
+            {
+                dwUserID = 7, et = (int)ENUM_EventType.EVENT_TREASURE, iIndex = 0, iAwardID = 1, iGold = 1300, iFood = 800, iXp = 50
+            });
+            StepUntil(() => Treasure.GetEventTreasure(2) == null);
+            Assert.Equal(1300, TownMain.GetMasterInfo().iGold);
+            Assert.Empty(EventNetMsg.m_EventList);
+
+            server.Push(CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_EVENT, new CMD_G_Event { dwUserID = 7, iIndex = 0, et = ENUM_EventType.EVENT_TREASURE });
+            StepUntil(() => Treasure.GetEventTreasure(2) != null);
+            server.Push(CMD_GAME.MAIN_G_EVENT_CITY, CMD_GAME.SUB_G_TIMEOUT_EVENT, new CMD_G_EventTimeOut { dwUserID = 7, iIndex = 0, et = ENUM_EventType.EVENT_TREASURE });
+            StepUntil(() => Treasure.GetEventTreasure(2) == null);
+            Assert.Empty(EventNetMsg.m_EventList);
+        }
+    }
+
+    // 城镇事件：背包满时不申请奖励
+    [Fact]
+    public void TownEventAwardWaitsForBagSpace()
+    {
+        StartGame();
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iBagSlot = 0;
+        PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+        EventNetMsg.SendApplyEventAward(0, 1, (int)ENUM_EventType.EVENT_TREASURE);
+        Frames(2);
+        Assert.Equal(GSTR.dictErrorInfo[4], Toast.LastText);
     }
 
     // 资源争夺：野怪的资源点可占领；占领后可生产、放弃，放弃后回到野怪手中
@@ -421,6 +479,19 @@ public class IslandTests
 
             panel.m_btProduct.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Assert.Equal(99u, server.Next<CMD_G_ResSpotApply>(CMD_GAME.SUB_G_RESSPOT_PRODUCT_APPLY).dwTeamID);
+
+            // 地图上的资源点：有产出时点它收获
+            SpotItem item = null;
+            SpotItem.Create(new GameObject("SpotList"), spot, delegate(GameObject go) { item = go.GetComponent<SpotItem>(); });
+            Assert.Equal("[0000ff]龙骑士[-]", item.m_lbTeamName.text);
+            item.gameObject.SendMessage("OnClick");
+            Assert.Equal(1, server.Next<CMD_G_ResSpotApply>(CMD_GAME.SUB_G_RESSPOT_HARVEST_APPLY).iSpotID);
+            server.Push(CMD_GAME.MAIN_G_RES_GRAB, CMD_GAME.SUB_G_RESSPOT_HARVEST_APPLY_SUC, new CMD_G_ResSpotHarvestSuc
+            {
+                iScenceID = 1, iSpotID = 1, iStatuts = ENUM_RES_SPOT_STATUS.SPOT_IDLE, iResType = 2, iOutput = 300
+            });
+            StepUntil(() => spot.GetResCountCur() == 0);
+            Assert.Equal(ENUM_RES_SPOT_STATUS.SPOT_IDLE, spot.GetStatus());
 
             panel.m_btGiveUp.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Assert.Equal(1, server.Next<CMD_G_ResSpotApply>(CMD_GAME.SUB_G_RESSPOT_GIVEUP_APPLY).iSpotID);
@@ -489,7 +560,9 @@ public class IslandTests
     public void NewHelpListsACategoryAndShowsTheEntryClicked()
     {
         StartGame();
-        MasterWnd.Create("NewHelpWnd/NewHelp");
+        MainUI main = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+        Frames(1);
+        main.btnHelp.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 城镇主界面的帮助按钮
         Frames(2);
         NewHelp help = MasterWnd.GetInstance<NewHelp>();
         Assert.Equal("建筑", help.mTopButtonList[0].GetComponentInChildren<UILabel>().text);
