@@ -22,6 +22,8 @@ public class MainUI : MonoBehaviour
     public UIButton btnClan;
     public UIButton btnPet;
     public UIButton btnLeaderboard;
+    // 领主: 详情(再去强化、元素之力), 背包, 天赋, 称号, 布阵, 签到
+    public UIButton btnMaster, btnItem, btnTalent, btnTitle, btnArray, btnDaily;
     public UIButton btnDragonIsland;
     public UIButton btnDragonBall;
     public UIButton btnHelp;
@@ -37,11 +39,22 @@ public class MainUI : MonoBehaviour
         GlobalMethod.RegistObjectMessage(btnClan.gameObject, gameObject, "OnButtonClan", UIButtonMessage.Trigger.OnClick, true);
         GlobalMethod.RegistObjectMessage(btnPet.gameObject, gameObject, "OnButtonPet", UIButtonMessage.Trigger.OnClick, true);
         GlobalMethod.RegistObjectMessage(btnLeaderboard.gameObject, gameObject, "OnButtonLeaderboard", UIButtonMessage.Trigger.OnClick, true);
+        OpenOnClick(btnMaster, "MasterDetail");
+        OpenOnClick(btnItem, "WndItem");
+        OpenOnClick(btnTalent, "MasterTalent");
+        OpenOnClick(btnTitle, "MasterTitle");
+        OpenOnClick(btnArray, "MasterArray");
+        OpenOnClick(btnDaily, "WndDaily");
         GlobalMethod.RegistObjectMessage(btnDragonIsland.gameObject, gameObject, "OnButtonDragonIsland", UIButtonMessage.Trigger.OnClick, true);
         GlobalMethod.RegistObjectMessage(btnDragonBall.gameObject, gameObject, "OnButtonDragonBall", UIButtonMessage.Trigger.OnClick, true);
         GlobalMethod.RegistObjectMessage(btnHelp.gameObject, gameObject, "OnButtonHelp", UIButtonMessage.Trigger.OnClick, true);
         GuidePrompt.PromptPanel = promptList.gameObject;
         UpdateLayout(null);
+    }
+
+    static void OpenOnClick(UIButton btn, string wnd)
+    {
+        UIEventListener.Get(btn.gameObject).onClick = go => MasterWnd.Create(wnd);
     }
 
     /// 战队按钮: 有战队时打开战队信息, 否则打开战队列表

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 学天赋, 强化装备, 镶嵌宝石的成功和失败.
+/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 领主升级, 学天赋, 强化装备, 镶嵌宝石, 使用称号的成功和失败, 开启符文袋得到的东西.
 /// </summary>
 public class MasterEventParser : EventParser
 {
@@ -13,15 +13,36 @@ public class MasterEventParser : EventParser
         get
         {
             List<CMD_GAME> list = new List<CMD_GAME>();
+            list.Add(CMD_GAME.SUB_G_MASTER_UPGRADE_SUC);
+            list.Add(CMD_GAME.SUB_G_MASTER_UPGRADE_FAIL);
             list.Add(CMD_GAME.SUB_G_LEARN_TALENT_SUC);
             list.Add(CMD_GAME.SUB_G_LEARN_TALENT_FAIL);
             list.Add(CMD_GAME.SUB_G_SMITHING_EQUIP_SUC);
             list.Add(CMD_GAME.SUB_G_SMITHING_EQUIP_FAIL);
             list.Add(CMD_GAME.SUB_G_EMBED_EQUIP_SUC);
             list.Add(CMD_GAME.SUB_G_EMBED_EQUIP_FAIL);
+            list.Add(CMD_GAME.SUB_G_CHEST_ITEM);
+            list.Add(CMD_GAME.SUB_G_TITLE_LIST);
+            list.Add(CMD_GAME.SUB_G_TITLE_DATA);
+            list.Add(CMD_GAME.SUB_G_ACTIVE_TITLE);
+            list.Add(CMD_GAME.SUB_G_TITLE_USE_SUC);
+            list.Add(CMD_GAME.SUB_G_TITLE_USE_FAIL);
             return list;
         }
     }
+
+    static readonly XMap<ENUM_LevelUpgradeFail, string> dictUpgradeFail = new XMap<ENUM_LevelUpgradeFail, string>
+    {
+        {ENUM_LevelUpgradeFail.LUF_NO_XP, "经验不足"},
+        {ENUM_LevelUpgradeFail.LUF_NO_NEXT_UPGRADE, "已经是最高等级"},
+    };
+
+    static readonly XMap<ENUM_UseTitleFail, string> dictTitleFail = new XMap<ENUM_UseTitleFail, string>
+    {
+        {ENUM_UseTitleFail.EUT_NOT_ACTIVE, "尚未获得这个称号"},
+        {ENUM_UseTitleFail.EUT_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
+        {ENUM_UseTitleFail.EUT_TO_TIME, "称号已到期"},
+    };
 
     static readonly XMap<ENUM_LearnTalentFail, string> dictTalentFail = new XMap<ENUM_LearnTalentFail, string>
     {
@@ -49,6 +70,31 @@ public class MasterEventParser : EventParser
         {ENUM_EmbedEquipFail.EEE_SAME_GEM, "已经镶嵌了相同的宝石"},
     };
 
+    static void SetMaster(CMD_G_MasterData master)
+    {
+        TownMain.SetMasterInfo(master, false);
+        PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+    }
+
+    #region 领主升级
+    private void SUB_G_MASTER_UPGRADE_SUC(CMD_Net_Mes nm)
+    {
+        CMD_G_LevelUpgradeSuc info = Converter.Bytes2Struct<CMD_G_LevelUpgradeSuc>(nm.byteData);
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iGrade = info.iLevel;
+        master.iGradeXp = info.iXp;
+        SetMaster(master);
+        MainUI.UpdateLayout(null);
+        MasterUpgradeWnd.Create(info.iLevel);
+    }
+
+    private void SUB_G_MASTER_UPGRADE_FAIL(CMD_Net_Mes nm)
+    {
+        CMD_G_LevelUpgradeFail info = Converter.Bytes2Struct<CMD_G_LevelUpgradeFail>(nm.byteData);
+        Toast.Error(dictUpgradeFail, info.ucf);
+    }
+    #endregion
+
     #region 天赋
     private void SUB_G_LEARN_TALENT_SUC(CMD_Net_Mes nm)
     {
@@ -59,7 +105,7 @@ public class MasterEventParser : EventParser
         PlayerData.MyData[(int)MASTER_DATA.TALENT, info.iTalentID] = new CMD_G_TalentData { iID = info.iTalentID, iStatus = (int)Talent.StatusType.Active };
         CMD_G_MasterData master = TownMain.GetMasterInfo();
         master.iPotential = info.iTalentNum;     // 剩下的天赋点
-        TownMain.SetMasterInfo(master, false);
+        SetMaster(master);
 
         MasterTalent wnd = MasterWnd.GetInstance<MasterTalent>();
         if (wnd != null)
@@ -120,6 +166,71 @@ public class MasterEventParser : EventParser
     {
         CMD_G_EmbedEquipFail info = Converter.Bytes2Struct<CMD_G_EmbedEquipFail>(nm.byteData);
         Toast.Error(dictEmbedFail, info.enFail);
+    }
+    #endregion
+
+    /// 开启符文袋(宝箱)得到的东西: 每项一个 LackRes(种类, ID, 数量)
+    private void SUB_G_CHEST_ITEM(CMD_Net_Mes nm)
+    {
+        LackRes[] reses = Converter.Bytes2Structs<LackRes>(nm.byteData, 0);
+        if (reses != null && reses.Length > 0)
+            OpeningRuneBag.Create(reses);
+    }
+
+    #region 称号
+    /// 进入游戏时: 全部称号的ID
+    private void SUB_G_TITLE_LIST(CMD_Net_Mes nm)
+    {
+        PlayerData.GlobalData[(int)MASTER_DATA.TITLE] = Converter.Bytes2Struct<CMD_G_TitleList>(nm.byteData);
+    }
+
+    /// 进入游戏时: 已获得的称号
+    private void SUB_G_TITLE_DATA(CMD_Net_Mes nm)
+    {
+        SUB_G_ACTIVE_TITLE(nm);
+    }
+
+    /// 获得称号
+    private void SUB_G_ACTIVE_TITLE(CMD_Net_Mes nm)
+    {
+        CMD_G_TitleData[] titles = Converter.Bytes2Structs<CMD_G_TitleData>(nm.byteData, 0);
+        if (titles == null)
+            return;
+        foreach (CMD_G_TitleData title in titles)
+        {
+            if (title.iTitleID != 0)
+                PlayerData.MyData[(int)MASTER_DATA.TITLE, title.iTitleID] = new G_TitleData { iTitleID = title.iTitleID, iEffectiveTime = title.iEffectiveTime, bIsUse = title.bIsUse != 0 };
+        }
+    }
+
+    /// 使用(iType 非0)或取消使用称号: 同一时间只用一个称号
+    private void SUB_G_TITLE_USE_SUC(CMD_Net_Mes nm)
+    {
+        CMD_G_TitleUseSuc info = Converter.Bytes2Struct<CMD_G_TitleUseSuc>(nm.byteData);
+        XMap<long, System.ValueType> dictTitle = PlayerData.MyData.GetDict((int)MASTER_DATA.TITLE);
+        if (dictTitle == null)
+            return;
+        foreach (long id in new List<long>(dictTitle.Keys))
+        {
+            G_TitleData title = (G_TitleData)dictTitle[id];
+            title.bIsUse = id == info.iTitleID && info.iType != 0;
+            if (id == info.iTitleID)
+                title.iEffectiveTime = info.iLeftTime;
+            dictTitle[id] = title;
+        }
+
+        MasterTitle wnd = MasterWnd.GetInstance<MasterTitle>();
+        if (wnd != null && wnd.ItemMap.ContainsKey(info.iTitleID))
+        {
+            wnd.m_CurrUseTitleId = info.iType != 0 ? info.iTitleID : 0;
+            wnd.SetButtonEnable(wnd.ItemMap[info.iTitleID].State);
+        }
+    }
+
+    private void SUB_G_TITLE_USE_FAIL(CMD_Net_Mes nm)
+    {
+        CMD_G_TitleUseFail info = Converter.Bytes2Struct<CMD_G_TitleUseFail>(nm.byteData);
+        Toast.Error(dictTitleFail, info.enFail);
     }
     #endregion
 }
