@@ -14,34 +14,6 @@ public class BattleTests
     const int Pos = 2;                                          // 领主与怪物的站位
     const int RightPos = Pos + (int)CMD_UPG_Hero.ENUM_Hero_Position.Position_maxcount;
 
-    static string Root
-    {
-        get
-        {
-            string dir = System.AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "Game.sln")))
-                dir = Path.GetDirectoryName(dir);
-            return dir;
-        }
-    }
-
-    // 战斗场景与城镇场景，同宿主程序按 example/Host/scenes.txt 搭的（根物体为缺少的场景资源的占位物体）
-    static bool BuildScene(string name)
-    {
-        switch (name)
-        {
-            case "Town":
-                EngineLoop.CreatePlaceholder("TownMain", typeof(DuplicateMessage));
-                return true;
-            case "Battle":
-                EngineLoop.CreatePlaceholder("Battle", typeof(BattleMain));
-                for (int i = 1; i <= 10; i++)
-                    EngineLoop.CreatePlaceholder("BattleUnit" + i, typeof(BattleUnit));
-                return true;
-        }
-        return false;
-    }
-
     class Server : System.IDisposable
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
@@ -72,6 +44,13 @@ public class BattleTests
             EngineLoop.Step();
         }
 
+        // 按游戏服务器替身的 push 行发出
+        public void Push(string line)
+        {
+            ReplyFile.Message mes = new ReplyFile().ParseMessage(ReplyFile.Tokenize(line.Substring(5)), 0);
+            Send((CMD_GAME)mes.sub, mes.Build());
+        }
+
         public void Dispose()
         {
             socket.Close();
@@ -95,13 +74,11 @@ public class BattleTests
             EngineLoop.Step();
     }
 
+    // 宿主程序启动（启动场景载入数据表），进入城镇场景(按 example/Host/scenes.txt 搭)，连上游戏服务器
     static Server StartInTown()
     {
-        EngineLoop.Reset();
-        EngineLoop.ResourceFolders.Clear();
-        EngineLoop.ResourceFolders.Add(Path.Combine(Root, "src", "Resources"));
-        EngineLoop.PrefabListFile = Path.Combine(Root, "src", "Resources", "prefabs.txt");
-        EngineLoop.SceneBuilder = BuildScene;
+        Host.Start(Host.FindRoot(), StartTests.NewData());
+        Host.Frames(1);
         TownMain.SetMasterInfo(new CMD_G_MasterData { iGold = 1000 }, false);
         Application.LoadLevel("Town");
         EngineLoop.Step();
@@ -189,14 +166,15 @@ public class BattleTests
     {
         using (Server server = StartInTown())
         {
-            server.Send(CMD_GAME.SUB_G_FIGHTING_MASTER, Converter.Struct2Bytes(Master("Lord", 500)));
-            server.Send(CMD_GAME.SUB_G_MOSTER_INFO, Converter.Struct2Bytes(Monster(300)));
-            server.Send(CMD_GAME.SUB_G_FIGHTING_INFO_PVE, FightInfo((int)BattleUnit.WINER.WINER_LEFT, WinningFight()));
+            // 游戏服务器替身的 push 行(stubs/GameServer/battle.pushes.txt)
+            string[] pushes = System.Array.FindAll(File.ReadAllLines(Path.Combine(Host.FindRoot(), "stubs", "GameServer", "battle.pushes.txt")), l => l.StartsWith("push "));
+            Assert.Equal(4, pushes.Length);
+            for (int i = 0; i < 3; i++)
+                server.Push(pushes[i]);
             // 奖励还没到：留在城镇
             Assert.Equal("Town", Application.loadedLevelName);
 
-            CMD_G_FightingReward reward = new CMD_G_FightingReward { iExperience = 20, iGold = 300, iGoods = new int[16], iGoodsCount = new int[16], iStarCount = 2 };
-            server.Send(CMD_GAME.SUB_G_FIGHTING_REWARD, Converter.Struct2Bytes(reward));
+            server.Push(pushes[3]);
             Assert.Equal("Battle", Application.loadedLevelName);
             Assert.Equal(BattleMain.BattleType.Duplicate, BattleMain.m_BattleType);
             Assert.Equal(1300, TownMain.GetMasterInfo().iGold);
@@ -227,9 +205,11 @@ public class BattleTests
             Assert.Equal("+300", wnd.m_MobWin.m_lbGold.text);
             Assert.Equal("+20", wnd.m_MobWin.m_lbExp.text);
 
+            Assert.Equal(MasterData.MasterStatus.STAT_BATTLE, MasterData.Status);
             wnd.m_BtBackToTown.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             EngineLoop.Step();
             Assert.Equal("Town", Application.loadedLevelName);
+            Assert.Equal(MasterData.MasterStatus.STAT_TOWN, MasterData.Status);
         }
     }
 
@@ -319,6 +299,29 @@ public class BattleTests
             WndBattleResultNew wnd = GameObject.Find("WndBattleResult").GetComponent<WndBattleResultNew>();
             Assert.True(wnd.m_MobWin.gameObject.activeSelf);
             Assert.Equal("xing_1", wnd.m_MobWin.m_goStars.transform.FindChild("Star6").GetComponent<UISprite>().spriteName);
+        }
+    }
+
+    [Fact]
+    public void ClanTimeBossBattleStartsAtOnceAndEndsOnTheClanBossResult()
+    {
+        using (Server server = StartInTown())
+        {
+            FightingTeamPVE team = new FightingTeamPVE();
+            team.iLen = new int[] { 1, 0, 0, 0, 0 };
+            team.iWiner = new int[] { (int)BattleUnit.WINER.WINER_RIGHT, 0, 0, 0, 0 };
+            team.MasterInfo = new[] { Master("Lord", 100), Master("", 0), Master("", 0) };
+            team.MonsterInfo = new[] { Monster(3000), Monster(0), Monster(0) };
+            // 城镇的 MasterMessage 上的 FightingEventParser 收到战斗就进入
+            server.Send(CMD_GAME.SUB_G_FT_TIME_BOSS, TeamFighting(team,
+                Frame(1, RightPos, Pos, CMD_BATTLE.TargetType.Damage | CMD_BATTLE.TargetType.Dead, 100)));
+            Assert.Equal("Battle", Application.loadedLevelName);
+            Assert.Equal(BattleMain.BattleType.TeamBossPVE, BattleMain.m_BattleType);
+            Assert.Equal(MasterData.MasterStatus.STAT_BATTLE, MasterData.Status);
+
+            StepUntil(() => GameObject.Find("WndClanBossResult") != null);
+            Assert.NotNull(GameObject.Find("WndClanBossResult").GetComponent<WndClanBossResult>());
+            Assert.True(Unit(Pos).IsDead);
         }
     }
 

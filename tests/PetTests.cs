@@ -25,6 +25,34 @@ public class PetTests : IDisposable
         server.Receive();
     }
 
+    const uint USER = 1001;
+
+    // 进城之后: 数据表(ScriptInfo), 领主, 城镇场景里的宠物和探访消息处理者
+    static void Lord()
+    {
+        EngineLoop.DataFolder = Directory.CreateTempSubdirectory("pets").FullName;
+        EngineLoop.ResourceFolders.Clear();
+        EngineLoop.ResourceFolders.Add(Path.Combine(Root(), "src", "Resources"));
+        new GameObject("GameLauncher").AddComponent<ScriptInfo>();
+        PlayerData.CleanAll();
+        new PlayerData(USER);
+        PlayerInfo.m_dwGameID = USER;
+        CMD_G_MasterData master = new CMD_G_MasterData();
+        master.dwUserID = USER;
+        master.cNickName = "lord";
+        master.iGrade = 20;
+        master.iGold = 5000;
+        TownMain.SetMasterInfo(master, false);
+        EngineLoop.CreatePlaceholder("PetMessage", typeof(PetMessage));
+        EngineLoop.CreatePlaceholder("VisitNetMsg", typeof(VisitNetMsg));
+        Frames(1);
+    }
+
+    static string LastToast()
+    {
+        return Toast.LastText;
+    }
+
     public void Dispose()
     {
         server.Close();
@@ -210,5 +238,424 @@ public class PetTests : IDisposable
         Click(wnd.mObjWeekTotal);
         VisitRecordItemTotal[] week = wnd.mPnClip.GetComponentsInChildren<VisitRecordItemTotal>();
         Assert.Equal(new[] { "本周小明来访3次", "本周小红来访1次" }, Array.ConvertAll(week, w => w.mLbVisitRecord.text));
+    }
+
+    // 宠物: 拥有的两个幻化形象列在窗口里, 选另一个幻化, 服务器回复后换上
+    [Fact]
+    public void PetChangeListsPetsAndChanges()
+    {
+        Lord();
+        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 1, iSkillID = new int[6] };
+        PetData.myData.changeInfo.Add(1, new CMD_G_PetChangeId { iChangeID = 1, iSkillID = 101 });
+        PetData.myData.changeInfo.Add(2, new CMD_G_PetChangeId { iChangeID = 2, iSkillID = 103 });
+
+        MasterWnd.Create("Pet/WndPetChange");
+        Frames(2);
+        WndPetChange wnd = Open<WndPetChange>("WndPetChange");
+        PetHeadSlot[] heads = wnd.goPetList.GetComponentsInChildren<PetHeadSlot>();
+        Assert.Equal(2, heads.Length);
+        Assert.StartsWith("生命加成：     100%\n", wnd.lbAttr.text);
+
+        Click(heads[1].gameObject);
+        Assert.Equal("水灵", wnd.lbName.text);
+        Click(wnd.buttonChange);
+        CMD_G_PetChange change = Converter.Bytes2Struct<CMD_G_PetChange>(Received(CMD_GAME.SUB_G_PET_CHANGE).byteData);
+        Assert.Equal(2, change.iChangeID);
+
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_CHANGE_RETURN, change, () => PetData.myData.petInfo.iChangeID == 2);
+        Assert.Equal("幻化成功", LastToast());
+    }
+
+    // 宠物技能: 替换成功, 替换失败(等级不足)
+    [Fact]
+    public void PetSkillEquipSucceedsAndFails()
+    {
+        Lord();
+        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 1, iSkillID = new int[] { 0, 0, 1, 0, 0, 0 } };
+        PlayerData.MyData[(int)MASTER_DATA.ITEM, 102] = new CMD_G_ItemData { iIndex = 102, iID = 5101, iCount = 1 };
+        // 宠物窗口的第一个技能栏打开技能窗口, 选技能书, 看成功率, 确认后学习
+        PassiveSkillSlot bar = EngineLoop.CreatePlaceholder("PassiveSkillSlot0", typeof(PassiveSkillSlot)).GetComponent<PassiveSkillSlot>();
+        bar.Init(0, 1);
+        Click(bar.gameObject);
+        Frames(2);
+        WndPetSkill wnd = Open<WndPetSkill>("WndPetSkill");
+        Click(wnd.goItems.transform.Find("102").gameObject);
+        Assert.StartsWith("更换成功率：", wnd.lbSuccess.text);
+        Click(wnd.btChange);
+        MessageBox box = (MessageBox)UnityEngine.Object.FindObjectOfType(typeof(MessageBox));
+        Click(box.btnOK);
+        CMD_G_PetSkillEquip sent = Converter.Bytes2Struct<CMD_G_PetSkillEquip>(Received(CMD_GAME.SUB_G_PET_SKILL_EQUIP).byteData);
+        Assert.Equal(5101, sent.iItemID);
+        Assert.Equal(2, sent.iSkillBar);
+
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_EQUIP_RETURN,
+            new CMD_G_PetSkillEquipReturn { iSkillID = 3, iSkillBar = 2 }, () => PetData.myData.petInfo.iSkillID[2] == 3);
+        Assert.Equal("替换成功", LastToast());
+
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_EQUIP_FAIL,
+            new CMD_G_PetSkillEquipFail { iFailInfo = (int)ENUM_PET_SKILL.SKILL_GRADE }, () => LastToast() != "替换成功");
+        Assert.Equal("同类型等级不足，不能替换", LastToast());
+    }
+
+    // 宠物升级: 选数量喂食, 服务器回复新等级; 道具不足时提示
+    [Fact]
+    public void PetUpgradeFeedsTheChosenCount()
+    {
+        Lord();
+        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 1, iSkillID = new int[6] };
+        WndPetUpgradeNum.Show(new CMD_G_ItemData { iIndex = 101, iID = 1001, iCount = 5 });
+        Frames(2);
+        WndPetUpgradeNum num = Open<WndPetUpgradeNum>("WndPetUpgradeNum");
+        Assert.Equal("木材", num.lbName.text);
+        Click(num.btAdd);
+        Click(num.btAdd);
+        Assert.Equal("3/5", num.lbNum.text);
+        Click(num.btOK);
+        CMD_G_PetUpGrade up = Converter.Bytes2Struct<CMD_G_PetUpGrade>(Received(CMD_GAME.SUB_G_PET_UP_GRADE).byteData);
+        Assert.Equal(1001, up.iItemID);
+        Assert.Equal(3, up.iNum);
+
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_UP_GRADE_RETURN,
+            new CMD_G_PetUpGradeReturn { iGrade = 2, iExp = 60 }, () => PetData.myData.petInfo.iGrade == 2);
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_UP_GRADE_FAIL,
+            new CMD_G_PetUpGradeFail { iFailInfo = (int)ENUM_PET_UPGRADE.UPGRADE_ITEM_NUM }, () => LastToast() == "数量不足");
+    }
+
+    // 城镇的排行榜按钮打开排行榜(默认等级页, 请求等级排名)
+    WndLeaderboard OpenLeaderboard()
+    {
+        foreach (WndLeaderboard.EActiveLeaderboard tab in Enum.GetValues(typeof(WndLeaderboard.EActiveLeaderboard)))
+            PlayerData.MyData[(int)MASTER_DATA.RANKING_LIST, (long)tab] = new CMD_G_RankingListStatus { iType = (ENUM_RANKING_LIST_TYPE)tab, iRankingCur = 7, iRankingChange = 2 };
+        MainUI main = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+        Frames(1);
+        Click(main.btnLeaderboard.gameObject);
+        Frames(2);
+        Received(CMD_GAME.SUB_G_TOP_GRADE);
+        return Open<WndLeaderboard>("WndLeaderboard");
+    }
+
+    // 排行榜页签按钮(窗口预制上的)
+    static void Tab(WndLeaderboard wnd, WndLeaderboard.EActiveLeaderboard tab)
+    {
+        GameObject bt = new GameObject("Bt" + tab);
+        bt.transform.parent = wnd.transform;
+        LBTabButton button = bt.AddComponent<LBTabButton>();
+        button.m_Tab = tab;
+        button.m_Window = wnd;
+        new GameObject("Background").AddComponent<UISprite>().transform.parent = bt.transform;
+        Frames(1);
+        Click(bt);
+    }
+
+    static byte[] TopData<T>(T[] rows) where T : struct
+    {
+        byte[] head = Converter.Struct2Bytes(new CMD_G_TOPINFO { bCompression = 0 });
+        byte[] body = Converter.Structs2Bytes(rows);
+        byte[] data = new byte[head.Length + body.Length];
+        head.CopyTo(data, 0);
+        body.CopyTo(data, head.Length);
+        return data;
+    }
+
+    // 排行榜各页签各自请求自己的排名
+    [Fact]
+    public void LeaderboardTabsRequestTheirRankings()
+    {
+        Lord();
+        WndLeaderboard wnd = OpenLeaderboard();
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Power);
+        Received(CMD_GAME.SUB_G_TOP_FIGHTINGPOWER);
+        Assert.Equal("我的战斗力排行:", wnd.m_lbSelfIndicator.text);
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Plunder);
+        Received(CMD_GAME.SUB_G_TOP_PLUNDER);
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Flag);
+        Received(CMD_GAME.SUB_G_TOP_FIGHTINGFLAG);
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Team);
+        Received(CMD_GAME.SUB_G_TOP_FIGHTINGTEAM);
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Name);
+        Received(CMD_GAME.SUB_G_TOP_RANKING);
+        Assert.Equal("我的称号排行:", wnd.m_lbSelfIndicator.text);
+    }
+
+    // 连胜榜: 点榜上的玩家弹出菜单, 选挑战发出挑战
+    [Fact]
+    public void ChainChallengeFromTheFloatMenu()
+    {
+        Lord();
+        WndLeaderboard wnd = OpenLeaderboard();
+        Tab(wnd, WndLeaderboard.EActiveLeaderboard.Chain);
+        Received(CMD_GAME.SUB_G_TOP_CONTINUOUS_WIN);
+        CMD_G_TopContinuousWin[] top = { new CMD_G_TopContinuousWin { dwUserID = 61, cName = "连胜王", iGrade = 25, iContinuousWinNum = 12, iFightingPower = 999 } };
+        Push(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_CONTINUOUS_WIN_INFO, TopData(top), () => wnd.m_ListGrid.GetComponentsInChildren<LBChainItem>().Length == 1);
+        LBChainItem king = wnd.m_ListGrid.GetComponentInChildren<LBChainItem>();
+        Assert.Equal("[ffeeac]12[-]", king.m_lbChain.text);
+
+        Click(king.gameObject);
+        Assert.True(UIFloatMenu.Instance.IsOpen);
+        Click(UIFloatMenu.Instance.transform.Find("挑战").gameObject);
+        CMD_G_TOPCHALLENGE challenge = Converter.Bytes2Struct<CMD_G_TOPCHALLENGE>(Received(CMD_GAME.SUB_G_TOP_CHALLENGE).byteData);
+        Assert.Equal(61u, challenge.dwDstUserID);
+        Assert.False(UIFloatMenu.Instance.IsOpen);
+    }
+
+    // 排行榜: 打开等级页请求数据, 收到后列出玩家
+    [Fact]
+    public void LeaderboardLevelTabListsPlayers()
+    {
+        Lord();
+        WndLeaderboard wnd = OpenLeaderboard();
+
+        CMD_G_TopGrade[] top = {
+            new CMD_G_TopGrade { dwUserID = 11, cName = "第一", iGrade = 30, iOccupation = 1, cFightingTeam = "龙", iFightingPower = 900 },
+            new CMD_G_TopGrade { dwUserID = 12, cName = "第二", iGrade = 28, iOccupation = 2, cFightingTeam = "虎", iFightingPower = 800 } };
+        Push(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_GRADE_INFO, TopData(top), () => wnd.m_ListGrid.GetComponentsInChildren<LBLevelItem>().Length == 2);
+        LBLevelItem second = wnd.m_ListGrid.transform.Find("1").GetComponent<LBLevelItem>();
+        Assert.Equal("[692a00]第二[-]", second.m_lbNickName.text);
+        Assert.Equal("[ffeeac]28[-]", second.m_lbLevel.text);
+    }
+
+    static C_SeekData NewSeek()
+    {
+        C_SeekData seek = new C_SeekData();
+        seek.lFriend = new UserInfo[5];
+        seek.lRandPlayer = new UserInfo[5];
+        seek.aPresent = new G_CostRewardGroup[10];
+        for (int i = 0; i < seek.aPresent.Length; i++)
+        {
+            seek.aPresent[i].res = new TeamResoure[4];
+            seek.aPresent[i].item = new TeamItem[2];
+        }
+        seek.aGivePresent = new G_CostRewardGroup[3];
+        for (int i = 0; i < seek.aGivePresent.Length; i++)
+        {
+            seek.aGivePresent[i].res = new TeamResoure[4];
+            seek.aGivePresent[i].item = new TeamItem[2];
+        }
+        seek.info = new CMD_G_UpdateVisitorInfo[30];
+        return seek;
+    }
+
+    // 探访: 城镇的探访按钮打开探访窗口, 列出好友和随机玩家, 善意探访发给服务器; 次数用完时只提示
+    [Fact]
+    public void VisitListsPlayersAndSeeks()
+    {
+        Lord();
+        C_SeekData seek = NewSeek();
+        seek.lFriend[0] = new UserInfo { dwUserID = 21, cUserName = "好友甲", iLevel = 12, iOccupation = 1 };
+        seek.lRandPlayer[0] = new UserInfo { dwUserID = 31, cUserName = "路人乙", iLevel = 15, iOccupation = 2 };
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+
+        GameObject button = null;
+        FriendButton.Create(EngineLoop.CreatePlaceholder("FriendButtonList"), 2, go => button = go);
+        Click(button);
+        Visit visit = Open<Visit>("VisitWnd");
+        Transform friend = visit.transform.Find("PnTbChallenge/ChallengePlayers/FriendVisit0");
+        Assert.Equal("好友甲", friend.Find("BtInfo/LabelName").GetComponent<UILabel>().text);
+        Assert.False(visit.transform.Find("PnTbChallenge/ChallengePlayers/FriendVisit1").gameObject.activeSelf);
+        Assert.Equal("剩余3次", visit.mLbKindLeftTimes.text);
+
+        seek.iGoodWillTimes = 3;
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+        Click(friend.Find("BtFight").gameObject);
+        Assert.Equal("善意探访次数不足！", LastToast());
+
+        seek.iGoodWillTimes = 0;
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+        Click(friend.Find("BtFight").gameObject);
+        CMD_G_Seek sent = Converter.Bytes2Struct<CMD_G_Seek>(Received(CMD_GAME.SUB_G_SEEK_GOODWILL).byteData);
+        Assert.Equal(21u, sent.dwFID);
+
+        // 探访成功: 记下次数, 这位好友已探访, 接着去他的城里
+        CMD_G_SeekGoodWillSuc suc = new CMD_G_SeekGoodWillSuc { iTimes = 1, dwUserId = 21, aPresent = NewSeek().aGivePresent };
+        Push(CMD_GAME.MAIN_G_SEEK, CMD_GAME.SUB_G_SEEK_GOODWILL_SUC, suc, () => BuildingManager.GetTownType() == BuildingManager.TownType.KindVisit);
+        C_SeekData after = (C_SeekData)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData];
+        Assert.Equal(1, after.iGoodWillTimes);
+        Assert.Equal(1, after.lFriend[0].iStatus);
+        Assert.False(friend.Find("BtFight").gameObject.activeSelf);
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
+    }
+
+    // 营救: 显示赎金, 付金币营救发出申请
+    [Fact]
+    public void RescuePaysTheRansom()
+    {
+        Lord();
+        RescueWnd.mUserId = 41;
+        MasterWnd.CreateNew(@"Visit/RescueWnd", null, null);
+        Frames(2);
+        RescueWnd wnd = Open<RescueWnd>("RescueWnd");
+        Assert.Equal("战斗：战斗胜利才能营救成功\n赎金：支付500金币可营救成功", wnd.mLbDesc.text);
+        Click(wnd.mBtnGold.gameObject);
+        CMD_G_SeekRescurApply apply = Converter.Bytes2Struct<CMD_G_SeekRescurApply>(Received(CMD_GAME.SUB_G_SEEK_RESCUE_APPLY).byteData);
+        Assert.Equal(41u, apply.dwDstUserID);
+        Assert.Equal(2, apply.iType);
+    }
+
+    // 收礼物: 自己城里的礼物打开礼物窗口, 列出收到的礼物, 领取发给服务器
+    [Fact]
+    public void PresentsAreListedAndTaken()
+    {
+        Lord();
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
+        C_SeekData seek = NewSeek();
+        seek.aPresent[0].iGroupID = 1;
+        seek.aPresent[0].res[0] = new TeamResoure { iID = 1, iNum = 100 };
+        seek.aPresent[0].item[0] = new TeamItem { iID = 1001, iNum = 2 };
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+
+        Click(EngineLoop.CreatePlaceholder("TownPresent", typeof(TownPresent)));
+        PresentWnd wnd = Open<PresentWnd>("PresentWnd");
+        PresentItem[] items = wnd.mObjRoot.GetComponentsInChildren<PresentItem>();
+        Assert.Equal(new[] { "100", "2" }, Array.ConvertAll(items, i => i.mLbNum.text));
+        Click(wnd.mBtnGet.gameObject);
+        Received(CMD_GAME.SUB_G_SEEK_APPLY_PRESENT);
+    }
+
+    // 孵化宠物蛋: 服务器发来新宠物, 开蛋之后显示得到的宠物, 确定后打开宠物窗口
+    [Fact]
+    public void EggHatchesIntoTheNewPet()
+    {
+        Lord();
+        BaseWnd.GetLayer(BaseWnd.LAYER_MESSAGEBOX);
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_INFO,
+            new PetInfo { iPetID = 1041, iChangeID = 2, iGrade = 1, iSkillID = new int[] { 103, 0, 0, 0, 0, 0 } },
+            () => PetData.myData.changeInfo.ContainsKey(2));
+        StepUntil(() => GameObject.Find("WndPetGain") != null);
+        Frames(1);
+        WndPetGain gain = Open<WndPetGain>("WndPetGain");
+        Assert.Equal("水灵", gain.lbName.text);
+        Click(gain.btOK);
+        Assert.NotNull(GameObject.Find("WndPet"));
+    }
+
+    // 宠物技能升级: 成功时换成下一级技能, 没升上去时提示失败
+    [Fact]
+    public void PetSkillUpgradeSucceedsOrFails()
+    {
+        Lord();
+        BaseWnd.GetLayer(BaseWnd.LAYER_WINDOW);
+        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 5, iSkillID = new int[6] };
+        PetData.myData.changeInfo.Add(1, new CMD_G_PetChangeId { iChangeID = 1, iSkillID = 101 });
+        WndPetSkillUpgrade.Create(null, 101);
+        Frames(2);
+        WndPetSkillUpgrade wnd = Open<WndPetSkillUpgrade>("WndPetSkillUpgrade");
+        Assert.Equal("重击", wnd.lbSkillName.text);
+        Click(wnd.btUpgrade);
+        Received(CMD_GAME.SUB_G_PET_SKILL_UPGRADE);
+
+        CMD_G_PetSkillUpGradeReturn up = new CMD_G_PetSkillUpGradeReturn { iSkillID = 102, iPetChangeID = 1, iResType = new int[4], iResCount = new int[4] };
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_UPGRADE_RETURN, up, () => PetData.myData.changeInfo[1].iSkillID == 102);
+        Assert.Equal("技能升级成功", LastToast());
+        Assert.Equal("火球术", wnd.lbSkillName.text);
+
+        Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_UPGRADE_RETURN, up, () => LastToast() == "技能升级失败");
+        Assert.Equal(102, PetData.myData.changeInfo[1].iSkillID);
+    }
+
+    // 送礼物: 在好友城里打开送礼窗口, 选一件送出, 服务器回复后它从窗口里去掉
+    [Fact]
+    public void GivePresentSendsTheChosenOne()
+    {
+        Lord();
+        BuildingManager.SetTownType(BuildingManager.TownType.KindVisit);
+        C_SeekData seek = NewSeek();
+        seek.aGivePresent[0].iGroupID = 1;
+        seek.aGivePresent[0].item[0] = new TeamItem { iID = 1001, iNum = 1 };
+        seek.aGivePresent[1].iGroupID = 2;
+        seek.aGivePresent[1].item[0] = new TeamItem { iID = 2001, iNum = 1 };
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+
+        Click(EngineLoop.CreatePlaceholder("TownPresent", typeof(TownPresent)));
+        GivePresentWnd wnd = Open<GivePresentWnd>("GivePresentWnd");
+        Assert.Equal(2, GivePresentWnd.mGivePreentItemList.Count);
+        Click(wnd.mBtnGive.gameObject);
+        Assert.Equal("请选择一个有效的礼物赠送！", LastToast());
+
+        GivePresentItem sword = GivePresentWnd.mGivePreentItemList[1];
+        Assert.Equal("铁剑 X 1\n", sword.mLbPresentDesc.text);
+        sword.SendMessage("OnSureClick");
+        Click(wnd.mBtnGive.gameObject);
+        CMD_G_SeekGivePresent give = Converter.Bytes2Struct<CMD_G_SeekGivePresent>(Received(CMD_GAME.SUB_G_SEEK_GIVE_PRESENT).byteData);
+        Assert.Equal(new[] { 2, 0, 0 }, give.aPresent);
+
+        give.iResType = new int[4];
+        give.iResCount = new int[4];
+        Push(CMD_GAME.MAIN_G_SEEK, CMD_GAME.SUB_G_SEEK_GIVE_PRESENT_SUC, give, () => GivePresentWnd.mGivePreentItemList.Count == 1);
+        Assert.Equal("赠送礼物成功！", LastToast());
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
+    }
+
+    // 探访记录: 城镇的记录按钮列出来访记录, 被绑架的记录可以去营救
+    [Fact]
+    public void VisitRecordsListVisitorsAndLeadToRescue()
+    {
+        Lord();
+        C_SeekData seek = NewSeek();
+        seek.info[0] = new CMD_G_UpdateVisitorInfo { dwUserID = 51, cUserName = "强盗", iGrade = 9, bIsKidnap = 1,
+            seekInfo = new SeekInfo { iID = new int[4], iNum = new int[4] }, present = new int[3], iPlunderBID = new int[3], cVisitDesc = new byte[256] };
+        System.Text.Encoding.UTF8.GetBytes("强盗绑走了你的圣女").CopyTo(seek.info[0].cVisitDesc, 0);
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+
+        GameObject button = null;
+        FriendButton.Create(EngineLoop.CreatePlaceholder("FriendButtonList"), 3, go => button = go);
+        Click(button);
+        VisitRecord wnd = Open<VisitRecord>("VisitRecordWnd");
+        VisitRecordItem record = Assert.Single(wnd.mPnClip.GetComponentsInChildren<VisitRecordItem>());
+        Assert.Equal("强盗绑走了你的圣女", record.mLbVisitRecord.text);
+        Assert.True(record.mBtnHelp.gameObject.activeSelf);
+
+        Click(record.mBtnHelp.gameObject);
+        Assert.NotNull(GameObject.Find("RescueWnd"));
+        Assert.Equal(51u, RescueWnd.mUserId);
+    }
+
+    // 宠物装备: 宠物装备格打开装备窗口, 列出背包里的宠物装备, 选一件换上(使用道具)
+    [Fact]
+    public void PetEquipmentIsChosenFromTheBag()
+    {
+        Lord();
+        EngineLoop.CreatePlaceholder("MasterMessage", typeof(MasterMessage), typeof(MasterEventSender));
+        PlayerData.MyData[(int)MASTER_DATA.ITEM, 101] = new CMD_G_ItemData { iIndex = 101, iID = 4001, iCount = 1 };
+        PlayerData.MyData[(int)MASTER_DATA.ITEM, 102] = new CMD_G_ItemData { iIndex = 102, iID = 1001, iCount = 9 };
+        Frames(1);
+
+        WndPetEqupment.Create(ScriptInfo.ITEM_SLOT_PET1);
+        Frames(2);
+        WndPetEqupment wnd = Open<WndPetEqupment>("WndPetEquipment");
+        Assert.Equal(ScriptInfo.ITEM_SLOT_PET1, PetData.myData.m_SelectEqupmentSlotID);
+        Assert.Equal(101, Assert.Single(wnd.slotList.Values).Obj.Data.iIndex);
+
+        Click(wnd.m_goItems.transform.Find("101").gameObject);
+        Click(wnd.m_btChange);
+        CMD_G_UseItem use = Converter.Bytes2Struct<CMD_G_UseItem>(Received(CMD_GAME.SUB_G_USE_ITEM).byteData);
+        Assert.Equal(101, use.iIndex);
+    }
+
+    // 宠物洞穴: 洞穴的生产按钮打开洞穴窗口, 列出能培养的项目, 选一项发出生产
+    [Fact]
+    public void PetCaveListsItsProductsAndProduces()
+    {
+        Lord();
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
+        BuildingManager.InitAllBuilding();
+        BuildingManager.SetBuildingData(BuildingManager.buildingDataList, new CMD_G_BuildingData[] { new CMD_G_BuildingData { iID = (int)E_BuildingID.洞穴, iGrade = 1 } });
+        BuildingFunctionPanel.Create((int)E_BuildingID.洞穴);
+        Frames(2);
+        Click(MasterWnd.GetInstance<BuildingFunctionPanel>().m_btnProduct);
+        Frames(2);
+        PetCavePanel cave = Open<PetCavePanel>("PetCavePanel");
+        Assert.Equal("[0e7300]洞穴LV1[-]", cave.m_lbNameGrade.text);
+        ProductItemNew[] products = cave.m_objProductList.GetComponentsInChildren<ProductItemNew>();
+        Assert.Equal(new[] { "1", "2" }, Array.ConvertAll(products, p => p.name));
+
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iWorker = 3;
+        TownMain.SetMasterInfo(master, false);
+        Click(products[0].gameObject);
+        Assert.Equal("需要VIP[ff0000]黄金VIP[-]才能开启", LastToast());   // 这一项要VIP才开放
+        Click(products[1].gameObject);
+        CMD_G_Product product = Converter.Bytes2Struct<CMD_G_Product>(Received(CMD_GAME.SUB_G_BUILDING_PRODUCT).byteData);
+        Assert.Equal((int)E_BuildingID.洞穴, product.iBID);
+        Assert.Equal(2, product.iType);
     }
 }

@@ -24,6 +24,10 @@ public class MainUI : MonoBehaviour
     public UIButton btnLeaderboard;
     // 领主: 详情(再去强化、元素之力), 背包, 天赋, 称号, 布阵, 签到
     public UIButton btnMaster, btnItem, btnTalent, btnTitle, btnArray, btnDaily;
+    public UIButton btnDragonIsland;
+    public UIButton btnDragonBall;
+    public UIButton btnHelp;
+    public PromptList promptList;
 
     void Awake()
     {
@@ -41,6 +45,10 @@ public class MainUI : MonoBehaviour
         OpenOnClick(btnTitle, "MasterTitle");
         OpenOnClick(btnArray, "MasterArray");
         OpenOnClick(btnDaily, "WndDaily");
+        GlobalMethod.RegistObjectMessage(btnDragonIsland.gameObject, gameObject, "OnButtonDragonIsland", UIButtonMessage.Trigger.OnClick, true);
+        GlobalMethod.RegistObjectMessage(btnDragonBall.gameObject, gameObject, "OnButtonDragonBall", UIButtonMessage.Trigger.OnClick, true);
+        GlobalMethod.RegistObjectMessage(btnHelp.gameObject, gameObject, "OnButtonHelp", UIButtonMessage.Trigger.OnClick, true);
+        GuidePrompt.PromptPanel = promptList.gameObject;
         UpdateLayout(null);
     }
 
@@ -65,6 +73,24 @@ public class MainUI : MonoBehaviour
     void OnButtonLeaderboard()
     {
         MasterWnd.Create("WndLeaderboard");
+    }
+
+    /// 龙岛按钮
+    void OnButtonDragonIsland()
+    {
+        MasterWnd.Create("DragonIsland/DragonIslandWnd");
+    }
+
+    /// 龙珠按钮
+    void OnButtonDragonBall()
+    {
+        MasterWnd.Create("DragonBall/WndDragonBall");
+    }
+
+    /// 帮助按钮
+    void OnButtonHelp()
+    {
+        MasterWnd.Create("NewHelpWnd/NewHelp");
     }
 
     void OnDestroy()
