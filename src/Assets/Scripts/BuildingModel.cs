@@ -187,6 +187,10 @@ public class BuildingModel : MonoBehaviour
 			//打开建造界面
 			BuildingBuildPanel.Create(((BuildingDataInfo)m_buildingData).iBuildingID);
 		}
+		else if (((BuildingDataInfo)m_buildingData).InfoBulding.iBT == 107)
+		{
+			ClanRelicView.ClickRelic();	//造物主遗迹: 战队遗迹
+		}
 		else
 		{
 			//打开功能界面
