@@ -59,7 +59,7 @@ public class TownMain : MonoBehaviour
         foreach (BuildingDataInfo data in BuildingManager.m_UserBuildingDataList.Values)
         {
             string skin = BuildingDefine.GetTypeDefine(data.iBuildingType).strSkinName;
-            string name = data.iBuildingID + char.ToUpper(skin[0]) + skin.Substring(1);
+            string name = data.iBuildingID.ToString() + char.ToUpper(skin[0]) + skin.Substring(1);
 
             GameObject building = NGUITools.AddChild(buildingList);
             building.name = name;
