@@ -260,7 +260,7 @@ public class IslandTests
             DragonIsland wnd = MasterWnd.GetInstance<DragonIsland>();
             Assert.Equal("剩余投掷次数4次\n\n", wnd.mLbLeftTimes.text);
 
-            wnd.gameObject.SendMessage("ClickRollDice");    // 骰子按钮的消息
+            wnd.mRollDice.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);    // 骰子按钮(预制把它接到 ClickRollDice)
             Assert.Equal(7u, server.Next<CMD_G_ThrowDice>(CMD_GAME.SUB_G_THROW_DICE).dwUserID);
 
             server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_THROW_SUC, new CMD_G_Throw_Suc { iNum = 3, iBeginPoint = 1, iPoint = 4, iEventID = 3 });
@@ -329,7 +329,7 @@ public class IslandTests
             Frames(2);
             Assert.Equal("战队积分不够！", Toast.LastText);
 
-            wnd.ClickGradeOneBox();
+            wnd.mRewardBoxList[0].gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 第一个战队宝箱
             CMD_GetChest chest = server.Next<CMD_GetChest>(CMD_GAME.SUB_G_GET_CHEST);
             Assert.Equal((int)BoxType.BoxType_TeamScore, chest.iType);
             Assert.Equal(10, chest.iLimit);

@@ -39,8 +39,8 @@ public static class Host
             foreach (string obj in line.Substring(colon + 1).Split(';'))
             {
                 string[] pair = obj.Split('=');
-                string[] scripts = pair[1].Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                roots.Add(new KeyValuePair<string, string[]>(pair[0].Trim(), scripts));
+                string[] scripts = pair[1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                roots.Add(new KeyValuePair<string, string[]>(pair[0].Trim(), Array.ConvertAll(scripts, s => s.Trim())));
             }
             scenes[line.Substring(0, colon).Trim()] = roots;
         }
@@ -58,14 +58,20 @@ public static class Host
         foreach (var root in roots)
         {
             // 场景不在工程里: 根物体是占位物体, 缺的子物体和引用由引擎替身补上
+            // Script[child>Method]: 场景里这个子物体的按钮把 Method 发给脚本
             var types = new List<Type>();
-            foreach (string script in root.Value)
+            var specs = new Dictionary<Type, string>();
+            foreach (string entry in root.Value)
             {
+                int bracket = entry.IndexOf('[');
+                string script = bracket > 0 ? entry.Substring(0, bracket) : entry;
                 Type type = typeof(GameLauncher).Assembly.GetType(script);
                 if (type == null) Console.WriteLine("host: no script " + script);
                 else types.Add(type);
+                if (type != null && bracket > 0) specs[type] = entry.Substring(bracket + 1).TrimEnd(']');
             }
-            EngineLoop.CreatePlaceholder(root.Key, types.ToArray());
+            GameObject go = EngineLoop.CreatePlaceholder(root.Key, types.ToArray());
+            foreach (var spec in specs) EngineLoop.Configure((MonoBehaviour)go.GetComponent(spec.Key), spec.Value);
         }
         return true;
     }

@@ -35,6 +35,12 @@ namespace UnityEngine
 			return go;
 		}
 
+		/// 场景里的脚本也像预制列表那样写: "field=N; child>Method"
+		public static void Configure(MonoBehaviour mb, string spec)
+		{
+			Placeholders.SizeArrays(mb, spec, mb.gameObject.m_PlaceholderDepth);
+		}
+
 		public static void Step()
 		{
 			s_InFrame = true;
