@@ -438,22 +438,43 @@ public class IslandTests
         Assert.Equal(GSTR.dictErrorInfo[4], Toast.LastText);
     }
 
-    // 资源争夺：野怪的资源点可占领；占领后可生产、放弃，放弃后回到野怪手中
+    // 资源争夺：城里的传送门打开资源点地图并申请进入场景，服务器发来的资源点显示在地图上；点野怪的资源点打开资源点界面占领，
+    // 占领后可生产；地图上的资源点有产出时点它收获，传送门头顶随资源点状态变化；放弃后回到野怪手中
     [Fact]
     public void ResourceSpotIsOccupiedProducesAndIsGivenUp()
     {
         StartGame();
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iCiviliGrade = 1;
+        TownMain.SetMasterInfo(master, false);
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
+        BuildingManager.buildingDataList.Clear();      // 新登录: 进城时按表重建建筑数据
         ClanData.MyData = new ClanData(99, false);
         ClanData.MyData[ClanData.SDIC.INFO] = new CMD_G_FightTeamBase { dwFTID = 99, dwBossUID = 7, iResource = 500, iGrade = 1 };
-        new GameObject("ResourceGrabNetMsg").AddComponent<ResourceGrabNetMsg>();
         using (Server server = new Server())
         {
+            // 城镇场景(宿主程序按场景表搭的): TownMain, 资源争夺的消息处理
+            new GameObject("TownMain").AddComponent<TownMain>();
+            new GameObject("IslandMessage").AddComponent<ResourceGrabNetMsg>();
+            Frames(3);
+            server.Push(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BUILDING_INFO, new CMD_G_BuildingData { iID = 105, iGrade = 1 });
+            BuildingDataInfo portal = BuildingManager.GetBuildingData(105);
+            StepUntil(() => portal.iBuildingGrade == 1);
+            portal.buildingModel.gameObject.SendMessage("OnClick");
+            Assert.Equal(ResourceGrabNetMsg.SCENCE_ID, server.Next<CMD_G_ResSenceApply>(CMD_GAME.SUB_G_RESSPOT_SCENCE_APPLE).iSceneID);
+
             CMD_G_ResSpotInfo info = new CMD_G_ResSpotInfo(1, 1);
             info.iLeftOccupyTime = 600;
             server.Push(CMD_GAME.MAIN_G_RES_GRAB, CMD_GAME.SUB_G_RESSPOT_SCENCE_INFO, info);
+            GameObject map = MasterWnd.Wnd.gameObject;
+            StepUntil(() => map.GetComponentsInChildren<SpotItem>().Length > 0);
+            SpotItem item = map.GetComponentsInChildren<SpotItem>()[0];
             ResourceSpotData spot = ResourceSpotData.GetSpot(1, 1);
-            StepUntil(() => spot.GetOccupyLeftTime() > 0);
-            ResourceSpotPanel.Create(spot);
+            Assert.Equal(spot.GetKey().ToString(), item.name);
+            Assert.Equal("普通", item.m_lbSpotName.text);
+            Assert.True(item.gameObject.activeInHierarchy);
+
+            item.gameObject.SendMessage("OnClick");
             Frames(2);
             ResourceSpotPanel panel = (ResourceSpotPanel)MasterWnd2.InstanceEx;
             Assert.Equal("[00ff00]当前可占领[-]", panel.m_lbTeamName.text);
@@ -474,16 +495,16 @@ public class IslandTests
             });
             StepUntil(() => spot.GetStatus() == ENUM_RES_SPOT_STATUS.SPOT_FULL);
             Assert.Equal("[0000ff]龙骑士[-]", panel.m_lbTeamName.text);
+            Assert.Equal("[0000ff]龙骑士[-]", item.m_lbTeamName.text);
             Assert.True(panel.m_btProduct.activeSelf);
             Assert.False(panel.m_btOccupy.activeSelf);
+            BuildingHeadState head = GameObject.Find("PanelUI Building/" + portal.buildingModel.name + "/Head").GetComponentInChildren<BuildingHeadState>(true);
+            Assert.Equal("icon_shiqu", head.icon);
 
             panel.m_btProduct.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Assert.Equal(99u, server.Next<CMD_G_ResSpotApply>(CMD_GAME.SUB_G_RESSPOT_PRODUCT_APPLY).dwTeamID);
 
             // 地图上的资源点：有产出时点它收获
-            SpotItem item = null;
-            SpotItem.Create(new GameObject("SpotList"), spot, delegate(GameObject go) { item = go.GetComponent<SpotItem>(); });
-            Assert.Equal("[0000ff]龙骑士[-]", item.m_lbTeamName.text);
             item.gameObject.SendMessage("OnClick");
             Assert.Equal(1, server.Next<CMD_G_ResSpotApply>(CMD_GAME.SUB_G_RESSPOT_HARVEST_APPLY).iSpotID);
             server.Push(CMD_GAME.MAIN_G_RES_GRAB, CMD_GAME.SUB_G_RESSPOT_HARVEST_APPLY_SUC, new CMD_G_ResSpotHarvestSuc
@@ -492,12 +513,14 @@ public class IslandTests
             });
             StepUntil(() => spot.GetResCountCur() == 0);
             Assert.Equal(ENUM_RES_SPOT_STATUS.SPOT_IDLE, spot.GetStatus());
+            Assert.Equal("bt_kongxian", head.icon);
 
             panel.m_btGiveUp.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Assert.Equal(1, server.Next<CMD_G_ResSpotApply>(CMD_GAME.SUB_G_RESSPOT_GIVEUP_APPLY).iSpotID);
             server.Push(CMD_GAME.MAIN_G_RES_GRAB, CMD_GAME.SUB_G_RESSPOT_GIVEUP_APPLY_SUC, new CMD_G_ResSpotGiveUpSuc { iScenceID = 1, iSpotID = 1 });
             StepUntil(() => spot.IsMonster());
             Assert.Equal("[00ff00]当前可占领[-]", panel.m_lbTeamName.text);
+            Assert.False(item.m_lbTeamName.transform.parent.gameObject.activeSelf);
         }
     }
 

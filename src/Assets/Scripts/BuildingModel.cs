@@ -191,6 +191,10 @@ public class BuildingModel : MonoBehaviour
 		{
 			ClanRelicView.ClickRelic();	//造物主遗迹: 战队遗迹
 		}
+		else if (((BuildingDataInfo)m_buildingData).InfoBulding.iBT == 105)
+		{
+			ResourceGrabNetMsg.OpenMap();	//传送门: 资源争夺的资源点
+		}
 		else
 		{
 			//打开功能界面

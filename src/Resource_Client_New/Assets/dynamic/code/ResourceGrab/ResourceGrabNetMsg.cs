@@ -51,6 +51,29 @@ public class ResourceGrabNetMsg : GameMsgHandler
         RegisterNetEvent(CMD_GAME.MAIN_G_RES_GRAB, CMD_GAME.SUB_G_RESSPOT_ACTIVE_CLOSE);
     }
 
+    /// <summary>
+    /// 资源点地图：传送门打开的窗口，每个资源点一个 SpotItem(名为资源点的 key)
+    /// </summary>
+    public const string MAP_PATH = "ResourceGrab/ResourceGrabMap";
+    /// <summary>
+    /// 资源争夺场景(只有一个场景；CMD_G_ResSenceApply.iAreaID 只用于多场景时[预留])
+    /// </summary>
+    public const int SCENCE_ID = 1;
+
+    private static GameObject m_map = null;
+
+    /// <summary>
+    /// 传送门：打开资源点地图，申请进入资源争夺场景，服务器回复场景里的资源点
+    /// </summary>
+    public static void OpenMap()
+    {
+        MasterWnd.Create(MAP_PATH, null, delegate(GameObject go)
+        {
+            m_map = go;
+            SendScenceApply(SCENCE_ID);
+        });
+    }
+
     #region 发送申请
     private static uint MyUserID()
     {
@@ -65,6 +88,17 @@ public class ResourceGrabNetMsg : GameMsgHandler
         apply.iScenceID = iScenceID;
         apply.iSpotID = iSpotID;
         HandleGameNetMessage.SendNetData(Converter.Struct2Bytes(apply), CMD_GAME.MAIN_G_RES_GRAB, sub);
+    }
+
+    /// <summary>
+    /// 申请进入资源争夺场景
+    /// </summary>
+    public static void SendScenceApply(int iSceneID)
+    {
+        CMD_G_ResSenceApply apply = new CMD_G_ResSenceApply();
+        apply.dwUserID = MyUserID();
+        apply.iSceneID = iSceneID;
+        HandleGameNetMessage.SendNetData(Converter.Struct2Bytes(apply), CMD_GAME.MAIN_G_RES_GRAB, CMD_GAME.SUB_G_RESSPOT_SCENCE_APPLE);
     }
 
     /// <summary>
@@ -170,6 +204,26 @@ public class ResourceGrabNetMsg : GameMsgHandler
         }
     }
 
+    /// 资源点变化：刷新资源点界面、地图上的资源点和传送门的头顶状态
+    static void UpdateSpot(ResourceSpotData spot)
+    {
+        ResourceSpotPanel.UpdateSpot(spot);
+        BuildingModel.SDoorUpdateState();
+        if (null == m_map)
+        {
+            return;
+        }
+        foreach (SpotItem item in m_map.GetComponentsInChildren<SpotItem>())
+        {
+            if (item.name == spot.GetKey().ToString())
+            {
+                item.UpdateItem();
+                return;
+            }
+        }
+        SpotItem.Create(m_map, spot, null);
+    }
+
     /// 进入场景时的资源点信息
     void RecvScenceInfo(byte[] data)
     {
@@ -180,7 +234,7 @@ public class ResourceGrabNetMsg : GameMsgHandler
         }
         foreach (CMD_G_ResSpotInfo info in spots)
         {
-            ResourceSpotPanel.UpdateSpot(ResourceSpotData.UpdateSpot(info));
+            UpdateSpot(ResourceSpotData.UpdateSpot(info));
         }
     }
 
@@ -190,7 +244,7 @@ public class ResourceGrabNetMsg : GameMsgHandler
         CMD_G_ResSpotOccupyChange change = Converter.Bytes2Struct<CMD_G_ResSpotOccupyChange>(data);
         ResourceSpotData spot = ResourceSpotData.GetSpot(change.iScenceID, change.iSpotID);
         spot.SetTeam(change.teamInfo);
-        ResourceSpotPanel.UpdateSpot(spot);
+        UpdateSpot(spot);
     }
 
     /// 生产状态
@@ -199,7 +253,7 @@ public class ResourceGrabNetMsg : GameMsgHandler
         CMD_G_ResSpotProduct product = Converter.Bytes2Struct<CMD_G_ResSpotProduct>(data);
         ResourceSpotData spot = ResourceSpotData.GetSpot(product.iScenceID, product.iSpotID);
         spot.SetProduct(product);
-        ResourceSpotPanel.UpdateSpot(spot);
+        UpdateSpot(spot);
     }
 
     /// 收获成功：产出飘到战队按钮上
@@ -210,7 +264,7 @@ public class ResourceGrabNetMsg : GameMsgHandler
         G_NomalValue nValue = spot.GetProductValue();
         nValue.iCount = harvest.iOutput;
         spot.SetHarvested(harvest.iStatuts);
-        ResourceSpotPanel.UpdateSpot(spot);
+        UpdateSpot(spot);
         SpotProductTip.Create(nValue);
     }
 
@@ -220,7 +274,7 @@ public class ResourceGrabNetMsg : GameMsgHandler
         CMD_G_ResSpotGiveUpSuc giveUp = Converter.Bytes2Struct<CMD_G_ResSpotGiveUpSuc>(data);
         ResourceSpotData spot = ResourceSpotData.GetSpot(giveUp.iScenceID, giveUp.iSpotID);
         spot.SetTeam(new ResFightTeamInfo());
-        ResourceSpotPanel.UpdateSpot(spot);
+        UpdateSpot(spot);
         Toast.Show(UILabelEx.Get("已放弃资源点"));
     }
 
@@ -230,7 +284,7 @@ public class ResourceGrabNetMsg : GameMsgHandler
         CMD_G_ResSpotDependPost depend = Converter.Bytes2Struct<CMD_G_ResSpotDependPost>(data);
         ResourceSpotData spot = ResourceSpotData.GetSpot(depend.iScenceID, depend.iSpotID);
         spot.SetDepend(depend.dependPlayersInfo, depend.cVictorySign);
-        ResourceSpotPanel.UpdateSpot(spot);
+        UpdateSpot(spot);
     }
 
     /// 资源点活动(爆发)开启、结束
@@ -239,7 +293,7 @@ public class ResourceGrabNetMsg : GameMsgHandler
         CMD_G_ResActiveOpen active = Converter.Bytes2Struct<CMD_G_ResActiveOpen>(data);
         ResourceSpotData spot = ResourceSpotData.GetSpot(active.iScenceID, active.iSpotID);
         spot.SetActive(bActive);
-        ResourceSpotPanel.UpdateSpot(spot);
+        UpdateSpot(spot);
     }
     #endregion 服务器消息
 }
