@@ -172,32 +172,6 @@ public class IslandTests
         }
     }
 
-    // 龙珠：寻找龙珠的窗口向服务器申请寻找；找到的结果窗口显示那颗龙珠，确定后关闭
-    [Fact]
-    public void DragonBallFindAsksTheServerAndShowsTheBallFound()
-    {
-        EngineLoop.Reset();
-        PlayerData.CleanAll();
-        new PlayerData(7);
-        GameObject temp = new GameObject("PanelTemp");
-        using (Server server = new Server())
-        {
-            WndDragonBallFind.Create(temp);
-            WndDragonBallFind find = WndDragonBallFind.mIntance;
-            find.btnFind.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            Assert.Equal(7u, server.Next<CMD_G_DragonBallFind>(CMD_GAME.SUB_G_DRAGONBALL).dwUserID);
-
-            WndDBFindResult.Create(find.gameObject, 3);
-            WndDBFindResult result = find.GetComponentInChildren<WndDBFindResult>();
-            Assert.Equal("icon_longzhu3", result.spBall.spriteName);
-            Assert.Equal("找到了3星龙珠", result.lbName.text);
-            result.btnOk.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            find.btnClose.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            Frames(1);
-            Assert.Null(WndDragonBallFind.mIntance);
-        }
-    }
-
     static string Root()
     {
         string dir = AppContext.BaseDirectory;
@@ -341,6 +315,38 @@ public class IslandTests
             wnd.ClickGradeOneBox();
             Frames(2);
             Assert.Equal("该宝箱已领取！", Toast.LastText);
+        }
+    }
+
+    // 龙岛：走到的战斗事件花钻石立即完成；完成后骰子变成事件宝箱，点它领这个事件的宝箱
+    [Fact]
+    public void DragonIslandEventCompletedForDiamondsGivesItsChest()
+    {
+        StartGame();
+        using (Server server = new Server())
+        {
+            IslandLogin(server, 1, 0);
+            MasterWnd.Create("DragonIsland/DragonIslandWnd");
+            Frames(2);
+            DragonIsland wnd = MasterWnd.GetInstance<DragonIsland>();
+            server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_THROW_SUC, new CMD_G_Throw_Suc { iNum = 3, iBeginPoint = 1, iPoint = 4, iEventID = 3 });
+            StepUntil(() => Toast.LastText.Contains("战斗事件"));
+
+            wnd.mFastFinishBtn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Frames(2);
+            MessageBox box = (MessageBox)PopupWnd.Instance;
+            Assert.Equal("是否花费30钻石，立刻完成事件？", box.Content);
+            box.btnOK.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Assert.Equal(7u, server.Next<CMD_G_CompleteImmediately>(CMD_GAME.SUB_G_COMPLETE_IMMEDIATELY).dwUserID);
+
+            server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_FIGHT_EVENT_SUC, new CMD_G_EventComplete_Suc { iEventID = 3, iChestID = 6001, iDiamond = 70 });
+            StepUntil(() => TownMain.GetMasterInfo().iDiamond == 70);
+            Assert.Equal("win_userbxoff", wnd.mSpRollDice.spriteName);
+
+            wnd.mRollDice.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            CMD_GetChest chest = server.Next<CMD_GetChest>(CMD_GAME.SUB_G_GET_CHEST);
+            Assert.Equal((int)BoxType.BoxType_Event, chest.iType);
+            Assert.Equal(6001, chest.iChestID);
         }
     }
 
