@@ -15,6 +15,7 @@ public class FightingEventParser : EventParser
             list.Add(CMD_GAME.SUB_G_TEAMDUPLICATE_FIGHTING);
             list.Add(CMD_GAME.SUB_G_FT_SUMMON_BOSS);
             list.Add(CMD_GAME.SUB_G_FT_TIME_BOSS);
+            list.Add(CMD_GAME.SUB_G_BATTLE_ARRAY_INFO);
             return list;
         } 
     }
@@ -45,6 +46,17 @@ public class FightingEventParser : EventParser
         MasterData.Status = MasterData.MasterStatus.STAT_BATTLE;
         BattleMultiplayer.SetTeamBossPVE(nm, true);
         DuplicateMessage.LoadBattle();
+    }
+
+    /// 出战阵型(进入游戏时, 或布阵窗口请求的回复): 位置(1-5) -> 兵种ID
+    private void SUB_G_BATTLE_ARRAY_INFO(CMD_Net_Mes nm)
+    {
+        CMD_G_BattleArrayInfo info = Converter.Bytes2Struct<CMD_G_BattleArrayInfo>(nm.byteData);
+        XMap<long, System.ValueType> dict = new XMap<long, System.ValueType>();
+        for (int i = 0; i < info.iArmyID.Length; i++)
+            dict[i + 1] = info.iArmyID[i];
+        PlayerData.MyData[(int)MASTER_DATA.ARMY_OCCUPATION] = dict;
+        MasterWnd.UpdateDisplay<MasterArray>(null);
     }
 
     private void SUB_G_FT_TIME_BOSS(CMD_Net_Mes nm)

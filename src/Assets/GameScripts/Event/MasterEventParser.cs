@@ -33,9 +33,30 @@ public class MasterEventParser : EventParser
             list.Add(CMD_GAME.SUB_G_ACTIVE_TITLE);
             list.Add(CMD_GAME.SUB_G_TITLE_USE_SUC);
             list.Add(CMD_GAME.SUB_G_TITLE_USE_FAIL);
+            list.AddRange(listEnterData);
             return list;
         }
     }
+
+    /// 进入游戏时(MAIN_G_ENTER_ENV)的领主数据, 由 MasterMessage.Parse 存进 PlayerData
+    static readonly CMD_GAME[] listEnterData =
+    {
+        CMD_GAME.SUB_G_BUTTLE_STATUS_INFO, CMD_GAME.SUB_G_SIGN_INFO, CMD_GAME.SUB_G_SKILL_INFO, CMD_GAME.SUB_G_TALENT_INFO,
+        CMD_GAME.SUB_G_ITEM_INFO, CMD_GAME.SUB_G_EQUIP_INFO, CMD_GAME.SUB_G_ARMY_INFO, CMD_GAME.SUB_G_BUFF_INFO, CMD_GAME.SUB_G_COOLDOWN_INFO,
+        CMD_GAME.SUB_G_ELMATTR_INFO, CMD_GAME.SUB_G_BATTLEFLAG_INFO,
+    };
+
+    private void SUB_G_BUTTLE_STATUS_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BUTTLE_STATUS_INFO, nm); }
+    private void SUB_G_SIGN_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_SIGN_INFO, nm); }
+    private void SUB_G_SKILL_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_SKILL_INFO, nm); }
+    private void SUB_G_TALENT_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_TALENT_INFO, nm); }
+    private void SUB_G_ITEM_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ITEM_INFO, nm); }
+    private void SUB_G_EQUIP_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_EQUIP_INFO, nm); }
+    private void SUB_G_ARMY_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ARMY_INFO, nm); }
+    private void SUB_G_BUFF_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BUFF_INFO, nm); }
+    private void SUB_G_COOLDOWN_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_COOLDOWN_INFO, nm); }
+    private void SUB_G_ELMATTR_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ELMATTR_INFO, nm); }
+    private void SUB_G_BATTLEFLAG_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BATTLEFLAG_INFO, nm); }
 
     static readonly XMap<ENUM_LevelUpgradeFail, string> dictUpgradeFail = new XMap<ENUM_LevelUpgradeFail, string>
     {

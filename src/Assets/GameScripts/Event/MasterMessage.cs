@@ -59,9 +59,55 @@ public class MasterMessage : MonoBehaviour
 				}
 				PlayerData.MyData[PlayerData.SDIC.SCIENCE_INFO] = dictScience;
 				break;
+			// 领主的数据: 一个值, 或一组(键 -> 数据)
+			case CMD_GAME.SUB_G_BUTTLE_STATUS_INFO:
+				PlayerData.MyData[(int)MASTER_DATA.BATTLE_STATUS] = Converter.Bytes2Struct<CMD_G_BattleStatusData>(nm.byteData);
+				break;
+			case CMD_GAME.SUB_G_SIGN_INFO:
+				PlayerData.MyData[(int)MASTER_DATA.DAILY_LOGIN] = Converter.Bytes2Struct<CMD_G_DailyLogin>(nm.byteData);
+				break;
+			case CMD_GAME.SUB_G_SKILL_INFO:
+				Store<CMD_G_SkillData>((int)MASTER_DATA.SKILL, nm, d => d.iID);
+				break;
+			case CMD_GAME.SUB_G_TALENT_INFO:
+				Store<CMD_G_TalentData>((int)MASTER_DATA.TALENT, nm, d => d.iID);
+				break;
+			case CMD_GAME.SUB_G_ITEM_INFO:
+				Store<CMD_G_ItemData>((int)MASTER_DATA.ITEM, nm, d => d.iIndex);
+				break;
+			case CMD_GAME.SUB_G_EQUIP_INFO:
+				Store<CMD_G_EquipData>((int)MASTER_DATA.EQUIP_DATA, nm, d => d.key);
+				break;
+			case CMD_GAME.SUB_G_ARMY_INFO:
+				Store<CMD_G_ArmyInfo>((int)MASTER_DATA.ARMY, nm, d => d.iArmyID);
+				break;
+			case CMD_GAME.SUB_G_BUFF_INFO:
+				Store<CMD_G_BuffData>((int)MASTER_DATA.BUFF, nm, d => d.iGroup);
+				break;
+			case CMD_GAME.SUB_G_COOLDOWN_INFO:
+				Store<CMD_G_CooldownData>((int)MASTER_DATA.COOLDOWN, nm, d => d.iType);
+				break;
+			case CMD_GAME.SUB_G_ELMATTR_INFO:
+				Store<CMD_G_ElmAttr>((int)MASTER_DATA.ELM_ATTR, nm, d => d.key);
+				break;
+			case CMD_GAME.SUB_G_BATTLEFLAG_INFO:
+				Store<CMD_G_BattleFlag>((int)MASTER_DATA.BATTLE_FLAG, nm, d => d.iType);
+				break;
+			case CMD_GAME.SUB_G_ELMPOWER_INFO:
+				Store<CMD_G_ItemData>((int)DATANAME.ELM_ENV, nm, d => d.iIndex);
+				break;
 			default:
 				Debug.LogWarning("MasterMessage.Parse: " + main + "/" + sub + " not parsed");
 				break;
 		}
+	}
+
+	/// 一组数据(结构体数组)存为 键 -> 数据; 空的一组也存下(已收到, 没有数据)
+	static void Store<T>(int type, CMD_Net_Mes nm, System.Func<T, long> key) where T : struct
+	{
+		XMap<long, System.ValueType> dict = new XMap<long, System.ValueType>();
+		foreach (T data in Converter.Bytes2Structs<T>(nm.byteData, 0))
+			dict[key(data)] = data;
+		PlayerData.MyData[type] = dict;
 	}
 }

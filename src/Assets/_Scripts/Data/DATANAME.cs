@@ -12,5 +12,5 @@ public enum DATANAME
     BLACK_MARKET = 104,         //黑市 位置 -> CMD_G_ItemData (CMD_GAME.RES_DATA_LIST_MARK)
     MALL_GOODS = 105,           //别人的黑市 CMD_G_ItemData (CMD_GAME.RES_DATA_LIST_MARK_KEEP)
     PERSONAL_GOODS = 106,       //商城个性商品 CMD_G_MarketPersonalInfo
-    ELM_ENV = 107,              //元素环境
+    ELM_ENV = 22,               //元素环境(元素精华, MASTER_DATA.ELM_MARROW)
 }
