@@ -571,4 +571,122 @@ public class MasterTests
             Assert.Equal("攻击：[692A00]300[-]", wnd.ViewBase.mLabelAttack.text);
         }
     }
+
+    // 铁匠铺的道具: 铁剑(装备, 位置 101, key 72, nSlot 个宝石孔)和火焰宝石(位置 102)
+    static void GiveSword(int nSlot)
+    {
+        PlayerData.MyData[(int)MASTER_DATA.ITEM, 101] = new CMD_G_ItemData { key = 72, iIndex = 101, iID = 2001, iCount = 1 };
+        PlayerData.MyData[(int)MASTER_DATA.ITEM, 102] = new CMD_G_ItemData { key = 73, iIndex = 102, iID = 3001, iCount = 3 };
+        PlayerData.MyData[(int)MASTER_DATA.EQUIP_DATA, 72] = new CMD_G_EquipData { key = 72, iLevel = 2, nSlot = nSlot, Gem = new int[6], Forge = new CMD_G_Forge[2] };
+    }
+
+    static ItemEntrySlot Entry(ForgeWnd wnd, int index)
+    {
+        return System.Array.Find(wnd.pnChip.GetComponentsInChildren<ItemEntrySlot>(true), e => e.Obj != null && e.Obj.Data.iIndex == index);
+    }
+
+    // 强化: 在强化窗口选中装备, 点"强化", 服务器收到这件装备的强化请求
+    [Fact]
+    public void SmithingTheSelectedEquipmentSendsItsIndex()
+    {
+        using (Town town = new Town(0, 20))
+        {
+            GiveSword(0);
+            MasterSmithing wnd = OpenWindow<MasterSmithing>("WndSmithing");
+            Entry(wnd, 101).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Assert.Equal(101, MasterSmithing.ItemSelected.Data.iIndex);
+
+            wnd.btnSmithing.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            CMD_Net_Mes req = town.Request();
+            Assert.Equal((uint)CMD_GAME.SUB_G_SMITHING_EQUIP, req.dwSubID);
+            Assert.Equal(101, Converter.Bytes2Struct<CMD_G_SmithingEquip>(req.byteData).index);
+        }
+    }
+
+    // 消除强化冷却: 确认框点"确定"后发出请求(冷却类型 1); 回复成功后冷却结束, 钻石更新
+    [Fact]
+    public void ClearingTheSmithingCooldownIsConfirmedSentAndEnded()
+    {
+        using (Town town = new Town(0, 20))
+        {
+            CMD_G_MasterData master = TownMain.GetMasterInfo();
+            master.iDiamond = 130;
+            PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+            TownMain.SetMasterInfo(master, false);
+            PlayerData.MyData[(int)MASTER_DATA.COOLDOWN, 1] = new CMD_G_CooldownData { iType = 1, leftTime = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 3000 };
+            MasterSmithing wnd = OpenWindow<MasterSmithing>("WndSmithing");
+            wnd.btnClearCD.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            MessageBox box = UnityEngine.Object.FindObjectOfType<MessageBox>();
+            box.btnOK.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+
+            CMD_Net_Mes req = town.Request();
+            Assert.Equal((uint)CMD_GAME.SUB_G_CLEAR_CD, req.dwSubID);
+            Assert.Equal(1, Converter.Bytes2Struct<CMD_G_ClearCD>(req.byteData).iType);
+
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_CLEAR_CD_SUC, new CMD_G_ClearCDSuc { dwUserID = 7, iType = 1, iDiamond = 80 });
+            StepUntil(() => TownMain.GetMasterInfo().iDiamond == 80);
+            Assert.Equal(80, TownMain.GetMasterInfo().iDiamond);
+            Assert.Contains("00:00:00", wnd.lbCooldown.text);
+        }
+    }
+
+    // 镶嵌: 选中装备后双击宝石, 服务器收到把这颗宝石镶进第一个空孔的请求
+    [Fact]
+    public void DoubleClickingAGemEmbedsItInTheSelectedEquipment()
+    {
+        using (Town town = new Town(0, 20))
+        {
+            GiveSword(2);
+            MasterEmbed wnd = OpenWindow<MasterEmbed>("MasterEmbed");
+            // 点装备时窗口显示它(装备提示的预制不在工程里, 有宝石孔的装备提示缺孔的图)
+            wnd.ShowItemTip(Entry(wnd, 101).Obj);
+            Assert.Equal(101, MasterEmbed.ItemSelected.Data.iIndex);
+
+            Entry(wnd, 102).gameObject.SendMessage("OnDoubleClick", SendMessageOptions.DontRequireReceiver);
+            CMD_Net_Mes req = town.Request();
+            Assert.Equal((uint)CMD_GAME.SUB_G_EMBED_EQUIP, req.dwSubID);
+            CMD_G_EmbedEquip embed = Converter.Bytes2Struct<CMD_G_EmbedEquip>(req.byteData);
+            Assert.Equal(101, embed.index);
+            Assert.Equal(3001, embed.iGemID);
+            Assert.Equal(0, embed.iSlot);
+        }
+    }
+
+    // 使用道具失败: 提示原因
+    [Fact]
+    public void UsingAnItemRefusedShowsTheReason()
+    {
+        using (Town town = new Town(0, 20))
+        {
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_USE_ITEM_FAIL, new CMD_G_UseItemFail { dwUserID = 7, enFail = ENUM_UseItemFail.EUI_NO_SLOT });
+            StepUntil(() => Toast.LastText == "背包已满！");
+            Assert.Equal("背包已满！", Toast.LastText);
+        }
+    }
+
+    // 进入游戏时的兵种和出战阵型存进领主数据, 布阵窗口把兵种放在阵型的位置上
+    [Fact]
+    public void TheArmiesAndArrayOnEnteringFillTheArrayWindow()
+    {
+        using (Town town = new Town(0, 20))
+        {
+            PlayerData.MyData[(int)MASTER_DATA.ARMY] = null;
+            FightingEventParser fighting = new GameObject("Fighting").AddComponent<FightingEventParser>();
+            HandleGameNetMessage.RegisterParser(fighting);
+            byte[] armies = new byte[0];
+            Converter.Pack(ref armies, new CMD_G_ArmyInfo { iArmyID = 1, iArmyGrade = 3 });
+            Converter.Pack(ref armies, new CMD_G_ArmyInfo { iArmyID = 2, iArmyGrade = 1 });
+            town.server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_ARMY_INFO, armies, (uint)armies.Length, false);
+            CMD_G_BattleArrayInfo array = new CMD_G_BattleArrayInfo { dwUserID = 7, iArmyID = new int[] { 0, 1, 0, 2, 0 } };
+            town.Reply(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BATTLE_ARRAY_INFO, array);
+            StepUntil(() => PlayerData.MyData.hasData((int)MASTER_DATA.ARMY_OCCUPATION, 4));
+            Assert.Equal(3, PlayerData.MyData.GetData<CMD_G_ArmyInfo>((int)MASTER_DATA.ARMY, 1).iArmyGrade);
+
+            MasterArray wnd = OpenWindow<MasterArray>("MasterArray");
+            Assert.Equal(1, wnd.slotArray[1].Obj.Data.iArmyID);
+            Assert.Equal(2, wnd.slotArray[3].Obj.Data.iArmyID);
+            Assert.Null(wnd.slotArray[0].Obj);
+            HandleGameNetMessage.UnregisterParser(fighting);
+        }
+    }
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 别的领主的信息, 领主升级, 学天赋, 强化装备, 镶嵌宝石, 锻造, 传承, 附魔, 使用称号的成功和失败, 开启符文袋得到的东西.
+/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 别的领主的信息, 领主升级, 学天赋, 强化装备, 镶嵌宝石, 锻造, 传承, 附魔, 使用称号, 消除冷却的成功和失败, 使用道具失败, 开启符文袋得到的东西; 进入游戏时领主的数据.
 /// </summary>
 public class MasterEventParser : EventParser
 {
@@ -33,6 +33,9 @@ public class MasterEventParser : EventParser
             list.Add(CMD_GAME.SUB_G_ACTIVE_TITLE);
             list.Add(CMD_GAME.SUB_G_TITLE_USE_SUC);
             list.Add(CMD_GAME.SUB_G_TITLE_USE_FAIL);
+            list.Add(CMD_GAME.SUB_G_CLEAR_CD_SUC);
+            list.Add(CMD_GAME.SUB_G_CLEAR_CD_FAIL);
+            list.Add(CMD_GAME.SUB_G_USE_ITEM_FAIL);
             list.AddRange(listEnterData);
             return list;
         }
@@ -125,6 +128,12 @@ public class MasterEventParser : EventParser
         {ENUM_EmbedEquipFail.EEE_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
         {ENUM_EmbedEquipFail.EEE_NO_SLOT, "没有合适的宝石孔"},
         {ENUM_EmbedEquipFail.EEE_SAME_GEM, "已经镶嵌了相同的宝石"},
+    };
+
+    static readonly XMap<ENUM_ClearCDFail, string> dictClearCDFail = new XMap<ENUM_ClearCDFail, string>
+    {
+        {ENUM_ClearCDFail.ECC_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
+        {ENUM_ClearCDFail.ECC_NO_DIAMOND, "钻石不足"},
     };
 
     static void SetMaster(CMD_G_MasterData master)
@@ -292,6 +301,31 @@ public class MasterEventParser : EventParser
         Toast.Error(dictEmbedFail, info.enFail);
     }
     #endregion
+
+    /// 消除冷却成功: 这个冷却结束, 钻石更新, 强化窗口刷新冷却
+    private void SUB_G_CLEAR_CD_SUC(CMD_Net_Mes nm)
+    {
+        CMD_G_ClearCDSuc info = Converter.Bytes2Struct<CMD_G_ClearCDSuc>(nm.byteData);
+        CMD_G_CooldownData cd = new CMD_G_CooldownData { iType = info.iType, leftTime = 0 };
+        PlayerData.MyData[(int)MASTER_DATA.COOLDOWN, info.iType] = cd;
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iDiamond = info.iDiamond;
+        SetMaster(master);
+        MasterWnd.UpdateDisplay<MasterSmithing>(cd);
+    }
+
+    private void SUB_G_CLEAR_CD_FAIL(CMD_Net_Mes nm)
+    {
+        CMD_G_ClearCDFail info = Converter.Bytes2Struct<CMD_G_ClearCDFail>(nm.byteData);
+        Toast.Error(dictClearCDFail, info.enFail);
+    }
+
+    /// 使用道具失败: 原因(ENUM_UseItemFail)的文字在 GSTR.dictErrorInfo
+    private void SUB_G_USE_ITEM_FAIL(CMD_Net_Mes nm)
+    {
+        CMD_G_UseItemFail info = Converter.Bytes2Struct<CMD_G_UseItemFail>(nm.byteData);
+        Toast.Error(GSTR.dictErrorInfo, (int)info.enFail);
+    }
 
     /// 开启符文袋(宝箱)得到的东西: 每项一个 LackRes(种类, ID, 数量)
     private void SUB_G_CHEST_ITEM(CMD_Net_Mes nm)

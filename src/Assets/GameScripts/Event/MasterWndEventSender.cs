@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 领主窗口里选中的东西的请求(挂在 MasterMessage 物体上): 学下一个天赋, 强化选中的装备, 把宝石镶到选中的装备上.
+/// 领主窗口里选中的东西的请求(挂在 MasterMessage 物体上): 学下一个天赋, 强化选中的装备, 消除强化冷却, 把宝石镶到选中的装备上.
 /// </summary>
 public class MasterWndEventSender : MonoBehaviour
 {
@@ -26,6 +26,13 @@ public class MasterWndEventSender : MonoBehaviour
             return;
         CMD_G_SmithingEquip st = new CMD_G_SmithingEquip { dwUserID = UserID, index = MasterSmithing.ItemSelected.Data.iIndex };
         Send(st, CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_SMITHING_EQUIP);
+    }
+
+    /// 消除冷却(强化窗口的确认框: 参数为冷却类型)
+    void SendClearCD(object param)
+    {
+        CMD_G_ClearCD st = new CMD_G_ClearCD { dwUserID = UserID, iType = (int)param };
+        Send(st, CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_CLEAR_CD);
     }
 
     /// 把宝石(CMD_G_ItemData: 宝石ID, iIndex 为宝石孔)镶到镶嵌窗口选中的装备上
