@@ -74,7 +74,7 @@ public class MasterTests
         object mes = null;
         StepUntil(() => server.GetNetMes(ref mes));
         CMD_Net_Mes req = (CMD_Net_Mes)mes;
-        Assert.Equal((uint)CMD_GAME.MAIN_G_DAILY_EVENT, req.dwMainID);
+        Assert.Equal((uint)CMD_GAME.MAIN_G_MASTER_EVENT_CITY, req.dwMainID);
         Assert.Equal((uint)CMD_GAME.SUB_G_SIGN_REWARD, req.dwSubID);
         CMD_G_SignReward sign = Converter.Bytes2Struct<CMD_G_SignReward>(req.byteData);
         Assert.Equal(7u, sign.dwUserID);
@@ -526,7 +526,7 @@ public class MasterTests
         }
     }
 
-    // 签到窗口: 城镇的签到按钮打开它, 今天之前的是过期的, 今天的可以领
+    // 签到窗口: 城镇的签到按钮打开它, 今天之前的是过期的, 今天的可以领; 领取成功后是已领取的
     [Fact]
     public void TheSignInWindowMarksTodayAndThePastDays()
     {
@@ -544,6 +544,12 @@ public class MasterTests
             Assert.Equal(SignInEntry.STAT.Expired, wnd.SignIns[1].Stat);
             Assert.Equal(SignInEntry.STAT.Valid, wnd.SignIns[2].Stat);
             Assert.Equal(SignInEntry.STAT.Invalid, wnd.SignIns[3].Stat);
+
+            // 领取成功的回复: 今天的标为已领取
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_SIGN_REWARD_SUC, new CMD_G_SignRewardSuc { dwUserID = 7, nSigned = 3 });
+            StepUntil(() => wnd.SignIns[2].Stat == SignInEntry.STAT.Received);
+            Assert.Equal(SignInEntry.STAT.Received, wnd.SignIns[2].Stat);
+            Assert.Equal(1, PlayerData.MyData.GetData<CMD_G_DailyLogin>((int)MASTER_DATA.DAILY_LOGIN).bReward);
         }
     }
 
@@ -687,6 +693,29 @@ public class MasterTests
             Assert.Equal(2, wnd.slotArray[3].Obj.Data.iArmyID);
             Assert.Null(wnd.slotArray[0].Obj);
             HandleGameNetMessage.UnregisterParser(fighting);
+        }
+    }
+
+    // 天赋的技能格子: 选中带技能的天赋(坚韧: 治疗), 技能格子里放上这个技能; 点格子显示技能提示
+    [Fact]
+    public void ATalentsSkillIsShownInTheSkillSlotWithItsTip()
+    {
+        using (Town town = new Town(5, 10))
+        {
+            PlayerData.MyData[(int)MASTER_DATA.TALENT, 1] = new CMD_G_TalentData { iID = 1, iStatus = (int)Talent.StatusType.Active };
+            MasterTalent wnd = OpenWindow<MasterTalent>("MasterTalent");
+            // 技能格子(预制不在工程里): 一个真的格子
+            GameObject go = new GameObject("skillLearn");
+            go.transform.parent = wnd.transform;
+            wnd.skillLearn = go.AddComponent<SkillSlot>();
+
+            wnd.pnTalent.transform.Find("2").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Skill skill = wnd.skillLearn.Obj as Skill;
+            Assert.Equal(103, skill.Data.iID);
+
+            wnd.skillLearn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            SkillTip tip = UnityEngine.Object.FindObjectOfType<SkillTip>();
+            Assert.Contains("恢复生命", tip.lbContent.text);
         }
     }
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 别的领主的信息, 领主升级, 学天赋, 强化装备, 镶嵌宝石, 锻造, 传承, 附魔, 使用称号, 消除冷却的成功和失败, 使用道具失败, 开启符文袋得到的东西; 进入游戏时领主的数据.
+/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 别的领主的信息, 领主升级, 学天赋, 强化装备, 镶嵌宝石, 锻造, 传承, 附魔, 使用称号, 消除冷却, 签到奖励的成功和失败, 使用道具失败, 开启符文袋得到的东西; 进入游戏时领主的数据.
 /// </summary>
 public class MasterEventParser : EventParser
 {
@@ -36,6 +36,8 @@ public class MasterEventParser : EventParser
             list.Add(CMD_GAME.SUB_G_CLEAR_CD_SUC);
             list.Add(CMD_GAME.SUB_G_CLEAR_CD_FAIL);
             list.Add(CMD_GAME.SUB_G_USE_ITEM_FAIL);
+            list.Add(CMD_GAME.SUB_G_SIGN_REWARD_SUC);
+            list.Add(CMD_GAME.SUB_G_SIGN_REWARD_FAIL);
             list.AddRange(listEnterData);
             return list;
         }
@@ -134,6 +136,14 @@ public class MasterEventParser : EventParser
     {
         {ENUM_ClearCDFail.ECC_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
         {ENUM_ClearCDFail.ECC_NO_DIAMOND, "钻石不足"},
+    };
+
+    static readonly XMap<ENUM_SignRewardFail, string> dictSignFail = new XMap<ENUM_SignRewardFail, string>
+    {
+        {ENUM_SignRewardFail.ESR_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
+        {ENUM_SignRewardFail.ESR_NO_SLOT, "背包已满！"},
+        {ENUM_SignRewardFail.ESR_RECIEVED, "今日的奖励已领取"},
+        {ENUM_SignRewardFail.ESR_EXPIRED, "只能领取今天的奖励"},
     };
 
     static void SetMaster(CMD_G_MasterData master)
@@ -325,6 +335,22 @@ public class MasterEventParser : EventParser
     {
         CMD_G_UseItemFail info = Converter.Bytes2Struct<CMD_G_UseItemFail>(nm.byteData);
         Toast.Error(GSTR.dictErrorInfo, (int)info.enFail);
+    }
+
+    /// 领取签到奖励成功: 今天的奖励已领, 签到窗口把这一天标为已领取
+    private void SUB_G_SIGN_REWARD_SUC(CMD_Net_Mes nm)
+    {
+        CMD_G_SignRewardSuc info = Converter.Bytes2Struct<CMD_G_SignRewardSuc>(nm.byteData);
+        CMD_G_DailyLogin log = PlayerData.MyData.GetData<CMD_G_DailyLogin>((int)MASTER_DATA.DAILY_LOGIN);
+        log.bReward = 1;
+        PlayerData.MyData[(int)MASTER_DATA.DAILY_LOGIN] = log;
+        MasterWnd.UpdateDisplay<MasterDaily>(info.nSigned);
+    }
+
+    private void SUB_G_SIGN_REWARD_FAIL(CMD_Net_Mes nm)
+    {
+        CMD_G_SignRewardFail info = Converter.Bytes2Struct<CMD_G_SignRewardFail>(nm.byteData);
+        Toast.Error(dictSignFail, info.enFail);
     }
 
     /// 开启符文袋(宝箱)得到的东西: 每项一个 LackRes(种类, ID, 数量)

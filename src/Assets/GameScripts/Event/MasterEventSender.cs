@@ -17,7 +17,7 @@ public class MasterEventSender : MonoBehaviour
     {
         CMD_G_DailyLogin log = PlayerData.MyData.GetData<CMD_G_DailyLogin>((int)MASTER_DATA.DAILY_LOGIN);
         CMD_G_SignReward st = new CMD_G_SignReward { dwUserID = UserID, iSigned = log.iCurrent };
-        Send(st, CMD_GAME.MAIN_G_DAILY_EVENT, CMD_GAME.SUB_G_SIGN_REWARD);
+        Send(st, CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_SIGN_REWARD);
     }
 
     /// 使用道具(CMD_G_ItemData: 位置和数量)
