@@ -718,4 +718,21 @@ public class MasterTests
             Assert.Contains("恢复生命", tip.lbContent.text);
         }
     }
+
+    // 装备纹章: 回复里的格子变化(背包格空出, 战旗格放上)存进元素数据(元素之力窗口读的那一类)
+    [Fact]
+    public void EquippingAnElementMovesItToTheFlagSlot()
+    {
+        using (Town town = new Town(0, 20))
+        {
+            PlayerData.MyData[(int)MASTER_DATA.ELM_MARROW, 1001] = new CMD_G_ItemData { key = 501, iIndex = 1001, iID = 9001, iCount = 1 };
+            byte[] change = new byte[0];
+            Converter.Pack(ref change, new CMD_G_ItemData { iIndex = 1001 });
+            Converter.Pack(ref change, new CMD_G_ItemData { key = 501, iIndex = 1, iID = 9001, iCount = 1 });
+            town.server.Send((uint)CMD_GAME.MAIN_G_ELEMENT_POWER, (uint)CMD_GAME.SUB_G_EQUIP_ELM_SUC, change, (uint)change.Length, false);
+            StepUntil(() => PlayerData.MyData.hasData((int)MASTER_DATA.ELM_MARROW, 1));
+            Assert.Equal(501u, PlayerData.MyData.GetData<CMD_G_ItemData>((int)MASTER_DATA.ELM_MARROW, 1).key);
+            Assert.False(PlayerData.MyData.hasData((int)MASTER_DATA.ELM_MARROW, 1001));
+        }
+    }
 }
