@@ -171,7 +171,7 @@ public class MasterTests
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         public CCSocket server;
 
-        // 城镇场景里 MasterMessage 物体上的 MasterMessage, MasterWndEventSender, MasterEventParser, ElmPowerEventParser, ElmPowerEventSender
+        // 城镇场景里 MasterMessage 物体上的 MasterMessage, MasterWndEventSender, MasterEventParser, ElmPowerEventParser, ElmPowerEventSender, MasterEventSender
         public Town(int potential, int grade)
         {
             // 只要数据表(ScriptInfo 读入), 不走启动流程: 启动场景会去检查版本、进登录场景
@@ -192,7 +192,7 @@ public class MasterTests
             foreach (MASTER_DATA type in new[] { MASTER_DATA.SKILL, MASTER_DATA.ITEM, MASTER_DATA.EQUIP_DATA, MASTER_DATA.ARMY, MASTER_DATA.BUFF, MASTER_DATA.BATTLE_FLAG, MASTER_DATA.ELM_MARROW, MASTER_DATA.ELM_ATTR, MASTER_DATA.TITLE, MASTER_DATA.ARMY_OCCUPATION, MASTER_DATA.WALL_ARMY_OCCUPATION })
                 PlayerData.MyData[(int)type] = new XMap<long, System.ValueType>();
             TownMain.SetMasterInfo(master, false);
-            new GameObject("MasterMessage").AddComponent<MasterMessage>().gameObject.AddComponent<MasterWndEventSender>().gameObject.AddComponent<MasterEventParser>().gameObject.AddComponent<ElmPowerEventParser>().gameObject.AddComponent<ElmPowerEventSender>();
+            new GameObject("MasterMessage").AddComponent<MasterMessage>().gameObject.AddComponent<MasterWndEventSender>().gameObject.AddComponent<MasterEventParser>().gameObject.AddComponent<ElmPowerEventParser>().gameObject.AddComponent<ElmPowerEventSender>().gameObject.AddComponent<MasterEventSender>();
             listener.Start();
             HandleGameNetMessage.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
             server = new CCSocket(listener.AcceptSocket());
@@ -544,6 +544,8 @@ public class MasterTests
             Assert.Equal(SignInEntry.STAT.Expired, wnd.SignIns[1].Stat);
             Assert.Equal(SignInEntry.STAT.Valid, wnd.SignIns[2].Stat);
             Assert.Equal(SignInEntry.STAT.Invalid, wnd.SignIns[3].Stat);
+            wnd.SignIns[2].btnSignIn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 今天(第 3 天)的签到按钮
+            Assert.Equal((uint)CMD_GAME.SUB_G_SIGN_REWARD, town.Request().dwSubID);
 
             // 领取成功的回复: 今天的标为已领取
             town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_SIGN_REWARD_SUC, new CMD_G_SignRewardSuc { dwUserID = 7, nSigned = 3 });
