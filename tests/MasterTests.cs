@@ -429,28 +429,24 @@ public class MasterTests
         }
     }
 
-    // 增益: 格子显示剩下的时间, 每秒减一
+    // 增益: 主界面的增益按钮打开增益列表, 格子显示剩下的时间, 每秒减一
     [Fact]
     public void ABuffCountsDownItsTimeLeft()
     {
         using (Town town = new Town(0, 10))
         {
             BuildingManager.SetTownType(BuildingManager.TownType.Own);
-            // 格子的样子(预制不在工程里): 时间、效果、箭头
-            GameObject prefab = new GameObject("BuffSlot");
-            foreach (string child in new[] { "lbTime", "lbEffect", "spArrow" })
-            {
-                GameObject go = new GameObject(child);
-                go.transform.parent = prefab.transform;
-                if (child == "spArrow") go.AddComponent<UISprite>(); else go.AddComponent<UILabel>();
-            }
-            prefab.AddComponent<BuffSlot>();
             long end = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 90;
-            BuffSlot slot = (BuffSlot)BaseSlot.Create(new GameObject("Buffs"), prefab, new CMD_G_BuffData { iGroup = 1, iID = 5001, leftTime = end });
-            UILabel lbTime = slot.transform.Find("lbTime").GetComponent<UILabel>();
+            PlayerData.MyData[(int)MASTER_DATA.BUFF, 1] = new CMD_G_BuffData { iGroup = 1, iID = 5001, leftTime = end };
+            MainUI ui = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
             EngineLoop.Step();
+            ui.btnBuff.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            StepUntil(() => MasterWnd.GetInstance<BuffList>() != null);
+            for (int i = 0; i < 3; i++) EngineLoop.Step();
+            Transform slot = MasterWnd.GetInstance<BuffList>().transform.Find("pnClip/1");
+            UILabel lbTime = slot.Find("lbTime").GetComponent<UILabel>();
             Assert.Equal("00:01:30", lbTime.text);
-            Assert.Equal("一小时内攻击提高", slot.transform.Find("lbEffect").GetComponent<UILabel>().text);
+            Assert.Equal("一小时内攻击提高", slot.Find("lbEffect").GetComponent<UILabel>().text);
 
             for (int i = 0; i * EngineLoop.FrameTime < 1.01f; i++) EngineLoop.Step();
             Assert.Equal("00:01:29", lbTime.text);
@@ -645,7 +641,12 @@ public class MasterTests
         using (Town town = new Town(0, 20))
         {
             GiveSword(2);
-            MasterEmbed wnd = OpenWindow<MasterEmbed>("MasterEmbed");
+            MainUI ui = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+            EngineLoop.Step();
+            ui.btnEmbed.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 城镇主界面的镶嵌按钮
+            StepUntil(() => MasterWnd.GetInstance<MasterEmbed>() != null);
+            for (int i = 0; i < 5; i++) EngineLoop.Step();
+            MasterEmbed wnd = MasterWnd.GetInstance<MasterEmbed>();
             // 点装备时窗口显示它(装备提示的预制不在工程里, 有宝石孔的装备提示缺孔的图)
             wnd.ShowItemTip(Entry(wnd, 101).Obj);
             Assert.Equal(101, MasterEmbed.ItemSelected.Data.iIndex);

@@ -29,3 +29,15 @@ namespace UnityEngine
 		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2) { m_Type2 = requiredComponent3; }
 	}
 }
+
+namespace UnityEngine
+{
+	/// Not Unity's: a UI library's stand-in names its components with it; a placeholder adds them where the
+	/// prefab would have held them, also beside a script of the game's own.
+	[AttributeUsage(AttributeTargets.Assembly)]
+	public sealed class PlaceholderPartsAttribute : Attribute
+	{
+		public readonly Type[] Types;
+		public PlaceholderPartsAttribute(params Type[] types) { Types = types; }
+	}
+}

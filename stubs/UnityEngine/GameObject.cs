@@ -117,7 +117,7 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			Component c = FindComponent(type);
-			if (c == null && IsPlaceholder && !m_Destroyed)
+			if (c == null && IsPlaceholder && !m_Destroyed && Placeholders.MayAdd(this, type))
 			{
 				Type concrete = Placeholders.Concrete(type);
 				if (concrete != null) c = AddComponent(concrete);

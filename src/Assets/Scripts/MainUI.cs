@@ -22,8 +22,8 @@ public class MainUI : MonoBehaviour
     public UIButton btnClan;
     public UIButton btnPet;
     public UIButton btnLeaderboard;
-    // 领主: 详情(再去强化、元素之力), 背包, 天赋, 称号, 布阵, 签到
-    public UIButton btnMaster, btnItem, btnTalent, btnTitle, btnArray, btnDaily;
+    // 领主: 详情(再去强化、元素之力), 背包, 天赋, 称号, 布阵, 签到, 镶嵌, 增益; 宠物的增益
+    public UIButton btnMaster, btnItem, btnTalent, btnTitle, btnArray, btnDaily, btnEmbed, btnBuff, btnPetBuff;
     public UIButton btnDragonIsland;
     public UIButton btnDragonBall;
     public UIButton btnHelp;
@@ -45,6 +45,9 @@ public class MainUI : MonoBehaviour
         OpenOnClick(btnTitle, "MasterTitle");
         OpenOnClick(btnArray, "MasterArray");
         OpenOnClick(btnDaily, "WndDaily");
+        OpenOnClick(btnEmbed, "MasterEmbed");
+        OpenOnClick(btnBuff, "BuffList");
+        OpenOnClick(btnPetBuff, "PetBuffList");
         GlobalMethod.RegistObjectMessage(btnDragonIsland.gameObject, gameObject, "OnButtonDragonIsland", UIButtonMessage.Trigger.OnClick, true);
         GlobalMethod.RegistObjectMessage(btnDragonBall.gameObject, gameObject, "OnButtonDragonBall", UIButtonMessage.Trigger.OnClick, true);
         GlobalMethod.RegistObjectMessage(btnHelp.gameObject, gameObject, "OnButtonHelp", UIButtonMessage.Trigger.OnClick, true);
