@@ -191,6 +191,10 @@ public class BuildingModel : MonoBehaviour
 		{
 			ClanRelicView.ClickRelic();	//造物主遗迹: 战队遗迹
 		}
+		else if (((BuildingDataInfo)m_buildingData).iBuildingType == (int)E_BuildingType.副本)
+		{
+			DuplicateScenario.Create(((BuildingDataInfo)m_buildingData).iBuildingID);	//副本: 选关卡、扫荡
+		}
 		else
 		{
 			//打开功能界面
