@@ -482,4 +482,94 @@ public class TownTests
             server.Close();
         }
     }
+
+    // 点副本建筑: 关卡窗口列出从它进入的关卡; 选好关卡、难度后打开扫荡窗口(体力 50, 选的关卡每次 10 体力: 默认扫 5 次)
+    static WndTrusteeship OpenSweep()
+    {
+        Click(GameObject.Find("BuildingList/" + Model(E_BuildingID.副本).name));
+        DuplicateScenario stages = MasterWnd.GetInstance<DuplicateScenario>();
+        Transform stage = stages.m_grid.transform.Find("Stage1");
+        Assert.Equal("森林深处", stage.GetComponentInChildren<UILabel>().text);
+        Click(stage.gameObject);
+        Click(stages.m_btnDifficulty);
+        Assert.Equal("森林深处\n难度 2/2\n体力 10", stages.m_lbStage.text);
+        Click(stages.m_btnTrusteeship);
+        WndTrusteeship wnd = MasterWnd.GetInstance<WndTrusteeship>();
+        Assert.Equal("5", wnd.mInputNum.label.text);
+        return wnd;
+    }
+
+    [Fact]
+    public void DungeonBuildingSweepsTheChosenStageAndShowsTheRewards()
+    {
+        Server server = EnterTown(Building(E_BuildingID.副本, 1));
+        try
+        {
+            WndTrusteeship wnd = OpenSweep();
+            Click(wnd.mButtonMinus);
+            Click(wnd.mButtonTrusteeship);
+            CMD_G_DuplicateRaids raids = server.Request<CMD_G_DuplicateRaids>(CMD_GAME.SUB_G_DUPLICATE_RAIDS).Value;
+            Assert.Equal(new[] { 0, 1, 1, 4 }, new[] { raids.iWorldID, raids.iSceneID, raids.iDifficulty, raids.iRaidsCount });
+
+            server.Push(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_RAIDS_SUC, new CMD_G_RaidsSuc());
+            CMD_G_RaidsReward reward = new CMD_G_RaidsReward();
+            reward.iGold = 120;
+            reward.iExperience = 30;
+            reward.iGoods = new int[16];
+            reward.iGoodsCount = new int[16];
+            reward.iGoods[0] = 1001;
+            reward.iGoodsCount[0] = 2;
+            server.Push(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_RAIDS_REWARD, reward);
+            Assert.Equal("[FF9625]累计金钱： 120", wnd.mLabelGold.text);
+            Assert.Equal("[FF9625]已扫荡 [-]1[FF9625] 次[-]", wnd.mLabelNum.text);
+            Assert.StartsWith("第1次扫荡完成\\n[333333][-][FFF6BB]金钱  120[-]\n[FFF6BB]经验  30[-]\n[FFF6BB]物品  [-]【[D3D3D3]木材[-]】X2\n", wnd.mRewardList.Text);
+            Assert.EndsWith("正在进行第2次扫荡......\\n[333333][-]", wnd.mRewardList.Text);
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+
+    [Fact]
+    public void SweepOfNoTimesIsRefused()
+    {
+        Server server = EnterTown(Building(E_BuildingID.副本, 1));
+        try
+        {
+            WndTrusteeship wnd = OpenSweep();
+            for (int i = 0; i < 6; i++)
+            {
+                Click(wnd.mButtonMinus);
+            }
+            Assert.Equal("0", wnd.mInputNum.label.text);
+            Click(wnd.mButtonTrusteeship);
+            Assert.Equal("扫荡次数不能为0", Toast.LastText);
+            Assert.Null(server.Request<CMD_G_DuplicateRaids>(CMD_GAME.SUB_G_DUPLICATE_RAIDS));
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+
+    [Fact]
+    public void SweepBeyondTheStaminaAsksToBuyStamina()
+    {
+        Server server = EnterTown(Building(E_BuildingID.副本, 1));
+        try
+        {
+            new GameObject("MasterMessage").AddComponent<MasterMessage>();
+            WndTrusteeship wnd = OpenSweep();
+            Click(wnd.mButtonAdd);
+            Click(wnd.mButtonTrusteeship);
+            MessageBox box = PopupWnd.Instance as MessageBox;
+            Assert.Equal("体力不足，是否花费10个钻石\\n购买20点体力？", box.Content);
+            Assert.Null(server.Request<CMD_G_DuplicateRaids>(CMD_GAME.SUB_G_DUPLICATE_RAIDS));
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
 }
