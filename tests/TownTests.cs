@@ -30,15 +30,27 @@ public class TownTests
 
         public void Push<T>(CMD_GAME main, CMD_GAME sub, T data)
         {
-            byte[] bytes = Converter.Struct2Bytes<T>(data);
-            socket.Send((uint)main, (uint)sub, bytes, (uint)bytes.Length, false);
-            Frames(10);
+            Send(main, sub, Converter.Struct2Bytes<T>(data));
         }
 
         public void PushArray<T>(CMD_GAME main, CMD_GAME sub, T[] data)
         {
-            byte[] bytes = Converter.Structs2Bytes<T>(data);
+            Send(main, sub, Converter.Structs2Bytes<T>(data));
+        }
+
+        // 发出后走帧, 直到客户端处理了这条消息(它的日志 "game <<: 主,子"), 再走几帧
+        void Send(CMD_GAME main, CMD_GAME sub, byte[] bytes)
+        {
+            string line = "game <<: " + (uint)main + "," + (uint)sub;
+            bool handled = false;
+            Application.LogCallback seen = (condition, stackTrace, type) => handled |= condition == line;
+            Application.logMessageReceived += seen;
             socket.Send((uint)main, (uint)sub, bytes, (uint)bytes.Length, false);
+            for (int i = 0; i < 1000 && !handled; i++)
+            {
+                Frames(1);
+            }
+            Application.logMessageReceived -= seen;
             Frames(10);
         }
 
@@ -566,6 +578,37 @@ public class TownTests
             MessageBox box = PopupWnd.Instance as MessageBox;
             Assert.Equal("体力不足，是否花费10个钻石\\n购买20点体力？", box.Content);
             Assert.Null(server.Request<CMD_G_DuplicateRaids>(CMD_GAME.SUB_G_DUPLICATE_RAIDS));
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+
+    // 布阵窗口: 进入游戏时服务器发来的兵种和等级, 点主界面的布阵按钮后列出(名字来自兵种表), 并要阵型
+    [Fact]
+    public void ArmyWindowListsTheArmiesTheServerSent()
+    {
+        Server server = EnterTown();
+        try
+        {
+            // 城镇场景的 MasterMessage 物体和 MainUI, 宿主程序按场景表这样建它们
+            GameObject messages = new GameObject("MasterMessage");
+            messages.AddComponent<MasterMessage>();
+            messages.AddComponent<MasterEventSender>();
+            messages.AddComponent<MasterEventParser>();
+            MainUI ui = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
+            Frames(2);
+            server.PushArray(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ARMY_INFO, new[] {
+                new CMD_G_ArmyInfo { iArmyID = 1, iArmyGrade = 2 }, new CMD_G_ArmyInfo { iArmyID = 2, iArmyGrade = 1 } });
+            Assert.Equal(2, PlayerData.MyData.GetData<CMD_G_ArmyInfo>(PlayerData.ARMY, 1).iArmyGrade);
+
+            Click(ui.btnArray.gameObject);
+            Frames(2);
+            MasterArray wnd = MasterWnd.GetInstance<MasterArray>();
+            Assert.Equal("[692A00]战士营[-]", wnd.pnClip.transform.Find("1/Army").GetComponent<UILabel>().text);
+            Assert.Equal("[692A00]法师营[-]", wnd.pnClip.transform.Find("2/Army").GetComponent<UILabel>().text);
+            Assert.NotNull(server.Request<CMD_G_OpenBattleArray>(CMD_GAME.SUB_G_OPEN_BATTLE_ARRAY));
         }
         finally
         {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 别的领主的信息, 领主升级, 学天赋, 强化装备, 镶嵌宝石, 锻造, 传承, 附魔, 使用称号的成功和失败, 开启符文袋得到的东西.
+/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复和进入游戏时的兵种、称号: 别的领主的信息, 领主升级, 学天赋, 强化装备, 镶嵌宝石, 锻造, 传承, 附魔, 使用称号的成功和失败, 开启符文袋得到的东西.
 /// </summary>
 public class MasterEventParser : EventParser
 {
@@ -33,6 +33,7 @@ public class MasterEventParser : EventParser
             list.Add(CMD_GAME.SUB_G_ACTIVE_TITLE);
             list.Add(CMD_GAME.SUB_G_TITLE_USE_SUC);
             list.Add(CMD_GAME.SUB_G_TITLE_USE_FAIL);
+            list.Add(CMD_GAME.SUB_G_ARMY_INFO);
             return list;
         }
     }
@@ -285,6 +286,19 @@ public class MasterEventParser : EventParser
     private void SUB_G_TITLE_LIST(CMD_Net_Mes nm)
     {
         PlayerData.GlobalData[(int)MASTER_DATA.TITLE] = Converter.Bytes2Struct<CMD_G_TitleList>(nm.byteData);
+    }
+
+    /// 进入游戏时: 兵种和它们的等级(布阵窗口列出)
+    private void SUB_G_ARMY_INFO(CMD_Net_Mes nm)
+    {
+        CMD_G_ArmyInfo[] armies = Converter.Bytes2Structs<CMD_G_ArmyInfo>(nm.byteData, 0);
+        if (armies == null)
+            return;
+        foreach (CMD_G_ArmyInfo army in armies)
+        {
+            if (army.iArmyID != 0)
+                PlayerData.MyData[PlayerData.ARMY, army.iArmyID] = army;
+        }
     }
 
     /// 进入游戏时: 已获得的称号
