@@ -499,7 +499,8 @@ public class TownTests
     static WndTrusteeship OpenSweep()
     {
         Click(GameObject.Find("BuildingList/" + Model(E_BuildingID.副本).name));
-        DuplicateScenario stages = MasterWnd.GetInstance<DuplicateScenario>();
+        DuplicateScenario stages = WndBase.wnd as DuplicateScenario;
+        Assert.Equal("副本", stages.m_lbName.text);
         Transform stage = stages.m_grid.transform.Find("Stage1");
         Assert.Equal("森林深处", stage.GetComponentInChildren<UILabel>().text);
         Click(stage.gameObject);
@@ -536,6 +537,12 @@ public class TownTests
             Assert.Equal("[FF9625]已扫荡 [-]1[FF9625] 次[-]", wnd.mLabelNum.text);
             Assert.StartsWith("第1次扫荡完成\\n[333333][-][FFF6BB]金钱  120[-]\n[FFF6BB]经验  30[-]\n[FFF6BB]物品  [-]【[D3D3D3]木材[-]】X2\n", wnd.mRewardList.Text);
             Assert.EndsWith("正在进行第2次扫荡......\\n[333333][-]", wnd.mRewardList.Text);
+
+            // 扫荡中回城: 关掉扫荡窗口和关卡窗口, 扫荡继续
+            Click(wnd.mButtonTown);
+            Assert.Null(MasterWnd.Wnd);
+            Assert.Null(WndBase.wnd);
+            Assert.True(DuplicateData.mTrusteeship.mIsPlaying);
         }
         finally
         {

@@ -1,12 +1,13 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// 副本关卡窗口(点城镇的副本建筑打开): 列出从这个建筑进入的关卡(战斗场景表的入口资源ID = 建筑类型),
-/// 点关卡选中它, 难度按钮换难度, 扫荡按钮打开扫荡窗口(WndTrusteeship).
+/// 副本关卡窗口(点城镇的副本建筑打开, 是当前的 WndBase.wnd, 扫荡窗口开在它上面, 扫荡中回城时关掉它):
+/// 列出从这个建筑进入的关卡(战斗场景表的入口资源ID = 建筑类型), 点关卡选中它, 难度按钮换难度, 扫荡按钮打开扫荡窗口(WndTrusteeship).
 /// 选中的区域(DuplicateWorldMap)、关卡和难度(都从0数)记在静态变量里, 扫荡窗口按它们扫荡.
 /// </summary>
-public class DuplicateScenario : BaseBuildingPanel
+public class DuplicateScenario : WndBase
 {
 	public const string PATH = "BuildingPanel/DuplicateScenario";
 	public const string ITEM_PATH = "DynamicPrefabs/BuildingPanel/DuplicateStageItem";
@@ -15,6 +16,8 @@ public class DuplicateScenario : BaseBuildingPanel
 	public static int sceneSelectID;	//选中的关卡
 	public static int iDifficultyCur;	//选中的难度
 
+	public GameObject btnExit;			//关闭
+	public UILabel m_lbName;			//建筑名称
 	public UIGrid m_grid;				//关卡列表
 	public UILabel m_lbStage;			//选中的关卡: 名称、难度、体力
 	public GameObject m_btnDifficulty;	//换难度
@@ -23,9 +26,21 @@ public class DuplicateScenario : BaseBuildingPanel
 	private List<G_FightingScene> m_stages = new List<G_FightingScene>();
 	private int m_iStage;
 
+	/// 打开副本建筑的关卡窗口(关掉当前的 WndBase 窗口)
 	public static void Create(int iBuildingID)
 	{
-		CreatePanel(PATH, iBuildingID);
+		if (wnd != null)
+		{
+			Object.Destroy(wnd.gameObject);
+			wnd = null;
+		}
+		AssetBundleLoader.AddChild(GetLayer(LAYER_WINDOW), FullPath(PATH), null, delegate(GameObject go)
+		{
+			DuplicateScenario w = go.GetComponent<DuplicateScenario>();
+			wnd = w;
+			GlobalMethod.RegistObjectMessage(w.btnExit, go, "OnButtonExit", UIButtonMessage.Trigger.OnClick, true);
+			w.Init(iBuildingID);
+		});
 	}
 
 	//退出游戏时清除
@@ -35,8 +50,10 @@ public class DuplicateScenario : BaseBuildingPanel
 		iDifficultyCur = 0;
 	}
 
-	protected override void ExtraDataInit()
+	protected override IEnumerator InitDisplay()
 	{
+		BuildingDataInfo building = BuildingManager.GetBuildingData((int)mParam);
+		m_lbName.text = UILabelEx.Get(building.strBuildingName);
 		GlobalMethod.RegistObjectMessage(m_btnDifficulty, gameObject, "OnButtonDifficulty", UIButtonMessage.Trigger.OnClick, true);
 		GlobalMethod.RegistObjectMessage(m_btnTrusteeship, gameObject, "OnButtonTrusteeship", UIButtonMessage.Trigger.OnClick, true);
 
@@ -47,7 +64,7 @@ public class DuplicateScenario : BaseBuildingPanel
 			for (int s = 1; s <= world.iSceneNum; ++s)
 			{
 				G_FightingScene scene = new G_FightingScene();
-				if (ScriptInfo.GetFightingScene(w, s, 0, ref scene) > 0 && scene.iEntranceResID == m_Bulding.iBuildingType)
+				if (ScriptInfo.GetFightingScene(w, s, 0, ref scene) > 0 && scene.iEntranceResID == building.iBuildingType)
 				{
 					int index = m_stages.Count;
 					m_stages.Add(scene);
@@ -68,6 +85,7 @@ public class DuplicateScenario : BaseBuildingPanel
 		{
 			SelectStage(0, 0);
 		}
+		yield break;
 	}
 
 	void SelectStage(int index, int iDifficulty)
