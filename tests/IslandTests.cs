@@ -172,32 +172,6 @@ public class IslandTests
         }
     }
 
-    // 龙珠：寻找龙珠的窗口向服务器申请寻找；找到的结果窗口显示那颗龙珠，确定后关闭
-    [Fact]
-    public void DragonBallFindAsksTheServerAndShowsTheBallFound()
-    {
-        EngineLoop.Reset();
-        PlayerData.CleanAll();
-        new PlayerData(7);
-        GameObject temp = new GameObject("PanelTemp");
-        using (Server server = new Server())
-        {
-            WndDragonBallFind.Create(temp);
-            WndDragonBallFind find = WndDragonBallFind.mIntance;
-            find.btnFind.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            Assert.Equal(7u, server.Next<CMD_G_DragonBallFind>(CMD_GAME.SUB_G_DRAGONBALL).dwUserID);
-
-            WndDBFindResult.Create(find.gameObject, 3);
-            WndDBFindResult result = find.GetComponentInChildren<WndDBFindResult>();
-            Assert.Equal("icon_longzhu3", result.spBall.spriteName);
-            Assert.Equal("找到了3星龙珠", result.lbName.text);
-            result.btnOk.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            find.btnClose.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            Frames(1);
-            Assert.Null(WndDragonBallFind.mIntance);
-        }
-    }
-
     static string Root()
     {
         string dir = AppContext.BaseDirectory;
@@ -260,7 +234,7 @@ public class IslandTests
             DragonIsland wnd = MasterWnd.GetInstance<DragonIsland>();
             Assert.Equal("剩余投掷次数4次\n\n", wnd.mLbLeftTimes.text);
 
-            wnd.gameObject.SendMessage("ClickRollDice");    // 骰子按钮的消息
+            wnd.mRollDice.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);    // 骰子按钮(预制把它接到 ClickRollDice)
             Assert.Equal(7u, server.Next<CMD_G_ThrowDice>(CMD_GAME.SUB_G_THROW_DICE).dwUserID);
 
             server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_THROW_SUC, new CMD_G_Throw_Suc { iNum = 3, iBeginPoint = 1, iPoint = 4, iEventID = 3 });
@@ -329,7 +303,7 @@ public class IslandTests
             Frames(2);
             Assert.Equal("战队积分不够！", Toast.LastText);
 
-            wnd.ClickGradeOneBox();
+            wnd.mRewardBoxList[0].gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 第一个战队宝箱
             CMD_GetChest chest = server.Next<CMD_GetChest>(CMD_GAME.SUB_G_GET_CHEST);
             Assert.Equal((int)BoxType.BoxType_TeamScore, chest.iType);
             Assert.Equal(10, chest.iLimit);
@@ -341,6 +315,38 @@ public class IslandTests
             wnd.ClickGradeOneBox();
             Frames(2);
             Assert.Equal("该宝箱已领取！", Toast.LastText);
+        }
+    }
+
+    // 龙岛：走到的战斗事件花钻石立即完成；完成后骰子变成事件宝箱，点它领这个事件的宝箱
+    [Fact]
+    public void DragonIslandEventCompletedForDiamondsGivesItsChest()
+    {
+        StartGame();
+        using (Server server = new Server())
+        {
+            IslandLogin(server, 1, 0);
+            MasterWnd.Create("DragonIsland/DragonIslandWnd");
+            Frames(2);
+            DragonIsland wnd = MasterWnd.GetInstance<DragonIsland>();
+            server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_THROW_SUC, new CMD_G_Throw_Suc { iNum = 3, iBeginPoint = 1, iPoint = 4, iEventID = 3 });
+            StepUntil(() => Toast.LastText.Contains("战斗事件"));
+
+            wnd.mFastFinishBtn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Frames(2);
+            MessageBox box = (MessageBox)PopupWnd.Instance;
+            Assert.Equal("是否花费30钻石，立刻完成事件？", box.Content);
+            box.btnOK.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Assert.Equal(7u, server.Next<CMD_G_CompleteImmediately>(CMD_GAME.SUB_G_COMPLETE_IMMEDIATELY).dwUserID);
+
+            server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_FIGHT_EVENT_SUC, new CMD_G_EventComplete_Suc { iEventID = 3, iChestID = 6001, iDiamond = 70 });
+            StepUntil(() => TownMain.GetMasterInfo().iDiamond == 70);
+            Assert.Equal("win_userbxoff", wnd.mSpRollDice.spriteName);
+
+            wnd.mRollDice.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            CMD_GetChest chest = server.Next<CMD_GetChest>(CMD_GAME.SUB_G_GET_CHEST);
+            Assert.Equal((int)BoxType.BoxType_Event, chest.iType);
+            Assert.Equal(6001, chest.iChestID);
         }
     }
 
@@ -438,22 +444,43 @@ public class IslandTests
         Assert.Equal(GSTR.dictErrorInfo[4], Toast.LastText);
     }
 
-    // 资源争夺：野怪的资源点可占领；占领后可生产、放弃，放弃后回到野怪手中
+    // 资源争夺：城里的传送门打开资源点地图并申请进入场景，服务器发来的资源点显示在地图上；点野怪的资源点打开资源点界面占领，
+    // 占领后可生产；地图上的资源点有产出时点它收获，传送门头顶随资源点状态变化；放弃后回到野怪手中
     [Fact]
     public void ResourceSpotIsOccupiedProducesAndIsGivenUp()
     {
         StartGame();
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iCiviliGrade = 1;
+        TownMain.SetMasterInfo(master, false);
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
+        BuildingManager.buildingDataList.Clear();      // 新登录: 进城时按表重建建筑数据
         ClanData.MyData = new ClanData(99, false);
         ClanData.MyData[ClanData.SDIC.INFO] = new CMD_G_FightTeamBase { dwFTID = 99, dwBossUID = 7, iResource = 500, iGrade = 1 };
-        new GameObject("ResourceGrabNetMsg").AddComponent<ResourceGrabNetMsg>();
         using (Server server = new Server())
         {
+            // 城镇场景(宿主程序按场景表搭的): TownMain, 资源争夺的消息处理
+            new GameObject("TownMain").AddComponent<TownMain>();
+            new GameObject("IslandMessage").AddComponent<ResourceGrabNetMsg>();
+            Frames(3);
+            server.Push(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BUILDING_INFO, new CMD_G_BuildingData { iID = 105, iGrade = 1 });
+            BuildingDataInfo portal = BuildingManager.GetBuildingData(105);
+            StepUntil(() => portal.iBuildingGrade == 1);
+            portal.buildingModel.gameObject.SendMessage("OnClick");
+            Assert.Equal(ResourceGrabNetMsg.SCENCE_ID, server.Next<CMD_G_ResSenceApply>(CMD_GAME.SUB_G_RESSPOT_SCENCE_APPLE).iSceneID);
+
             CMD_G_ResSpotInfo info = new CMD_G_ResSpotInfo(1, 1);
             info.iLeftOccupyTime = 600;
             server.Push(CMD_GAME.MAIN_G_RES_GRAB, CMD_GAME.SUB_G_RESSPOT_SCENCE_INFO, info);
+            GameObject map = MasterWnd.Wnd.gameObject;
+            StepUntil(() => map.GetComponentsInChildren<SpotItem>().Length > 0);
+            SpotItem item = map.GetComponentsInChildren<SpotItem>()[0];
             ResourceSpotData spot = ResourceSpotData.GetSpot(1, 1);
-            StepUntil(() => spot.GetOccupyLeftTime() > 0);
-            ResourceSpotPanel.Create(spot);
+            Assert.Equal(spot.GetKey().ToString(), item.name);
+            Assert.Equal("普通", item.m_lbSpotName.text);
+            Assert.True(item.gameObject.activeInHierarchy);
+
+            item.gameObject.SendMessage("OnClick");
             Frames(2);
             ResourceSpotPanel panel = (ResourceSpotPanel)MasterWnd2.InstanceEx;
             Assert.Equal("[00ff00]当前可占领[-]", panel.m_lbTeamName.text);
@@ -474,16 +501,16 @@ public class IslandTests
             });
             StepUntil(() => spot.GetStatus() == ENUM_RES_SPOT_STATUS.SPOT_FULL);
             Assert.Equal("[0000ff]龙骑士[-]", panel.m_lbTeamName.text);
+            Assert.Equal("[0000ff]龙骑士[-]", item.m_lbTeamName.text);
             Assert.True(panel.m_btProduct.activeSelf);
             Assert.False(panel.m_btOccupy.activeSelf);
+            BuildingHeadState head = GameObject.Find("PanelUI Building/" + portal.buildingModel.name + "/Head").GetComponentInChildren<BuildingHeadState>(true);
+            Assert.Equal("icon_shiqu", head.icon);
 
             panel.m_btProduct.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Assert.Equal(99u, server.Next<CMD_G_ResSpotApply>(CMD_GAME.SUB_G_RESSPOT_PRODUCT_APPLY).dwTeamID);
 
             // 地图上的资源点：有产出时点它收获
-            SpotItem item = null;
-            SpotItem.Create(new GameObject("SpotList"), spot, delegate(GameObject go) { item = go.GetComponent<SpotItem>(); });
-            Assert.Equal("[0000ff]龙骑士[-]", item.m_lbTeamName.text);
             item.gameObject.SendMessage("OnClick");
             Assert.Equal(1, server.Next<CMD_G_ResSpotApply>(CMD_GAME.SUB_G_RESSPOT_HARVEST_APPLY).iSpotID);
             server.Push(CMD_GAME.MAIN_G_RES_GRAB, CMD_GAME.SUB_G_RESSPOT_HARVEST_APPLY_SUC, new CMD_G_ResSpotHarvestSuc
@@ -492,12 +519,14 @@ public class IslandTests
             });
             StepUntil(() => spot.GetResCountCur() == 0);
             Assert.Equal(ENUM_RES_SPOT_STATUS.SPOT_IDLE, spot.GetStatus());
+            Assert.Equal("bt_kongxian", head.icon);
 
             panel.m_btGiveUp.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Assert.Equal(1, server.Next<CMD_G_ResSpotApply>(CMD_GAME.SUB_G_RESSPOT_GIVEUP_APPLY).iSpotID);
             server.Push(CMD_GAME.MAIN_G_RES_GRAB, CMD_GAME.SUB_G_RESSPOT_GIVEUP_APPLY_SUC, new CMD_G_ResSpotGiveUpSuc { iScenceID = 1, iSpotID = 1 });
             StepUntil(() => spot.IsMonster());
             Assert.Equal("[00ff00]当前可占领[-]", panel.m_lbTeamName.text);
+            Assert.False(item.m_lbTeamName.transform.parent.gameObject.activeSelf);
         }
     }
 

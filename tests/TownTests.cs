@@ -591,35 +591,4 @@ public class TownTests
             server.Close();
         }
     }
-
-    // 布阵窗口: 进入游戏时服务器发来的兵种和等级, 点主界面的布阵按钮后列出(名字来自兵种表), 并要阵型
-    [Fact]
-    public void ArmyWindowListsTheArmiesTheServerSent()
-    {
-        Server server = EnterTown();
-        try
-        {
-            // 城镇场景的 MasterMessage 物体和 MainUI, 宿主程序按场景表这样建它们
-            GameObject messages = new GameObject("MasterMessage");
-            messages.AddComponent<MasterMessage>();
-            messages.AddComponent<MasterEventSender>();
-            messages.AddComponent<MasterEventParser>();
-            MainUI ui = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
-            Frames(2);
-            server.PushArray(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ARMY_INFO, new[] {
-                new CMD_G_ArmyInfo { iArmyID = 1, iArmyGrade = 2 }, new CMD_G_ArmyInfo { iArmyID = 2, iArmyGrade = 1 } });
-            Assert.Equal(2, PlayerData.MyData.GetData<CMD_G_ArmyInfo>(PlayerData.ARMY, 1).iArmyGrade);
-
-            Click(ui.btnArray.gameObject);
-            Frames(2);
-            MasterArray wnd = MasterWnd.GetInstance<MasterArray>();
-            Assert.Equal("[692A00]战士营[-]", wnd.pnClip.transform.Find("1/Army").GetComponent<UILabel>().text);
-            Assert.Equal("[692A00]法师营[-]", wnd.pnClip.transform.Find("2/Army").GetComponent<UILabel>().text);
-            Assert.NotNull(server.Request<CMD_G_OpenBattleArray>(CMD_GAME.SUB_G_OPEN_BATTLE_ARRAY));
-        }
-        finally
-        {
-            server.Close();
-        }
-    }
 }

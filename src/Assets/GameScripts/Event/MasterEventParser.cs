@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复和进入游戏时的兵种、称号: 别的领主的信息, 领主升级, 学天赋, 强化装备, 镶嵌宝石, 锻造, 传承, 附魔, 使用称号的成功和失败, 开启符文袋得到的东西.
+/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 别的领主的信息, 领主升级, 学天赋, 强化装备, 镶嵌宝石, 锻造, 传承, 附魔, 使用称号, 消除冷却, 签到奖励的成功和失败, 使用道具失败, 开启符文袋得到的东西; 进入游戏时领主的数据.
 /// </summary>
 public class MasterEventParser : EventParser
 {
@@ -33,10 +33,35 @@ public class MasterEventParser : EventParser
             list.Add(CMD_GAME.SUB_G_ACTIVE_TITLE);
             list.Add(CMD_GAME.SUB_G_TITLE_USE_SUC);
             list.Add(CMD_GAME.SUB_G_TITLE_USE_FAIL);
-            list.Add(CMD_GAME.SUB_G_ARMY_INFO);
+            list.Add(CMD_GAME.SUB_G_CLEAR_CD_SUC);
+            list.Add(CMD_GAME.SUB_G_CLEAR_CD_FAIL);
+            list.Add(CMD_GAME.SUB_G_USE_ITEM_FAIL);
+            list.Add(CMD_GAME.SUB_G_SIGN_REWARD_SUC);
+            list.Add(CMD_GAME.SUB_G_SIGN_REWARD_FAIL);
+            list.AddRange(listEnterData);
             return list;
         }
     }
+
+    /// 进入游戏时(MAIN_G_ENTER_ENV)的领主数据, 由 MasterMessage.Parse 存进 PlayerData
+    static readonly CMD_GAME[] listEnterData =
+    {
+        CMD_GAME.SUB_G_BUTTLE_STATUS_INFO, CMD_GAME.SUB_G_SIGN_INFO, CMD_GAME.SUB_G_SKILL_INFO, CMD_GAME.SUB_G_TALENT_INFO,
+        CMD_GAME.SUB_G_ITEM_INFO, CMD_GAME.SUB_G_EQUIP_INFO, CMD_GAME.SUB_G_ARMY_INFO, CMD_GAME.SUB_G_BUFF_INFO, CMD_GAME.SUB_G_COOLDOWN_INFO,
+        CMD_GAME.SUB_G_ELMATTR_INFO, CMD_GAME.SUB_G_BATTLEFLAG_INFO,
+    };
+
+    private void SUB_G_BUTTLE_STATUS_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BUTTLE_STATUS_INFO, nm); }
+    private void SUB_G_SIGN_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_SIGN_INFO, nm); }
+    private void SUB_G_SKILL_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_SKILL_INFO, nm); }
+    private void SUB_G_TALENT_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_TALENT_INFO, nm); }
+    private void SUB_G_ITEM_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ITEM_INFO, nm); }
+    private void SUB_G_EQUIP_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_EQUIP_INFO, nm); }
+    private void SUB_G_ARMY_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ARMY_INFO, nm); }
+    private void SUB_G_BUFF_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BUFF_INFO, nm); }
+    private void SUB_G_COOLDOWN_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_COOLDOWN_INFO, nm); }
+    private void SUB_G_ELMATTR_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ELMATTR_INFO, nm); }
+    private void SUB_G_BATTLEFLAG_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BATTLEFLAG_INFO, nm); }
 
     static readonly XMap<ENUM_LevelUpgradeFail, string> dictUpgradeFail = new XMap<ENUM_LevelUpgradeFail, string>
     {
@@ -105,6 +130,20 @@ public class MasterEventParser : EventParser
         {ENUM_EmbedEquipFail.EEE_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
         {ENUM_EmbedEquipFail.EEE_NO_SLOT, "没有合适的宝石孔"},
         {ENUM_EmbedEquipFail.EEE_SAME_GEM, "已经镶嵌了相同的宝石"},
+    };
+
+    static readonly XMap<ENUM_ClearCDFail, string> dictClearCDFail = new XMap<ENUM_ClearCDFail, string>
+    {
+        {ENUM_ClearCDFail.ECC_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
+        {ENUM_ClearCDFail.ECC_NO_DIAMOND, "钻石不足"},
+    };
+
+    static readonly XMap<ENUM_SignRewardFail, string> dictSignFail = new XMap<ENUM_SignRewardFail, string>
+    {
+        {ENUM_SignRewardFail.ESR_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
+        {ENUM_SignRewardFail.ESR_NO_SLOT, "背包已满！"},
+        {ENUM_SignRewardFail.ESR_RECIEVED, "今日的奖励已领取"},
+        {ENUM_SignRewardFail.ESR_EXPIRED, "只能领取今天的奖励"},
     };
 
     static void SetMaster(CMD_G_MasterData master)
@@ -273,6 +312,47 @@ public class MasterEventParser : EventParser
     }
     #endregion
 
+    /// 消除冷却成功: 这个冷却结束, 钻石更新, 强化窗口刷新冷却
+    private void SUB_G_CLEAR_CD_SUC(CMD_Net_Mes nm)
+    {
+        CMD_G_ClearCDSuc info = Converter.Bytes2Struct<CMD_G_ClearCDSuc>(nm.byteData);
+        CMD_G_CooldownData cd = new CMD_G_CooldownData { iType = info.iType, leftTime = 0 };
+        PlayerData.MyData[(int)MASTER_DATA.COOLDOWN, info.iType] = cd;
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iDiamond = info.iDiamond;
+        SetMaster(master);
+        MasterWnd.UpdateDisplay<MasterSmithing>(cd);
+    }
+
+    private void SUB_G_CLEAR_CD_FAIL(CMD_Net_Mes nm)
+    {
+        CMD_G_ClearCDFail info = Converter.Bytes2Struct<CMD_G_ClearCDFail>(nm.byteData);
+        Toast.Error(dictClearCDFail, info.enFail);
+    }
+
+    /// 使用道具失败: 原因(ENUM_UseItemFail)的文字在 GSTR.dictErrorInfo
+    private void SUB_G_USE_ITEM_FAIL(CMD_Net_Mes nm)
+    {
+        CMD_G_UseItemFail info = Converter.Bytes2Struct<CMD_G_UseItemFail>(nm.byteData);
+        Toast.Error(GSTR.dictErrorInfo, (int)info.enFail);
+    }
+
+    /// 领取签到奖励成功: 今天的奖励已领, 签到窗口把这一天标为已领取
+    private void SUB_G_SIGN_REWARD_SUC(CMD_Net_Mes nm)
+    {
+        CMD_G_SignRewardSuc info = Converter.Bytes2Struct<CMD_G_SignRewardSuc>(nm.byteData);
+        CMD_G_DailyLogin log = PlayerData.MyData.GetData<CMD_G_DailyLogin>((int)MASTER_DATA.DAILY_LOGIN);
+        log.bReward = 1;
+        PlayerData.MyData[(int)MASTER_DATA.DAILY_LOGIN] = log;
+        MasterWnd.UpdateDisplay<MasterDaily>(info.nSigned);
+    }
+
+    private void SUB_G_SIGN_REWARD_FAIL(CMD_Net_Mes nm)
+    {
+        CMD_G_SignRewardFail info = Converter.Bytes2Struct<CMD_G_SignRewardFail>(nm.byteData);
+        Toast.Error(dictSignFail, info.enFail);
+    }
+
     /// 开启符文袋(宝箱)得到的东西: 每项一个 LackRes(种类, ID, 数量)
     private void SUB_G_CHEST_ITEM(CMD_Net_Mes nm)
     {
@@ -286,19 +366,6 @@ public class MasterEventParser : EventParser
     private void SUB_G_TITLE_LIST(CMD_Net_Mes nm)
     {
         PlayerData.GlobalData[(int)MASTER_DATA.TITLE] = Converter.Bytes2Struct<CMD_G_TitleList>(nm.byteData);
-    }
-
-    /// 进入游戏时: 兵种和它们的等级(布阵窗口列出)
-    private void SUB_G_ARMY_INFO(CMD_Net_Mes nm)
-    {
-        CMD_G_ArmyInfo[] armies = Converter.Bytes2Structs<CMD_G_ArmyInfo>(nm.byteData, 0);
-        if (armies == null)
-            return;
-        foreach (CMD_G_ArmyInfo army in armies)
-        {
-            if (army.iArmyID != 0)
-                PlayerData.MyData[PlayerData.ARMY, army.iArmyID] = army;
-        }
     }
 
     /// 进入游戏时: 已获得的称号
