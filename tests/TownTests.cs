@@ -30,15 +30,27 @@ public class TownTests
 
         public void Push<T>(CMD_GAME main, CMD_GAME sub, T data)
         {
-            byte[] bytes = Converter.Struct2Bytes<T>(data);
-            socket.Send((uint)main, (uint)sub, bytes, (uint)bytes.Length, false);
-            Frames(10);
+            Send(main, sub, Converter.Struct2Bytes<T>(data));
         }
 
         public void PushArray<T>(CMD_GAME main, CMD_GAME sub, T[] data)
         {
-            byte[] bytes = Converter.Structs2Bytes<T>(data);
+            Send(main, sub, Converter.Structs2Bytes<T>(data));
+        }
+
+        // 发出后走帧, 直到客户端处理了这条消息(它的日志 "game <<: 主,子"), 再走几帧
+        void Send(CMD_GAME main, CMD_GAME sub, byte[] bytes)
+        {
+            string line = "game <<: " + (uint)main + "," + (uint)sub;
+            bool handled = false;
+            Application.LogCallback seen = (condition, stackTrace, type) => handled |= condition == line;
+            Application.logMessageReceived += seen;
             socket.Send((uint)main, (uint)sub, bytes, (uint)bytes.Length, false);
+            for (int i = 0; i < 1000 && !handled; i++)
+            {
+                Frames(1);
+            }
+            Application.logMessageReceived -= seen;
             Frames(10);
         }
 
@@ -476,6 +488,103 @@ public class TownTests
             Click(Model(E_BuildingID.铁匠铺).gameObject);
             Assert.Null(MasterWnd.Wnd);
             Assert.Equal("需要领主等级达到 [ff0000]5[-] 级开启", Toast.LastText);
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+
+    // 点副本建筑: 关卡窗口列出从它进入的关卡; 选好关卡、难度后打开扫荡窗口(体力 50, 选的关卡每次 10 体力: 默认扫 5 次)
+    static WndTrusteeship OpenSweep()
+    {
+        Click(GameObject.Find("BuildingList/" + Model(E_BuildingID.副本).name));
+        DuplicateScenario stages = WndBase.wnd as DuplicateScenario;
+        Assert.Equal("副本", stages.m_lbName.text);
+        Transform stage = stages.m_grid.transform.Find("Stage1");
+        Assert.Equal("森林深处", stage.GetComponentInChildren<UILabel>().text);
+        Click(stage.gameObject);
+        Click(stages.m_btnDifficulty);
+        Assert.Equal("森林深处\n难度 2/2\n体力 10", stages.m_lbStage.text);
+        Click(stages.m_btnTrusteeship);
+        WndTrusteeship wnd = MasterWnd.GetInstance<WndTrusteeship>();
+        Assert.Equal("5", wnd.mInputNum.label.text);
+        return wnd;
+    }
+
+    [Fact]
+    public void DungeonBuildingSweepsTheChosenStageAndShowsTheRewards()
+    {
+        Server server = EnterTown(Building(E_BuildingID.副本, 1));
+        try
+        {
+            WndTrusteeship wnd = OpenSweep();
+            Click(wnd.mButtonMinus);
+            Click(wnd.mButtonTrusteeship);
+            CMD_G_DuplicateRaids raids = server.Request<CMD_G_DuplicateRaids>(CMD_GAME.SUB_G_DUPLICATE_RAIDS).Value;
+            Assert.Equal(new[] { 0, 1, 1, 4 }, new[] { raids.iWorldID, raids.iSceneID, raids.iDifficulty, raids.iRaidsCount });
+
+            server.Push(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_RAIDS_SUC, new CMD_G_RaidsSuc());
+            CMD_G_RaidsReward reward = new CMD_G_RaidsReward();
+            reward.iGold = 120;
+            reward.iExperience = 30;
+            reward.iGoods = new int[16];
+            reward.iGoodsCount = new int[16];
+            reward.iGoods[0] = 1001;
+            reward.iGoodsCount[0] = 2;
+            server.Push(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_RAIDS_REWARD, reward);
+            Assert.Equal("[FF9625]累计金钱： 120", wnd.mLabelGold.text);
+            Assert.Equal("[FF9625]已扫荡 [-]1[FF9625] 次[-]", wnd.mLabelNum.text);
+            Assert.StartsWith("第1次扫荡完成\\n[333333][-][FFF6BB]金钱  120[-]\n[FFF6BB]经验  30[-]\n[FFF6BB]物品  [-]【[D3D3D3]木材[-]】X2\n", wnd.mRewardList.Text);
+            Assert.EndsWith("正在进行第2次扫荡......\\n[333333][-]", wnd.mRewardList.Text);
+
+            // 扫荡中回城: 关掉扫荡窗口和关卡窗口, 扫荡继续
+            Click(wnd.mButtonTown);
+            Assert.Null(MasterWnd.Wnd);
+            Assert.Null(WndBase.wnd);
+            Assert.True(DuplicateData.mTrusteeship.mIsPlaying);
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+
+    [Fact]
+    public void SweepOfNoTimesIsRefused()
+    {
+        Server server = EnterTown(Building(E_BuildingID.副本, 1));
+        try
+        {
+            WndTrusteeship wnd = OpenSweep();
+            for (int i = 0; i < 6; i++)
+            {
+                Click(wnd.mButtonMinus);
+            }
+            Assert.Equal("0", wnd.mInputNum.label.text);
+            Click(wnd.mButtonTrusteeship);
+            Assert.Equal("扫荡次数不能为0", Toast.LastText);
+            Assert.Null(server.Request<CMD_G_DuplicateRaids>(CMD_GAME.SUB_G_DUPLICATE_RAIDS));
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+
+    [Fact]
+    public void SweepBeyondTheStaminaAsksToBuyStamina()
+    {
+        Server server = EnterTown(Building(E_BuildingID.副本, 1));
+        try
+        {
+            new GameObject("MasterMessage").AddComponent<MasterMessage>();
+            WndTrusteeship wnd = OpenSweep();
+            Click(wnd.mButtonAdd);
+            Click(wnd.mButtonTrusteeship);
+            MessageBox box = PopupWnd.Instance as MessageBox;
+            Assert.Equal("体力不足，是否花费10个钻石\\n购买20点体力？", box.Content);
+            Assert.Null(server.Request<CMD_G_DuplicateRaids>(CMD_GAME.SUB_G_DUPLICATE_RAIDS));
         }
         finally
         {

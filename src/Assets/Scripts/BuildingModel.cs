@@ -195,6 +195,10 @@ public class BuildingModel : MonoBehaviour
 		{
 			ResourceGrabNetMsg.OpenMap();	//传送门: 资源争夺的资源点
 		}
+		else if (((BuildingDataInfo)m_buildingData).iBuildingType == (int)E_BuildingType.副本)
+		{
+			DuplicateScenario.Create(((BuildingDataInfo)m_buildingData).iBuildingID);	//副本: 选关卡、扫荡
+		}
 		else
 		{
 			//打开功能界面
