@@ -22,6 +22,7 @@ public class MarketEventParser : EventParser
             list.Add(CMD_GAME.SUB_G_SHOPPING_MALL_INFO);
             list.Add(CMD_GAME.SUB_G_SHOPPING_BLACKMARKET_INFO);
             list.Add(CMD_GAME.SUB_G_MARKET_PARSONAL);
+            list.Add(CMD_GAME.SUB_G_MARKET_BUY_STATMINA_SUC);
 
             return list;
         }
@@ -146,6 +147,16 @@ public class MarketEventParser : EventParser
         TownMain.SetMasterInfo(x0, false);
 
         MasterWnd.UpdateDisplay<ShopWnd>(null);
+    }
+
+    // 买体力成功: 领主的体力, 扫荡窗口重算次数
+    private void SUB_G_MARKET_BUY_STATMINA_SUC(CMD_Net_Mes nm)
+    {
+        CMD_G_MasterStamina info = Converter.Bytes2Struct<CMD_G_MasterStamina>(nm.byteData);
+        CMD_G_MasterData x0 = PlayerData.MyData.GetData<CMD_G_MasterData>((int)DATANAME.MY_MASTER);
+        x0.iStamina = info.iStamina;
+        TownMain.SetMasterInfo(x0, false);
+        WndTrusteeship.mIsUpdate = true;
     }
 
     private void SUB_G_SHOPPING_INFO(CMD_Net_Mes nm)

@@ -27,6 +27,13 @@ public class MarketEventSender : MonoBehaviour
         Debug.Log("Send Req: Refresh Black Market");
     }
 
+    /// 花钻石买体力(扫荡窗口体力不够时的确认框)
+    public void SendBuyStamina(object iDiamond)
+    {
+        CMD_G_BuyStamina x1 = new CMD_G_BuyStamina { dwUserID = PlayerInfo.m_dwGameID, iDiamond = (int)iDiamond };
+        SendMessage(x1, CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_BUY_STATMINA);
+    }
+
     /// 充值下单(ChargeEntry): 服务器回订单号后支付
     public void SendChargeRequest(int iPID)
     {
