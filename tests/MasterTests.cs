@@ -647,8 +647,7 @@ public class MasterTests
             StepUntil(() => MasterWnd.GetInstance<MasterEmbed>() != null);
             for (int i = 0; i < 5; i++) EngineLoop.Step();
             MasterEmbed wnd = MasterWnd.GetInstance<MasterEmbed>();
-            // 点装备时窗口显示它(装备提示的预制不在工程里, 有宝石孔的装备提示缺孔的图)
-            wnd.ShowItemTip(Entry(wnd, 101).Obj);
+            Entry(wnd, 101).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 选中有两个孔的装备
             Assert.Equal(101, MasterEmbed.ItemSelected.Data.iIndex);
 
             Entry(wnd, 102).gameObject.SendMessage("OnDoubleClick", SendMessageOptions.DontRequireReceiver);

@@ -85,14 +85,21 @@ public static class Host
         }
     }
 
+    static GameObject lastClicked;
+    static float lastClickTime;
+
     /// <summary>
-    /// 点击：NGUI把OnClick发给被点的物体
+    /// 点击：NGUI把OnClick发给被点的物体, 0.25 秒内再点同一个物体还发 OnDoubleClick
     /// </summary>
     public static bool Click(string path)
     {
         GameObject go = GameObject.Find(path);
         if (go == null) return false;
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        if (go == lastClicked && Time.time - lastClickTime < 0.25f)
+            go.SendMessage("OnDoubleClick", SendMessageOptions.DontRequireReceiver);
+        lastClicked = go;
+        lastClickTime = Time.time;
         return true;
     }
 

@@ -59,11 +59,19 @@ namespace UnityEngine
 					name = entry.Substring(0, bracket).Trim();
 					sizes = entry.Substring(bracket + 1, entry.Length - bracket - 2);
 				}
+				// Child/Script: 脚本挂在预制的子物体 Child 上
+				GameObject owner = asset;
+				int slash = name.LastIndexOf('/');
+				if (slash > 0)
+				{
+					owner = asset.transform.Find(name.Substring(0, slash)) ? asset.transform.Find(name.Substring(0, slash)).gameObject : Placeholders.BlankChild(asset, name.Substring(0, slash), 1);
+					name = name.Substring(slash + 1);
+				}
 				Type t = Placeholders.FindScript(name);
 				if (t != null)
 				{
-					Component c = asset.AddComponent(t);
-					if (sizes != null && c is MonoBehaviour) Placeholders.SizeArrays((MonoBehaviour)c, sizes, asset.m_PlaceholderDepth);
+					Component c = owner.AddComponent(t);
+					if (sizes != null && c is MonoBehaviour) Placeholders.SizeArrays((MonoBehaviour)c, sizes, owner.m_PlaceholderDepth);
 				}
 				else if (scripts.Length > 1 || name != last) Debug.LogWarning("Prefab list: no script named " + name + " for " + path);
 			}
