@@ -321,11 +321,15 @@ public class PetTests : IDisposable
             new CMD_G_PetUpGradeFail { iFailInfo = (int)ENUM_PET_UPGRADE.UPGRADE_ITEM_NUM }, () => LastToast() == "数量不足");
     }
 
-    // 城镇的排行榜按钮打开排行榜(默认等级页, 请求等级排名)
+    // 进入游戏时收到自己在各排行榜的名次; 城镇的排行榜按钮打开排行榜(默认等级页, 请求等级排名)
     WndLeaderboard OpenLeaderboard()
     {
-        foreach (WndLeaderboard.EActiveLeaderboard tab in Enum.GetValues(typeof(WndLeaderboard.EActiveLeaderboard)))
-            PlayerData.MyData[(int)MASTER_DATA.RANKING_LIST, (long)tab] = new CMD_G_RankingListStatus { iType = (ENUM_RANKING_LIST_TYPE)tab, iRankingCur = 7, iRankingChange = 2 };
+        EngineLoop.CreatePlaceholder("MasterMessage", typeof(MasterMessage), typeof(MasterEventParser));
+        Array tabs = Enum.GetValues(typeof(WndLeaderboard.EActiveLeaderboard));
+        CMD_G_RankingListStatus[] status = new CMD_G_RankingListStatus[tabs.Length];
+        for (int i = 0; i < tabs.Length; i++)
+            status[i] = new CMD_G_RankingListStatus { iType = (ENUM_RANKING_LIST_TYPE)(int)tabs.GetValue(i), iRankingCur = 7, iRankingChange = 2 };
+        Push(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_RANKINGLIST_INFO, Converter.Structs2Bytes(status), () => PlayerData.MyData.GetDict((int)MASTER_DATA.RANKING_LIST) != null);
         MainUI main = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
         Frames(1);
         Click(main.btnLeaderboard.gameObject);

@@ -93,6 +93,10 @@ public class MasterMessage : MonoBehaviour
 			case CMD_GAME.SUB_G_BATTLEFLAG_INFO:
 				Store<CMD_G_BattleFlag>((int)MASTER_DATA.BATTLE_FLAG, nm, d => d.iType);
 				break;
+			case CMD_GAME.SUB_G_RANKINGLIST_INFO:
+				// 各排行榜上自己的名次: 排行榜类型(排行榜窗口的页签) -> 名次
+				Store<CMD_G_RankingListStatus>((int)MASTER_DATA.RANKING_LIST, nm, d => (long)d.iType);
+				break;
 			case CMD_GAME.SUB_G_ELMPOWER_INFO:
 				Store<CMD_G_ItemData>((int)DATANAME.ELM_ENV, nm, d => d.iIndex);
 				break;
