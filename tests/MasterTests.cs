@@ -305,9 +305,15 @@ public class MasterTests
     {
         using (Town town = new Town(0, 10))
         {
+            // 进入游戏时收到的功能开启等级: 副本 11 级, 签到 20 级
+            byte[] funcs = Converter.Structs2Bytes(new[] { new CMD_G_FunctionOpen { iType = 5, iGrade = 11 }, new CMD_G_FunctionOpen { iType = 4, iGrade = 20 } });
+            town.server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_FUNCTION_OPEN, funcs, (uint)funcs.Length, false);
             town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_MASTER_UPGRADE_SUC, new CMD_G_LevelUpgradeSuc { dwUser = 7, iLevel = 11, iXp = 30 });
             StepUntil(() => UnityEngine.Object.FindObjectOfType<MasterUpgradeWnd>() != null);
-            Assert.Equal(11, UnityEngine.Object.FindObjectOfType<MasterUpgradeWnd>().iGrade);
+            EngineLoop.Step();
+            MasterUpgradeWnd wnd = UnityEngine.Object.FindObjectOfType<MasterUpgradeWnd>();
+            Assert.Equal(11, wnd.iGrade);
+            Assert.Equal(1, wnd.pnFunc.transform.childCount);     // 这一级开启的功能: 副本
             Assert.Equal(11, TownMain.GetMasterInfo().iGrade);
             Assert.Equal(30, TownMain.GetMasterInfo().iGradeXp);
         }

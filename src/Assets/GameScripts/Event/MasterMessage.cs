@@ -97,6 +97,10 @@ public class MasterMessage : MonoBehaviour
 				// 各排行榜上自己的名次: 排行榜类型(排行榜窗口的页签) -> 名次
 				Store<CMD_G_RankingListStatus>((int)MASTER_DATA.RANKING_LIST, nm, d => (long)d.iType);
 				break;
+			case CMD_GAME.SUB_G_FUNCTION_OPEN:
+				// 各功能开启的领主等级: 功能类型 -> 开启条件
+				Store<CMD_G_FunctionOpen>((int)MASTER_DATA.FUNCTION_OPEN, nm, d => d.iType);
+				break;
 			case CMD_GAME.SUB_G_ELMPOWER_INFO:
 				Store<CMD_G_ItemData>((int)DATANAME.ELM_ENV, nm, d => d.iIndex);
 				break;
