@@ -578,17 +578,19 @@ public class TownTests
         Server server = EnterTown(Building(E_BuildingID.副本, 1));
         try
         {
-            new GameObject("MasterMessage").AddComponent<MasterMessage>().gameObject.AddComponent<MarketEventSender>().gameObject.AddComponent<MarketEventParser>();
+            new GameObject("MasterMessage").AddComponent<MasterMessage>().gameObject.AddComponent<MarketEventSender>().gameObject.AddComponent<MarketEventParser>().gameObject.AddComponent<MasterEventParser>();
+            // 进入游戏时的每日任务: 今天已买过 1 次体力(任务 100), 再买要 20 钻石
+            server.Push(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_DAILY_QUEST, new CMD_G_DailyQuestData { iQuestID = 100, iCurrent = 1 });
             WndTrusteeship wnd = OpenSweep();
             Click(wnd.mButtonAdd);
             Click(wnd.mButtonTrusteeship);
             MessageBox box = PopupWnd.Instance as MessageBox;
-            Assert.Equal("体力不足，是否花费10个钻石\\n购买20点体力？", box.Content);
+            Assert.Equal("体力不足，是否花费20个钻石\\n购买20点体力？", box.Content);
             Assert.Null(server.Request<CMD_G_DuplicateRaids>(CMD_GAME.SUB_G_DUPLICATE_RAIDS));
 
             // 确认: 买体力的请求; 成功后体力够了, 这次数可以扫荡
             Click(box.btnOK);
-            Assert.Equal(-10, server.Request<CMD_G_BuyStamina>(CMD_GAME.SUB_G_MARKET_BUY_STATMINA).Value.iDiamond);
+            Assert.Equal(-20, server.Request<CMD_G_BuyStamina>(CMD_GAME.SUB_G_MARKET_BUY_STATMINA).Value.iDiamond);
             server.Push(CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_BUY_STATMINA_SUC, new CMD_G_MasterStamina { dwUserID = USER, iStamina = 70 });
             Click(wnd.mButtonTrusteeship);
             Assert.NotNull(server.Request<CMD_G_DuplicateRaids>(CMD_GAME.SUB_G_DUPLICATE_RAIDS));

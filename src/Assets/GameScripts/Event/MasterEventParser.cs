@@ -49,7 +49,7 @@ public class MasterEventParser : EventParser
         CMD_GAME.SUB_G_BUTTLE_STATUS_INFO, CMD_GAME.SUB_G_SIGN_INFO, CMD_GAME.SUB_G_SKILL_INFO, CMD_GAME.SUB_G_TALENT_INFO,
         CMD_GAME.SUB_G_ITEM_INFO, CMD_GAME.SUB_G_EQUIP_INFO, CMD_GAME.SUB_G_ARMY_INFO, CMD_GAME.SUB_G_BUFF_INFO, CMD_GAME.SUB_G_COOLDOWN_INFO,
         CMD_GAME.SUB_G_ELMATTR_INFO, CMD_GAME.SUB_G_BATTLEFLAG_INFO, CMD_GAME.SUB_G_RANKINGLIST_INFO,
-        CMD_GAME.SUB_G_FUNCTION_OPEN,
+        CMD_GAME.SUB_G_FUNCTION_OPEN, CMD_GAME.SUB_G_DAILY_QUEST,
     };
 
     private void SUB_G_BUTTLE_STATUS_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BUTTLE_STATUS_INFO, nm); }
@@ -65,6 +65,7 @@ public class MasterEventParser : EventParser
     private void SUB_G_BATTLEFLAG_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BATTLEFLAG_INFO, nm); }
     private void SUB_G_RANKINGLIST_INFO(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_RANKINGLIST_INFO, nm); }
     private void SUB_G_FUNCTION_OPEN(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_FUNCTION_OPEN, nm); }
+    private void SUB_G_DAILY_QUEST(CMD_Net_Mes nm) { MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_DAILY_QUEST, nm); }
 
     static readonly XMap<ENUM_LevelUpgradeFail, string> dictUpgradeFail = new XMap<ENUM_LevelUpgradeFail, string>
     {

@@ -101,6 +101,10 @@ public class MasterMessage : MonoBehaviour
 				// 各功能开启的领主等级: 功能类型 -> 开启条件
 				Store<CMD_G_FunctionOpen>((int)MASTER_DATA.FUNCTION_OPEN, nm, d => d.iType);
 				break;
+			case CMD_GAME.SUB_G_DAILY_QUEST:
+				// 每日任务的进度(如今天买体力的次数): 任务ID -> 进度
+				Store<CMD_G_DailyQuestData>((int)MASTER_DATA.DAILY_QUEST, nm, d => d.iQuestID);
+				break;
 			case CMD_GAME.SUB_G_ELMPOWER_INFO:
 				Store<CMD_G_ItemData>((int)DATANAME.ELM_ENV, nm, d => d.iIndex);
 				break;
