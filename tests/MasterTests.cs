@@ -595,6 +595,19 @@ public class MasterTests
         return System.Array.Find(wnd.pnChip.GetComponentsInChildren<ItemEntrySlot>(true), e => e.Obj != null && e.Obj.Data.iIndex == index);
     }
 
+    // 铁匠铺的窗口在领主等级不到功能开启表的等级时提示并关闭
+    [Fact]
+    public void SmithingBelowTheOpeningGradeIsRefused()
+    {
+        using (Town town = new Town(0, 3))
+        {
+            MasterWnd.Create("WndSmithing");
+            StepUntil(() => Toast.LastText == "铁匠铺需要领主5级开启");
+            EngineLoop.Step();
+            Assert.Null(MasterWnd.GetInstance<MasterSmithing>());
+        }
+    }
+
     // 强化: 在强化窗口选中装备, 点"强化", 服务器收到这件装备的强化请求
     [Fact]
     public void SmithingTheSelectedEquipmentSendsItsIndex()

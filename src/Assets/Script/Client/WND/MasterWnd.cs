@@ -60,16 +60,13 @@ public class MasterWnd : BaseWnd
 		}
 	}
 
-	/// 功能(功能开启表的开启类型)开启的领主等级未到时提示并关闭窗口
+	/// 功能(功能开启表 G_FunctionOpen 的开启类型, 与 MainUI 同一张表)开启的领主等级未到时提示并关闭窗口
 	protected void CheckFunc(int iOpenType, string name)
 	{
-		if (PlayerData.MyData == null)
-			return;
-		CMD_G_FunctionOpen fo = PlayerData.MyData.GetData<CMD_G_FunctionOpen>((int)MASTER_DATA.FUNCTION_OPEN, iOpenType);
-		CMD_G_MasterData md = PlayerData.MyData.GetData<CMD_G_MasterData>((int)MASTER_DATA.MASTER);
-		if (fo.iGrade > md.iGrade)
+		G_FunctionOpen fo = new G_FunctionOpen();
+		if (ScriptInfo.GetFunctionOpenByType(iOpenType, ref fo) != 0 && fo.iOpenGrade > TownMain.GetMasterInfo().iGrade)
 		{
-			Toast.Show(UILabelEx.Format("{0}需要领主{1}级开启", UILabelEx.Get(name), fo.iGrade));
+			Toast.Show(UILabelEx.Format("{0}需要领主{1}级开启", UILabelEx.Get(name), fo.iOpenGrade));
 			OnButtonExit(null);
 		}
 	}
