@@ -38,7 +38,7 @@ namespace UnityEngine
 		/// 场景里的脚本也像预制列表那样写: "field=N; child>Method"
 		public static void Configure(MonoBehaviour mb, string spec)
 		{
-			Placeholders.SizeArrays(mb, spec, mb.gameObject.m_PlaceholderDepth);
+			Placeholders.Configure(mb, spec, mb.gameObject.m_PlaceholderDepth);
 		}
 
 		public static void Step()

@@ -64,14 +64,15 @@ namespace UnityEngine
 				int slash = name.LastIndexOf('/');
 				if (slash > 0)
 				{
-					owner = asset.transform.Find(name.Substring(0, slash)) ? asset.transform.Find(name.Substring(0, slash)).gameObject : Placeholders.BlankChild(asset, name.Substring(0, slash), 1);
+					Transform child = asset.transform.Find(name.Substring(0, slash));
+					owner = child ? child.gameObject : Placeholders.BlankChild(asset, name.Substring(0, slash), 1);
 					name = name.Substring(slash + 1);
 				}
 				Type t = Placeholders.FindScript(name);
 				if (t != null)
 				{
 					Component c = owner.AddComponent(t);
-					if (sizes != null && c is MonoBehaviour) Placeholders.SizeArrays((MonoBehaviour)c, sizes, owner.m_PlaceholderDepth);
+					if (sizes != null && c is MonoBehaviour) Placeholders.Configure((MonoBehaviour)c, sizes, owner.m_PlaceholderDepth);
 				}
 				else if (scripts.Length > 1 || name != last) Debug.LogWarning("Prefab list: no script named " + name + " for " + path);
 			}
