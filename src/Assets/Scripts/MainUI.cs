@@ -102,12 +102,16 @@ public class MainUI : MonoBehaviour
             Singleton = null;
     }
 
-    static bool IsOpen(int iType)
+    /// 功能开启的领主等级(功能开启表里没有的功能一开始就开启: 0)
+    public static int OpenGrade(int iType)
     {
         G_FunctionOpen fo = new G_FunctionOpen();
-        if (ScriptInfo.GetFunctionOpenByType(iType, ref fo) == 0)
-            return true;
-        return TownMain.GetMasterInfo().iGrade >= fo.iOpenGrade;
+        return ScriptInfo.GetFunctionOpenByType(iType, ref fo) == 0 ? 0 : fo.iOpenGrade;
+    }
+
+    static bool IsOpen(int iType)
+    {
+        return TownMain.GetMasterInfo().iGrade >= OpenGrade(iType);
     }
 
     public static bool GetFunc(FUNC func)

@@ -63,10 +63,10 @@ public class MasterWnd : BaseWnd
 	/// 功能(功能开启表 G_FunctionOpen 的开启类型, 与 MainUI 同一张表)开启的领主等级未到时提示并关闭窗口
 	protected void CheckFunc(int iOpenType, string name)
 	{
-		G_FunctionOpen fo = new G_FunctionOpen();
-		if (ScriptInfo.GetFunctionOpenByType(iOpenType, ref fo) != 0 && fo.iOpenGrade > TownMain.GetMasterInfo().iGrade)
+		int iOpenGrade = MainUI.OpenGrade(iOpenType);
+		if (iOpenGrade > TownMain.GetMasterInfo().iGrade)
 		{
-			Toast.Show(UILabelEx.Format("{0}需要领主{1}级开启", UILabelEx.Get(name), fo.iOpenGrade));
+			Toast.Show(UILabelEx.Format("{0}需要领主{1}级开启", UILabelEx.Get(name), iOpenGrade));
 			OnButtonExit(null);
 		}
 	}
