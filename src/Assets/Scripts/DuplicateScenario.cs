@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// 列出从这个建筑进入的关卡(战斗场景表的入口资源ID = 建筑类型), 点关卡选中它, 难度按钮换难度, 扫荡按钮打开扫荡窗口(WndTrusteeship).
 /// 选中的区域(DuplicateWorldMap)、关卡和难度(都从0数)记在静态变量里, 扫荡窗口按它们扫荡.
 /// </summary>
-public class DuplicateScenario : WndBase
+public class DuplicateScenario : SocialWnd
 {
 	public const string PATH = "BuildingPanel/DuplicateScenario";
 	public const string ITEM_PATH = "DynamicPrefabs/BuildingPanel/DuplicateStageItem";
@@ -16,7 +16,6 @@ public class DuplicateScenario : WndBase
 	public static int sceneSelectID;	//选中的关卡
 	public static int iDifficultyCur;	//选中的难度
 
-	public GameObject btnExit;			//关闭
 	public UILabel m_lbName;			//建筑名称
 	public UIGrid m_grid;				//关卡列表
 	public UILabel m_lbStage;			//选中的关卡: 名称、难度、体力
@@ -29,22 +28,11 @@ public class DuplicateScenario : WndBase
 	/// 打开副本建筑的关卡窗口(关掉当前的 WndBase 窗口)
 	public static void Create(int iBuildingID)
 	{
-		if (wnd != null)
-		{
-			Object.Destroy(wnd.gameObject);
-			wnd = null;
-		}
-		AssetBundleLoader.AddChild(GetLayer(LAYER_WINDOW), FullPath(PATH), null, delegate(GameObject go)
-		{
-			DuplicateScenario w = go.GetComponent<DuplicateScenario>();
-			wnd = w;
-			GlobalMethod.RegistObjectMessage(w.btnExit, go, "OnButtonExit", UIButtonMessage.Trigger.OnClick, true);
-			w.Init(iBuildingID);
-		});
+		SocialWnd.Create(PATH, true, 0, null, iBuildingID);
 	}
 
 	//退出游戏时清除
-	public static void Destroy()
+	public static new void Destroy()
 	{
 		sceneSelectID = 0;
 		iDifficultyCur = 0;

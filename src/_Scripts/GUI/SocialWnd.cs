@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 社交窗口(好友, 玩家信息...): Create 打开为当前社交窗口(WndBase.wnd, 关掉上一个),
+/// 社交窗口(好友, 玩家信息...)和副本关卡窗口: Create 打开为当前的 WndBase 窗口(WndBase.wnd, 关掉上一个),
 /// CreateFixed 打开在指定的父物体下(不替换当前社交窗口).
 /// </summary>
 public class SocialWnd : WndBase
@@ -11,15 +11,15 @@ public class SocialWnd : WndBase
 	protected string mPath = string.Empty;
 	protected float mOffsetX = 0;
 
-	/// 打开社交窗口, bReplace 为 true 时关掉当前的社交窗口; offsetX: 水平偏移
-	public static void Create(string path, bool bReplace = true, float offsetX = 0, AssetBundleLoader.DelegateAdded onCreated = null)
+	/// 打开社交窗口, bReplace 为 true 时关掉当前的社交窗口; offsetX: 水平偏移; param: 窗口的参数
+	public static void Create(string path, bool bReplace = true, float offsetX = 0, AssetBundleLoader.DelegateAdded onCreated = null, object param = null)
 	{
 		if (bReplace)
 			Destroy();
 		AssetBundleLoader.AddChild(GetLayer(LAYER_WINDOW), FullPath(path), null, delegate(GameObject go)
 		{
 			go.transform.localPosition = new Vector3(offsetX, 0, 0);
-			SocialWnd w = Setup(go, path, null);
+			SocialWnd w = Setup(go, path, param);
 			if (w != null)
 			{
 				w.mOffsetX = offsetX;
