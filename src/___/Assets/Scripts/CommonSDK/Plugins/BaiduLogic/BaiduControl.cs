@@ -1,11 +1,9 @@
-using System;
 using LitJson;
-using UnityEngine;
 
 /**********************************************************************
 // 百度多酷SDK对接
 **********************************************************************/
-public class BaiduControl : SdkControl
+public class BaiduControl : JsonLoginControl
 {
     /// <summary>
     /// 多酷登录子消息号（主消息号 EPHP_GS.PHP_GS_LOGIN），服务器返回 109 CMD_PS_91Return
@@ -14,58 +12,16 @@ public class BaiduControl : SdkControl
 
     private long uid;
     private string sessionId;
-    private bool bLogin = false;
 
-    public override string strWelcome
+    protected override string PlatformName
     {
-        get { return "多酷玩家"; }
+        get { return "多酷"; }
     }
 
-    protected override void sdkLogin()
+    protected override void ReadLogin(JsonData jd)
     {
-        if (bLogin)
-        {
-            SdkControl.SDKStat = SdkControl.Status.Game;
-            base.OnLoginResult("");
-        }
-        else
-        {
-            base.sdkLogin();
-        }
-    }
-
-    protected override void OnLoginResult(string info)
-    {
-        try
-        {
-            JsonData jd = JsonMapper.ToObject(info);
-            int code = (int)jd["code"];
-            if (code == 0)
-            {
-                long.TryParse((string)jd["uid"], out uid);
-                sessionId = (string)jd["sessionId"];
-                bLogin = true;
-            }
-            else
-            {
-                Debug.LogError("多酷登录失败: code = " + code);
-            }
-
-            if (Application.loadedLevelName == "UpdateScene")
-            {
-                GameObject pGlobalObj = GameObject.Find("/GameLauncher");
-                if (pGlobalObj)
-                    pGlobalObj.SendMessage("LuanchLoader");
-            }
-            else if (bLogin)
-            {
-                base.OnLoginResult(info);
-            }
-        }
-        catch (Exception e)
-        {
-            Debug.LogError(e);
-        }
+        long.TryParse((string)jd["uid"], out uid);
+        sessionId = (string)jd["sessionId"];
     }
 
     protected override void SendSdkLogin()
@@ -83,11 +39,6 @@ public class BaiduControl : SdkControl
         CMD_PS_91Return result = Converter.Bytes2Struct<CMD_PS_91Return>(nm.byteData);
         Toast.Show("多酷登录");
         account = result.cAccount;
-    }
-
-    protected override void sdkLogout()
-    {
-        Call("Logout");
     }
 
     protected override void sdkExit()

@@ -1,11 +1,9 @@
-using System;
 using LitJson;
-using UnityEngine;
 
 /**********************************************************************
 // 百度（百付宝）SDK对接
 **********************************************************************/
-public class BaifubaoControl : SdkControl
+public class BaifubaoControl : JsonLoginControl
 {
     /// <summary>
     /// 百度登录子消息号（主消息号 EPHP_GS.PHP_GS_LOGIN），服务器返回 111 CMD_PS_WDJReturn
@@ -14,58 +12,16 @@ public class BaifubaoControl : SdkControl
 
     private long uid;
     private string token;
-    private bool bLogin = false;
 
-    public override string strWelcome
+    protected override string PlatformName
     {
-        get { return "百度玩家"; }
+        get { return "百度"; }
     }
 
-    protected override void sdkLogin()
+    protected override void ReadLogin(JsonData jd)
     {
-        if (bLogin)
-        {
-            SdkControl.SDKStat = SdkControl.Status.Game;
-            base.OnLoginResult("");
-        }
-        else
-        {
-            base.sdkLogin();
-        }
-    }
-
-    protected override void OnLoginResult(string info)
-    {
-        try
-        {
-            JsonData jd = JsonMapper.ToObject(info);
-            int code = (int)jd["code"];
-            if (code == 0)
-            {
-                long.TryParse((string)jd["uid"], out uid);
-                token = (string)jd["token"];
-                bLogin = true;
-            }
-            else
-            {
-                Debug.LogError("百度登录失败: code = " + code);
-            }
-
-            if (Application.loadedLevelName == "UpdateScene")
-            {
-                GameObject pGlobalObj = GameObject.Find("/GameLauncher");
-                if (pGlobalObj)
-                    pGlobalObj.SendMessage("LuanchLoader");
-            }
-            else if (bLogin)
-            {
-                base.OnLoginResult(info);
-            }
-        }
-        catch (Exception e)
-        {
-            Debug.LogError(e);
-        }
+        long.TryParse((string)jd["uid"], out uid);
+        token = (string)jd["token"];
     }
 
     protected override void SendSdkLogin()
@@ -83,11 +39,6 @@ public class BaifubaoControl : SdkControl
         CMD_PS_WDJReturn result = Converter.Bytes2Struct<CMD_PS_WDJReturn>(nm.byteData);
         Toast.Show("百度登录");
         account = result.cAccount;
-    }
-
-    protected override void sdkLogout()
-    {
-        Call("Logout");
     }
 
     protected override void sdkExit()

@@ -1,11 +1,9 @@
-using System;
 using LitJson;
-using UnityEngine;
 
 /**********************************************************************
 // 宝软SDK对接
 **********************************************************************/
-public class BaoruanControl : SdkControl
+public class BaoruanControl : JsonLoginControl
 {
     /// <summary>
     /// 宝软登录子消息号（主消息号 EPHP_GS.PHP_GS_LOGIN），服务器返回 113 CMD_PS_DangLeReturn
@@ -14,58 +12,16 @@ public class BaoruanControl : SdkControl
 
     private string uid;
     private string token;
-    private bool bLogin = false;
 
-    public override string strWelcome
+    protected override string PlatformName
     {
-        get { return "宝软玩家"; }
+        get { return "宝软"; }
     }
 
-    protected override void sdkLogin()
+    protected override void ReadLogin(JsonData jd)
     {
-        if (bLogin)
-        {
-            SdkControl.SDKStat = SdkControl.Status.Game;
-            base.OnLoginResult("");
-        }
-        else
-        {
-            base.sdkLogin();
-        }
-    }
-
-    protected override void OnLoginResult(string info)
-    {
-        try
-        {
-            JsonData jd = JsonMapper.ToObject(info);
-            int code = (int)jd["code"];
-            if (code == 0)
-            {
-                uid = (string)jd["uid"];
-                token = (string)jd["token"];
-                bLogin = true;
-            }
-            else
-            {
-                Debug.LogError("宝软登录失败: code = " + code);
-            }
-
-            if (Application.loadedLevelName == "UpdateScene")
-            {
-                GameObject pGlobalObj = GameObject.Find("/GameLauncher");
-                if (pGlobalObj)
-                    pGlobalObj.SendMessage("LuanchLoader");
-            }
-            else if (bLogin)
-            {
-                base.OnLoginResult(info);
-            }
-        }
-        catch (Exception e)
-        {
-            Debug.LogError(e);
-        }
+        uid = (string)jd["uid"];
+        token = (string)jd["token"];
     }
 
     protected override void SendSdkLogin()
@@ -83,10 +39,5 @@ public class BaoruanControl : SdkControl
         CMD_PS_DangLeReturn result = Converter.Bytes2Struct<CMD_PS_DangLeReturn>(nm.byteData);
         Toast.Show("宝软登录");
         account = result.cAccount;
-    }
-
-    protected override void sdkLogout()
-    {
-        Call("Logout");
     }
 }
