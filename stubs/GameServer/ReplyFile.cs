@@ -1,17 +1,21 @@
 // 回复文件: 测试者给替身服务器的输入(它自己没有数据). 纯文本, 一行一条, # 开头为注释:
 //
-//   on   请求主号 请求子号 -> 回复主号 回复子号 [数据]     收到这个请求时发出这条回复(同一请求可列多行, 按顺序发)
+//   on   请求主号 请求子号 [请求结构体] -> 回复主号 回复子号 [数据]
+//                                                          收到这个请求时发出这条回复(同一请求可列多行, 按顺序发);
+//                                                          写了请求结构体时, 回复的值可写 $路径, 取请求里那个字段的值
 //   push 主号 子号 [数据]                                  进入游戏(NETMSG_GAME_FULL / NETSUB_C2S_ENTER_GAME)后按顺序发出
 //
 // 消息号: 数字, CMD_GAME 的名字(MAIN_G_SEEK), 或游戏程序集里任一枚举/常量 类型.成员(NETMSG_MAINID.NETMSG_PLATFORM_MAINID).
 // 数据: 省略 = 空; 否则是一段或几段(用 ; 隔开, 依次相连, 可用来发结构体数组):
 //   结构体类型名 字段=值 ...   类型取自游戏程序集(CMD_G_PlayerData ...); 未写的字段为 0/空;
 //                              字段可写路径: GameServer.wPort=1, arr[2]=5, list[0].iID=3;
-//                              值: 数字, 枚举名, 字符串(有空格时用双引号); byte[] 字段写字符串时按 UTF-8 存入
+//                              值: 数字, 枚举名, 字符串(有空格时用双引号); byte[] 字段写字符串时按 UTF-8 存入;
+//                              $路径 = 所答请求的字段(如 iBuildingID=$iID, cNotice=$cText)
 //   hex:0A0B0C                 原样的字节
 //   text:文字                  UTF-8 文字(不带结尾 0)
 // 例:
 //   on MAIN_G_SEEK SUB_G_SEEK_PLAYER_GET -> MAIN_G_SEEK SUB_G_SEEK_PLAYER_RETURN CMD_G_SeekPlayerReturn dwUserID=5 cNickName="小 明"
+//   on MAIN_G_SEEK SUB_G_SEEK_PLAYER_GET CMD_G_SeekPlayerGet -> MAIN_G_SEEK SUB_G_SEEK_PLAYER_RETURN CMD_G_SeekPlayerReturn cNickName=$cNickName
 //   push MAIN_G_ENTER_ENV SUB_G_ENTER_SUC
 //   push MAIN_G_ENTER_ENV SUB_G_ITEM_INFO CMD_G_ItemData iID=1 iCount=2 ; CMD_G_ItemData iID=2 iCount=1
 using System;
@@ -29,14 +33,17 @@ public class ReplyFile
 	{
 		public uint main;
 		public uint sub;
-		public List<Func<byte[]>> parts = new List<Func<byte[]>>();
+		public List<Func<object, byte[]>> parts = new List<Func<object, byte[]>>();
+		public Type request;         // on 行写的请求结构体, 回复的 $路径 从它取值
 
-		public byte[] Build()
+		/// request: 所答请求的数据(没有时为 null)
+		public byte[] Build(byte[] request = null)
 		{
+			object req = this.request == null ? null : Converter.Bytes2Struct(request, 0, this.request);
 			MemoryStream ms = new MemoryStream();
-			foreach (Func<byte[]> part in parts)
+			foreach (Func<object, byte[]> part in parts)
 			{
-				byte[] bytes = part();
+				byte[] bytes = part(req);
 				ms.Write(bytes, 0, bytes.Length);
 			}
 			return ms.ToArray();
@@ -63,13 +70,16 @@ public class ReplyFile
 				if (tokens[0] == "on")
 				{
 					int arrow = tokens.IndexOf("->");
-					if (arrow != 3)
-						throw new FormatException("expected: on MAIN SUB -> MAIN SUB [data]");
+					if (arrow != 3 && arrow != 4)
+						throw new FormatException("expected: on MAIN SUB [RequestStruct] -> MAIN SUB [data]");
 					long key = Key(ParseId(tokens[1]), ParseId(tokens[2]));
 					List<Message> list;
 					if (!m_replies.TryGetValue(key, out list))
 						m_replies[key] = list = new List<Message>();
-					list.Add(ParseMessage(tokens, 4));
+					Message mes = ParseMessage(tokens, arrow + 1);
+					if (arrow == 4)
+						mes.request = StructType(tokens[3]);
+					list.Add(mes);
 				}
 				else if (tokens[0] == "push")
 					Pushes.Add(ParseMessage(tokens, 1));
@@ -120,33 +130,63 @@ public class ReplyFile
 		return mes;
 	}
 
-	static Func<byte[]> ParsePart(List<string> segment)
+	static Func<object, byte[]> ParsePart(List<string> segment)
 	{
 		string first = segment[0];
 		if (first.StartsWith("hex:"))
 		{
 			byte[] bytes = Convert.FromHexString(first.Substring(4));
-			return () => bytes;
+			return req => bytes;
 		}
 		if (first.StartsWith("text:"))
 		{
 			byte[] bytes = Encoding.UTF8.GetBytes(string.Join(" ", segment).Substring(5));
-			return () => bytes;
+			return req => bytes;
 		}
-		Type type = GameAssembly.GetType(first);
-		if (type == null || !type.IsValueType)
-			throw new FormatException("no struct type '" + first + "' in the game's assembly");
+		Type type = StructType(first);
 		object box = Activator.CreateInstance(type);
 		FillArrays(box);
+		List<KeyValuePair<string, string>> fromRequest = new List<KeyValuePair<string, string>>();
 		for (int i = 1; i < segment.Count; ++i)
 		{
 			int eq = segment[i].IndexOf('=');
 			if (eq <= 0)
 				throw new FormatException("expected field=value: " + segment[i]);
-			SetField(ref box, segment[i].Substring(0, eq), segment[i].Substring(eq + 1));
+			string path = segment[i].Substring(0, eq), value = segment[i].Substring(eq + 1);
+			if (value.StartsWith("$"))
+				fromRequest.Add(new KeyValuePair<string, string>(path, value.Substring(1)));
+			else
+				SetField(ref box, path, value);
 		}
 		byte[] data = Converter.Struct2Bytes<object>(box);
-		return () => data;
+		if (fromRequest.Count == 0)
+			return req => data;
+		return req =>
+		{
+			if (req == null)
+				throw new FormatException("$ values need the request's struct on the 'on' line");
+			object reply = Converter.Bytes2Struct(data, 0, type);
+			foreach (KeyValuePair<string, string> pair in fromRequest)
+				SetField(ref reply, pair.Key, Text(GetField(req, pair.Value)));
+			return Converter.Struct2Bytes<object>(reply);
+		};
+	}
+
+	static Type StructType(string name)
+	{
+		Type type = GameAssembly.GetType(name);
+		if (type == null || !type.IsValueType)
+			throw new FormatException("no struct type '" + name + "' in the game's assembly");
+		return type;
+	}
+
+	/// 请求字段的值写成回复文件里的文字: byte[] 按 UTF-8 到第一个 0
+	static string Text(object value)
+	{
+		byte[] bytes = value as byte[];
+		if (bytes != null)
+			return Converter.RealTrim(Encoding.UTF8.GetString(bytes));
+		return Convert.ToString(value, CultureInfo.InvariantCulture);
 	}
 
 	/// 消息号: 数字, CMD_GAME 的名字, 或 类型.成员
@@ -215,9 +255,44 @@ public class ReplyFile
 			FieldInfo field = box.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (field == null)
 				throw new FormatException("no field '" + name + "' in " + box.GetType().Name);
-			box = field.GetValue(box);
+			box = GetValue(box, field);
 		}
 		return box;
+	}
+
+	// 8 字节的字段(long, ulong, double)在 Pack=4 的结构体里可能只对齐到 4: arm64 上反射读写它会总线错误,
+	// 所以这些字段经由 Marshal 编排的字节读写
+	static bool Wide(FieldInfo field)
+	{
+		Type type = field.FieldType.IsEnum ? Enum.GetUnderlyingType(field.FieldType) : field.FieldType;
+		return type == typeof(long) || type == typeof(ulong) || type == typeof(double);
+	}
+
+	static object GetValue(object box, FieldInfo field)
+	{
+		if (!Wide(field))
+			return field.GetValue(box);
+		byte[] data = Converter.Struct2Bytes<object>(box);
+		long bits = BitConverter.ToInt64(data, (int)Marshal.OffsetOf(box.GetType(), field.Name));
+		Type type = field.FieldType;
+		if (type == typeof(double))
+			return BitConverter.Int64BitsToDouble(bits);
+		if (type.IsEnum)
+			return Enum.ToObject(type, bits);
+		return type == typeof(ulong) ? (object)(ulong)bits : bits;
+	}
+
+	static void SetValue(ref object box, FieldInfo field, object value)
+	{
+		if (!Wide(field))
+		{
+			field.SetValue(box, value);
+			return;
+		}
+		long bits = value is double d ? BitConverter.DoubleToInt64Bits(d) : value is ulong u ? unchecked((long)u) : Convert.ToInt64(value);
+		byte[] data = Converter.Struct2Bytes<object>(box);
+		BitConverter.TryWriteBytes(new Span<byte>(data, (int)Marshal.OffsetOf(box.GetType(), field.Name), 8), bits);
+		box = Converter.Bytes2Struct(data, 0, box.GetType());
 	}
 
 	/// 设字段: 路径里的 a.b / a[2] 逐层进入, 值按字段类型转换
@@ -258,7 +333,7 @@ public class ReplyFile
 			field.SetValue(box, inner);
 			return;
 		}
-		field.SetValue(box, ConvertValue(field.FieldType, value, field));
+		SetValue(ref box, field, ConvertValue(field.FieldType, value, field));
 	}
 
 	static object ConvertValue(Type type, string value, FieldInfo field)
