@@ -145,6 +145,7 @@ public class ValidateServer : MonoBehaviour
     {
         mGameServer = info.GameServer;
         SdkControl.SetValidatedUser();
+        PlayerInfo.m_dwGameID = info.dwUserID;
         MasterData.InitClientPlayer(info.dwUserID);
         HandleGameNetMessage.AddListener(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_MASTER_INFO, OnMasterInfo);
         CMD_G_EnterGame enter = new CMD_G_EnterGame();
