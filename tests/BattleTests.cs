@@ -79,6 +79,7 @@ public class BattleTests
     {
         Host.Start(Host.FindRoot(), StartTests.NewData());
         Host.Frames(1);
+        new PlayerData(7);
         TownMain.SetMasterInfo(new CMD_G_MasterData { iGold = 1000 }, false);
         Application.LoadLevel("Town");
         EngineLoop.Step();

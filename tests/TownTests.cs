@@ -129,9 +129,8 @@ public class TownTests
         master.iWorker = 2;
         master.iMaxWorker = 5;
         master.iStamina = 50;
-        TownMain.SetMasterInfo(master, false);
         MasterData.InitClientPlayer(USER);
-        PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+        TownMain.SetMasterInfo(master, false);
         BuildingManager.SetTownType(BuildingManager.TownType.Own);
         MapLock.m_unLockInfo.Clear(); // 新登录: 还没有收到已解锁的区域
 
@@ -575,7 +574,7 @@ public class TownTests
     [Fact]
     public void SweepBeyondTheStaminaAsksToBuyStamina()
     {
-        Server server = EnterTown(Building(E_BuildingID.副本, 1));
+        Server server = EnterTown(Building(E_BuildingID.副本, 1), Building(E_BuildingID.民居1, 1));
         try
         {
             new GameObject("MasterMessage").AddComponent<MasterMessage>().gameObject.AddComponent<MarketEventSender>().gameObject.AddComponent<MarketEventParser>().gameObject.AddComponent<MasterEventParser>();
@@ -591,9 +590,19 @@ public class TownTests
             // 确认: 买体力的请求; 成功后体力够了, 这次数可以扫荡
             Click(box.btnOK);
             Assert.Equal(-20, server.Request<CMD_G_BuyStamina>(CMD_GAME.SUB_G_MARKET_BUY_STATMINA).Value.iDiamond);
+            // 买之前住宅开始生产花了金币: 买体力只改体力
+            server.Push(CMD_GAME.MAIN_G_BUILDING_EVENT_CITY, CMD_GAME.SUB_G_BUILDING_PRODUCT_SUC, new CMD_G_ProductSuc { dwUserID = USER, iBID = (int)E_BuildingID.民居1, iWorker = 1, iGold = 900, iFood = 1000, iStamina = 50 });
             server.Push(CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_BUY_STATMINA_SUC, new CMD_G_MasterStamina { dwUserID = USER, iStamina = 70 });
+            Assert.Equal(new[] { 900, 70 }, new[] { TownMain.GetMasterInfo().iGold, PlayerData.MyData.GetData<CMD_G_MasterData>((int)MASTER_DATA.MASTER).iStamina });
             Click(wnd.mButtonTrusteeship);
             Assert.NotNull(server.Request<CMD_G_DuplicateRaids>(CMD_GAME.SUB_G_DUPLICATE_RAIDS));
+
+            // 服务器报今天已买 2 次: 再买要 30 钻石
+            server.Push(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_DAILY_QUEST, new CMD_G_DailyQuestData { iQuestID = 100, iCurrent = 2 });
+            for (int i = 0; i < 3; i++)
+                Click(wnd.mButtonAdd);      // 体力 70 够扫 7 次, 扫 8 次
+            Click(wnd.mButtonTrusteeship);
+            Assert.Equal("体力不足，是否花费30个钻石\\n购买20点体力？", ((MessageBox)PopupWnd.Instance).Content);
         }
         finally
         {

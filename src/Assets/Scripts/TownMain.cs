@@ -129,6 +129,7 @@ public class TownMain : MonoBehaviour
     public static void SetMasterInfo(CMD_G_MasterData info, bool bUpdate = true)
     {
         m_masterInfo = info;
+        PlayerData.MyData[PlayerData.SDIC.MASTER] = info;   // 领主数据只此一份: PlayerData 里的与这里的同时写
         if (bUpdate)
         {
             Debug.Log(string.Format("Master {0}: grade {1}, gold {2}, diamond {3}", MasterName, info.iGrade, info.iGold, info.iDiamond));
