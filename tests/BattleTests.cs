@@ -205,6 +205,8 @@ public class BattleTests
             Assert.False(wnd.m_MobLose.gameObject.activeSelf);
             Assert.Equal("+300", wnd.m_MobWin.m_lbGold.text);
             Assert.Equal("+20", wnd.m_MobWin.m_lbExp.text);
+            // 关卡最多 3 星(战斗场景表), 这一战得了 2 星
+            Assert.Equal(new[] { "xing_1", "xing_1", "xing_0" }, System.Array.ConvertAll(new[] { 1, 2, 3 }, i => wnd.m_MobWin.m_goStars.transform.Find("Star" + i).GetComponent<UISprite>().spriteName));
 
             Assert.Equal(MasterData.MasterStatus.STAT_BATTLE, MasterData.Status);
             wnd.m_BtBackToTown.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);

@@ -221,6 +221,13 @@ public class BattleMain : GameMsgHandler
     {
         Debug.Log("Battle Type: " + m_BattleType);
         LoadingBattle.Hide();
+        if (m_BattleType == BattleType.Duplicate || m_BattleType == BattleType.Replay)
+        {
+            //副本关卡的最大星级(胜利页显示的星数)
+            G_FightingScene scene = new G_FightingScene();
+            ScriptInfo.GetFightingScene(DuplicateWorldMap.entryWorldSceneID + 1, DuplicateScenario.sceneSelectID + 1, DuplicateScenario.iDifficultyCur, ref scene);
+            m_StarMax = scene.iMaxStar;
+        }
         if (m_BattleType != BattleType.Scene)
         {
             bool flag = true;
