@@ -314,17 +314,38 @@ public class TownTests
             // 点区域2的锁(邻接区域1已解锁)：选用金币解锁，发出请求
             Click(GameObject.Find("City/MapLocks/2"));
             SelectBox box = (SelectBox)PopupWnd.Instance;
-            Assert.NotNull(box);
+            Assert.Equal(new[] { "1000金币", "10钻石" }, new[] { box.lbA.text, box.lbB.text });
             Click(box.btnA);
             CMD_G_RegionUnlock? request = server.Request<CMD_G_RegionUnlock>(CMD_GAME.SUB_G_REGION_UNLOCK);
             Assert.True(request.HasValue);
             Assert.Equal(2, request.Value.iRegionID);
-            Assert.Equal(1001, request.Value.iReType);
+            Assert.Equal((int)enItemID.Item_Gold, request.Value.iReType);
 
-            CMD_G_RegionUnlockSuc suc = new CMD_G_RegionUnlockSuc { dwUserID = USER, iRegionID = 2, iReType = 1001, iReNum = 997 };
+            CMD_G_RegionUnlockSuc suc = new CMD_G_RegionUnlockSuc { dwUserID = USER, iRegionID = 2, iReType = 1, iReNum = 0 };
             server.Push(CMD_GAME.MAIN_G_REGION_EVENT_CITY, CMD_GAME.SUB_G_REGION_UNLOCK_SUC, suc);
             Assert.Null(GameObject.Find("City/MapLocks/2"));
-            Assert.Equal(997, TownMain.GetMasterInfo().iGold);
+            Assert.Equal(0, TownMain.GetMasterInfo().iGold);
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+
+    [Fact]
+    public void RegionUnlockWithTooLittleGoldIsRefused()
+    {
+        Server server = EnterTown(Building(E_BuildingID.民居1, 1));
+        try
+        {
+            server.PushArray(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_REGION_INFO, new int[] { 1 });
+            CMD_G_MasterData master = TownMain.GetMasterInfo();
+            master.iGold = 999;
+            TownMain.SetMasterInfo(master, false);
+            Click(GameObject.Find("City/MapLocks/2"));
+            Click(((SelectBox)PopupWnd.Instance).btnA);
+            Assert.Null(server.Request<CMD_G_RegionUnlock>(CMD_GAME.SUB_G_REGION_UNLOCK));
+            Assert.NotNull(GameObject.Find("City/MapLocks/2"));
         }
         finally
         {
