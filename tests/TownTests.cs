@@ -193,6 +193,38 @@ public class TownTests
         }
     }
 
+    // 城镇的每个建筑(副本、传送门、造物主遗迹另开窗口)点开有名称和建造花费; 建好的洞穴的生产按钮打开宠物洞穴
+    [Fact]
+    public void EveryBuildingOpensItsPanelWithANameAndCosts()
+    {
+        Server server = EnterTown();
+        try
+        {
+            foreach (int id in BuildingDefine.m_InitList)
+            {
+                if (id == (int)E_BuildingID.图腾 || id == (int)E_BuildingID.副本 || id >= (int)E_BuildingID.传送门 && id <= (int)E_BuildingID.造物主遗迹)
+                    continue;   // 图腾: VIP 表的特权 2 的值 1 让它要黄金VIP
+                Click(Model((E_BuildingID)id).gameObject);
+                BaseBuildingPanel panel = (BaseBuildingPanel)MasterWnd.Wnd;
+                Assert.Matches("^\\S+ LV0$", panel.m_lbName.text);
+                Assert.StartsWith("金币 ", ((BuildingBuildPanel)panel).m_lbNeed.text);
+                Assert.DoesNotContain("金币 0\n", ((BuildingBuildPanel)panel).m_lbNeed.text);
+                MasterWnd.CloseCurWnd();
+                Frames(2);
+            }
+            server.PushArray(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BUILDING_INFO, new[] { Building(E_BuildingID.洞穴, 1) });
+            Click(Model(E_BuildingID.洞穴).gameObject);
+            GameObject product = MasterWnd.GetInstance<BuildingFunctionPanel>().m_btnProduct;
+            Assert.True(product.activeSelf);
+            Click(product);
+            Assert.NotNull(MasterWnd.GetInstance<PetCavePanel>());
+        }
+        finally
+        {
+            server.Close();
+        }
+    }
+
     [Fact]
     public void BuildingProducesShowsItsProgressAndIsHarvested()
     {
