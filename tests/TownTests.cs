@@ -343,11 +343,19 @@ public class TownTests
             server.PushArray(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_REGION_INFO, new int[] { 1 });
             Assert.Null(GameObject.Find("City/MapLocks/1"));
 
-            // 点区域2的锁(邻接区域1已解锁)：选用金币解锁，发出请求
+            // 点区域2的锁(邻接区域1已解锁)：金币不够 1000 时不发请求; 够了选用金币解锁，发出请求
+            CMD_G_MasterData master = TownMain.GetMasterInfo();
+            master.iGold = 999;
+            TownMain.SetMasterInfo(master, false);
             Click(GameObject.Find("City/MapLocks/2"));
             SelectBox box = (SelectBox)PopupWnd.Instance;
             Assert.Equal(new[] { "1000金币", "10钻石" }, new[] { box.lbA.text, box.lbB.text });
             Click(box.btnA);
+            Assert.Null(server.Request<CMD_G_RegionUnlock>(CMD_GAME.SUB_G_REGION_UNLOCK));
+            master.iGold = 1000;
+            TownMain.SetMasterInfo(master, false);
+            Click(GameObject.Find("City/MapLocks/2"));
+            Click(((SelectBox)PopupWnd.Instance).btnA);
             CMD_G_RegionUnlock? request = server.Request<CMD_G_RegionUnlock>(CMD_GAME.SUB_G_REGION_UNLOCK);
             Assert.True(request.HasValue);
             Assert.Equal(2, request.Value.iRegionID);
@@ -357,27 +365,6 @@ public class TownTests
             server.Push(CMD_GAME.MAIN_G_REGION_EVENT_CITY, CMD_GAME.SUB_G_REGION_UNLOCK_SUC, suc);
             Assert.Null(GameObject.Find("City/MapLocks/2"));
             Assert.Equal(0, TownMain.GetMasterInfo().iGold);
-        }
-        finally
-        {
-            server.Close();
-        }
-    }
-
-    [Fact]
-    public void RegionUnlockWithTooLittleGoldIsRefused()
-    {
-        Server server = EnterTown(Building(E_BuildingID.民居1, 1));
-        try
-        {
-            server.PushArray(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_REGION_INFO, new int[] { 1 });
-            CMD_G_MasterData master = TownMain.GetMasterInfo();
-            master.iGold = 999;
-            TownMain.SetMasterInfo(master, false);
-            Click(GameObject.Find("City/MapLocks/2"));
-            Click(((SelectBox)PopupWnd.Instance).btnA);
-            Assert.Null(server.Request<CMD_G_RegionUnlock>(CMD_GAME.SUB_G_REGION_UNLOCK));
-            Assert.NotNull(GameObject.Find("City/MapLocks/2"));
         }
         finally
         {
