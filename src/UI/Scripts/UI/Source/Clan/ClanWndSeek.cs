@@ -18,7 +18,6 @@ public class ClanWndSeek : ClanWndBase {
 
     protected void CalcStatus()
     {
-        InitTabs("ClanFrame", "WndClanList", "WndClanInvitation", "WndClanRecruit");
         ButtonWnd btnApply = cachedTransform.Find("ClanFrame/Button2").GetComponent<ButtonWnd>();
         XMap<long, System.ValueType> dict = ClanData.GlobalData.GetDict(GameConst.APPLY_MANAGE);
         int iCount = (dict == null ? 0 : dict.Count);

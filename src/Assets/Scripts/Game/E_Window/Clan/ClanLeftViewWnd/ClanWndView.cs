@@ -35,7 +35,6 @@ public class ClanWndView : ClanWndBase
 
     protected void CalcStatus()
     {
-        InitTabs("ClanViewFrame", "WndClanInfo", "WndClanScience", "WndClanManage", "WndClanEventLog");
         ButtonWnd applyTip = cachedTransform.Find("ClanViewFrame/Button3").GetComponent<ButtonWnd>();
 
         XMap<long, System.ValueType> data = CurrentClan.GetDict((int)ClanData.Category.LocationForApprove);
