@@ -515,6 +515,7 @@ public class ClanTests : IDisposable
         Click(info.btnDonate);
         ClanDlgDonate dlg = DialogIn<ClanDlgDonate>(info);
         Assert.Equal("1000", dlg.inputAmount.text);
+        Assert.EndsWith("木材", dlg.lbDonateItemNum.text);	// 捐献道具: 数据表里捐献 ID 3 的道具
         Click(dlg.btnDonateFood);
         CMD_G_FightTeam_Donate donate = Expect<CMD_G_FightTeam_Donate>(CMD_GAME.SUB_G_FIGHTTEAM_CONTRIBUTE);
         Assert.Equal(1000, donate.iFood);

@@ -10,7 +10,8 @@
 //   结构体类型名 字段=值 ...   类型取自游戏程序集(CMD_G_PlayerData ...); 未写的字段为 0/空;
 //                              字段可写路径: GameServer.wPort=1, arr[2]=5, list[0].iID=3;
 //                              值: 数字, 枚举名, 字符串(有空格时用双引号); byte[] 字段写字符串时按 UTF-8 存入;
-//                              $路径 = 所答请求的字段(如 iBuildingID=$iID, cNotice=$cText)
+//                              $路径 = 所答请求的字段(如 iBuildingID=$iID, cNotice=$cText);
+//                              字段+=$路径 / 字段-=$路径 = 这行上次发出的值(首次为写的值)加/减请求的字段(如捐献后的总数)
 //   hex:0A0B0C                 原样的字节
 //   text:文字                  UTF-8 文字(不带结尾 0)
 // 例:
@@ -167,8 +168,15 @@ public class ReplyFile
 				throw new FormatException("$ values need the request's struct on the 'on' line");
 			object reply = Converter.Bytes2Struct(data, 0, type);
 			foreach (KeyValuePair<string, string> pair in fromRequest)
-				SetField(ref reply, pair.Key, Text(GetField(req, pair.Value)));
-			return Converter.Struct2Bytes<object>(reply);
+			{
+				string field = pair.Key.TrimEnd('+', '-');
+				object value = GetField(req, pair.Value);
+				if (field != pair.Key)
+					value = Convert.ToInt64(GetField(reply, field)) + (pair.Key.EndsWith("+") ? 1 : -1) * Convert.ToInt64(value);
+				SetField(ref reply, field, Text(value));
+			}
+			data = Converter.Struct2Bytes<object>(reply);	// 这行记住发出的数据, 字段+=/-= 下次在它上面累计
+			return data;
 		};
 	}
 
