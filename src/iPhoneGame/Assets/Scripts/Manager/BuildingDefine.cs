@@ -38,7 +38,7 @@ public class BuildingDefine
 		{(int)E_BuildingType.资源场,		new TypeDefine("ziyuanchang",	"icon_shiqu")},
 		{(int)E_BuildingType.传送门,		new TypeDefine("chuansongmen",	"icon_shiqu")},
 		{(int)E_BuildingType.元素塔,		new TypeDefine("yuansuta",		"icon_shiqu")},
-		{(int)E_BuildingType.造物主遗迹,	new TypeDefine("zaowuzhu",		"icon_shiqu")},
+		{(int)E_BuildingType.造物主遗迹,	new TypeDefine("zaowuzhuyiji",	"icon_shiqu")},
 		{(int)E_BuildingType.附魔神殿,	new TypeDefine("fumoshendian",	"icon_shiqu")},
 		{(int)E_BuildingType.龙岛,		new TypeDefine("longdao",		"icon_shiqu")},
 	};
