@@ -550,6 +550,7 @@ public class ClanTests : IDisposable
         Click(info.btnUpGrade);
         ClanDlgFightTeamUpgrade dlg = DialogIn<ClanDlgFightTeamUpgrade>(info);
         Assert.Equal("LV 1", dlg.lbFTLevel.text);
+        Assert.True(dlg.btnUpgrade.gameObject.activeInHierarchy);	// 没有BOSS的等级只藏起BOSS那一栏
         Click(dlg.btnUpgrade);
         Assert.Equal(CLAN, Expect<CMD_G_FightTeam_UpGrade>(CMD_GAME.SUB_G_FIGHTTEAM_UP_GRADE).dwFTID);
 
@@ -620,13 +621,22 @@ public class ClanTests : IDisposable
         Assert.Null(Request(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_UP_GRADE));
     }
 
-    // 遗迹: 队长召唤BOSS, 服务器开启召唤法阵后打开法阵窗口; 人数不足三人不能挑战, 可邀请队员
+    // 遗迹: 城里的造物主遗迹(107)打开战队遗迹; 队长召唤BOSS, 服务器开启召唤法阵后打开法阵窗口; 人数不足三人不能挑战, 可邀请队员
     [Fact]
     public void RelicSummonOpensTheCircleWhereTheFightNeedsThreeMembers()
     {
         JoinClan(ME);
-        ClanRelicView.ClickRelic(1);
-        Frames(3);
+        CMD_G_MasterData master = TownMain.GetMasterInfo();
+        master.iCiviliGrade = 1;
+        TownMain.SetMasterInfo(master, false);
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
+        BuildingManager.buildingDataList.Clear();      // 进城时按表建立建筑, 城镇场景的 TownMain 搭出它们
+        new GameObject("TownMain").AddComponent<TownMain>();
+        Frames(2);
+        byte[] relic = Converter.Struct2Bytes(new CMD_G_BuildingData { iID = 107, iGrade = 1 });
+        server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_BUILDING_INFO, relic, (uint)relic.Length, false);
+        Frames(20);
+        Click(GameObject.Find("PanelGame/City/BuildingList/107Zaowuzhuyiji").transform);
         ClanRelicView view = MasterWnd.Wnd as ClanRelicView;
         Assert.NotNull(view);
         Assert.Equal("哥布林", view.lbBossName.text);
