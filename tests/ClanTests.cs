@@ -80,7 +80,7 @@ public class ClanTests : IDisposable
     static void Click(Component c)
     {
         c.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Frames(2);
+        Frames(3);
     }
 
     /// 等服务器收到子号为 sub 的战队请求(其间收到的别的请求跳过), 没有时返回 null

@@ -32,14 +32,21 @@ public class BaseWnd : GameMsgHandler
 		return path.StartsWith(PREFAB_ROOT) ? path : PREFAB_ROOT + path;
 	}
 
-	/// 创建后由框架调用(窗口的 Start 也可能调用): 记下参数, 开始 InitDisplay; 只做一次
+	/// 创建后由框架调用(窗口的 Start 也可能调用): 记下参数, 窗口的 Start 之后开始 InitDisplay; 只做一次
 	protected virtual void Init(object param = null)
 	{
 		if (mInited)
 			return;
 		mInited = true;
 		mParam = param;
-		StartCoroutine(InitDisplay());
+		StartCoroutine(InitAfterStart());
+	}
+
+	/// 窗口的 Start(注册按钮、先隐藏的部件)在 InitDisplay 之前: 等一帧再初始化显示
+	IEnumerator InitAfterStart()
+	{
+		yield return null;
+		yield return InitDisplay();
 	}
 
 	/// 初始化显示, 子类重写
