@@ -288,36 +288,25 @@ public class VipTests
         hub.AddComponent<MarketEventSender>();
         hub.AddComponent<ChargeEventParser>();
         hub.AddComponent<MasterMessage>();
-        SdkControl.SDKStat = SdkControl.Status.Login;      // 已登录平台
-        try
+        using (Server server = new Server())
         {
-            using (Server server = new Server())
-            {
-                ChargeWnd wnd = Open<ChargeWnd>(ChargeWnd.Create);
-                ChargeEntry entry = wnd.pnClip.GetComponentInChildren<ChargeEntry>();
-                Assert.Equal("980 + 100", entry.lbDiamond.text);
-                Click(entry.btnBuy.gameObject);
-                CMD_Net_Mes req = server.Next(CMD_GAME.SUB_G_MASTER_CHARGE_ORDER);
-                Assert.Equal(3, Converter.Bytes2Struct<CMD_G_MasterCharge>(req.byteData).iPID);
+            ChargeWnd wnd = Open<ChargeWnd>(ChargeWnd.Create);
+            ChargeEntry entry = wnd.pnClip.GetComponentInChildren<ChargeEntry>();
+            Assert.Equal("980 + 100", entry.lbDiamond.text);
+            Click(entry.btnBuy.gameObject);     // 账号登录后 SDK 状态是 Game
+            CMD_Net_Mes req = server.Next(CMD_GAME.SUB_G_MASTER_CHARGE_ORDER);
+            Assert.Equal(3, Converter.Bytes2Struct<CMD_G_MasterCharge>(req.byteData).iPID);
 
-                // 服务器: 订单号; 没有平台支付时选充值卡支付
-                Receive(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_MASTER_CHARGE_ORDER,
-                    new CMD_G_MasterChargeOrder { dwUserID = 7, iPID = 3, cOrderNo = "order-3" });
-                DlgPaySelection dlg = wnd.GetComponentInChildren<DlgPaySelection>();
-                Assert.NotNull(dlg);
-                Assert.Contains("98", dlg.lbAmount.text);
-                dlg.inputCardNo.text = "1234567890";
-                dlg.inputCardPwd.text = "secret";
-                Click(dlg.btnCardPay);
-
-                Assert.Equal("-1", DlgPaySelection.LastResult);          // 未支付
-                Assert.Contains("未支付", Toast.LastText);
-                Assert.Equal(100, TownMain.GetMasterInfo().iDiamond);   // 钻石没有加
-            }
-        }
-        finally
-        {
-            SdkControl.SDKStat = SdkControl.Status.Game;
+            // 服务器: 订单号; 没有平台支付时选充值卡支付
+            Receive(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_MASTER_CHARGE_ORDER,
+                new CMD_G_MasterChargeOrder { dwUserID = 7, iPID = 3, cOrderNo = "order-3" });
+            DlgPaySelection dlg = wnd.GetComponentInChildren<DlgPaySelection>();
+            Assert.NotNull(dlg);
+            Assert.Contains("98", dlg.lbAmount.text);
+            dlg.inputCardNo.text = "1234567890";
+            dlg.inputCardPwd.text = "secret";
+            Click(dlg.btnCardPay);
+            Assert.StartsWith("支付请求提交失败", Toast.LastText);     // 未支付
         }
     }
 

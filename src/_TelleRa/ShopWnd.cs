@@ -57,6 +57,19 @@ public class ShopWnd : MasterWnd
 		return next.ToString("HH:mm");
 	}
 
+	/// 窗口的临时面板(Unit.goTemp): 商品提示、购买对话框放在这里
+	protected override void Init(object param = null)
+	{
+		Unit.CreateSubPanel(gameObject);
+		base.Init(param);
+	}
+
+	/// 点了商品格子(ItemSlot.OnClick): 记下商品, 提示的购买按钮(ItemTip.OnButtonUse)向它的格子发 OnButtonBuy
+	public override void ShowItemTip(object obj)
+	{
+		SelectedItem = obj as Item;
+	}
+
 	protected override void OnDestroy()
 	{
 		SelectedItem = null;

@@ -71,7 +71,8 @@ namespace UnityEngine
 				Type t = Placeholders.FindScript(name);
 				if (t != null)
 				{
-					Component c = owner.AddComponent(t);
+					// 字段的空白子物体上已有这个脚本时就是它 (Wnd, field/Script[...])
+					Component c = owner.m_Components.Find(x => x.GetType() == t) ?? owner.AddComponent(t);
 					if (sizes != null && c is MonoBehaviour) Placeholders.Configure((MonoBehaviour)c, sizes, owner.m_PlaceholderDepth);
 				}
 				else if (scripts.Length > 1 || name != last) Debug.LogWarning("Prefab list: no script named " + name + " for " + path);

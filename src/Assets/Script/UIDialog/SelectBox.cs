@@ -19,6 +19,7 @@ public class SelectBox : PopupWnd
 		public string title, content, textA, textB;
 		public GameObject targetA, targetB;
 		public string funcA, funcB;
+		public object paramA, paramB;	// 发送 funcA/funcB 时带的参数(强攻的花费类型)
 	}
 
 	Info mInfo;
@@ -27,7 +28,8 @@ public class SelectBox : PopupWnd
 	public string Content { get { return mInfo != null ? mInfo.content : string.Empty; } }
 
 	static void Open(string title, string content, string textA, string textB,
-	                 GameObject targetA, string funcA, GameObject targetB, string funcB)
+	                 GameObject targetA, string funcA, GameObject targetB, string funcB,
+	                 object paramA = null, object paramB = null)
 	{
 		Info info = new Info();
 		info.title = title;
@@ -38,6 +40,8 @@ public class SelectBox : PopupWnd
 		info.funcA = funcA;
 		info.targetB = targetB;
 		info.funcB = funcB;
+		info.paramA = paramA;
+		info.paramB = paramB;
 		Debug.Log("SelectBox: " + title + " | " + content);
 		PopupWnd.Create(PATH, info, true);
 	}
@@ -69,7 +73,7 @@ public class SelectBox : PopupWnd
 	                                   GameObject targetA, string funcA, GameObject targetB, string funcB,
 	                                   int iTypeA, int iTypeB)
 	{
-		Open(strTitle, strContent, strCostA, strCostB, targetA, funcA, targetB, funcB);
+		Open(strTitle, strContent, strCostA, strCostB, targetA, funcA, targetB, funcB, iTypeA, iTypeB);
 	}
 
 	protected override void Init(object param)
@@ -93,7 +97,7 @@ public class SelectBox : PopupWnd
 		Info info = mInfo;
 		OnClose();
 		if (info != null && info.targetA != null && !string.IsNullOrEmpty(info.funcA))
-			info.targetA.SendMessage(info.funcA, SendMessageOptions.DontRequireReceiver);
+			info.targetA.SendMessage(info.funcA, info.paramA, SendMessageOptions.DontRequireReceiver);
 	}
 
 	void OnButtonB()
@@ -101,6 +105,6 @@ public class SelectBox : PopupWnd
 		Info info = mInfo;
 		OnClose();
 		if (info != null && info.targetB != null && !string.IsNullOrEmpty(info.funcB))
-			info.targetB.SendMessage(info.funcB, SendMessageOptions.DontRequireReceiver);
+			info.targetB.SendMessage(info.funcB, info.paramB, SendMessageOptions.DontRequireReceiver);
 	}
 }

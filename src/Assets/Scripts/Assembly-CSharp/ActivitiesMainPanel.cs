@@ -94,7 +94,10 @@ public class ActivitiesMainPanel : MasterWnd
 			BuyGiftBagPanel.Create(data.GetActivityType());
 			break;
 		case E_ActivityType.E_Type_OnlineGift:
-			OnlineGiftBagTip.Show(data);
+			if (data.GetCompeleteState() == (int)ENUM_ActiveStatus.ACTIVE_COMPLETED)
+				ActivitiesNetMsg.SendActiveRequest(data.GetID());
+			else
+				OnlineGiftBagTip.Show(data);
 			break;
 		case E_ActivityType.E_Type_MonthCard:
 			MasterWnd.Create("Activities/MonthCardWnd");

@@ -100,7 +100,9 @@ public class ActivityButtonList : MonoBehaviour
 	void ClickOnlineGift()
 	{
 		ActivitiesData data = ActivitiesData.GetCurDataByType((int)E_ActivityType.E_Type_OnlineGift);
-		if (data != null)
+		if (data != null && data.GetCompeleteState() == (int)ENUM_ActiveStatus.ACTIVE_COMPLETED)
+			ActivitiesNetMsg.SendActiveRequest(data.GetID());
+		else if (data != null)
 			OnlineGiftBagTip.Show(data);
 	}
 

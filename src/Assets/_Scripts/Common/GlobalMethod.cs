@@ -12,6 +12,10 @@ public class GlobalMethod
     public static void RegistObjectMessage(GameObject button, GameObject target, string functionName,
         UIButtonMessage.Trigger trigger = UIButtonMessage.Trigger.OnClick, bool includeChildren = false)
     {
+        // 同一按钮再注册同一消息时不再加一个(否则一次点击发两次)
+        foreach (UIButtonMessage old in button.GetComponents<UIButtonMessage>())
+            if (old.target == target && old.functionName == functionName && old.trigger == trigger)
+                return;
         UIButtonMessage msg = button.AddComponent<UIButtonMessage>();
         msg.target = target;
         msg.functionName = functionName;

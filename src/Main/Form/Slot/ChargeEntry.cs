@@ -23,7 +23,7 @@ public class ChargeEntry : Obj<G_ChargeData>
 
     void Start()
     {
-        GlobalMethod.RegistObjectMessage(btnBuy.gameObject, gameObject, "OnBtnBuy");
+   
     }
 
     void Update()
@@ -34,7 +34,7 @@ public class ChargeEntry : Obj<G_ChargeData>
     void OnBtnBuy()
     {
         Debug.LogError("----------------1111111SdkControl.SDKStat = " + SdkControl.SDKStat);
-        if (SdkControl.SDKStat == SdkControl.Status.Login)
+        if (SdkControl.SDKStat == SdkControl.Status.Game)
         {
             Debug.LogError("----------------22222222");
             if (VersionDefine.sdkName == "MM")

@@ -26,6 +26,12 @@ public class ShopSlot : ItemSlot
         return item;
     }
 
+    /// 商品提示的购买按钮: 选数量购买
+    void OnButtonBuy(GameObject go)
+    {
+        BuyDialog.Show(this);
+    }
+
     void InitPrice(ref CMD_G_ItemData data)
     {
         priceGold = priceDiamond = priceItemID = priceItemNum = 0;

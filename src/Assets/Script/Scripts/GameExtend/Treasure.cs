@@ -57,6 +57,32 @@ public class Treasure : MonoBehaviour
         Remove(eventID);
     }
 
+    // 点宝箱：事件有问答时二选一(选项即奖励)，没有时直接领奖 (同城里工人的事件)
+    void OnClick()
+    {
+        G_Event ev = new G_Event();
+        ScriptInfo.GetEvent(iEventID, ref ev);
+        string strDialog = System.Text.Encoding.UTF8.GetString(ev.cDialog).TrimEnd('\0');
+        if (strDialog == string.Empty)
+            EventNetMsg.SendApplyEventAward(iEventIndex, iAwardID, (int)ENUM_EventType.EVENT_TREASURE);
+        else
+            SelectBox.CreateEventQ(System.Text.Encoding.UTF8.GetString(ev.cName).TrimEnd('\0'), strDialog,
+                System.Text.Encoding.UTF8.GetString(ev.cChoice1).TrimEnd('\0'), System.Text.Encoding.UTF8.GetString(ev.cChoice2).TrimEnd('\0'),
+                gameObject, "SelectButtonA", gameObject, "SelectButtonB");
+    }
+
+    void SelectButtonA()
+    {
+        iAwardID = 0;
+        EventNetMsg.SendApplyEventAward(iEventIndex, iAwardID, (int)ENUM_EventType.EVENT_TREASURE);
+    }
+
+    void SelectButtonB()
+    {
+        iAwardID = 1;
+        EventNetMsg.SendApplyEventAward(iEventIndex, iAwardID, (int)ENUM_EventType.EVENT_TREASURE);
+    }
+
     public static void EventTimeOut(int eventID)
     {
         Remove(eventID);
