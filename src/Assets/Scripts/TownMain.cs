@@ -129,6 +129,8 @@ public class TownMain : MonoBehaviour
     public static void SetMasterInfo(CMD_G_MasterData info, bool bUpdate = true)
     {
         m_masterInfo = info;
+        if (PlayerData.MyData != null)
+            PlayerData.MyData[(int)MASTER_DATA.MASTER] = info;     // 消息处理者从这里取领主数据, 改了再设回来
         if (bUpdate)
         {
             Debug.Log(string.Format("Master {0}: grade {1}, gold {2}, diamond {3}", MasterName, info.iGrade, info.iGold, info.iDiamond));
