@@ -207,13 +207,13 @@ public class IslandTests
     }
 
     // 登录时服务器下发的龙岛数据
-    static void IslandLogin(Server server, int iTimes, int iScore)
+    static void IslandLogin(Server server, int iTimes, int iScore, int iStartChest = 0)
     {
         new GameObject("DragonIslandMessage").AddComponent<DragonIslandMessage>();
         server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_UPDATE_TASK_TIMES, new CMD_UpdateTaskTimes { iInit = 0 });
         server.Push(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ISLAND_DATA, new CMD_G_IslandData
         {
-            iPointID = 1, iTimes = iTimes, iScore = iScore, iTeamChest = new int[20], iPresentUserName = new UserName[5]
+            iPointID = 1, iTimes = iTimes, iScore = iScore, iStartChest = iStartChest, iTeamChest = new int[20], iPresentUserName = new UserName[5]
         });
         StepUntil(() => PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA] != null
             && ((C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA]).iScore == iScore);
@@ -265,6 +265,33 @@ public class IslandTests
             Frames(2);
             Assert.Null(MasterWnd.GetInstance<DragonIsland>());
             Assert.Equal("升级城市中心：将城市中心升到2级", Toast.LastText);
+        }
+    }
+
+    // 龙岛：开岛时有起始点宝箱，先领它才能掷骰子
+    [Fact]
+    public void DragonIslandStartChestIsTakenBeforeRolling()
+    {
+        StartGame();
+        using (Server server = new Server())
+        {
+            IslandLogin(server, 1, 0, 6001);
+            MasterWnd.Create("DragonIsland/DragonIslandWnd");
+            Frames(2);
+            DragonIsland wnd = MasterWnd.GetInstance<DragonIsland>();
+            Assert.True(wnd.mObjOrigionBox.activeSelf);
+            wnd.mRollDice.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Assert.Equal("请先领取起始点宝箱！", Toast.LastText);
+
+            wnd.mObjOrigionBox.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            CMD_GetChest chest = server.Next<CMD_GetChest>(CMD_GAME.SUB_G_GET_CHEST);
+            Assert.Equal((int)BoxType.BoxType_Origin, chest.iType);
+            Assert.Equal(6001, chest.iChestID);
+            server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_GET_CHEST_SUC, new CMD_GetChest_Suc { iType = 1 });
+            StepUntil(() => !wnd.mObjOrigionBox.activeSelf);
+
+            wnd.mRollDice.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Assert.Equal(7u, server.Next<CMD_G_ThrowDice>(CMD_GAME.SUB_G_THROW_DICE).dwUserID);
         }
     }
 
@@ -366,9 +393,13 @@ public class IslandTests
             Frames(2);
             PanelDragonBall panel = MasterWnd.GetInstance<WndDragonBall>().panelDragonBall;
             Assert.Equal(2, DragonBallData.myData.GetBallNum());
+            Assert.Equal(7, panel.ballSlots.Length);
+            Assert.Equal("icon_longzhu1", panel.ballSlots[0].spIcon.spriteName);      // 1、3 号找到了
+            Assert.Equal("icon_longzhu2_1", panel.ballSlots[1].spIcon.spriteName);
             Assert.Equal("bt_jihuo1", panel.dbButtonFind.GetComponentInChildren<UISprite>().spriteName);
 
             panel.dbButtonFind.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(WndDragonBallFind)));
             WndDragonBallFind find = WndDragonBallFind.mIntance;
             find.btnFind.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Assert.Equal(7u, server.Next<CMD_G_DragonBallFind>(CMD_GAME.SUB_G_DRAGONBALL).dwUserID);
@@ -409,7 +440,10 @@ public class IslandTests
             StepUntil(() => Treasure.GetEventTreasure(2) != null);
             Assert.Single(EventNetMsg.m_EventList);
 
-            EventNetMsg.SendApplyEventAward(0, 1, (int)ENUM_EventType.EVENT_TREASURE);
+            Treasure.GetEventTreasure(2).gameObject.SendMessage("OnClick");        // 宝箱问“要挖开吗？”
+            SelectBox box = (SelectBox)PopupWnd.Instance;
+            Assert.Equal("要挖开吗？", box.Content);
+            box.btnB.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             CMD_G_ApplyAwardEvent apply = server.Next<CMD_G_ApplyAwardEvent>(CMD_GAME.SUB_G_APPLY_AWARD_EVENT);
             Assert.Equal(ENUM_EventType.EVENT_TREASURE, apply.et);
             Assert.Equal(1, apply.iAwardID);
@@ -530,6 +564,29 @@ public class IslandTests
         }
     }
 
+    // 资源争夺：保护期内的别队资源点要强攻，选的花费(4 战队食物)随占领申请发出
+    [Fact]
+    public void StrongAttackSendsTheChosenCost()
+    {
+        StartGame();
+        ClanData.MyData = new ClanData(99, false);
+        ClanData.MyData[ClanData.SDIC.INFO] = new CMD_G_FightTeamBase { dwFTID = 99, dwBossUID = 7, iResource = 500, iGrade = 1 };
+        CMD_G_ResSpotInfo info = new CMD_G_ResSpotInfo(1, 2);
+        info.teamInfo.dwTeamID = 77;
+        info.iLeftProtectTime = 1800;
+        using (Server server = new Server())
+        {
+            ResourceSpotPanel.Create(ResourceSpotData.UpdateSpot(info));
+            Frames(2);
+            ((ResourceSpotPanel)MasterWnd2.InstanceEx).m_btOccupy.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Frames(2);
+            ((SelectBox)PopupWnd.Instance).btnB.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            CMD_G_ResSpotOccupyApply occupy = server.Next<CMD_G_ResSpotOccupyApply>(CMD_GAME.SUB_G_RESSPOT_OCCUPY_APPLY);
+            Assert.Equal(2, occupy.iSpotID);
+            Assert.Equal(4, occupy.iResType);
+        }
+    }
+
     // 资源争夺：不是队长不能占领
     [Fact]
     public void OnlyTheClanLeaderOccupiesAResourceSpot()
@@ -602,7 +659,7 @@ public class IslandTests
         help.mTopButtonList[1].gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         Assert.StartsWith("住宅会产出金币。", help.mLbDesc.text);
 
-        help.gameObject.SendMessage("OnClickBuilding");   // 一级分类按钮“建筑”的消息
+        help.mBuildingBtn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 一级分类按钮“建筑”
         Assert.Equal("城墙", help.mTopButtonList[0].GetComponentInChildren<UILabel>().text);
         Assert.False(help.mTopButtonList[1].gameObject.activeSelf);
         Assert.StartsWith("城墙保护城市不被攻破。", help.mLbDesc.text);

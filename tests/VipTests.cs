@@ -168,6 +168,24 @@ public class VipTests
     }
 
     [Fact]
+    public void VipDailyGiftIsClaimedOnce()
+    {
+        StartTown();
+        Receive(CMD_GAME.MAIN_G_VIP_EVENT_CITY, CMD_GAME.SUB_G_VIP_INFO, new CMD_G_VipInfo { iVipGrade = 1, lLeftTime = 86400, iGiftID = 6001 });
+        using (Server server = new Server())
+        {
+            VIPTimePanel wnd = Open<VIPTimePanel>(VIPTimePanel.Create);
+            Click(wnd.transform.Find("btGet").gameObject);     // 预制的领取按钮
+            Assert.Equal((uint)CMD_GAME.SUB_G_VIP_GIFT_RECEIVE_REQUEST, server.Next(CMD_GAME.SUB_G_VIP_GIFT_RECEIVE_REQUEST).dwSubID);
+            Receive(CMD_GAME.MAIN_G_VIP_EVENT_CITY, CMD_GAME.SUB_G_VIP_GIFT_SEND_SUC, new byte[0]);
+
+            Click(wnd.transform.Find("btGet").gameObject);
+            Assert.Equal("今天您已领取过礼包，明天再来吧！", Toast.LastText);
+            Assert.Equal(0u, server.Next(CMD_GAME.SUB_G_VIP_GIFT_RECEIVE_REQUEST, 30).dwSubID);
+        }
+    }
+
+    [Fact]
     public void VipPayPanelBuySendsTheRenewRequest()
     {
         StartTown(iDiamond: 500);
@@ -577,9 +595,9 @@ public class VipTests
     }
 
     [Fact]
-    public void BuyDialogBuysTheChosenAmountOfAShopItem()
+    public void ShopGoodsAreBoughtFromTheirTipUntilTheGoldRunsOut()
     {
-        StartTown(iDiamond: 100);
+        StartTown(iGold: 6000);
         GameObject hub = new GameObject("MasterMessage");
         hub.AddComponent<MarketEventSender>();
         hub.AddComponent<MarketEventParser>();
@@ -589,19 +607,30 @@ public class VipTests
             ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(1, 0, 1));
             BlackShop wnd = Open<BlackShop>(() => Click(ActivityButtonList.Instance.btnBlackShop));
             Receive(CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_REFRESH_BLACK,
-                new CMD_G_MarketRefreshBlack { dwUserID = 7, iGoodsID1 = 1001 });
-            BuyDialog.Show(wnd.pnClip.GetComponentInChildren<ShopSlot>());
-            Frames(2);
-            BuyDialog dlg = (BuyDialog)UnityEngine.Object.FindObjectOfType(typeof(BuyDialog));
+                new CMD_G_MarketRefreshBlack { dwUserID = 7, iGoodsID1 = 2001 });
+            BuyDialog dlg = BuyFromTip(wnd);
             Assert.Equal("1", dlg.inputAmount.label.text);
             Click(dlg.btnPlus.gameObject);
-            Assert.Equal(2, dlg.Num);
+            Assert.Equal(1, dlg.Num);                       // 6000 金币只够买一把 5000 的铁剑
             Click(dlg.btnBuy.gameObject);
-
             CMD_G_MarketShoppingInfo buy = Converter.Bytes2Struct<CMD_G_MarketShoppingInfo>(server.Next(CMD_GAME.SUB_G_MARKET_SHOPPING).byteData);
-            Assert.Equal(1001, buy.iGoodsID);
-            Assert.Equal(2, buy.iNum);
+            Assert.Equal(2001, buy.iGoodsID);
+            Assert.Equal(1, buy.iNum);
+
+            // 服务器: 金币剩 1000; 再买就不够了
+            Receive(CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_UPDATE_MASTER, new CMD_G_MarketMaster { iGold = 1000, iDiamond = 1000 });
+            Click(BuyFromTip(wnd).btnBuy.gameObject);
+            Assert.Equal(0u, server.Next(CMD_GAME.SUB_G_MARKET_SHOPPING, 30).dwSubID);
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(GuideLack)));
         }
+    }
+
+    // 点商品格子出提示, 提示的购买按钮打开购买对话框
+    static BuyDialog BuyFromTip(ShopWnd wnd)
+    {
+        Click(wnd.pnClip.GetComponentInChildren<ShopSlot>().gameObject);
+        Click(((ItemTip)UnityEngine.Object.FindObjectOfType(typeof(ItemTip))).btnUse.gameObject);
+        return (BuyDialog)UnityEngine.Object.FindObjectOfType(typeof(BuyDialog));
     }
 
     [Fact]
@@ -643,6 +672,15 @@ public class VipTests
         OnlineGiftBagTip tip = MasterWnd.GetInstance<OnlineGiftBagTip>();
         Assert.Contains("10:00", tip.m_time.m_label.text);
         Assert.Equal(1, tip.m_objReward.transform.childCount);   // 500 金币
+
+        // 在线时间到了: 点按钮领取
+        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(3501, 1, 1, 1, 0));
+        using (Server server = new Server())
+        {
+            Click(ActivityButtonList.Instance.btnOnlineGift);
+            CMD_Net_Mes req = server.Next(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST);
+            Assert.Equal(3501, Converter.Bytes2Struct<CMD_G_ActiveEventRewardRequest>(req.byteData).iActiveID);
+        }
     }
 
     [Fact]
