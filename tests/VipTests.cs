@@ -306,12 +306,13 @@ public class VipTests
         hub.AddComponent<MarketEventSender>();
         hub.AddComponent<ChargeEventParser>();
         hub.AddComponent<MasterMessage>();
+        SdkControl.SDKStat = SdkControl.Status.Game;       // 账号登录进了游戏
         using (Server server = new Server())
         {
             ChargeWnd wnd = Open<ChargeWnd>(ChargeWnd.Create);
             ChargeEntry entry = wnd.pnClip.GetComponentInChildren<ChargeEntry>();
             Assert.Equal("980 + 100", entry.lbDiamond.text);
-            Click(entry.btnBuy.gameObject);     // 账号登录后 SDK 状态是 Game
+            Click(entry.btnBuy.gameObject);
             CMD_Net_Mes req = server.Next(CMD_GAME.SUB_G_MASTER_CHARGE_ORDER);
             Assert.Equal(3, Converter.Bytes2Struct<CMD_G_MasterCharge>(req.byteData).iPID);
 
