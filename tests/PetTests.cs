@@ -655,8 +655,6 @@ public class PetTests : IDisposable
         CMD_G_MasterData master = TownMain.GetMasterInfo();
         master.iWorker = 3;
         TownMain.SetMasterInfo(master, false);
-        Click(products[0].gameObject);
-        Assert.Equal("需要VIP[ff0000]黄金VIP[-]才能开启", LastToast());   // 这一项要VIP才开放
         Click(products[1].gameObject);
         CMD_G_Product product = Converter.Bytes2Struct<CMD_G_Product>(Received(CMD_GAME.SUB_G_BUILDING_PRODUCT).byteData);
         Assert.Equal((int)E_BuildingID.洞穴, product.iBID);

@@ -202,8 +202,8 @@ public class TownTests
         {
             foreach (int id in BuildingDefine.m_InitList)
             {
-                if (id == (int)E_BuildingID.图腾 || id == (int)E_BuildingID.副本 || id >= (int)E_BuildingID.传送门 && id <= (int)E_BuildingID.造物主遗迹)
-                    continue;   // 图腾: VIP 表的特权 2 的值 1 让它要黄金VIP
+                if (id == (int)E_BuildingID.副本 || id >= (int)E_BuildingID.传送门 && id <= (int)E_BuildingID.造物主遗迹)
+                    continue;
                 Click(Model((E_BuildingID)id).gameObject);
                 BaseBuildingPanel panel = (BaseBuildingPanel)MasterWnd.Wnd;
                 Assert.Matches("^\\S+ LV0$", panel.m_lbName.text);

@@ -497,7 +497,8 @@ GET1(G_GetVipRoleAdd, G_VipRoleAdd, "iPriID")
 EXPORT int G_GetVipPriIDByBuildID(int build)
 {
 	for (const string& r : tabs[G_VipPrivilege].rows)
-		if ((int)fieldval<float>(G_VipPrivilege, r, "fPriProperty") == build) return geti(tabs[G_VipPrivilege], r, "iPriID");
+		if (geti(tabs[G_VipPrivilege], r, "iPriType") == 1 /* VIP_PRIVILEGE_BUILD */ && (int)fieldval<float>(G_VipPrivilege, r, "fPriProperty") == build)
+			return geti(tabs[G_VipPrivilege], r, "iPriID");
 	return 0;
 }
 EXPORT void G_GetVipPriList(int grade, void* o) { tolist(values(G_VipGradePrivilege, "iPriID", {{"iGrade", grade}}), o, L_G_VipPriList); }
