@@ -10,6 +10,5 @@ public struct CMD_PS_XMLogin
     [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
     public string cErrcode;
     /** 登录的信息 **/
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
     public LoginInfo loginInfo;  
 };

@@ -35,6 +35,7 @@ public class Program
 		public bool bEntered;        // 已进入游戏
 		public Account account;
 		public string strName;
+		public int iServer;          // 所选服务器在 m_servers 里的位置
 	}
 
 	static string m_strHost = "127.0.0.1";
@@ -48,6 +49,27 @@ public class Program
 	static bool m_bQuit = false;
 	static uint m_nextUserID = 10001;
 	static int m_iConnections = 0;
+	// 手机 SDK 登录(平台主号): 请求子号 -> 请求结构体, 返回结构体(返回号 = 请求号 + 1), 见各 *Control 的 SendSdkLogin / RecvSdkLogin
+	static Dictionary<uint, string[]> m_sdkLogins = new Dictionary<uint, string[]>
+	{
+		{ 70, new[] { "CMD_PS_DJLogin", "CMD_PS_DJReturn" } },              // DianJinControl
+		{ 72, new[] { "CMD_PS_91HelpLogin", "CMD_PS_91Return" } },          // JiuYiControl
+		{ 75, new[] { "CMD_PS_XMLogin", "CMD_PS_XMReturn" } },              // MIControl
+		{ 80, new[] { "CMD_PS_QHLogin", "CMD_PS_QHReturn" } },              // QiHooControl
+		{ 82, new[] { "CMD_PS_DangLeLogin", "CMD_PS_DangLeReturn" } },      // DownJoyControl
+		{ 90, new[] { "CMD_PS_CooGuoLogin", "CMD_PS_CooGuoReturn" } },      // CooguoControl
+		{ 92, new[] { "CMD_PS_PiPaWLogin", "CMD_PS_PiPaWReturn" } },        // PipawControl
+		{ 94, new[] { "CMD_PS_IFengLogin", "CMD_PS_IFengReturn" } },        // IFengControl
+		{ 96, new[] { "CMD_PS_sdkLogin", "CMD_PS_sdkReturn" } },            // CommonControl(登录信息接在结构体后)
+		{ 98, new[] { "CMD_PS_UCLogin", "CMD_PS_UCReturn" } },              // UCLoginControl
+		{ 100, new[] { "CMD_PS_WDJLogin", "CMD_PS_WDJReturn" } },           // WDJControl
+		{ 102, new[] { "CMD_PS_WeiXunGameLogin", "CMD_PS_WeiXunReturn" } }, // VGControl
+		{ 104, new[] { "CMD_PS_5GWanLogin", "CMD_PS_5GWanReturn" } },       // WugwanControl
+		{ 106, new[] { "CMD_PS_AiBeiLogin", "CMD_PS_AiBeiReturn" } },       // TtdtControl
+		{ 108, new[] { "CMD_PS_91HelpLogin", "CMD_PS_91Return" } },         // BaiduControl
+		{ 110, new[] { "CMD_PS_WDJLogin", "CMD_PS_WDJReturn" } },           // BaifubaoControl
+		{ 112, new[] { "CMD_PS_DangLeLogin", "CMD_PS_DangLeReturn" } },     // BaoruanControl
+	};
 
 	public static int Main(string[] args)
 	{
@@ -264,6 +286,11 @@ public class Program
 
 	static void HandlePlatform(Client client, CMD_Net_Mes mes)
 	{
+		if (m_sdkLogins.ContainsKey(mes.dwSubID))
+		{
+			SdkLogin(client, mes, m_sdkLogins[mes.dwSubID][0], m_sdkLogins[mes.dwSubID][1]);
+			return;
+		}
 		switch ((NETMSG_PLATFORM_SUBID)mes.dwSubID)
 		{
 			case NETMSG_PLATFORM_SUBID.NETSUB_S2C_LOGIN_COMPLETE:
@@ -357,6 +384,33 @@ public class Program
 		}
 	}
 
+	// SDK 登录: SDK 替身把它登录的账号(MetaData 的 SDKAccount)放在令牌/会话等文字字段里; 回这个账号的 SDK 返回结构体, 然后同账号登录
+	static void SdkLogin(Client client, CMD_Net_Mes mes, string strLogin, string strReturn)
+	{
+		Type type = GameType(strLogin);
+		object login = Converter.Bytes2Struct(mes.byteData, 0, type);
+		List<string> texts = new List<string>();
+		foreach (System.Reflection.FieldInfo field in type.GetFields())
+			if (field.FieldType == typeof(string))
+				texts.Add(Converter.RealTrim((string)field.GetValue(login)));
+		int size = System.Runtime.InteropServices.Marshal.SizeOf(type);
+		if (mes.byteData.Length > size)
+			texts.Add(System.Text.Encoding.UTF8.GetString(mes.byteData, size, mes.byteData.Length - size));
+		Account account = null;
+		foreach (string text in texts)
+			if (account == null)
+				account = FindAccount(text);
+		if (account == null)
+		{
+			LoginLost(client, NETMSG_PLATFORM_SUBID.NETSUB_S2C_LOGIN_LOST, CMD_PS_Private.LL_CANNOT_FINDACCOUNT);
+			return;
+		}
+		object ret = NewStruct(strReturn);
+		ReplyFile.SetField(ref ret, "cAccount", account.strAccount);
+		Send(client, NETMSG_MAINID.NETMSG_PLATFORM_MAINID, mes.dwSubID + 1, ret);
+		LoginFinish(client, account);
+	}
+
 	static void LoginLost(Client client, NETMSG_PLATFORM_SUBID sub, int iReason)
 	{
 		CMD_PS_LoginLost lost = new CMD_PS_LoginLost();
@@ -436,6 +490,7 @@ public class Program
 						return;
 					}
 					client.account = account;
+					client.iServer = Math.Max(0, m_servers.FindIndex(server => server.Key == (int)ReplyFile.GetField(enter, "iSid")));
 					if (string.IsNullOrEmpty(account.strLordName))
 					{
 						object info = NewStruct("CMD_V_ValidateInfo");
@@ -474,7 +529,7 @@ public class Program
 					object suc = NewStruct("CMD_V_CreateRoleSuccess");
 					ReplyFile.SetField(ref suc, "cName", strName);
 					ReplyFile.SetField(ref suc, "iSex", account.iProfession.ToString());
-					ReplyFile.SetField(ref suc, "cServerName", ServerName(0));
+					ReplyFile.SetField(ref suc, "cServerName", ServerName(client.iServer));
 					Send(client, NETMSG_MAINID.NETMSG_VALIDATE_MAINID, (uint)NETMSG_VALIDATE_SUBID.NETSUB_S2C_CREATE_ROLE_SUCCESS, suc);
 					EnterGameSuccess(client, account);
 				}
@@ -487,7 +542,7 @@ public class Program
 		return m_servers[index].Value;
 	}
 
-	// 可以进入游戏: 游戏服务器就是本机的游戏端口
+	// 可以进入游戏: 游戏服务器就是本机的游戏端口, 名字和号是客户端所选的服务器
 	static void EnterGameSuccess(Client client, Account account)
 	{
 		object suc = NewStruct("CMD_V_EnterGameSuccess");
@@ -496,20 +551,23 @@ public class Program
 		ReplyFile.SetField(ref suc, "lowvalidate", account.dwUserID.ToString());
 		ReplyFile.SetField(ref suc, "GameServer.wPort", m_iGamePort.ToString());
 		ReplyFile.SetField(ref suc, "GameServer.cAddr", m_strHost);
-		ReplyFile.SetField(ref suc, "GameServer.cAreaName", ServerName(0));
-		ReplyFile.SetField(ref suc, "GameServer.cRoomName", ServerName(0));
-		ReplyFile.SetField(ref suc, "GameServer.iSid", m_servers[0].Key.ToString());
+		ReplyFile.SetField(ref suc, "GameServer.cAreaName", ServerName(client.iServer));
+		ReplyFile.SetField(ref suc, "GameServer.cRoomName", ServerName(client.iServer));
+		ReplyFile.SetField(ref suc, "GameServer.iSid", m_servers[client.iServer].Key.ToString());
 		Send(client, NETMSG_MAINID.NETMSG_VALIDATE_MAINID, (uint)NETMSG_VALIDATE_SUBID.NETSUB_S2C_ENTER_GAME_SUCCESS, suc);
 	}
 
-	// 进入游戏: 发出回复文件里的 push 行
+	// 进入游戏: 发出回复文件里的 push 行, 它们的 $路径 取进入游戏的请求(CMD_G_EnterGame, 如 dwUserID=$dwUserID 为领主的号)
 	static void EnterGame(Client client, CMD_Net_Mes mes)
 	{
 		CMD_G_EnterGame enter = Converter.Bytes2Struct<CMD_G_EnterGame>(mes.byteData);
 		client.account = FindAccount(enter.dwUserID);
 		client.bEntered = true;
 		foreach (ReplyFile.Message push in m_replies.Pushes)
-			Send(client, push.main, push.sub, push.Build());
+		{
+			push.request = typeof(CMD_G_EnterGame);
+			Send(client, push.main, push.sub, push.Build(mes.byteData));
+		}
 	}
 
 	#endregion

@@ -18,7 +18,7 @@ public class VersionDefine
     public static string m_strTestPlatformIP = "test.platform.example";
     static string mstrQQ;
     static string mstrTEL;
-    static ENUM_SDKAPP msdkApp;
+    static ENUM_SDKAPP msdkApp = ENUM_SDKAPP.Common;
     static ENUM_VANDORID mVandor;
     static uint mPort;
     static string mHost;
