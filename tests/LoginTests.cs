@@ -15,10 +15,12 @@ public class LoginTests
         if (sServerStarted) return;
         sServerStarted = true;
         string dir = Path.Combine(Host.FindRoot(), "stubs", "GameServer");
-        // 进入游戏后服务器推送领主数据
+        // 进入游戏后服务器推送: 进入成功, 领主数据(领主的号取自进入游戏的请求), 数据发完
         string replies = Path.Combine(Directory.CreateTempSubdirectory("replies").FullName, "replies.txt");
-        File.WriteAllText(replies, "push MAIN_G_ENTER_ENV SUB_G_MASTER_INFO CMD_G_MasterData cNickName=新领主 iGrade=7 iGold=1500 iBagSlot=20\n");
-        string[] args = { "--accounts", Path.Combine(dir, "accounts.example.txt"), "--replies", replies };
+        File.WriteAllText(replies, "push MAIN_G_ENTER_ENV SUB_G_ENTER_SUC\n"
+            + "push MAIN_G_ENTER_ENV SUB_G_MASTER_INFO CMD_G_MasterData dwUserID=$dwUserID cNickName=新领主 iGrade=7 iGold=1500 iBagSlot=20 iWorker=2 iMaxWorker=5\n"
+            + "push MAIN_G_ENTER_ENV SUB_G_ENTER_FINISH\n");
+        string[] args = { "--accounts", Path.Combine(dir, "accounts.example.txt"), "--replies", replies, "--server", "1:Alpha", "--server", "2:Beta" };
         // 端口被占用时登录的测试失败, 而不是让测试进程崩溃
         new Thread(() => { try { Program.Main(args); } catch (System.Net.Sockets.SocketException) { } }) { IsBackground = true }.Start();
     }
@@ -81,14 +83,64 @@ public class LoginTests
         Host.Frames(2);
         Host.Input(WINDOW + "CreateLordsPanel/m_inputLordsName", "新领主");
         Host.Click(WINDOW + "CreateLordsPanel/m_btCreateLords");
-        RunUntil(() => Application.loadedLevelName == ValidateServer.TOWN_SCENE);
+        RunUntil(() => Object.FindObjectOfType(typeof(OpeningStory)) != null);
+        Host.Frames(2);
 
         Assert.Equal(ValidateServer.TOWN_SCENE, Application.loadedLevelName);
         Assert.NotNull(Object.FindObjectOfType(typeof(OpeningStory))); // 新领主第一次进城播放开场剧情
         Assert.Equal("新领主", TownMain.MasterName);
-        RunUntil(() => TownMain.MasterInfo.iGrade == 7);
+        Assert.Equal(7, TownMain.MasterInfo.iGrade);
         Assert.Equal(1500, PlayerData.MyData.GetData<CMD_G_MasterData>((long)MASTER_DATA.MASTER).iGold);
+        Assert.Equal(PlayerInfo.m_dwGameID, TownMain.MasterInfo.dwUserID);
+        Assert.Equal(2, WorkerMain.iFreeWorkerCount); // 城镇在领主数据到齐(SUB_G_ENTER_FINISH)后搭好: 两个空闲工人
         Assert.Equal(NetState.NSConnected, HandleGameNetMessage.GetNS());
+    }
+
+    [Fact]
+    public void TheChosenServerIsEntered()
+    {
+        Register("beta");
+        ClickWhenShown(WINDOW + "ServerListPanel/m_grid/Server1");
+        RunUntil(() => Shown(WINDOW + "CreateLordsPanel"));
+        Host.Frames(2);
+        Host.Input(WINDOW + "CreateLordsPanel/m_inputLordsName", "b" + System.Environment.TickCount % 10000);
+        Host.Click(WINDOW + "CreateLordsPanel/m_btCreateLords");
+        RunUntil(() => Application.loadedLevelName == ValidateServer.TOWN_SCENE);
+
+        Assert.Equal(2, ValidateServer.mGameServer.iSid);
+        Assert.Equal("Beta", Converter.RealTrim(ValidateServer.mGameServer.cRoomName));
+    }
+
+    [Fact]
+    public void RememberedPasswordLogsIn()
+    {
+        string account = Register("saved");
+        OpenAccountLogin();
+        Assert.Equal(account, GameObject.Find(WINDOW + "AccountLoginPanel/m_inputAccount").GetComponent<UIInput>().text);
+        Assert.Equal(PlayerInfo.SAVED_PASSWORD, GameObject.Find(WINDOW + "AccountLoginPanel/m_inputPassword").GetComponent<UIInput>().text);
+        Host.Click(WINDOW + "AccountLoginPanel/m_btLogin");
+        RunUntil(() => Shown(WINDOW + "ServerListPanel"));
+        Assert.True(Shown(WINDOW + "ServerListPanel"));
+    }
+
+    [Fact]
+    public void MiSignInReachesTheServerList()
+    {
+        OpenAccountLogin();
+        SdkControl saved = SdkControl.singleton;
+        SdkControl.singleton = new MIControl();
+        try
+        {
+            // 小米 SDK 登录了 tester, 回给游戏的结果
+            SdkControl.ParseLogin("{\"err\":\"0\",\"uid\":\"10001\",\"session\":\"tester\"}");
+            RunUntil(() => Shown(WINDOW + "ServerListPanel"));
+            Assert.True(Shown(WINDOW + "ServerListPanel"));
+            Assert.Equal(10001u, PlayerInfo.m_validate.iUserID);
+        }
+        finally
+        {
+            SdkControl.singleton = saved;
+        }
     }
 
     [Fact]
@@ -133,17 +185,25 @@ public class LoginTests
         Assert.True(Shown(WINDOW + "ServerListPanel"));
     }
 
-    [Fact]
-    public void RegisteredAccountReachesTheServerList()
+    /// 注册一个新账号, 到服务器列表
+    static string Register(string prefix)
     {
+        string account = prefix + System.Environment.TickCount % 100000;
         OpenAccountLogin();
         Host.Click(WINDOW + "AccountLoginPanel/m_btRegister");
         RunUntil(() => Shown(WINDOW + "RegisterPanel"));
         Host.Frames(2);
-        Host.Input(WINDOW + "RegisterPanel/m_inputAccount", "newbie" + System.Environment.TickCount % 100000);
+        Host.Input(WINDOW + "RegisterPanel/m_inputAccount", account);
         Host.Input(WINDOW + "RegisterPanel/m_inputPassword", "123456");
         Host.Click(WINDOW + "RegisterPanel/m_btRegister");
         RunUntil(() => Shown(WINDOW + "ServerListPanel"));
+        return account;
+    }
+
+    [Fact]
+    public void RegisteredAccountReachesTheServerList()
+    {
+        Register("newbie");
         Assert.True(Shown(WINDOW + "ServerListPanel"));
     }
 
@@ -159,13 +219,7 @@ public class LoginTests
     [Fact]
     public void EmptyLordNameIsRefusedByThePanel()
     {
-        OpenAccountLogin();
-        Host.Click(WINDOW + "AccountLoginPanel/m_btRegister");
-        RunUntil(() => Shown(WINDOW + "RegisterPanel"));
-        Host.Frames(2);
-        Host.Input(WINDOW + "RegisterPanel/m_inputAccount", "lordless" + System.Environment.TickCount % 100000);
-        Host.Input(WINDOW + "RegisterPanel/m_inputPassword", "123456");
-        Host.Click(WINDOW + "RegisterPanel/m_btRegister");
+        Register("lordless");
         ClickWhenShown(WINDOW + "ServerListPanel/m_grid/Server0");
         RunUntil(() => Shown(WINDOW + "CreateLordsPanel"));
         Host.Frames(2);

@@ -64,9 +64,12 @@ public static class PlayerInfo
         if (!IsLetterOrDigit(strAccount)) return E_AccountPasswordError.eAccountFail;
         if (string.IsNullOrEmpty(strPassword) || strPassword.Length < 6) return E_AccountPasswordError.ePasswordToShort;
         if (strPassword.Length > 16) return E_AccountPasswordError.ePasswordToLong;
-        if (!IsLetterOrDigit(strPassword)) return E_AccountPasswordError.ePasswordFail;
+        if (!IsLetterOrDigit(strPassword) && !(strPassword == SAVED_PASSWORD && HasSavedPsw())) return E_AccountPasswordError.ePasswordFail;
         return E_AccountPasswordError.eNoError;
     }
+
+    /// 账号面板代替已存密码显示的文字(登录时发存下的 MD5)
+    public const string SAVED_PASSWORD = "~!@#$%";
 
     public static E_AccountPasswordError CheckAccountPassword(string strAccount, string strPassword1, string strPassword2)
     {

@@ -17,7 +17,7 @@ public class TownMain : MonoBehaviour
     void Awake()
     {
         BuildTown();
-        if (ValidateServer.m_bNewLord)
+        if (ValidateServer.m_bNewLord && !ValidateServer.m_bEntering)
         {
             ValidateServer.m_bNewLord = false;
             OpeningStory.Create();

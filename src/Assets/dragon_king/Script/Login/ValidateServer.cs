@@ -15,6 +15,8 @@ public class ValidateServer : MonoBehaviour
     public static int m_iSid;
     /// 刚创建的领主: 第一次进城时播放开场剧情
     public static bool m_bNewLord;
+    /// 进入游戏的数据还没收齐(SUB_G_ENTER_FINISH 之前): 先进的城镇收着数据, 收齐后按数据重搭城镇
+    public static bool m_bEntering;
     static ValidateServer m_instance;
     CCSocket m_socket = new CCSocket();
     bool m_bValidated = false;
@@ -139,6 +141,17 @@ public class ValidateServer : MonoBehaviour
     }
 
     /// <summary>
+    /// 进入游戏的数据收齐: 城镇按领主的数据重搭(空闲工人、建筑的状态)
+    /// </summary>
+    static void OnEnterFinish(CMD_Net_Mes mes)
+    {
+        if (!m_bEntering)
+            return;
+        m_bEntering = false;
+        Loading.LoadLevel(TOWN_SCENE);
+    }
+
+    /// <summary>
     /// 连接游戏服务器，进入城镇
     /// </summary>
     void EnterGame(CMD_V_EnterGameSuccess info)
@@ -148,6 +161,8 @@ public class ValidateServer : MonoBehaviour
         PlayerInfo.m_dwGameID = info.dwUserID;
         MasterData.InitClientPlayer(info.dwUserID);
         HandleGameNetMessage.AddListener(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_MASTER_INFO, OnMasterInfo);
+        m_bEntering = true;
+        HandleGameNetMessage.AddListener(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_ENTER_FINISH, OnEnterFinish);
         CMD_G_EnterGame enter = new CMD_G_EnterGame();
         enter.dwUserID = info.dwUserID;
         enter.highValidate = info.highValidate;
