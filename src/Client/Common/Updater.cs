@@ -53,7 +53,7 @@ public class Updater
             failCount = 0; // 失败次数置0
 
             string path = resp.Substring(0, resp.LastIndexOf('.')); // 去掉.DL
-            File.Move(resp, path); // 下载完成
+            File.Move(resp, path, true); // 下载完成
 
             if (null != dlDone) dlDone(path, e);
 

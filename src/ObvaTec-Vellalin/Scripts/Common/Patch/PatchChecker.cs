@@ -1,6 +1,7 @@
 #region
 
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
@@ -76,12 +77,13 @@ public class PatchChecker : MonoBehaviour
         get { return string.Format("http://{0}:{1}/", VersionDefine.hostPatches, MetaData.getInt("PatchPort", 80)); }
     }
 
-    private void Start()
+    private IEnumerator Start()
     {
         if (patchUI == null)
         {
             patchUI = (PatchUI)FindObjectOfType(typeof(PatchUI));
         }
+        yield return null; // PatchUI.Start 清空界面之后再显示版本
         Check();
     }
 
