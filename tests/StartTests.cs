@@ -20,7 +20,7 @@ public class StartTests
         string md5 = string.Empty;
         foreach (string file in files)
         {
-            File.WriteAllText(Path.Combine(dir, file), "patch " + file);
+            File.WriteAllText(Path.Combine(dir, file), "patch " + file + " " + version);
             md5 += file + " " + PatchChecker.GetFileMD5(Path.Combine(dir, file)) + "\n";
         }
         File.WriteAllText(Path.Combine(dir, PatchChecker.MD5_FILE), md5);
@@ -66,13 +66,35 @@ public class StartTests
         {
             RunUntil(() => Application.loadedLevelName == GameLauncher.LOGIN_SCENE);
             Assert.Equal(GameLauncher.LOGIN_SCENE, Application.loadedLevelName);
-            Assert.Equal("patch notice.txt", File.ReadAllText(Path.Combine(data, "notice.txt")));
+            Assert.Equal("patch notice.txt " + PatchChecker.LocalVersion, File.ReadAllText(Path.Combine(data, "notice.txt")));
             Assert.Equal(PatchChecker.LocalVersion, File.Exists(Path.Combine(data, PatchChecker.VERSION_FILE)) ? long.Parse(File.ReadAllText(Path.Combine(data, PatchChecker.VERSION_FILE))) : 0);
         }
         finally
         {
             patchHost.Stop();
         }
+    }
+
+    [Fact]
+    public void SecondPatchReplacesTheFilesOfTheFirst()
+    {
+        string data = NewData();
+        for (int i = 0; i < 2; i++)
+        {
+            Host.Start(Root, data);
+            PatchHost patchHost = new PatchHost(Patches(PatchChecker.LocalVersion + 1, "notice.txt"), MetaData.getInt("PatchPort", 80));
+            patchHost.Start();
+            try
+            {
+                RunUntil(() => Application.loadedLevelName == GameLauncher.LOGIN_SCENE);
+            }
+            finally
+            {
+                patchHost.Stop();
+            }
+        }
+        Assert.Equal("patch notice.txt " + PatchChecker.LocalVersion, File.ReadAllText(Path.Combine(data, "notice.txt")));
+        Assert.False(File.Exists(Path.Combine(data, "notice.txt.DL")));
     }
 
     [Fact]
@@ -87,6 +109,7 @@ public class StartTests
         Host.Frames(1); // 状态在下一帧显示
         Assert.Equal("检查更新失败，请确认网络状况后重试!", ui.lbStatus.text);
         Assert.Equal("重试", ui.btnLeft.GetComponentInChildren<UILabel>().text);
+        Assert.Equal("v1.610", ui.lbVersion.text);
 
         PatchHost patchHost = new PatchHost(Patches(PatchChecker.LocalVersion), MetaData.getInt("PatchPort", 80));
         patchHost.Start();
