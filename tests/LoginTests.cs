@@ -94,6 +94,17 @@ public class LoginTests
         Assert.Equal(PlayerInfo.m_dwGameID, TownMain.MasterInfo.dwUserID);
         Assert.Equal(2, WorkerMain.iFreeWorkerCount); // 城镇在领主数据到齐(SUB_G_ENTER_FINISH)后搭好: 两个空闲工人
         Assert.Equal(NetState.NSConnected, HandleGameNetMessage.GetNS());
+
+        // 开场剧情: 跳到下一步, 直接战斗; 战斗打完、开场对话之后, 结束按钮回城
+        OpeningStory story = (OpeningStory)Object.FindObjectOfType(typeof(OpeningStory));
+        RunUntil(() => story.mSpriteHand.gameObject.activeSelf);
+        Host.Click("/OpeningStory/mButtonSkip");
+        Assert.Equal(2, story.mStep);
+        Host.Click("/OpeningStory/mButtonBattle");
+        RunUntil(() => Shown("/PanelUI 2 MessageBox/GuideDialog"));
+        Host.Click("/Battle/m_goEndBattleButton");
+        RunUntil(() => Application.loadedLevelName == ValidateServer.TOWN_SCENE);
+        Assert.Equal(ValidateServer.TOWN_SCENE, Application.loadedLevelName);
     }
 
     [Fact]

@@ -912,6 +912,10 @@ public class BattleMain : GameMsgHandler
             ChangeActionState(ActionState.BattleEnd);
             ActionBattleEndStart();
         }
+        else if (m_BattleType == BattleType.Scene)
+        {
+            Loading.LoadLevel("Town");  // 开场战斗已打完(开场对话之后): 新领主进城
+        }
     }
 
     //不同战斗形式所需数据初始化
