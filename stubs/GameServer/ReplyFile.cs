@@ -4,6 +4,7 @@
 //                                                          收到这个请求时发出这条回复(同一请求可列多行, 按顺序发);
 //                                                          写了请求结构体时, 回复的值可写 $路径, 取请求里那个字段的值
 //   push 主号 子号 [数据]                                  进入游戏(NETMSG_GAME_FULL / NETSUB_C2S_ENTER_GAME)后按顺序发出
+//                                                          ($路径 取进入游戏的请求 CMD_G_EnterGame, 如 dwUserID=$dwUserID)
 //
 // 消息号: 数字, CMD_GAME 的名字(MAIN_G_SEEK), 或游戏程序集里任一枚举/常量 类型.成员(NETMSG_MAINID.NETMSG_PLATFORM_MAINID).
 // 数据: 省略 = 空; 否则是一段或几段(用 ; 隔开, 依次相连, 可用来发结构体数组):
