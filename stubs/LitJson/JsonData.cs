@@ -42,9 +42,7 @@ namespace LitJson
 
         public static implicit operator JsonData(string value) { return new JsonData(JsonValue.Create(value)); }
         public static implicit operator JsonData(int value) { return new JsonData(JsonValue.Create(value)); }
-        public static implicit operator JsonData(bool value) { return new JsonData(JsonValue.Create(value)); }
         public static explicit operator string(JsonData data) { return data.node == null ? null : data.node.GetValue<string>(); }
         public static explicit operator int(JsonData data) { return data.node.GetValue<int>(); }
-        public static explicit operator bool(JsonData data) { return data.node.GetValue<bool>(); }
     }
 }

@@ -9,13 +9,6 @@ public static class NGUIMath
 		return new Color(((val >> 24) & 0xFF) / 255f, ((val >> 16) & 0xFF) / 255f, ((val >> 8) & 0xFF) / 255f, (val & 0xFF) / 255f);
 	}
 
-	public static uint ColorToInt(Color c)
-	{
-		uint r = (uint)Mathf.RoundToInt(c.r * 255f), g = (uint)Mathf.RoundToInt(c.g * 255f);
-		uint b = (uint)Mathf.RoundToInt(c.b * 255f), a = (uint)Mathf.RoundToInt(c.a * 255f);
-		return (r << 24) | (g << 16) | (b << 8) | a;
-	}
-
 	/// <summary>Bounds, in root's local space, of the active widgets under root (zero size if none).</summary>
 	public static Bounds CalculateRelativeWidgetBounds(Transform root)
 	{

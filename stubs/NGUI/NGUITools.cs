@@ -103,14 +103,6 @@ public static class NGUITools
 		return found.Length > 0 ? found[0] : null;
 	}
 
-	public static GameObject GetRoot(GameObject go)
-	{
-		if (go == null) return null;
-		Transform t = go.transform;
-		while (t.parent != null) t = t.parent;
-		return t.gameObject;
-	}
-
 	/// <summary>The object's path from its root, in quotes (as NGUI prints it).</summary>
 	public static string GetHierarchy(GameObject obj)
 	{
@@ -121,23 +113,6 @@ public static class NGUITools
 		return "\"" + path + "\"";
 	}
 
-	public static void SetActive(GameObject go, bool state)
-	{
-		if (go != null) go.SetActive(state);
-	}
-
-	public static void SetActiveChildren(GameObject go, bool state)
-	{
-		if (go == null) return;
-		Transform t = go.transform;
-		for (int i = 0; i < t.childCount; ++i) t.GetChild(i).gameObject.SetActive(state);
-	}
-
-	public static void Destroy(Object obj)
-	{
-		if (obj != null) Object.Destroy(obj);
-	}
-
 	/// <summary>"RRGGBB" of the colour, as used in label colour codes.</summary>
 	public static string EncodeColor(Color c)
 	{
@@ -145,14 +120,6 @@ public static class NGUITools
 		int g = Mathf.RoundToInt(Mathf.Clamp01(c.g) * 255f);
 		int b = Mathf.RoundToInt(Mathf.Clamp01(c.b) * 255f);
 		return ((r << 16) | (g << 8) | b).ToString("X6");
-	}
-
-	public static Color ParseColor(string text, int offset)
-	{
-		int r = System.Convert.ToInt32(text.Substring(offset, 2), 16);
-		int g = System.Convert.ToInt32(text.Substring(offset + 2, 2), 16);
-		int b = System.Convert.ToInt32(text.Substring(offset + 4, 2), 16);
-		return new Color(r / 255f, g / 255f, b / 255f, 1f);
 	}
 
 	/// <summary>The text without its colour codes ([RRGGBB], [-]); "\\n" becomes a line break.</summary>

@@ -37,17 +37,4 @@ public class TweenColor : UITweener
 			from.b + (to.b - from.b) * factor,
 			from.a + (to.a - from.a) * factor);
 	}
-
-	public static TweenColor Begin(GameObject go, float duration, Color color)
-	{
-		TweenColor comp = UITweener.Begin<TweenColor>(go, duration);
-		comp.from = comp.color;
-		comp.to = color;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
-	}
 }

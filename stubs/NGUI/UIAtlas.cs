@@ -10,22 +10,18 @@ public class UIAtlas : MonoBehaviour
 		public string name = "Unity Bug";
 		public Rect outer = new Rect(0f, 0f, 1f, 1f);
 		public Rect inner = new Rect(0f, 0f, 1f, 1f);
-		public bool rotated = false;
 		public float paddingLeft = 0f;
 		public float paddingRight = 0f;
 		public float paddingTop = 0f;
 		public float paddingBottom = 0f;
-
-		public bool hasPadding { get { return paddingLeft != 0f || paddingRight != 0f || paddingTop != 0f || paddingBottom != 0f; } }
 	}
 
-	public enum Coordinates { Pixels, TexCoords }
+	public enum Coordinates { Pixels}
 
 	[SerializeField] List<Sprite> sprites = new List<Sprite>();
 	[SerializeField] Coordinates mCoordinates = Coordinates.Pixels;
 
 	public List<Sprite> spriteList { get { return sprites; } set { sprites = value ?? new List<Sprite>(); } }
-	public Coordinates coordinates { get { return mCoordinates; } set { mCoordinates = value; } }
 
 	/// <summary>
 	/// The sprite of that name. The atlas art is not in the project, so an atlas that lacks
@@ -41,12 +37,5 @@ public class UIAtlas : MonoBehaviour
 		blank.name = name;
 		list.Add(blank);
 		return blank;
-	}
-
-	public List<string> GetListOfSprites()
-	{
-		List<string> names = new List<string>();
-		foreach (Sprite s in spriteList) names.Add(s.name);
-		return names;
 	}
 }

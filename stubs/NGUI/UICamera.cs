@@ -5,23 +5,14 @@ public class UICamera : MonoBehaviour
 {
 	public class MouseOrTouch
 	{
-		public Vector2 pos;
-		public Vector2 delta;
-		public Vector2 totalDelta;
 		public GameObject current;
 		public GameObject pressed;
-		public GameObject dragged;
-		public float clickTime = 0f;
 	}
 
 	/// <summary>Where the last touch hit (set by whoever stands in for the touch).</summary>
 	public static RaycastHit lastHit;
 	public static Vector2 lastTouchPosition = Vector2.zero;
-	public static int currentTouchID = -1;
-	public static MouseOrTouch currentTouch = null;
-	public static bool inputHasFocus = false;
 	public static GameObject genericEventHandler;
-	public static GameObject fallThrough;
 	public static GameObject hoveredObject;
 
 	static GameObject mSel;

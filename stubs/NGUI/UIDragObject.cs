@@ -7,10 +7,7 @@ public class UIDragObject : MonoBehaviour
 
 	public Transform target;
 	public Vector3 scale = Vector3.one;
-	public float scrollWheelFactor = 0f;
-	public bool restrictWithinPanel = false;
 	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
-	public float momentumAmount = 35f;
 
 	bool mPressed;
 

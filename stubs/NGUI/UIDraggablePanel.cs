@@ -4,19 +4,12 @@ using UnityEngine;
 public class UIDraggablePanel : MonoBehaviour
 {
 	public enum DragEffect { None, Momentum, MomentumAndSpring }
-	public enum ShowCondition { Always, OnlyIfNeeded, WhenDragging }
+	public enum ShowCondition { Always, OnlyIfNeeded}
 
 	public delegate void OnDragFinished();
 
 	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
-	public bool restrictWithinPanel = true;
-	public bool disableDragIfFits = false;
 	public Vector3 scale = Vector3.one;
-	public float momentumAmount = 35f;
-	public Vector2 relativePositionOnReset = Vector2.zero;
-	public UIScrollBar horizontalScrollBar;
-	public UIScrollBar verticalScrollBar;
-	public ShowCondition showScrollBars = ShowCondition.OnlyIfNeeded;
 	public OnDragFinished onDragFinished;
 
 	UIPanel mPanel;

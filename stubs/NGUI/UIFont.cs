@@ -3,15 +3,13 @@ using UnityEngine;
 
 public class UIFont : MonoBehaviour
 {
-	public enum SymbolStyle { None, Uncolored, Colored }
+	public enum SymbolStyle { None, Uncolored}
 
 	[SerializeField] int mSize = 20;
 	[SerializeField] int mSpacingX = 0;
 	[SerializeField] int mSpacingY = 0;
 
 	public int size { get { return mSize; } set { mSize = value; } }
-	public int horizontalSpacing { get { return mSpacingX; } set { mSpacingX = value; } }
-	public int verticalSpacing { get { return mSpacingY; } set { mSpacingY = value; } }
 
 	/// <summary>
 	/// Size of the printed text relative to the font size (as NGUI gives it): the longest line's

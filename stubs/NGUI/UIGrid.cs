@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
+	public enum Arrangement { Horizontal}
 
 	public Arrangement arrangement = Arrangement.Horizontal;
 	public int maxPerLine = 0;

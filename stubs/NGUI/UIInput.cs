@@ -37,13 +37,6 @@ public class UIInput : MonoBehaviour
 		}
 	}
 
-	/// <summary>Text shown while the field is empty (the label's text at start).</summary>
-	public string defaultText
-	{
-		get { if (mDoInit) Init(); return mDefaultText; }
-		set { if (mDoInit) Init(); mDefaultText = value; UpdateLabel(); }
-	}
-
 	/// <summary>The typed text; the label shows it, or the default text while it is empty.</summary>
 	public string text
 	{

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-	public enum Effect { None, Shadow, Outline }
+	public enum Effect { None}
 
 	[SerializeField] UIFont mFont;
 	[SerializeField] string mText = "";
@@ -27,16 +27,8 @@ public class UILabel : UIWidget
 			if (mText != value) { mText = value; mChanged = true; }
 		}
 	}
-
-	public int lineWidth { get { return mMaxLineWidth; } set { if (mMaxLineWidth != value) { mMaxLineWidth = value; mChanged = true; } } }
-	public bool multiLine { get { return mMaxLineCount != 1; } set { if ((mMaxLineCount != 1) != value) { mMaxLineCount = value ? 0 : 1; mChanged = true; } } }
-	public int maxLineCount { get { return mMaxLineCount; } set { if (mMaxLineCount != value) { mMaxLineCount = Mathf.Max(value, 0); mChanged = true; } } }
 	public bool supportEncoding { get { return mEncoding; } set { if (mEncoding != value) { mEncoding = value; mChanged = true; } } }
 	public bool password { get { return mPassword; } set { if (mPassword != value) { mPassword = value; mChanged = true; } } }
-	public bool showLastPasswordChar { get { return mShowLastChar; } set { mShowLastChar = value; } }
-	public Effect effectStyle { get { return mEffectStyle; } set { mEffectStyle = value; } }
-	public Color effectColor { get { return mEffectColor; } set { mEffectColor = value; } }
-	public UIFont.SymbolStyle symbolStyle { get { return mSymbols; } set { mSymbols = value; } }
 
 	/// <summary>The text as printed: stars for a password, colour codes removed when encoding.</summary>
 	public string processedText

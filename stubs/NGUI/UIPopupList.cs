@@ -9,7 +9,6 @@ public class UIPopupList : MonoBehaviour
 	public static UIPopupList current;
 
 	public UIAtlas atlas;
-	public UIFont font;
 	public UILabel textLabel;
 	public List<string> items = new List<string>();
 	public GameObject eventReceiver;
@@ -18,8 +17,6 @@ public class UIPopupList : MonoBehaviour
 
 	[SerializeField] string mSelectedItem;
 	bool mOpen;
-
-	public bool isOpen { get { return mOpen; } }
 
 	/// <summary>The selected item; setting a new one shows it in textLabel and tells onSelectionChange and eventReceiver.</summary>
 	public string selection

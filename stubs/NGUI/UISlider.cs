@@ -3,13 +3,12 @@ using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
-	public enum Direction { Horizontal, Vertical }
+	public enum Direction { Horizontal}
 	public delegate void OnValueChange(float val);
 
 	public static UISlider current;
 
 	public Transform foreground;
-	public Transform thumb;
 	public Direction direction = Direction.Horizontal;
 	public GameObject eventReceiver;
 	public string functionName = "OnSliderChange";
@@ -33,8 +32,6 @@ public class UISlider : MonoBehaviour
 
 	/// <summary>Same as sliderValue (the later NGUI name).</summary>
 	public float value { get { return sliderValue; } set { sliderValue = value; } }
-
-	public Vector2 fullSize { get { return mSize; } set { mSize = value; } }
 
 	void Init()
 	{

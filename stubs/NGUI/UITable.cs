@@ -5,7 +5,7 @@ using UnityEngine;
 public class UITable : MonoBehaviour
 {
 	public delegate void OnReposition();
-	public enum Direction { Down, Up }
+	public enum Direction { Down}
 
 	public int columns = 0;
 	public Direction direction = Direction.Down;

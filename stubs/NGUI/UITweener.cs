@@ -13,11 +13,9 @@ public abstract class UITweener : MonoBehaviour
 
 	public Method method = Method.Linear;
 	public Style style = Style.Once;
-	public bool ignoreTimeScale = true;
 	public float delay = 0f;
 	public float duration = 1f;
 	public bool steeperCurves = false;
-	public int tweenGroup = 0;
 	public GameObject eventReceiver;
 	public string callWhenFinished;
 	public OnFinished onFinished;
@@ -40,10 +38,6 @@ public abstract class UITweener : MonoBehaviour
 			return mAmountPerDelta;
 		}
 	}
-
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
-	public Direction direction { get { return mAmountPerDelta < 0f ? Direction.Reverse : Direction.Forward; } }
 
 	protected virtual void Start() { Update(); }
 
@@ -126,14 +120,6 @@ public abstract class UITweener : MonoBehaviour
 		else if (val < 0.909090f) val = 7.5625f * (val -= 0.818181f) * val + 0.9375f;
 		else val = 7.5625f * (val -= 0.9545454f) * val + 0.984375f;
 		return val;
-	}
-
-	/// <summary>Plays forward (or backward) from where the tween is.</summary>
-	public void Play(bool forward)
-	{
-		mAmountPerDelta = Mathf.Abs(amountPerDelta);
-		if (!forward) mAmountPerDelta = -mAmountPerDelta;
-		enabled = true;
 	}
 
 	/// <summary>Back to the start (the end when playing backward), sampled there; the delay counts again.</summary>

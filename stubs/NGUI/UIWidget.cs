@@ -14,12 +14,9 @@ public class UIWidget : MonoBehaviour
 
 	public Color color { get { return mColor; } set { if (mColor != value) { mColor = value; mChanged = true; } } }
 	public float alpha { get { return mColor.a; } set { Color c = mColor; c.a = value; color = c; } }
-	public Pivot pivot { get { return mPivot; } set { if (mPivot != value) { mPivot = value; mChanged = true; } } }
 	public int depth { get { return mDepth; } set { if (mDepth != value) { mDepth = value; mChanged = true; } } }
 	public Transform cachedTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }
-	public GameObject cachedGameObject { get { return gameObject; } }
 	public UIPanel panel { get { if (mPanel == null) mPanel = NGUITools.FindInParents<UIPanel>(gameObject); return mPanel; } set { mPanel = value; } }
-	public bool hasChanged { get { return mChanged; } }
 
 	/// <summary>Size in local units before the transform's scale (NGUI: relativeSize).</summary>
 	public virtual Vector2 relativeSize { get { return Vector2.one; } }

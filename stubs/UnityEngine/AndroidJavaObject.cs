@@ -26,12 +26,7 @@ namespace UnityEngine
 
 		public void Call(string methodName, params object[] args) { if (Bridge != null) Bridge(ClassName, methodName, args); }
 		public T Call<T>(string methodName, params object[] args) { return Answer<T>(methodName, args); }
-		public void CallStatic(string methodName, params object[] args) { if (Bridge != null) Bridge(ClassName, methodName, args); }
-		public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(methodName, args); }
-		public T Get<T>(string fieldName) { return Blank<T>(fieldName); }
-		public void Set<T>(string fieldName, T val) { }
 		public T GetStatic<T>(string fieldName) { return Blank<T>(fieldName); }
-		public void SetStatic<T>(string fieldName, T val) { }
 		public void Dispose() { }
 	}
 

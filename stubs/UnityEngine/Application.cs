@@ -9,8 +9,6 @@ namespace UnityEngine
 
 		public static event LogCallback logMessageReceived;
 
-		public static void RegisterLogCallback(LogCallback handler) { logMessageReceived = handler; }
-
 		internal static void Report(string condition, string stackTrace, LogType type)
 		{
 			LogCallback handler = logMessageReceived;
@@ -26,24 +24,15 @@ namespace UnityEngine
 
 		public static string persistentDataPath { get { return Folder(""); } }
 		public static string temporaryCachePath { get { return Folder("Cache"); } }
-		public static string dataPath { get { return Folder("Data"); } }
-		public static string streamingAssetsPath { get { return Folder("StreamingAssets"); } }
 
 		public static RuntimePlatform platform { get { return EngineLoop.Platform; } }
-		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
 		public static string version { get; set; } = "1.0";
-		public static string unityVersion { get { return "4.6.0f1"; } }
-		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		public static string loadedLevelName { get; internal set; } = "";
-		public static bool isLoadingLevel { get { return false; } }
 
 		public static void LoadLevel(string name) { EngineLoop.LoadLevel(name); }
-		public static AsyncOperation LoadLevelAsync(string levelName) { return EngineLoop.LoadLevel(levelName); }
 
 		public static void Quit()
 		{

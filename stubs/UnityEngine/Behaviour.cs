@@ -17,7 +17,5 @@ namespace UnityEngine
 					EngineLoop.Call(mb, value ? "OnEnable" : "OnDisable");
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return m_Enabled && gameObject.activeInHierarchy; } }
 	}
 }

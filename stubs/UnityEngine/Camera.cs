@@ -17,17 +17,5 @@ namespace UnityEngine
 		}
 
 		public static Camera current { get { return main; } }
-
-		public bool orthographic { get; set; } = true;
-		public float orthographicSize { get; set; } = 1f;
-		public float fieldOfView { get; set; } = 60f;
-		public float nearClipPlane { get; set; } = -10f;
-		public float farClipPlane { get; set; } = 10f;
-		public float depth { get; set; }
-		public int cullingMask { get; set; } = -1;
-
-		public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
-		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
-		public Ray ScreenPointToRay(Vector3 position) { return new Ray(position, Vector3.forward); }
 	}
 }

@@ -25,8 +25,6 @@ namespace UnityEngine
 
 		public static IEnumerable<GameObject> Roots { get { return s_Roots.FindAll(g => !g.m_Destroyed); } }
 
-		public static bool IsPlaceholder(GameObject go) { return go != null && go.IsPlaceholder; }
-
 		public static GameObject CreatePlaceholder(string name, params Type[] scripts)
 		{
 			GameObject go = new GameObject(name);

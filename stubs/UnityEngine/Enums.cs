@@ -3,10 +3,6 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
 		IPhonePlayer = 8,
 		Android = 11,
 		LinuxPlayer = 13,
@@ -44,11 +40,6 @@ namespace UnityEngine
 	public enum HideFlags
 	{
 		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSave = 4,
-		NotEditable = 8,
-		HideAndDontSave = 13,
 	}
 
 	public enum FullScreenMovieControlMode
@@ -56,14 +47,11 @@ namespace UnityEngine
 		Full,
 		Minimal,
 		CancelOnInput,
-		Hidden,
 	}
 
 	public enum FullScreenMovieScalingMode
 	{
 		None,
 		AspectFit,
-		AspectFill,
-		Fill,
 	}
 }

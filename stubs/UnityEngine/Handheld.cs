@@ -3,10 +3,6 @@ namespace UnityEngine
 {
 	public static class Handheld
 	{
-		public static bool PlayFullScreenMovie(string path) { return false; }
-		public static bool PlayFullScreenMovie(string path, Color bgColor) { return false; }
-		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode) { return false; }
 		public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode) { return false; }
-		public static void Vibrate() { }
 	}
 }

@@ -4,8 +4,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Material() { }
-		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
 
 		public Shader shader { get; set; }
 		public Color color { get; set; } = Color.white;

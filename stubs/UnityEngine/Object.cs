@@ -12,8 +12,6 @@ namespace UnityEngine
 
 		public virtual string name { get { return m_Name; } set { m_Name = value ?? ""; } }
 
-		public HideFlags hideFlags { get; set; }
-
 		public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
 		static bool IsNull(Object o) { return (object)o == null || o.m_Destroyed; }
@@ -50,8 +48,6 @@ namespace UnityEngine
 			EngineLoop.QueueDestroy(obj, Time.time + t);
 		}
 
-		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-
 		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
 		{
 			if (IsNull(obj)) return;
@@ -77,18 +73,6 @@ namespace UnityEngine
 			}
 			Object copy = original.CloneShallow();
 			copy.name = original.name + "(Clone)";
-			return copy;
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object copy = Instantiate(original);
-			Transform t = copy is GameObject ? ((GameObject)copy).transform : (copy is Component ? ((Component)copy).transform : null);
-			if (t != null)
-			{
-				t.position = position;
-				t.rotation = rotation;
-			}
 			return copy;
 		}
 
@@ -122,11 +106,6 @@ namespace UnityEngine
 			Object[] typed = (Object[])Array.CreateInstance(type, found.Count);
 			found.CopyTo(typed);
 			return typed;
-		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
 		}
 	}
 }

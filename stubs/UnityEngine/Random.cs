@@ -21,14 +21,5 @@ namespace UnityEngine
 			if (min == max) return min;
 			return min < max ? s_Rng.Next(min, max) : min - s_Rng.Next(0, min - max);
 		}
-
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				float a = Range(0f, Mathf.PI * 2f), r = Mathf.Sqrt(value);
-				return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r);
-			}
-		}
 	}
 }

@@ -5,6 +5,5 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 		public Material sharedMaterial { get; set; }
-		public Material material { get { return sharedMaterial ?? (sharedMaterial = new Material()); } set { sharedMaterial = value; } }
 	}
 }

@@ -63,7 +63,5 @@ namespace UnityEngine
 		}
 
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
-
-		public static void UnloadAsset(Object assetToUnload) { }
 	}
 }

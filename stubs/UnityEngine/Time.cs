@@ -7,12 +7,7 @@ namespace UnityEngine
 
 		public static float time { get; private set; }
 		public static float deltaTime { get { return EngineLoop.FrameTime * timeScale; } }
-		public static float unscaledDeltaTime { get { return EngineLoop.FrameTime; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float realtimeSinceStartup { get; private set; }
-		public static float unscaledTime { get { return realtimeSinceStartup; } }
-		public static float timeSinceLevelLoad { get { return time - s_LevelLoadTime; } }
 		public static int frameCount { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 

@@ -6,7 +6,6 @@ namespace com.yeepay.nobankcardbean
 {
     public class SZXResult
     {
-        public string R0_Cmd = "AnnulCard";
         public string R1_Code;
         public string R6_Order;
         public string Rq_ReturnMsg;
