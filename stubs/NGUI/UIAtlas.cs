@@ -16,10 +16,7 @@ public class UIAtlas : MonoBehaviour
 		public float paddingBottom = 0f;
 	}
 
-	public enum Coordinates { Pixels}
-
 	[SerializeField] List<Sprite> sprites = new List<Sprite>();
-	[SerializeField] Coordinates mCoordinates = Coordinates.Pixels;
 
 	public List<Sprite> spriteList { get { return sprites; } set { sprites = value ?? new List<Sprite>(); } }
 

@@ -1,14 +1,8 @@
-// Stands in for NGUI's UICamera: the touch state (last hit, current touch, hovered and selected objects).
+// Stands in for NGUI's UICamera: the touch state (last hit, hovered and selected objects).
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
-	public class MouseOrTouch
-	{
-		public GameObject current;
-		public GameObject pressed;
-	}
-
 	/// <summary>Where the last touch hit (set by whoever stands in for the touch).</summary>
 	public static RaycastHit lastHit;
 	public static Vector2 lastTouchPosition = Vector2.zero;

@@ -4,7 +4,6 @@ using UnityEngine;
 public class UIDraggablePanel : MonoBehaviour
 {
 	public enum DragEffect { None, Momentum, MomentumAndSpring }
-	public enum ShowCondition { Always, OnlyIfNeeded}
 
 	public delegate void OnDragFinished();
 

@@ -3,11 +3,9 @@ using UnityEngine;
 
 public class UIFont : MonoBehaviour
 {
-	public enum SymbolStyle { None, Uncolored}
+	public enum SymbolStyle { None}
 
 	[SerializeField] int mSize = 20;
-	[SerializeField] int mSpacingX = 0;
-	[SerializeField] int mSpacingY = 0;
 
 	public int size { get { return mSize; } set { mSize = value; } }
 

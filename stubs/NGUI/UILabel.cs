@@ -3,18 +3,10 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-	public enum Effect { None}
-
 	[SerializeField] UIFont mFont;
 	[SerializeField] string mText = "";
-	[SerializeField] int mMaxLineWidth = 0;
 	[SerializeField] bool mEncoding = true;
-	[SerializeField] int mMaxLineCount = 0;
 	[SerializeField] bool mPassword = false;
-	[SerializeField] bool mShowLastChar = false;
-	[SerializeField] Effect mEffectStyle = Effect.None;
-	[SerializeField] Color mEffectColor = Color.black;
-	[SerializeField] UIFont.SymbolStyle mSymbols = UIFont.SymbolStyle.Uncolored;
 
 	public UIFont font { get { return mFont; } set { if (mFont != value) { mFont = value; mChanged = true; } } }
 

@@ -30,9 +30,6 @@ public class UISlider : MonoBehaviour
 		set { Set(value, false); }
 	}
 
-	/// <summary>Same as sliderValue (the later NGUI name).</summary>
-	public float value { get { return sliderValue; } set { sliderValue = value; } }
-
 	void Init()
 	{
 		mInitDone = true;

@@ -4,7 +4,11 @@ using UnityEngine;
 
 static class AndroidBridge
 {
-
 #pragma warning disable CA2255
+    [ModuleInitializer]
 #pragma warning restore CA2255
+    internal static void Hook()
+    {
+        AndroidJavaObject.Bridge = SdkActivity.OnJavaCall;
+    }
 }

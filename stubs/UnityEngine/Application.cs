@@ -25,9 +25,7 @@ namespace UnityEngine
 		public static string persistentDataPath { get { return Folder(""); } }
 		public static string temporaryCachePath { get { return Folder("Cache"); } }
 
-		public static RuntimePlatform platform { get { return EngineLoop.Platform; } }
 		public static bool isPlaying { get { return true; } }
-		public static string version { get; set; } = "1.0";
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		public static string loadedLevelName { get; internal set; } = "";

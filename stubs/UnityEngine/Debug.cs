@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public static class Debug
 	{
-
 		public static void Log(object message) { Write(LogType.Log, message, ""); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message, ""); }
 		public static void LogError(object message) { Write(LogType.Error, message, ""); }

@@ -20,7 +20,6 @@ namespace UnityEngine
 		public static string DataFolder = Environment.GetEnvironmentVariable("UNITY_DATA") ?? Path.GetFullPath(Path.Combine("out", "data"));
 		public static List<string> ResourceFolders = new List<string>((Environment.GetEnvironmentVariable("UNITY_RESOURCES") ?? "").Split(new[] { Path.PathSeparator }, StringSplitOptions.RemoveEmptyEntries));
 		public static string PrefabListFile = Environment.GetEnvironmentVariable("UNITY_PREFAB_LIST");
-		public static RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
 		public static bool QuitRequested { get; internal set; }
 
 		public static IEnumerable<GameObject> Roots { get { return s_Roots.FindAll(g => !g.m_Destroyed); } }

@@ -1,13 +1,6 @@
 // Stand-in for Unity's engine: its enumerations.
 namespace UnityEngine
 {
-	public enum RuntimePlatform
-	{
-		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13,
-	}
-
 	public enum NetworkReachability
 	{
 		NotReachable,
@@ -34,12 +27,6 @@ namespace UnityEngine
 	{
 		World,
 		Self,
-	}
-
-	[System.Flags]
-	public enum HideFlags
-	{
-		None = 0,
 	}
 
 	public enum FullScreenMovieControlMode

@@ -29,11 +29,6 @@ namespace UnityEngine
 			s_List.RemoveAll(e => e.cancelled);
 		}
 
-		internal static bool Has(MonoBehaviour owner, string method)
-		{
-			return s_List.Exists(e => !e.cancelled && e.owner == (object)owner && (method == null || e.method == method));
-		}
-
 		internal static void Run()
 		{
 			foreach (Entry e in s_List.ToArray())

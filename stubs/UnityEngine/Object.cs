@@ -48,12 +48,6 @@ namespace UnityEngine
 			EngineLoop.QueueDestroy(obj, Time.time + t);
 		}
 
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-		{
-			if (IsNull(obj)) return;
-			EngineLoop.DestroyNow(obj);
-		}
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);

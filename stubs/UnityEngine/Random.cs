@@ -12,8 +12,6 @@ namespace UnityEngine
 			set { s_Seed = value; s_Rng = new System.Random(value); }
 		}
 
-		public static float value { get { return (float)s_Rng.NextDouble(); } }
-
 		public static float Range(float min, float max) { return min + (float)s_Rng.NextDouble() * (max - min); }
 
 		public static int Range(int min, int max)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine: Texture and Texture2D, sizes only.
+// Stand-in for Unity's engine: Texture, sizes only.
 namespace UnityEngine
 {
 	public class Texture : Object
