@@ -459,38 +459,14 @@ public class MasterTests
         }
     }
 
-    // 附魔: 成功时弹出旧等级和新等级, 记下新等级; 失败时失败次数加一, 提示
+    // 宝石镶嵌: 宝石进装备的那个孔; 失败时提示原因
     [Fact]
-    public void EnchantRepliesShowTheNewGradeOrCountTheFailure()
+    public void EmbedRepliesChangeTheEquipmentOrShowTheReason()
     {
         using (Town town = new Town(0, 10))
         {
-            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_ENCHANT_SUC, new CMD_G_EnchantSuc { dwUserID = 7, iBID = 15, iIDX = 1, iGrade = 2, iGold = 800 });
-            StepUntil(() => UnityEngine.Object.FindObjectOfType<MasterEnchantSuc>() != null);
-            MasterEnchantSuc suc = UnityEngine.Object.FindObjectOfType<MasterEnchantSuc>();
-            Assert.Equal("1", suc.lbOldGrade.text);
-            Assert.Equal("[2dcf22]2[-]", suc.lbNewGrade.text);
-            Assert.Equal(800, TownMain.GetMasterInfo().iGold);
-
-            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_ENCHANT_FAIL, new CMD_G_EnchantFail { dwUserID = 7, iBID = 15, iIDX = 1, enFail = ENUM_EnchantFail.EEN_FAIL });
-            StepUntil(() => Toast.LastText == "附魔失败");
-            CMD_G_EnchantData data = PlayerData.MyData.GetData<CMD_G_EnchantData>((int)MASTER_DATA.EnchantData, GlobalMethod.CombineInt32(15, 1));
-            Assert.Equal(2, data.iGrade);
-            Assert.Equal(1, data.iFailCount);
-        }
-    }
-
-    // 传承: 两件装备的强化等级交换成回复里的; 宝石镶嵌: 宝石进装备的那个孔; 失败时提示原因
-    [Fact]
-    public void InheritAndEmbedRepliesChangeTheEquipmentOrShowTheReason()
-    {
-        using (Town town = new Town(0, 10))
-        {
-            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_INHERIT_EQUIP_SUC, new CMD_G_InheritEquipSuc { dwUserID = 7, keySrc = 11, iLvSrc = 0, keyDst = 12, iLvDst = 5 });
             town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_EMBED_EQUIP_SUC, new CMD_G_EmbedEquipSuc { dwUserID = 7, key = 12, iGemID = 3001, iSlot = 2 });
             StepUntil(() => Item.GetEquipData(12).Gem[2] == 3001);
-            Assert.Equal(5, Item.GetEquipData(12).iLevel);
-            Assert.Equal(0, Item.GetEquipData(11).iLevel);
             Assert.Equal(3001, Item.GetEquipData(12).Gem[2]);
 
             town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_EMBED_EQUIP_FAIL, new CMD_G_EmbedEquipFail { dwUserID = 7, enFail = ENUM_EmbedEquipFail.EEE_SAME_GEM });

@@ -408,7 +408,6 @@ public class TownTests
             server.Push(CMD_GAME.MAIN_G_BUILDING_EVENT_CITY, CMD_GAME.SUB_G_CIVILUPGRADE_SUC, suc);
             Assert.Equal(2, TownMain.GetMasterInfo().iCiviliGrade);
             Assert.Equal(120, TownMain.GetMasterInfo().iCiviliNum);
-            Assert.Equal(2, BuildingDataInfo.CiviliGrade);
             GameObject layer = GameObject.Find(BaseWnd.LAYER_TOAST);
             Assert.NotNull(layer.GetComponent<FxCivilUpgrade>());
             Frames(20);

@@ -99,11 +99,4 @@ public class GameMsgHandler : MonoBehaviour
 		}
 		return count;
 	}
-
-	/// 是否有处理者登记了这个消息
-	public static bool IsRegistered(uint mainID, uint subID)
-	{
-		List<GameMsgHandler> list;
-		return m_handlers.TryGetValue(MakeKey(mainID, subID), out list) && list.Count > 0;
-	}
 }

@@ -11,7 +11,6 @@ public class BuildingDataInfo
 	/// </summary>
 	public const int SKIN_CAN_BUILD	= 1;
 	public const int SKIN_DONE		= 3;
-	public const int SKIN_SHINING	= 5;
 
 	public static class MAIN_STATE
 	{
@@ -150,11 +149,6 @@ public class BuildingDataInfo
 			FxCivilUpgrade.SummonFx(BaseWnd.GetLayer(BaseWnd.LAYER_TOAST), 0, 50, 200, 200, 1);
 			UpdateAllBuildingSkin(BuildingManager.buildingDataList);
 		}
-	}
-
-	public static int CiviliGrade
-	{
-		get { return s_iCiviliGrade; }
 	}
 
 	#endregion

@@ -22,11 +22,6 @@ public class MasterEventParser : EventParser
             list.Add(CMD_GAME.SUB_G_SMITHING_EQUIP_FAIL);
             list.Add(CMD_GAME.SUB_G_EMBED_EQUIP_SUC);
             list.Add(CMD_GAME.SUB_G_EMBED_EQUIP_FAIL);
-            list.Add(CMD_GAME.SUB_G_FORGE_EQUIP_FAIL);
-            list.Add(CMD_GAME.SUB_G_INHERIT_EQUIP_SUC);
-            list.Add(CMD_GAME.SUB_G_INHERIT_EQUIP_FAIL);
-            list.Add(CMD_GAME.SUB_G_ENCHANT_SUC);
-            list.Add(CMD_GAME.SUB_G_ENCHANT_FAIL);
             list.Add(CMD_GAME.SUB_G_CHEST_ITEM);
             list.Add(CMD_GAME.SUB_G_TITLE_LIST);
             list.Add(CMD_GAME.SUB_G_TITLE_DATA);
@@ -78,36 +73,6 @@ public class MasterEventParser : EventParser
         {ENUM_UseTitleFail.EUT_NOT_ACTIVE, "尚未获得这个称号"},
         {ENUM_UseTitleFail.EUT_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
         {ENUM_UseTitleFail.EUT_TO_TIME, "称号已到期"},
-    };
-
-    static readonly XMap<ENUM_ForgeEquipFail, string> dictForgeFail = new XMap<ENUM_ForgeEquipFail, string>
-    {
-        {ENUM_ForgeEquipFail.EFE_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
-        {ENUM_ForgeEquipFail.EFE_NO_GOLD, "金币不足"},
-        {ENUM_ForgeEquipFail.EFE_NO_DIAMOND, "钻石不足"},
-        {ENUM_ForgeEquipFail.EFE_NO_ITEM, "缺少材料"},
-        {ENUM_ForgeEquipFail.EFE_CANNOT_FORGE, "这件装备不能锻造"},
-    };
-
-    static readonly XMap<ENUM_InheritEquipFail, string> dictInheritFail = new XMap<ENUM_InheritEquipFail, string>
-    {
-        {ENUM_InheritEquipFail.EIE_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
-        {ENUM_InheritEquipFail.EIE_NO_SRC, "请选择用来传承的装备"},
-        {ENUM_InheritEquipFail.EIE_NO_DIFF, "不能传承给同一件装备"},
-    };
-
-    static readonly XMap<ENUM_EnchantFail, string> dictEnchantFail = new XMap<ENUM_EnchantFail, string>
-    {
-        {ENUM_EnchantFail.EEN_DATA_ERROR, GSTR.ERR_NET_MSG_DATA_ERROR},
-        {ENUM_EnchantFail.EEN_NO_DIAMOND, "钻石不足"},
-        {ENUM_EnchantFail.EEN_NO_TALENTNUM, "天赋点不足"},
-        {ENUM_EnchantFail.EEN_NO_GRADE, "领主等级不足"},
-        {ENUM_EnchantFail.EEN_NO_PREV, "之前的附魔等级尚未解锁"},
-        {ENUM_EnchantFail.EEN_NO_NEXT, "已经是最高的附魔等级"},
-        {ENUM_EnchantFail.EEN_NO_GOLD, "金币不足"},
-        {ENUM_EnchantFail.EEN_NO_ITEM, "缺少材料"},
-        {ENUM_EnchantFail.EEN_FAIL, "附魔失败"},
-        {ENUM_EnchantFail.EEN_NO_RES, "资源不足"},
     };
 
     static readonly XMap<ENUM_LearnTalentFail, string> dictTalentFail = new XMap<ENUM_LearnTalentFail, string>
@@ -246,27 +211,6 @@ public class MasterEventParser : EventParser
         MasterWnd.UpdateDisplay<MasterEmbed>(equip);
     }
 
-    private void SUB_G_FORGE_EQUIP_FAIL(CMD_Net_Mes nm)
-    {
-        CMD_G_ForgeEquipFail info = Converter.Bytes2Struct<CMD_G_ForgeEquipFail>(nm.byteData);
-        Toast.Error(dictForgeFail, info.enFail);
-    }
-
-    /// 传承成功: 两件装备的强化等级换成传承后的
-    private void SUB_G_INHERIT_EQUIP_SUC(CMD_Net_Mes nm)
-    {
-        CMD_G_InheritEquipSuc info = Converter.Bytes2Struct<CMD_G_InheritEquipSuc>(nm.byteData);
-        SetEquipLevel(info.keySrc, info.iLvSrc);
-        SetEquipLevel(info.keyDst, info.iLvDst);
-        Toast.Success(CMD_GAME.SUB_G_INHERIT_EQUIP_SUC);
-    }
-
-    private void SUB_G_INHERIT_EQUIP_FAIL(CMD_Net_Mes nm)
-    {
-        CMD_G_InheritEquipFail info = Converter.Bytes2Struct<CMD_G_InheritEquipFail>(nm.byteData);
-        Toast.Error(dictInheritFail, info.enFail);
-    }
-
     static CMD_G_EquipData SetEquipLevel(uint key, int iLevel)
     {
         CMD_G_EquipData equip = Item.GetEquipData(key);
@@ -274,39 +218,6 @@ public class MasterEventParser : EventParser
         equip.iLevel = iLevel;
         PlayerData.MyData[(int)DATA_ID.PLAYER_INT_EQUIP, key] = equip;
         return equip;
-    }
-
-    /// 附魔成功: iGrade 为新的等级, 弹出附魔成功(旧等级 -> 新等级)
-    private void SUB_G_ENCHANT_SUC(CMD_Net_Mes nm)
-    {
-        CMD_G_EnchantSuc info = Converter.Bytes2Struct<CMD_G_EnchantSuc>(nm.byteData);
-        long key = GlobalMethod.CombineInt32(info.iBID, info.iIDX);
-        CMD_G_EnchantData old = new CMD_G_EnchantData { iBID = info.iBID, iIDX = info.iIDX, iGrade = info.iGrade - 1 };
-        PlayerData.MyData[(int)MASTER_DATA.EnchantData, key] = new CMD_G_EnchantData { iBID = info.iBID, iIDX = info.iIDX, iGrade = info.iGrade };
-
-        CMD_G_MasterData master = TownMain.GetMasterInfo();
-        master.iGold = info.iGold;
-        master.iDiamond = info.iDiamond;
-        master.iPotential = info.iTalentNum;
-        SetMaster(master);
-
-        MasterEnchantSuc.Create(BaseWnd.GetLayer(BaseWnd.LAYER_MESSAGEBOX), old);
-    }
-
-    /// 附魔失败: 失败次数记下, 提示原因
-    private void SUB_G_ENCHANT_FAIL(CMD_Net_Mes nm)
-    {
-        CMD_G_EnchantFail info = Converter.Bytes2Struct<CMD_G_EnchantFail>(nm.byteData);
-        if (info.enFail == ENUM_EnchantFail.EEN_FAIL)
-        {
-            long key = GlobalMethod.CombineInt32(info.iBID, info.iIDX);
-            CMD_G_EnchantData data = PlayerData.MyData.GetData<CMD_G_EnchantData>((int)MASTER_DATA.EnchantData, key);
-            data.iBID = info.iBID;
-            data.iIDX = info.iIDX;
-            data.iFailCount++;
-            PlayerData.MyData[(int)MASTER_DATA.EnchantData, key] = data;
-        }
-        Toast.Error(dictEnchantFail, info.enFail);
     }
 
     private void SUB_G_EMBED_EQUIP_FAIL(CMD_Net_Mes nm)

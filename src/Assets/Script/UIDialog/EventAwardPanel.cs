@@ -12,8 +12,6 @@ public class EventAwardPanel : PopupWnd
 
 	CMD_G_AwardEvent mAward;
 
-	public CMD_G_AwardEvent Award { get { return mAward; } }
-
 	public static void Create(CMD_G_AwardEvent award)
 	{
 		PopupWnd.Create(PATH, award, true);

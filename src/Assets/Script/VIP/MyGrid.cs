@@ -33,11 +33,6 @@ public class MyGrid : MonoBehaviour
 		m_bUpdate = true;
 	}
 
-	public int Page
-	{
-		get { return m_iPage; }
-	}
-
 	public int PageCount
 	{
 		get { return pageSize > 0 ? (transform.childCount + pageSize - 1) / pageSize : 1; }

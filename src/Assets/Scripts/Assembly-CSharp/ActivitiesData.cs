@@ -146,13 +146,6 @@ public class ActivitiesData
 		m_presentDesc[desc.iSLotID] = desc.cDesc;
 	}
 
-	/// 补偿奖励的描述
-	public static string GetPresentDesc(int iSLotID)
-	{
-		string desc;
-		return m_presentDesc.TryGetValue(iSLotID, out desc) ? desc : string.Empty;
-	}
-
 	public static CMD_G_Present GetPresentData(int iIndex)
 	{
 		object present;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 声音: 背景音乐和音效. 音效按名字从 Audio/ 下加载. 最近播放的记在 LastMusic/LastSound.
+/// 声音: 背景音乐和音效. 音效按名字从 Audio/ 下加载. 最近播放的音效记在 LastSound.
 /// </summary>
 public class AudioMain : MonoBehaviour
 {
@@ -26,7 +26,6 @@ public class AudioMain : MonoBehaviour
 
 	public static bool bMusicOn = true;
 	public static bool bSoundOn = true;
-	public static string LastMusic = string.Empty;
 	public static string LastSound = string.Empty;
 
 	static AudioMain mInstance;
@@ -50,7 +49,6 @@ public class AudioMain : MonoBehaviour
 
 	public static void PlayMusicAudio(AudioClip clip)
 	{
-		LastMusic = clip != null ? clip.name : string.Empty;
 		AudioSource src = Instance.mMusic;
 		src.clip = clip;
 		if (bMusicOn && clip != null)

@@ -13,7 +13,6 @@ public class NetWaiting : MonoBehaviour
 
 	public static uint WaitMainID { get; private set; }
 	public static uint WaitSubID { get; private set; }
-	public static bool IsShowing { get { return mInstance != null; } }
 
 	public static void Show(uint mainID, uint subID, string text)
 	{

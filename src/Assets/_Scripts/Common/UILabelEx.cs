@@ -8,15 +8,11 @@ using System.Collections.Generic;
 public class UILabelEx
 {
 	static Dictionary<string, string> mDict = new Dictionary<string, string>();
-	static string mLanguage = string.Empty;
-
-	public static string Language { get { return mLanguage; } }
 
 	/// 读入语言表, 返回读到的条数
 	public static int Localize(string language)
 	{
 		mDict.Clear();
-		mLanguage = language;
 		TextAsset ta = Resources.Load("Localize/" + language, typeof(TextAsset)) as TextAsset;
 		if (ta == null)
 		{

@@ -151,18 +151,6 @@ public class CityMap : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 设置格子能不能走(锁住的区域不能走)
-	/// </summary>
-	public static void SetCanMove(int iMapID, bool bCanMove)
-	{
-		int iBox;
-		if (m_instance != null && m_instance.m_nodeBox.TryGetValue(iMapID, out iBox))
-		{
-			m_instance.m_mapInfo[iBox % MAP_WIDTH, iBox / MAP_WIDTH] = bCanMove ? AStartFindPath.CAN_MOVE : 0;
-		}
-	}
-
-	/// <summary>
 	/// 从一个节点到另一个节点的路(节点ID, 不含起点); 走不到时返回 false
 	/// </summary>
 	public static bool FindPath(int iFromID, int iToID, List<int> path)

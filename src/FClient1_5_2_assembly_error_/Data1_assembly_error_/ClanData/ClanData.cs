@@ -28,7 +28,6 @@ public class ClanData : ClientData
         public const int MEMBERS = 6;       //成员 CMD_G_FightTeamMember
         public const int RESOURCES = 12;    //遗迹BOSS奖励的资源 类型->数量
         public const int EVENT = 8;         //战队日志
-        public const int HELPSUMMON = 11;   //遗迹召唤信息 CMD_G_FightTeamHelpSummonInfo
         public const int REWARDITEMS = 13;  //遗迹宝箱 宝箱序号->FightTeamSummonItem
         public const int TIMEBOSSHELP = 14; //限时BOSS CMD_G_FightTeamHelpSummonInfo
         public const int TIMEBOSSFIGHT = 15;//限时BOSS战斗信息 CMD_G_FTTimeBossFightInfo

@@ -23,11 +23,6 @@ public class Treasure : MonoBehaviour
         s_eventIndex.Remove(index);
     }
 
-    public static bool HasEventIndex(int index)
-    {
-        return s_eventIndex.Contains(index);
-    }
-
     public static Treasure CreateTreasure(int eventID, int index)
     {
         Treasure t = GetEventTreasure(eventID);

@@ -50,11 +50,6 @@ public class SpriteShining : MonoBehaviour
 		}
 	}
 
-	public bool IsShining
-	{
-		get { return m_bShining; }
-	}
-
 	void OnDestroy()
 	{
 		if (m_sprite != null)
