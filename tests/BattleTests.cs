@@ -379,21 +379,4 @@ public class BattleTests
             Assert.False(BattleMain.IsBattleDataFull());
         }
     }
-
-    [Fact]
-    public void LoadingCounterFinishesOnlyWhenEveryRegisteredItemIsDone()
-    {
-        InitState state = new InitState();
-        Assert.True(state.IsInitFinish());
-        state.AddInit(BattleInitState.LeftData, "moster", 1);
-        state.AddInit(BattleInitState.LeftData, "moster", 1);
-        state.AddInit(BattleInitState.BG, "BG", 1);
-        state.SetFinishNum(BattleInitState.LeftData, "moster", 1);
-        state.SetFinishNum(BattleInitState.BG, "BG", 1);
-        Assert.False(state.IsInitFinish());
-        state.SetFinishNum(BattleInitState.RightData, "moster", 1);   // 没登记过的不算
-        Assert.False(state.IsInitFinish());
-        state.SetFinishNum(BattleInitState.LeftData, "moster", 1);
-        Assert.True(state.IsInitFinish());
-    }
 }

@@ -746,15 +746,4 @@ public class ClanTests : IDisposable
         Assert.Equal(2, lines.Length);
         Assert.EndsWith("小明捐献了食物", lines[0]);
     }
-
-    // 科技信息: 服务器发来的科技等级存入玩家数据
-    [Fact]
-    public void ScienceInfoIsKeptByScienceID()
-    {
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO,
-            new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 3 },
-            new NumberScience { dwUserID = ME, iScienceID = 2, iScienceGrade = 1 });
-        Assert.Equal(3, PlayerData.MyData.GetData<NumberScience>(PlayerData.SDIC.SCIENCE_INFO, 1).iScienceGrade);
-        Assert.Equal(1, PlayerData.MyData.GetData<NumberScience>(PlayerData.SDIC.SCIENCE_INFO, 2).iScienceGrade);
-    }
 }

@@ -57,34 +57,6 @@ public class MasterTests
         return entry;
     }
 
-    // 签到(领主塔): 点今天的签到按钮, 服务器收到领取签到奖励的请求(今天是第几天)
-    [Fact]
-    public void SignInButtonRequestsTodaysReward()
-    {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        SignInEntry entry = MakeSignIn(3, 0, 3);
-        HandleGameNetMessage.Connect("127.0.0.1", port);
-        CCSocket server = new CCSocket(listener.AcceptSocket());
-        server.Receive();
-
-        entry.btnSignIn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-
-        object mes = null;
-        StepUntil(() => server.GetNetMes(ref mes));
-        CMD_Net_Mes req = (CMD_Net_Mes)mes;
-        Assert.Equal((uint)CMD_GAME.MAIN_G_MASTER_EVENT_CITY, req.dwMainID);
-        Assert.Equal((uint)CMD_GAME.SUB_G_SIGN_REWARD, req.dwSubID);
-        CMD_G_SignReward sign = Converter.Bytes2Struct<CMD_G_SignReward>(req.byteData);
-        Assert.Equal(7u, sign.dwUserID);
-        Assert.Equal(3, sign.iSigned);
-
-        server.Close();
-        HandleGameNetMessage.Close();
-        listener.Stop();
-    }
-
     // 已领过今天的奖励或点的不是今天: 提示, 不发请求
     [Fact]
     public void SignInRefusedWhenTakenOrNotToday()

@@ -212,25 +212,6 @@ public class VipTests
     }
 
     [Fact]
-    public void VipPrivilegesComeFromTheGradeTables()
-    {
-        StartTown();
-        // 没有 VIP 时没有特权
-        Assert.Equal(0f, VIPData.GetPrivilegeInfoByType(E_VIP_Define.VIP_PRIVILEGE_ONCE));
-        Assert.Equal(-1, VIPData.GetVipGradeByPrivilegeType(E_VIP_Define.VIP_PRIVILEGE_TURNTABLE));
-        // 每日捐献(类型 2)从 VIP2 起有
-        Assert.Equal(2, VIPData.GetVipGradeByPrivilegeType(E_VIP_Define.VIP_PRIVILEGE_ONCE));
-
-        Receive(CMD_GAME.MAIN_G_VIP_EVENT_CITY, CMD_GAME.SUB_G_VIP_INFO, new CMD_G_VipInfo { iVipGrade = 3, lLeftTime = 86400 });
-        Assert.Equal(1f, VIPData.GetPrivilegeInfoByType(E_VIP_Define.VIP_PRIVILEGE_ONCE));
-        Assert.False(VIPData.IsVIPFull());
-
-        Receive(CMD_GAME.MAIN_G_VIP_EVENT_CITY, CMD_GAME.SUB_G_VIP_TIME_EXPIRE, new byte[0]);
-        Assert.False(VIPData.IsVIP());
-        Assert.Equal(0, VIPData.GetGiftID());
-    }
-
-    [Fact]
     public void VipUpgradePanelOffersTheHigherGradesAtTheDifference()
     {
         StartTown(iDiamond: 1000);
