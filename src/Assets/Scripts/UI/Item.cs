@@ -16,27 +16,27 @@ public class Item : Obj<CMD_G_ItemData>
         EPIC = 4,
     };
 
-    // 道具类型 G_ItemBase.iTID
+    // 道具类型 G_ItemBase.iTID: 值取自用到它的代码(ItemDefine.ITEM_TYPE_*, ItemTip, ElmWndPower, PetData, MasterSmithing, ChangeName)
     public enum Type
     {
-        MATERIAL = 3,       //材料
+        DESIGN = 1,         //图纸
+        MATERIAL = 3,       //材料(杂项)
         EQUIPMENT = 4,      //装备
         GEM = 5,            //宝石
         CHEST = 6,          //宝箱
-        DESIGN = 7,         //图纸
-        PET_CHIP = 8,       //宠物碎片
+        COLOR = 8,          //染色(ItemTip 不给 8、11 使用按钮, Use 拒绝这两类)
         ELEMENT = 9,        //纹章
         ELM_SOUL = 10,      //微粒
         GROW_UP = 11,       //成长
-        COLOR = 12,         //染色
-        FUMO = 13,          //附魔
-        RENAME_CARD = 14,   //改名卡
-        NAME_DYE = 15,      //名字染色
+        FUMO = 12,          //附魔(领域道具)
+        FIRECRACKER = 14,   //鞭炮
+        PET_SKILL = 15,     //宠物技能书
         PET_EGG = 16,       //宠物蛋
-        PET_SLOT = 17,      //宠物装备
-        PET_SKILL = 18,     //宠物技能书
-        FIRECRACKER = 19,   //鞭炮
+        RENAME_CARD = 17,   //改名卡
+        NAME_DYE = 18,      //战队改名卡(ChangeName: 18 改战队名)
+        PET_SLOT = 19,      //宠物装备
         PIE = 20,           //月饼
+        PET_CHIP = 21,      //宠物碎片(ItemTip: 1 和 21 合成)
     }
 
     public static readonly XMap<int, string> ItemQualityBorder = new XMap<int, string>() 

@@ -5,5 +5,5 @@ public enum BackPackType
     EQUIPMENT = 4,      //装备
     ELEMENTARIUM = 9,   //纹章
     RUBBLE = 10,        //微粒
-    DOWRY = 17,         //宠物装备
+    DOWRY = 19,         //宠物装备(ItemDefine.ITEM_TYPE_EQUIPMENT_PET)
 }
