@@ -725,11 +725,6 @@ public class MasterTests
         {
             PlayerData.MyData[(int)MASTER_DATA.TALENT, 1] = new CMD_G_TalentData { iID = 1, iStatus = (int)Talent.StatusType.Active };
             MasterTalent wnd = OpenWindow<MasterTalent>("MasterTalent");
-            // 技能格子(预制不在工程里): 一个真的格子
-            GameObject go = new GameObject("skillLearn");
-            go.transform.parent = wnd.transform;
-            wnd.skillLearn = go.AddComponent<SkillSlot>();
-
             wnd.pnTalent.transform.Find("2").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Skill skill = wnd.skillLearn.Obj as Skill;
             Assert.Equal(103, skill.Data.iID);

@@ -14,6 +14,7 @@ namespace UnityEngine
 		internal bool m_KeepOnLoad;
 		internal bool m_IsAsset;
 		internal int m_PlaceholderDepth = -1;
+		internal bool m_ScriptField;	// 脚本字段的空白子物体 (身上是那个字段的脚本)
 		string m_Tag = "Untagged";
 
 		public GameObject() : this("New Game Object") { }

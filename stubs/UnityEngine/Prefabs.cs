@@ -109,6 +109,7 @@ namespace UnityEngine
 			dst.layer = src.layer;
 			dst.m_ActiveSelf = src.m_ActiveSelf;
 			dst.m_PlaceholderDepth = src.m_PlaceholderDepth;
+			dst.m_ScriptField = src.m_ScriptField;
 			dst.transform.localPosition = src.transform.localPosition;
 			dst.transform.localRotation = src.transform.localRotation;
 			dst.transform.localScale = src.transform.localScale;

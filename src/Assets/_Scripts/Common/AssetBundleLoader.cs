@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// 资源加载: 预制和图集按路径加载(这里通过 Resources.Load, 没有资源包), 加载完成后调用回调.
-/// AddChild 在 parent 下实例化预制, 向新物体发送 Ready(param), 再调用回调.
+/// AddChild 在 parent 下实例化预制, 有参数时向新物体发送 Ready(param), 再调用回调.
 /// </summary>
 public class AssetBundleLoader : MonoBehaviour
 {
@@ -58,7 +58,8 @@ public class AssetBundleLoader : MonoBehaviour
 			return null;
 		GameObject go = NGUITools.AddChild(parent, prefab);
 		go.name = prefab.name;
-		go.SendMessage("Ready", param, SendMessageOptions.DontRequireReceiver);
+		if (param != null)
+			go.SendMessage("Ready", param, SendMessageOptions.DontRequireReceiver);
 		if (onAdded != null)
 			onAdded(go);
 		return go;
