@@ -367,6 +367,7 @@ public class MasterTalent : MasterWnd
             else
             {
                 unit = listTalent[i];
+                unit.gameObject.SetActive(true);
             }
 
             unit.name = listStatus[0].iTalentID.ToString();

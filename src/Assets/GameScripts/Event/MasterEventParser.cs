@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 别的领主的信息, 领主升级, 学天赋, 强化装备, 镶嵌宝石, 锻造, 传承, 附魔, 使用称号, 消除冷却, 签到奖励的成功和失败, 使用道具失败, 开启符文袋得到的东西; 进入游戏时领主的数据.
+/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 别的领主的信息, 领主升级, 学天赋, 强化装备, 镶嵌宝石, 锻造, 传承, 附魔, 使用称号, 消除冷却, 签到奖励的成功和失败, 使用道具的成功和失败, 开启符文袋得到的东西; 进入游戏时领主的数据.
 /// </summary>
 public class MasterEventParser : EventParser
 {
@@ -36,6 +36,7 @@ public class MasterEventParser : EventParser
             list.Add(CMD_GAME.SUB_G_CLEAR_CD_SUC);
             list.Add(CMD_GAME.SUB_G_CLEAR_CD_FAIL);
             list.Add(CMD_GAME.SUB_G_USE_ITEM_FAIL);
+            list.Add(CMD_GAME.SUB_G_USE_ITEM_SUC);
             list.Add(CMD_GAME.SUB_G_SIGN_REWARD_SUC);
             list.Add(CMD_GAME.SUB_G_SIGN_REWARD_FAIL);
             list.AddRange(listEnterData);
@@ -339,6 +340,20 @@ public class MasterEventParser : EventParser
     {
         CMD_G_UseItemFail info = Converter.Bytes2Struct<CMD_G_UseItemFail>(nm.byteData);
         Toast.Error(GSTR.dictErrorInfo, (int)info.enFail);
+    }
+
+    /// 使用道具成功: 那一格道具的剩余数量(为 0 时那格空出), 背包刷新那一格; 用的是改名卡时改名(ChangeName 记着新名字)
+    private void SUB_G_USE_ITEM_SUC(CMD_Net_Mes nm)
+    {
+        CMD_G_UseItemSuc info = Converter.Bytes2Struct<CMD_G_UseItemSuc>(nm.byteData);
+        CMD_G_ItemData used = new CMD_G_ItemData();
+        MasterItem.SearchItemData(info.iIndex, ref used);
+        CMD_G_ItemData z = new CMD_G_ItemData() { key = info.key, iIndex = info.iIndex, iID = info.iItemID, iCount = info.iCount, };
+        PlayerData.MyData[(int)MASTER_DATA.ITEM, z.iIndex] = (z.iID == 0 || z.iCount == 0) ? null : (System.ValueType)z;
+        MasterWnd.UpdateDisplay<MasterItem>(z);
+        int type = Item.GetBase(used.iID).iTID;
+        if (type == (int)Item.Type.RENAME_CARD || type == (int)Item.Type.NAME_DYE)
+            ChangeName.UpdateInfo();
     }
 
     /// 领取签到奖励成功: 今天的奖励已领, 签到窗口把这一天标为已领取
