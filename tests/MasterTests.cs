@@ -666,6 +666,7 @@ public class MasterTests
             StepUntil(() => MasterWnd.GetInstance<MasterEmbed>() != null);
             for (int i = 0; i < 5; i++) EngineLoop.Step();
             MasterEmbed wnd = MasterWnd.GetInstance<MasterEmbed>();
+            Assert.All(wnd.slotGem, g => Assert.False(g.bActivate));   // 没选装备时宝石孔都不可用
             Entry(wnd, 101).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 选中有两个孔的装备
             Assert.Equal(101, MasterEmbed.ItemSelected.Data.iIndex);
 
@@ -676,6 +677,40 @@ public class MasterTests
             Assert.Equal(101, embed.index);
             Assert.Equal(3001, embed.iGemID);
             Assert.Equal(0, embed.iSlot);
+        }
+    }
+
+    // 改名卡: 在背包里使用打开改名框, 名字为空时它自己的检查拒绝; 填了名字发出带新名字的使用请求, 成功回复后领主改名, 那一格空出
+    [Fact]
+    public void UsingARenameCardFromTheBagRenamesTheLord()
+    {
+        using (Town town = new Town(0, 20))
+        {
+            ClanData.MyData = new ClanData(300, false);
+            CMD_G_MasterData master = TownMain.GetMasterInfo();
+            master.iBagSlot = 10;
+            PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+            PlayerData.MyData[(int)MASTER_DATA.ITEM, 105] = new CMD_G_ItemData { key = 105, iIndex = 105, iID = 7001, iCount = 1 };
+            MasterItem bag = OpenWindow<MasterItem>("WndItem");
+            BagSlot slot = System.Array.Find(bag.GetComponentsInChildren<BagSlot>(true), s => s.itemIndex == 105);
+            slot.Obj.Use();
+            EngineLoop.Step();
+            ChangeName dlg = UnityEngine.Object.FindObjectOfType<ChangeName>();
+            dlg.IBtOk.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Assert.Equal("角色名创建不合法，请换个名字", Toast.LastText);
+
+            dlg.InChangeName.text = "龙骑老兵";
+            dlg.IBtOk.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            CMD_G_UseItem use = Converter.Bytes2Struct<CMD_G_UseItem>(town.Request().byteData);
+            Assert.Equal(105, use.iIndex);
+            Assert.Equal("龙骑老兵", use.sName);
+
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_USE_ITEM_SUC, new CMD_G_UseItemSuc { dwUserID = 7, key = 105, iIndex = 105, iItemID = 7001, iCount = 0 });
+            StepUntil(() => TownMain.GetMasterInfo().cNickName == "龙骑老兵");
+            Assert.Equal("龙骑老兵", TownMain.GetMasterInfo().cNickName);
+            Assert.Null(slot.Obj);
+            Assert.False(PlayerData.MyData.hasData((int)MASTER_DATA.ITEM, 105));
+            ClanData.MyData = null;
         }
     }
 
@@ -732,6 +767,28 @@ public class MasterTests
             wnd.skillLearn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             SkillTip tip = UnityEngine.Object.FindObjectOfType<SkillTip>();
             Assert.Contains("恢复生命", tip.lbContent.text);
+        }
+    }
+
+    // 元素之力窗口: 双击纹章背包里的纹章, 发出把它装到战旗空格的请求
+    [Fact]
+    public void DoubleClickingAnElementInTheWindowEquipsItOnTheFlag()
+    {
+        using (Town town = new Town(0, 20))
+        {
+            CMD_G_MasterData master = TownMain.GetMasterInfo();
+            master.iElmSlot = 6;
+            PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+            PlayerData.MyData[(int)MASTER_DATA.ELM_MARROW, 1001] = new CMD_G_ItemData { key = 503, iIndex = 1001, iID = 9002, iCount = 1 };
+            PlayerData.MyData[(int)MASTER_DATA.ELM_ATTR, 503] = new CMD_G_ElmAttr { key = 503, iLevel = 1, attrs = new float[2] };
+            ElmWndPower wnd = OpenWindow<ElmWndPower>("WndElmPower");
+            wnd.pnElms.transform.Find("ElmSlot1001").gameObject.SendMessage("OnDoubleClick", SendMessageOptions.DontRequireReceiver);
+
+            CMD_Net_Mes req = town.Request();
+            Assert.Equal((uint)CMD_GAME.SUB_G_EQUIP_ELM, req.dwSubID);
+            CMD_G_EquipElm equip = Converter.Bytes2Struct<CMD_G_EquipElm>(req.byteData);
+            Assert.Equal(1001, equip.iSlotFrom);
+            Assert.Equal(1, equip.iSlotTo);
         }
     }
 
