@@ -221,6 +221,12 @@ public class MasterTests
         }
     }
 
+    // 改领主数据的一个值(背包格数、纹章格数)
+    static void SetMaster(System.Func<CMD_G_MasterData, CMD_G_MasterData> change)
+    {
+        PlayerData.MyData[(int)MASTER_DATA.MASTER] = change(TownMain.GetMasterInfo());
+    }
+
     static T OpenWindow<T>(string path) where T : MasterWnd
     {
         MasterWnd.Create(path);
@@ -412,9 +418,7 @@ public class MasterTests
     {
         using (Town town = new Town(0, 10))
         {
-            CMD_G_MasterData master = TownMain.GetMasterInfo();
-            master.iBagSlot = 5;
-            PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+            SetMaster(m => { m.iBagSlot = 5; return m; });
             PlayerData.MyData[(int)MASTER_DATA.ITEM, 102] = new CMD_G_ItemData { key = 77, iIndex = 102, iID = 3001, iCount = 3 };
             MainUI ui = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
             EngineLoop.Step();
@@ -687,9 +691,7 @@ public class MasterTests
         using (Town town = new Town(0, 20))
         {
             ClanData.MyData = new ClanData(300, false);
-            CMD_G_MasterData master = TownMain.GetMasterInfo();
-            master.iBagSlot = 10;
-            PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+            SetMaster(m => { m.iBagSlot = 10; return m; });
             PlayerData.MyData[(int)MASTER_DATA.ITEM, 105] = new CMD_G_ItemData { key = 105, iIndex = 105, iID = 7001, iCount = 1 };
             MasterItem bag = OpenWindow<MasterItem>("WndItem");
             BagSlot slot = System.Array.Find(bag.GetComponentsInChildren<BagSlot>(true), s => s.itemIndex == 105);
@@ -776,9 +778,7 @@ public class MasterTests
     {
         using (Town town = new Town(0, 20))
         {
-            CMD_G_MasterData master = TownMain.GetMasterInfo();
-            master.iElmSlot = 6;
-            PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+            SetMaster(m => { m.iElmSlot = 6; return m; });
             PlayerData.MyData[(int)MASTER_DATA.ELM_MARROW, 1001] = new CMD_G_ItemData { key = 503, iIndex = 1001, iID = 9002, iCount = 1 };
             PlayerData.MyData[(int)MASTER_DATA.ELM_ATTR, 503] = new CMD_G_ElmAttr { key = 503, iLevel = 1, attrs = new float[2] };
             ElmWndPower wnd = OpenWindow<ElmWndPower>("WndElmPower");
