@@ -193,6 +193,12 @@ public class MasterTests
         }
     }
 
+    // 改领主数据的一个值(背包格数、纹章格数)
+    static void SetMaster(System.Func<CMD_G_MasterData, CMD_G_MasterData> change)
+    {
+        PlayerData.MyData[(int)MASTER_DATA.MASTER] = change(TownMain.GetMasterInfo());
+    }
+
     static T OpenWindow<T>(string path) where T : MasterWnd
     {
         MasterWnd.Create(path);
@@ -384,9 +390,7 @@ public class MasterTests
     {
         using (Town town = new Town(0, 10))
         {
-            CMD_G_MasterData master = TownMain.GetMasterInfo();
-            master.iBagSlot = 5;
-            PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
+            SetMaster(m => { m.iBagSlot = 5; return m; });
             PlayerData.MyData[(int)MASTER_DATA.ITEM, 102] = new CMD_G_ItemData { key = 77, iIndex = 102, iID = 3001, iCount = 3 };
             MainUI ui = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
             EngineLoop.Step();
@@ -614,6 +618,7 @@ public class MasterTests
             StepUntil(() => MasterWnd.GetInstance<MasterEmbed>() != null);
             for (int i = 0; i < 5; i++) EngineLoop.Step();
             MasterEmbed wnd = MasterWnd.GetInstance<MasterEmbed>();
+            Assert.All(wnd.slotGem, g => Assert.False(g.bActivate));   // 没选装备时宝石孔都不可用
             Entry(wnd, 101).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 选中有两个孔的装备
             Assert.Equal(101, MasterEmbed.ItemSelected.Data.iIndex);
 
@@ -624,6 +629,38 @@ public class MasterTests
             Assert.Equal(101, embed.index);
             Assert.Equal(3001, embed.iGemID);
             Assert.Equal(0, embed.iSlot);
+        }
+    }
+
+    // 改名卡: 在背包里使用打开改名框, 名字为空时它自己的检查拒绝; 填了名字发出带新名字的使用请求, 成功回复后领主改名, 那一格空出
+    [Fact]
+    public void UsingARenameCardFromTheBagRenamesTheLord()
+    {
+        using (Town town = new Town(0, 20))
+        {
+            ClanData.MyData = new ClanData(300, false);
+            SetMaster(m => { m.iBagSlot = 10; return m; });
+            PlayerData.MyData[(int)MASTER_DATA.ITEM, 105] = new CMD_G_ItemData { key = 105, iIndex = 105, iID = 7001, iCount = 1 };
+            MasterItem bag = OpenWindow<MasterItem>("WndItem");
+            BagSlot slot = System.Array.Find(bag.GetComponentsInChildren<BagSlot>(true), s => s.itemIndex == 105);
+            slot.Obj.Use();
+            EngineLoop.Step();
+            ChangeName dlg = UnityEngine.Object.FindObjectOfType<ChangeName>();
+            dlg.IBtOk.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            Assert.Equal("角色名创建不合法，请换个名字", Toast.LastText);
+
+            dlg.InChangeName.text = "龙骑老兵";
+            dlg.IBtOk.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            CMD_G_UseItem use = Converter.Bytes2Struct<CMD_G_UseItem>(town.Request().byteData);
+            Assert.Equal(105, use.iIndex);
+            Assert.Equal("龙骑老兵", use.sName);
+
+            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_USE_ITEM_SUC, new CMD_G_UseItemSuc { dwUserID = 7, key = 105, iIndex = 105, iItemID = 7001, iCount = 0 });
+            StepUntil(() => TownMain.GetMasterInfo().cNickName == "龙骑老兵");
+            Assert.Equal("龙骑老兵", TownMain.GetMasterInfo().cNickName);
+            Assert.Null(slot.Obj);
+            Assert.False(PlayerData.MyData.hasData((int)MASTER_DATA.ITEM, 105));
+            ClanData.MyData = null;
         }
     }
 
@@ -673,11 +710,6 @@ public class MasterTests
         {
             PlayerData.MyData[(int)MASTER_DATA.TALENT, 1] = new CMD_G_TalentData { iID = 1, iStatus = (int)Talent.StatusType.Active };
             MasterTalent wnd = OpenWindow<MasterTalent>("MasterTalent");
-            // 技能格子(预制不在工程里): 一个真的格子
-            GameObject go = new GameObject("skillLearn");
-            go.transform.parent = wnd.transform;
-            wnd.skillLearn = go.AddComponent<SkillSlot>();
-
             wnd.pnTalent.transform.Find("2").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Skill skill = wnd.skillLearn.Obj as Skill;
             Assert.Equal(103, skill.Data.iID);
@@ -685,6 +717,26 @@ public class MasterTests
             wnd.skillLearn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             SkillTip tip = UnityEngine.Object.FindObjectOfType<SkillTip>();
             Assert.Contains("恢复生命", tip.lbContent.text);
+        }
+    }
+
+    // 元素之力窗口: 双击纹章背包里的纹章, 发出把它装到战旗空格的请求
+    [Fact]
+    public void DoubleClickingAnElementInTheWindowEquipsItOnTheFlag()
+    {
+        using (Town town = new Town(0, 20))
+        {
+            SetMaster(m => { m.iElmSlot = 6; return m; });
+            PlayerData.MyData[(int)MASTER_DATA.ELM_MARROW, 1001] = new CMD_G_ItemData { key = 503, iIndex = 1001, iID = 9002, iCount = 1 };
+            PlayerData.MyData[(int)MASTER_DATA.ELM_ATTR, 503] = new CMD_G_ElmAttr { key = 503, iLevel = 1, attrs = new float[2] };
+            ElmWndPower wnd = OpenWindow<ElmWndPower>("WndElmPower");
+            wnd.pnElms.transform.Find("ElmSlot1001").gameObject.SendMessage("OnDoubleClick", SendMessageOptions.DontRequireReceiver);
+
+            CMD_Net_Mes req = town.Request();
+            Assert.Equal((uint)CMD_GAME.SUB_G_EQUIP_ELM, req.dwSubID);
+            CMD_G_EquipElm equip = Converter.Bytes2Struct<CMD_G_EquipElm>(req.byteData);
+            Assert.Equal(1001, equip.iSlotFrom);
+            Assert.Equal(1, equip.iSlotTo);
         }
     }
 
