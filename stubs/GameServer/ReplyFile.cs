@@ -247,15 +247,19 @@ public class ReplyFile
 		return tokens;
 	}
 
-	/// 读字段(可写路径)
+	/// 读字段(可写路径, a.b / a[2])
 	public static object GetField(object box, string path)
 	{
-		foreach (string name in path.Split('.'))
+		foreach (string part in path.Split('.'))
 		{
+			int br = part.IndexOf('[');
+			string name = br > 0 ? part.Substring(0, br) : part;
 			FieldInfo field = box.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (field == null)
 				throw new FormatException("no field '" + name + "' in " + box.GetType().Name);
 			box = GetValue(box, field);
+			if (br > 0)
+				box = ((Array)box).GetValue(int.Parse(part.Substring(br + 1, part.IndexOf(']') - br - 1)));
 		}
 		return box;
 	}

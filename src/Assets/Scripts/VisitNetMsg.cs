@@ -137,6 +137,7 @@ public class VisitNetMsg : GameMsgHandler
             myBuff.leftTime = 0;
             PlayerData.MyData[(int)PlayerData.MyDataType.Buff, myBuff.iGroup] = myBuff;
         }
+        VisitTown.CheckTownSeekData();
     }
 
     void InitVisitor(CMD_Net_Mes netData)
