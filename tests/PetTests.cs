@@ -341,14 +341,7 @@ public class PetTests : IDisposable
     // 排行榜页签按钮(窗口预制上的)
     static void Tab(WndLeaderboard wnd, WndLeaderboard.EActiveLeaderboard tab)
     {
-        GameObject bt = new GameObject("Bt" + tab);
-        bt.transform.parent = wnd.transform;
-        LBTabButton button = bt.AddComponent<LBTabButton>();
-        button.m_Tab = tab;
-        button.m_Window = wnd;
-        new GameObject("Background").AddComponent<UISprite>().transform.parent = bt.transform;
-        Frames(1);
-        Click(bt);
+        Click(wnd.transform.Find("Bt" + tab).gameObject);
     }
 
     static byte[] TopData<T>(T[] rows) where T : struct
