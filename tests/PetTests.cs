@@ -266,6 +266,24 @@ public class PetTests : IDisposable
         Assert.Equal("幻化成功", LastToast());
     }
 
+    // 宠物窗口: 出战宠物的名字、等级、属性和技能; 没到开启等级的技能栏提示开启等级
+    [Fact]
+    public void PetWindowShowsTheActivePet()
+    {
+        Lord();
+        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 1, iSkillID = new int[] { 101, 0, 3, 0, 0, 0 } };
+        PetData.myData.changeInfo.Add(1, new CMD_G_PetChangeId { iChangeID = 1, iSkillID = 101 });
+        WndPet.Create();
+        Frames(2);
+        WndPet wnd = Open<WndPet>("WndPet");
+        Assert.Equal("小火龙\nLV.1", wnd.lbName.text);
+        Assert.StartsWith("[6d5f2c]生命:500\n[6d5f2c]攻击:50\n", wnd.lbBaseInfo.text);
+        Assert.Equal(new[] { "sk_1", "sk_4" }, Array.ConvertAll(wnd.inbornSkillSlots, s => s.spSkill.spriteName));  // 重击, 龙鳞
+        Assert.Equal("sk_5", wnd.passiveSkillSlots[0].spSkill.spriteName);                                           // 坚韧
+        Click(wnd.passiveSkillSlots[1].gameObject);
+        Assert.Equal("LV.3开启", LastToast());
+    }
+
     // 宠物技能: 替换成功, 替换失败(等级不足)
     [Fact]
     public void PetSkillEquipSucceedsAndFails()
@@ -303,8 +321,14 @@ public class PetTests : IDisposable
     {
         Lord();
         PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 1, iSkillID = new int[6] };
-        WndPetUpgradeNum.Show(new CMD_G_ItemData { iIndex = 101, iID = 1001, iCount = 5 });
+        PlayerData.MyData[(int)MASTER_DATA.ITEM, 101] = new CMD_G_ItemData { iIndex = 101, iID = 1001, iCount = 5 };
+        MasterWnd.Create("Pet/WndPetUpgrade");
         Frames(2);
+        WndPetUpgrade wnd = Open<WndPetUpgrade>("WndPetUpgrade");
+        Assert.Equal("LV.2", wnd.lbNextGrade.text);
+        Click(wnd.goItems.transform.Find("101").gameObject);
+        Assert.Equal("+20", wnd.lbAddExp.text);     // 木材喂给宠物的经验
+        Click(wnd.btUpgrade);
         WndPetUpgradeNum num = Open<WndPetUpgradeNum>("WndPetUpgradeNum");
         Assert.Equal("木材", num.lbName.text);
         Click(num.btAdd);
@@ -488,6 +512,18 @@ public class PetTests : IDisposable
         Assert.Equal(2, apply.iType);
     }
 
+    // 进入游戏收到探访数据: 收到的礼物显示在自己的城里
+    [Fact]
+    public void SeekDataShowsThePresentInTown()
+    {
+        Lord();
+        BuildingManager.SetTownType(BuildingManager.TownType.Own);
+        new GameObject("SeekTownItem").transform.parent = new GameObject("City").transform;
+        CMD_G_SeekData data = Converter.Bytes2Struct<CMD_G_SeekData>(new byte[System.Runtime.InteropServices.Marshal.SizeOf(typeof(CMD_G_SeekData))]);
+        data.aPresent[0].iGroupID = 1;
+        Push(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_SEEK_DATA, data, () => GameObject.Find("City/SeekTownItem/TownPresent") != null);
+    }
+
     // 收礼物: 自己城里的礼物打开礼物窗口, 列出收到的礼物, 领取发给服务器
     [Fact]
     public void PresentsAreListedAndTaken()
@@ -570,7 +606,7 @@ public class PetTests : IDisposable
 
         GivePresentItem sword = GivePresentWnd.mGivePreentItemList[1];
         Assert.Equal("铁剑 X 1\n", sword.mLbPresentDesc.text);
-        sword.SendMessage("OnSureClick");
+        Click(sword.mSpIcon.gameObject);
         Click(wnd.mBtnGive.gameObject);
         CMD_G_SeekGivePresent give = Converter.Bytes2Struct<CMD_G_SeekGivePresent>(Received(CMD_GAME.SUB_G_SEEK_GIVE_PRESENT).byteData);
         Assert.Equal(new[] { 2, 0, 0 }, give.aPresent);
