@@ -362,6 +362,16 @@ public class PetTests : IDisposable
         return Open<WndLeaderboard>("WndLeaderboard");
     }
 
+    // 没收到自己在各榜的名次(未上榜)时, 排行榜照样打开, 请求等级榜
+    [Fact]
+    public void LeaderboardOpensWithoutTheLordsPlaces()
+    {
+        Lord();
+        MasterWnd.Create("WndLeaderboard");
+        Frames(2);
+        Received(CMD_GAME.SUB_G_TOP_GRADE);
+    }
+
     // 排行榜页签按钮(窗口预制上的)
     static void Tab(WndLeaderboard wnd, WndLeaderboard.EActiveLeaderboard tab)
     {

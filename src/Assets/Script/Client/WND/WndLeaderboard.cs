@@ -259,7 +259,7 @@ public class WndLeaderboard : MasterWnd
                     if (null != m_lbSelfIndicator)
                         m_lbSelfIndicator.text = UILabelEx.Get("我的连胜排行:");
 
-                    CMD_G_RankingListStatus data = (CMD_G_RankingListStatus)PlayerData.MyData[25, (long)m_eActiveTab];
+                    CMD_G_RankingListStatus data = PlayerData.MyData.GetData<CMD_G_RankingListStatus>(25, (long)m_eActiveTab);
 
                     int iChange = data.iRankingChange;
                     int iChangeAbs = iChange > 0 ? iChange : -iChange;
@@ -284,7 +284,7 @@ public class WndLeaderboard : MasterWnd
                     if (null != m_lbSelfIndicator)
                         m_lbSelfIndicator.text = UILabelEx.Get("我的等级排行:");
 
-                    CMD_G_RankingListStatus data = (CMD_G_RankingListStatus)PlayerData.MyData[25, (long)m_eActiveTab];
+                    CMD_G_RankingListStatus data = PlayerData.MyData.GetData<CMD_G_RankingListStatus>(25, (long)m_eActiveTab);
 
                     int iChange = data.iRankingChange;
                     int iChangeAbs = iChange > 0 ? iChange : -iChange;
@@ -307,7 +307,7 @@ public class WndLeaderboard : MasterWnd
                     if (null != m_lbSelfIndicator)
                         m_lbSelfIndicator.text = UILabelEx.Get("我的称号排行:");
                     
-                    CMD_G_RankingListStatus data = (CMD_G_RankingListStatus)PlayerData.MyData[25, (long)m_eActiveTab];
+                    CMD_G_RankingListStatus data = PlayerData.MyData.GetData<CMD_G_RankingListStatus>(25, (long)m_eActiveTab);
 
                     int iChange = data.iRankingChange;
                     int iChangeAbs = iChange > 0 ? iChange : -iChange;
@@ -330,7 +330,7 @@ public class WndLeaderboard : MasterWnd
                     if (null != m_lbSelfIndicator)
                         m_lbSelfIndicator.text = UILabelEx.Get("我的战斗力排行:");
 
-                    CMD_G_RankingListStatus data = (CMD_G_RankingListStatus)PlayerData.MyData[25, (long)m_eActiveTab];
+                    CMD_G_RankingListStatus data = PlayerData.MyData.GetData<CMD_G_RankingListStatus>(25, (long)m_eActiveTab);
 
                     int iChange = data.iRankingChange;
                     int iChangeAbs = iChange > 0 ? iChange : -iChange;
@@ -385,7 +385,7 @@ public class WndLeaderboard : MasterWnd
                     if (null != m_lbSelfIndicator)
                         m_lbSelfIndicator.text = UILabelEx.Get("我的纹章排行:");
                    
-                    CMD_G_RankingListStatus data = (CMD_G_RankingListStatus)PlayerData.MyData[25, (long)m_eActiveTab];
+                    CMD_G_RankingListStatus data = PlayerData.MyData.GetData<CMD_G_RankingListStatus>(25, (long)m_eActiveTab);
                     
                     int iChange = data.iRankingChange;
                     int iChangeAbs = iChange > 0 ? iChange : -iChange;
@@ -408,7 +408,7 @@ public class WndLeaderboard : MasterWnd
                     if (null != m_lbSelfIndicator)
                         m_lbSelfIndicator.text = UILabelEx.Get("我的掠夺排行:");
 
-                    CMD_G_RankingListStatus data = (CMD_G_RankingListStatus)PlayerData.MyData[25, (long)m_eActiveTab];
+                    CMD_G_RankingListStatus data = PlayerData.MyData.GetData<CMD_G_RankingListStatus>(25, (long)m_eActiveTab);
 
                     int iChange = data.iRankingChange;
                     int iChangeAbs = iChange > 0 ? iChange : -iChange;
