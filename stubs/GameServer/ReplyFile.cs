@@ -10,7 +10,7 @@
 //   结构体类型名 字段=值 ...   类型取自游戏程序集(CMD_G_PlayerData ...); 未写的字段为 0/空;
 //                              字段可写路径: GameServer.wPort=1, arr[2]=5, list[0].iID=3;
 //                              值: 数字, 枚举名, 字符串(有空格时用双引号); byte[] 字段写字符串时按 UTF-8 存入;
-//                              $路径 = 所答请求的字段(如 iBuildingID=$iID, cNotice=$cText, aPresent[0]=$aPresent[0])
+//                              $路径 = 所答请求的字段(如 iBuildingID=$iID, cNotice=$cText)
 //   hex:0A0B0C                 原样的字节
 //   text:文字                  UTF-8 文字(不带结尾 0)
 // 例:

@@ -17,13 +17,13 @@ public class TownMain : MonoBehaviour
     void Awake()
     {
         BuildTown();
-        if (PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] != null)
-            VisitTown.CheckTownSeekData();  // 探访数据(收到的礼物、被抓的人、旗子)随城镇显示
         if (ValidateServer.m_bNewLord)
         {
             ValidateServer.m_bNewLord = false;
             OpeningStory.Create();
         }
+        if (PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] != null)
+            VisitTown.CheckTownSeekData();  // 探访数据(收到的礼物、被抓的人、旗子)随城镇显示
     }
 
     /// <summary>
