@@ -159,6 +159,7 @@ public class WndLeaderboard : MasterWnd
         RegisterNetEvent(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_FIGHTINGPOWER_INFO);
         RegisterNetEvent(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_FIGHTINGTEAM_INFO);
         RegisterNetEvent(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_CONTINUOUS_WIN_INFO);
+        RegisterNetEvent(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_VIEW_USER_INFO);
         RegisterNetEvent(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_FIGHTINGFLAG_INFO);
         RegisterNetEvent(CMD_GAME.MAIN_G_FIGHTING_EVENT, CMD_GAME.SUB_G_TOP_FIGHTING);
         RegisterNetEvent(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_RETURN_FAIL);
@@ -258,7 +259,7 @@ public class WndLeaderboard : MasterWnd
                     if (null != m_lbSelfIndicator)
                         m_lbSelfIndicator.text = UILabelEx.Get("我的连胜排行:");
 
-                    CMD_G_RankingListStatus data = (CMD_G_RankingListStatus)PlayerData.MyData[25, (long)m_eActiveTab];
+                    CMD_G_RankingListStatus data = PlayerData.MyData.GetData<CMD_G_RankingListStatus>(25, (long)m_eActiveTab);
 
                     int iChange = data.iRankingChange;
                     int iChangeAbs = iChange > 0 ? iChange : -iChange;
@@ -283,7 +284,7 @@ public class WndLeaderboard : MasterWnd
                     if (null != m_lbSelfIndicator)
                         m_lbSelfIndicator.text = UILabelEx.Get("我的等级排行:");
 
-                    CMD_G_RankingListStatus data = (CMD_G_RankingListStatus)PlayerData.MyData[25, (long)m_eActiveTab];
+                    CMD_G_RankingListStatus data = PlayerData.MyData.GetData<CMD_G_RankingListStatus>(25, (long)m_eActiveTab);
 
                     int iChange = data.iRankingChange;
                     int iChangeAbs = iChange > 0 ? iChange : -iChange;
@@ -306,7 +307,7 @@ public class WndLeaderboard : MasterWnd
                     if (null != m_lbSelfIndicator)
                         m_lbSelfIndicator.text = UILabelEx.Get("我的称号排行:");
                     
-                    CMD_G_RankingListStatus data = (CMD_G_RankingListStatus)PlayerData.MyData[25, (long)m_eActiveTab];
+                    CMD_G_RankingListStatus data = PlayerData.MyData.GetData<CMD_G_RankingListStatus>(25, (long)m_eActiveTab);
 
                     int iChange = data.iRankingChange;
                     int iChangeAbs = iChange > 0 ? iChange : -iChange;
@@ -329,7 +330,7 @@ public class WndLeaderboard : MasterWnd
                     if (null != m_lbSelfIndicator)
                         m_lbSelfIndicator.text = UILabelEx.Get("我的战斗力排行:");
 
-                    CMD_G_RankingListStatus data = (CMD_G_RankingListStatus)PlayerData.MyData[25, (long)m_eActiveTab];
+                    CMD_G_RankingListStatus data = PlayerData.MyData.GetData<CMD_G_RankingListStatus>(25, (long)m_eActiveTab);
 
                     int iChange = data.iRankingChange;
                     int iChangeAbs = iChange > 0 ? iChange : -iChange;
@@ -384,7 +385,7 @@ public class WndLeaderboard : MasterWnd
                     if (null != m_lbSelfIndicator)
                         m_lbSelfIndicator.text = UILabelEx.Get("我的纹章排行:");
                    
-                    CMD_G_RankingListStatus data = (CMD_G_RankingListStatus)PlayerData.MyData[25, (long)m_eActiveTab];
+                    CMD_G_RankingListStatus data = PlayerData.MyData.GetData<CMD_G_RankingListStatus>(25, (long)m_eActiveTab);
                     
                     int iChange = data.iRankingChange;
                     int iChangeAbs = iChange > 0 ? iChange : -iChange;
@@ -407,7 +408,7 @@ public class WndLeaderboard : MasterWnd
                     if (null != m_lbSelfIndicator)
                         m_lbSelfIndicator.text = UILabelEx.Get("我的掠夺排行:");
 
-                    CMD_G_RankingListStatus data = (CMD_G_RankingListStatus)PlayerData.MyData[25, (long)m_eActiveTab];
+                    CMD_G_RankingListStatus data = PlayerData.MyData.GetData<CMD_G_RankingListStatus>(25, (long)m_eActiveTab);
 
                     int iChange = data.iRankingChange;
                     int iChangeAbs = iChange > 0 ? iChange : -iChange;
