@@ -193,17 +193,18 @@ public class TownTests
         }
     }
 
-    // 城镇的每个建筑(副本、传送门、造物主遗迹另开窗口)点开有名称和建造花费; 建好的洞穴的生产按钮打开宠物洞穴
+    // 城镇的每个建筑(图腾、造物主遗迹也在内)没建时点开有名称和建造花费; 建好的洞穴的生产按钮打开宠物洞穴
     [Fact]
     public void EveryBuildingOpensItsPanelWithANameAndCosts()
     {
         Server server = EnterTown();
         try
         {
+            CMD_G_MasterData master = TownMain.GetMasterInfo();
+            master.iGrade = 10;     // 传送门、造物主遗迹要 10 级
+            TownMain.SetMasterInfo(master, false);
             foreach (int id in BuildingDefine.m_InitList)
             {
-                if (id == (int)E_BuildingID.副本 || id >= (int)E_BuildingID.传送门 && id <= (int)E_BuildingID.造物主遗迹)
-                    continue;
                 Click(Model((E_BuildingID)id).gameObject);
                 BaseBuildingPanel panel = (BaseBuildingPanel)MasterWnd.Wnd;
                 Assert.Matches("^\\S+ LV0$", panel.m_lbName.text);
