@@ -560,14 +560,17 @@ public class MasterTests
         }
     }
 
-    // 强化: 在强化窗口选中装备, 点"强化", 服务器收到这件装备的强化请求
+    // 强化: 强化窗口列出装备和宠物装备(带强化等级); 选中装备, 点"强化", 服务器收到这件装备的强化请求
     [Fact]
     public void SmithingTheSelectedEquipmentSendsItsIndex()
     {
         using (Town town = new Town(0, 20))
         {
             GiveSword(0);
+            PlayerData.MyData[(int)MASTER_DATA.ITEM, 106] = new CMD_G_ItemData { key = 106, iIndex = 106, iID = 4001, iCount = 1 };
+            PlayerData.MyData[(int)MASTER_DATA.EQUIP_DATA, 106] = new CMD_G_EquipData { key = 106, iLevel = 2, Gem = new int[6], Forge = new CMD_G_Forge[2] };
             MasterSmithing wnd = OpenWindow<MasterSmithing>("WndSmithing");
+            Assert.EndsWith("[00FF00]+2[-]", Entry(wnd, 106).lbName.text);     // 宠物装备(项圈)也带强化等级
             Entry(wnd, 101).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Assert.Equal(101, MasterSmithing.ItemSelected.Data.iIndex);
 

@@ -27,7 +27,7 @@ public class ItemEntrySlot : SiftSlot
         }
     }
 
-    /// 显示道具的名称(装备带强化等级)
+    /// 显示道具的名称(装备、宠物装备带强化等级)
     public void UpdateInfo(Item item)
     {
         if (lbName == null || item == null)
@@ -36,7 +36,7 @@ public class ItemEntrySlot : SiftSlot
         }
         G_ItemBase itBase = item.Base;
         int level = 0;
-        if (itBase.iTID == (int)Item.Type.EQUIPMENT)
+        if (itBase.iTID == (int)Item.Type.EQUIPMENT || itBase.iTID == (int)Item.Type.PET_SLOT)
         {
             level = Item.GetEquipData(item.Data.key).iLevel;
         }
