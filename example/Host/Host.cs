@@ -89,12 +89,14 @@ public static class Host
     static float lastClickTime;
 
     /// <summary>
-    /// 点击：NGUI把OnClick发给被点的物体, 0.25 秒内再点同一个物体还发 OnDoubleClick
+    /// 点击：NGUI把OnClick发给被点的物体(碰撞体关着的点不到), 0.25 秒内再点同一个物体还发 OnDoubleClick
     /// </summary>
     public static bool Click(string path)
     {
         GameObject go = GameObject.Find(path);
         if (go == null) return false;
+        Collider box = First(go.GetComponents<Collider>());
+        if (box != null && !box.enabled) return false;
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         if (go == lastClicked && Time.time - lastClickTime < 0.25f)
             go.SendMessage("OnDoubleClick", SendMessageOptions.DontRequireReceiver);
