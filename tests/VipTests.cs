@@ -535,6 +535,27 @@ public class VipTests
         Assert.Equal("大餐已经领取完了！", Toast.LastText);
     }
 
+    [Fact]
+    public void ActivityButtonsDinnerAndTreasureAreInTheTownRebuiltOnEnterFinish()
+    {
+        Host.Start(Host.FindRoot(), StartTests.NewData());
+        Host.Frames(1);
+        ActivitiesData.Clear();
+        new PlayerData(7);
+        TownMain.SetMasterInfo(new CMD_G_MasterData(), false);
+        Application.LoadLevel(ValidateServer.TOWN_SCENE);  // 进入游戏: 先进的城镇收着数据
+        Frames(2);
+        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(3101, 1, 1));
+        ReceiveAll(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_EVENTS, new CMD_G_Event { dwUserID = 7, iIndex = 0, et = ENUM_EventType.EVENT_TREASURE });
+        Loading.LoadLevel(ValidateServer.TOWN_SCENE);      // 数据收齐(SUB_G_ENTER_FINISH): 城镇重搭
+        StepUntil(() => TownMain.FindObjectOfType(typeof(ActivitiesNetMsg)) != null, 50);
+        Frames(3);
+
+        Assert.True(ActivityButtonList.Instance != null);
+        Assert.True(FamilyReunionDinner.Instance != null);
+        Assert.True(Treasure.GetEventTreasure(2) != null);
+    }
+
     // ---- 黑市 ----
 
     [Fact]

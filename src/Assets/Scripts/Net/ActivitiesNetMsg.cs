@@ -66,6 +66,11 @@ public class ActivitiesNetMsg : GameMsgHandler
         RegisterNetEvent(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_MONTH_CARD_REWARD_FAIL); // 月卡领奖失败
         RegisterNetEvent(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_MONTH_CARD_REWARD_INFO); // 月卡领奖成功
 
+        if (ActivitiesData.GetAll().Count > 0)  // 城镇重搭(进入游戏的数据收齐时): 按已收到的活动放回年夜饭和活动按钮
+        {
+            FamilyReunionDinner.UpdateDinner();
+            ActivityButtonList.UpdateDisplay();
+        }
     }
 
     #region

@@ -9,6 +9,14 @@ public class EventNetMsg : GameMsgHandler
     void Start()
     {
         RegisterMsg();
+        foreach (CMD_G_Event ce in m_EventList)  // 城镇重搭(进入游戏的数据收齐时): 放回已收到的宝箱事件
+        {
+            if (ce.et != ENUM_EventType.EVENT_TREASURE)
+                continue;
+            G_NormalEventProbability gTreaEvent = new G_NormalEventProbability();
+            ScriptInfo.GetTreasueEvent(ce.iIndex, ref gTreaEvent);
+            Treasure.CreateTreasure(gTreaEvent.iEventID, ce.iIndex);
+        }
     }
     public static int GetEventID(int index, ENUM_EventType eEventType)
     {
