@@ -414,6 +414,9 @@ public class PetTests : IDisposable
     {
         Lord();
         WndLeaderboard wnd = OpenLeaderboard();
+        CMD_G_TopGrade[] level = { new CMD_G_TopGrade { dwUserID = 11, cName = "第一", iGrade = 30 } };
+        Push(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_GRADE_INFO, TopData(level), () => wnd.m_ListGrid.GetComponentInChildren<LBLevelItem>() != null);
+        Click(wnd.m_ListGrid.GetComponentInChildren<LBLevelItem>().gameObject);    // 等级榜的菜单(没有挑战)换页签时关掉
         Tab(wnd, WndLeaderboard.EActiveLeaderboard.Chain);
         Received(CMD_GAME.SUB_G_TOP_CONTINUOUS_WIN);
         CMD_G_TopContinuousWin[] top = { new CMD_G_TopContinuousWin { dwUserID = 61, cName = "连胜王", iGrade = 25, iContinuousWinNum = 12, iFightingPower = 999 } };
@@ -426,7 +429,7 @@ public class PetTests : IDisposable
         Click(UIFloatMenu.Instance.transform.Find("挑战").gameObject);
         CMD_G_TOPCHALLENGE challenge = Converter.Bytes2Struct<CMD_G_TOPCHALLENGE>(Received(CMD_GAME.SUB_G_TOP_CHALLENGE).byteData);
         Assert.Equal(61u, challenge.dwDstUserID);
-        Assert.False(UIFloatMenu.Instance.IsOpen);
+        Assert.Null(UIFloatMenu.Instance);
     }
 
     // 排行榜: 打开等级页请求数据, 收到后列出玩家

@@ -84,11 +84,14 @@ public class UIFloatMenu : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    /// 收起菜单(没有菜单时什么也不做)
+    /// 关掉菜单(没有菜单时什么也不做): 下次点击的列表(如换了页签)按自己的菜单项重建
     public static void Close()
     {
         if (Instance != null)
-            Instance.Hide();
+        {
+            Destroy(Instance.gameObject);
+            Instance = null;
+        }
     }
 
     void Update()
