@@ -95,11 +95,6 @@ public class BuildingDataInfo
 		get { return iBuildingGrade >= m_buildingType.iMaxGrade; }
 	}
 
-	public int iProductType
-	{
-		get { return m_iProductType; }
-	}
-
 	private void RefreshInfo()
 	{
 		m_buildingUpgrade = new G_BuildingUpgrade();

@@ -5,10 +5,4 @@ public class TaskData
 {
 	public int iTaskID;
 	public ENUM_RoleType eRoleType;
-
-	public TaskData(int iTaskID, ENUM_RoleType eRoleType)
-	{
-		this.iTaskID = iTaskID;
-		this.eRoleType = eRoleType;
-	}
 }

@@ -13,11 +13,6 @@ public class CityTime : MonoBehaviour
 	private bool m_bStatic = true;
 	private TargetFun m_onTimeOut;
 
-	public float fLeftTime
-	{
-		get { return m_fLeftTime; }
-	}
-
 	public void SetTime(float fTime, bool bStatic = true, TargetFun onTimeOut = null)
 	{
 		m_fLeftTime = Mathf.Max(0, fTime);

@@ -38,7 +38,6 @@ public class MessageBox : PopupWnd
 
 	Info mInfo;
 
-	public MB Type { get { return mInfo != null ? mInfo.type : MB.OK; } }
 	public string Title { get { return mInfo != null ? mInfo.title : string.Empty; } }
 	public string Content { get { return mInfo != null ? mInfo.content : string.Empty; } }
 

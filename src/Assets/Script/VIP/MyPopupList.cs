@@ -22,12 +22,6 @@ public class MyPopupList : MonoBehaviour
 		get { return m_goList != null; }
 	}
 
-	public void AddItem(string text, object param)
-	{
-		m_texts.Add(text);
-		m_params.Add(param);
-	}
-
 	public void Clear()
 	{
 		m_texts.Clear();

@@ -9,11 +9,6 @@ public class MarkControl : MonoBehaviour
 
 	string m_strSelected = string.Empty;
 
-	public string Selected
-	{
-		get { return m_strSelected; }
-	}
-
 	/// 选中名为 strName 的子物体
 	public void SelectedOne(string strName)
 	{

@@ -35,12 +35,6 @@ public class SlotMachine : MonoBehaviour
 		return m_bRunning;
 	}
 
-	/// 停下时中奖格的序号
-	public int Result
-	{
-		get { return m_iResult; }
-	}
-
 	public void Run(int iSteps, int iSlowSteps)
 	{
 		if (m_bRunning)

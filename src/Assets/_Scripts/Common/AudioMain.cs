@@ -57,11 +57,6 @@ public class AudioMain : MonoBehaviour
 			src.Stop();
 	}
 
-	public static void PlayMusicAudio(string name)
-	{
-		PlayMusicAudio(string.IsNullOrEmpty(name) ? null : LoadClip(name));
-	}
-
 	public static void PlaySoundAudio(string name, STYLE style = STYLE.New)
 	{
 		LastSound = name;

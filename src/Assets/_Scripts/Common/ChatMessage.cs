@@ -33,8 +33,6 @@ public class ChatMessage
 
 	static List<Message> mMessages = new List<Message>();
 
-	public static List<Message> Messages { get { return mMessages; } }
-
 	static void Add(int channel, int type, string text, uint userID)
 	{
 		Message m = new Message();
@@ -59,11 +57,6 @@ public class ChatMessage
 	{
 		Add((int)EChannel.TEAM, bSystem ? (int)EBroadcastType.SYSTEM_BROADCAST : (int)EBroadcastType.DEFAULT_BROADCAST,
 			"[00FF00]" + name + "[-]" + UILabelEx.Get(text), userID);
-	}
-
-	public static void SetStringToTeam(byte[] name, uint userID, string text, bool bSystem)
-	{
-		SetStringToTeam(ChatInput.BytesToString(name), userID, text, bSystem);
 	}
 
 	/// 建筑升级的提示

@@ -57,11 +57,6 @@ public class GlobalMethod
         return Mathf.RoundToInt(f);
     }
 
-    public static int RoundToInt(double f)
-    {
-        return (int)Math.Round(f);
-    }
-
     /// <summary>秒数 -> "hh:mm:ss"</summary>
     public static string TimeToString(long seconds)
     {
@@ -127,11 +122,6 @@ public class GlobalMethod
     {
         str = Converter.RealTrim(str);
         return string.IsNullOrEmpty(str) ? string.Empty : str.Substring(0, 1);
-    }
-
-    public static string GetFirstChar(byte[] str)
-    {
-        return GetFirstChar(ChatInput.BytesToString(str));
     }
 
     /// <summary>截取前 count 个宽度(中文算2), 超出时加"..."</summary>

@@ -47,11 +47,6 @@ public class Number : MonoBehaviour
 		}
 	}
 
-	public void SetValue(int value)
-	{
-		SetValue(value.ToString());
-	}
-
 	public void ClearnNum()
 	{
 		foreach (UISprite sp in mChars)

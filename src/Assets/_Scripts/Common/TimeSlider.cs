@@ -13,8 +13,6 @@ public class TimeSlider : MonoBehaviour
 	float mLeft;
 	float mTotal = 1;
 
-	public float LeftTime { get { return mLeft; } }
-
 	public static void Create(GameObject parent, int iCur, int iTotal, AssetBundleLoader.DelegateAdded onCreated)
 	{
 		AssetBundleLoader.AddChild(parent, PATH, null, delegate(GameObject go)

@@ -35,8 +35,6 @@ public class UISpriteAnimationEx : MonoBehaviour
 		}
 	}
 
-	public bool isPlaying { get { return mActive; } }
-
 	/// <summary>
 	/// 播放以 strPrefix 开头的序列帧
 	/// </summary>

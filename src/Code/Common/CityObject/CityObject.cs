@@ -19,11 +19,6 @@ public class CityObject : MonoBehaviour
 	private string m_strAnimation;
 	private int m_iAnimationTimes;
 
-	public bool IsMoving
-	{
-		get { return m_bMoving; }
-	}
-
 	protected void Init(int iMapID)
 	{
 		m_iCurMapID = iMapID;

@@ -19,7 +19,6 @@ public class AwardItem : MonoBehaviour
 	private int m_iNum;
 
 	public string icon { get { return m_strIcon; } }
-	public int num { get { return m_iNum; } }
 
 	/// <summary>
 	/// 在 pos 处飘出全部奖励

@@ -33,11 +33,6 @@ public class CurveMovement : MonoBehaviour
 		return m_speed;
 	}
 
-	public bool IsMoving
-	{
-		get { return m_bMoving; }
-	}
-
 	void Update()
 	{
 		if (!m_bMoving)

@@ -109,11 +109,6 @@ public class ResourceSpotData
         return m_spotInfo.iStatuts;
     }
 
-    public void SetStatus(ENUM_RES_SPOT_STATUS eStatus)
-    {
-        m_spotInfo.iStatuts = eStatus;
-    }
-
     /// <summary>
     /// 占领的战队，野怪占领时为 null
     /// </summary>

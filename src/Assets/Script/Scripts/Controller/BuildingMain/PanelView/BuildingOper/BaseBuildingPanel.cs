@@ -11,11 +11,6 @@ public class BaseBuildingPanel : MasterWnd
 
 	protected BuildingDataInfo m_Bulding;
 
-	public BuildingDataInfo building
-	{
-		get { return m_Bulding; }
-	}
-
 	protected static void CreatePanel(string strPath, int iBuildingID)
 	{
 		MasterWnd.Create(strPath, iBuildingID);
