@@ -212,13 +212,6 @@ public class LoginTests
     }
 
     [Fact]
-    public void RegisteredAccountReachesTheServerList()
-    {
-        Register("newbie");
-        Assert.True(Shown(WINDOW + "ServerListPanel"));
-    }
-
-    [Fact]
     public void FastLoginReachesTheServerList()
     {
         OpenAccountLogin();

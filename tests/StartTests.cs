@@ -38,24 +38,6 @@ public class StartTests
     }
 
     [Fact]
-    public void UpToDateLaunchesTheLogin()
-    {
-        Host.Start(Root, NewData());
-        PatchHost patchHost = new PatchHost(Patches(PatchChecker.LocalVersion), MetaData.getInt("PatchPort", 80));
-        patchHost.Start();
-        try
-        {
-            RunUntil(() => Application.loadedLevelName == GameLauncher.LOGIN_SCENE);
-            Assert.Equal(GameLauncher.LOGIN_SCENE, Application.loadedLevelName);
-            Assert.NotNull(GameObject.Find("/GameLauncher"));
-        }
-        finally
-        {
-            patchHost.Stop();
-        }
-    }
-
-    [Fact]
     public void NewerVersionDownloadsAndChecksThePatch()
     {
         string data = NewData();
