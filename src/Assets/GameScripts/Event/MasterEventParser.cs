@@ -116,12 +116,6 @@ public class MasterEventParser : EventParser
         {ENUM_SignRewardFail.ESR_EXPIRED, "只能领取今天的奖励"},
     };
 
-    static void SetMaster(CMD_G_MasterData master)
-    {
-        TownMain.SetMasterInfo(master, false);
-        PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
-    }
-
     /// 别的领主的信息(WndMasterInfo.SendMessage 的回复): 领主信息窗口
     private void SUB_G_MASTER_ANOTHER_INFO(CMD_Net_Mes nm)
     {
@@ -136,7 +130,7 @@ public class MasterEventParser : EventParser
         CMD_G_MasterData master = TownMain.GetMasterInfo();
         master.iGrade = info.iLevel;
         master.iGradeXp = info.iXp;
-        SetMaster(master);
+        TownMain.SetMasterInfo(master, false);
         MainUI.UpdateLayout(null);
         MasterUpgradeWnd.Create(info.iLevel);
     }
@@ -158,7 +152,7 @@ public class MasterEventParser : EventParser
         PlayerData.MyData[(int)MASTER_DATA.TALENT, info.iTalentID] = new CMD_G_TalentData { iID = info.iTalentID, iStatus = (int)Talent.StatusType.Active };
         CMD_G_MasterData master = TownMain.GetMasterInfo();
         master.iPotential = info.iTalentNum;     // 剩下的天赋点
-        SetMaster(master);
+        TownMain.SetMasterInfo(master, false);
 
         MasterTalent wnd = MasterWnd.GetInstance<MasterTalent>();
         if (wnd != null)
@@ -236,7 +230,7 @@ public class MasterEventParser : EventParser
         PlayerData.MyData[(int)MASTER_DATA.COOLDOWN, info.iType] = cd;
         CMD_G_MasterData master = TownMain.GetMasterInfo();
         master.iDiamond = info.iDiamond;
-        SetMaster(master);
+        TownMain.SetMasterInfo(master, false);
         MasterWnd.UpdateDisplay<MasterSmithing>(cd);
     }
 

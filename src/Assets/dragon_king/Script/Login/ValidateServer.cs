@@ -136,7 +136,6 @@ public class ValidateServer : MonoBehaviour
     static void OnMasterInfo(CMD_Net_Mes mes)
     {
         CMD_G_MasterData master = Converter.Bytes2Struct<CMD_G_MasterData>(mes.byteData);
-        PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
         TownMain.SetMasterInfo(master);
     }
 
