@@ -286,9 +286,10 @@ public class Program
 
 	static void HandlePlatform(Client client, CMD_Net_Mes mes)
 	{
-		if (m_sdkLogins.ContainsKey(mes.dwSubID))
+		string[] sdk;
+		if (m_sdkLogins.TryGetValue(mes.dwSubID, out sdk))
 		{
-			SdkLogin(client, mes, m_sdkLogins[mes.dwSubID][0], m_sdkLogins[mes.dwSubID][1]);
+			SdkLogin(client, mes, sdk[0], sdk[1]);
 			return;
 		}
 		switch ((NETMSG_PLATFORM_SUBID)mes.dwSubID)
@@ -564,10 +565,7 @@ public class Program
 		client.account = FindAccount(enter.dwUserID);
 		client.bEntered = true;
 		foreach (ReplyFile.Message push in m_replies.Pushes)
-		{
-			push.request = typeof(CMD_G_EnterGame);
 			Send(client, push.main, push.sub, push.Build(mes.byteData));
-		}
 	}
 
 	#endregion

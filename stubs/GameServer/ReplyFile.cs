@@ -84,7 +84,11 @@ public class ReplyFile
 					list.Add(mes);
 				}
 				else if (tokens[0] == "push")
-					Pushes.Add(ParseMessage(tokens, 1));
+				{
+					Message mes = ParseMessage(tokens, 1);
+					mes.request = typeof(CMD_G_EnterGame);
+					Pushes.Add(mes);
+				}
 				else
 					throw new FormatException("line must start with 'on' or 'push'");
 				++Count;
@@ -194,7 +198,7 @@ public class ReplyFile
 	{
 		byte[] bytes = value as byte[];
 		if (bytes != null)
-			return Converter.RealTrim(Encoding.UTF8.GetString(bytes));
+			return Converter.RealTrim(bytes);
 		return Convert.ToString(value, CultureInfo.InvariantCulture);
 	}
 
