@@ -57,24 +57,27 @@ public class Treasure : MonoBehaviour
     {
         G_Event ev = new G_Event();
         ScriptInfo.GetEvent(iEventID, ref ev);
-        string strDialog = System.Text.Encoding.UTF8.GetString(ev.cDialog).TrimEnd('\0');
+        string strDialog = Converter.Bytes2String(ev.cDialog);
         if (strDialog == string.Empty)
-            EventNetMsg.SendApplyEventAward(iEventIndex, iAwardID, (int)ENUM_EventType.EVENT_TREASURE);
+            ApplyAward(iAwardID);
         else
-            SelectBox.CreateEventQ(System.Text.Encoding.UTF8.GetString(ev.cName).TrimEnd('\0'), strDialog,
-                System.Text.Encoding.UTF8.GetString(ev.cChoice1).TrimEnd('\0'), System.Text.Encoding.UTF8.GetString(ev.cChoice2).TrimEnd('\0'),
+            SelectBox.CreateEventQ(Converter.Bytes2String(ev.cName), strDialog, Converter.Bytes2String(ev.cChoice1), Converter.Bytes2String(ev.cChoice2),
                 gameObject, "SelectButtonA", gameObject, "SelectButtonB");
     }
 
     void SelectButtonA()
     {
-        iAwardID = 0;
-        EventNetMsg.SendApplyEventAward(iEventIndex, iAwardID, (int)ENUM_EventType.EVENT_TREASURE);
+        ApplyAward(0);
     }
 
     void SelectButtonB()
     {
-        iAwardID = 1;
+        ApplyAward(1);
+    }
+
+    void ApplyAward(int awardID)
+    {
+        iAwardID = awardID;
         EventNetMsg.SendApplyEventAward(iEventIndex, iAwardID, (int)ENUM_EventType.EVENT_TREASURE);
     }
 
