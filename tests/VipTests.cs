@@ -558,18 +558,24 @@ public class VipTests
 
     // ---- 黑市 ----
 
-    [Fact]
-    public void BlackMarketShowsTheRefreshedGoodsAndRefreshesForDiamonds()
+    // 市场的消息处理者在城里; 活动列表里的黑市按钮打开黑市
+    static BlackShop OpenBlackShop()
     {
-        StartTown(iDiamond: 100);
         GameObject hub = new GameObject("MasterMessage");
         hub.AddComponent<MarketEventSender>();
         hub.AddComponent<MarketEventParser>();
         hub.AddComponent<MasterMessage>();
+        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(1, 0, 1));
+        return Open<BlackShop>(() => Click(ActivityButtonList.Instance.btnBlackShop));
+    }
+
+    [Fact]
+    public void BlackMarketShowsTheRefreshedGoodsAndRefreshesForDiamonds()
+    {
+        StartTown(iDiamond: 100);
         using (Server server = new Server())
         {
-            ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(1, 0, 1));
-            BlackShop wnd = Open<BlackShop>(() => Click(ActivityButtonList.Instance.btnBlackShop));
+            BlackShop wnd = OpenBlackShop();
             Receive(CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_REFRESH_BLACK,
                 new CMD_G_MarketRefreshBlack { dwUserID = 7, iGoodsID1 = 2001, iGoodsID2 = 1001 });
 
@@ -601,14 +607,9 @@ public class VipTests
     public void ShopGoodsAreBoughtFromTheirTipUntilTheGoldRunsOut()
     {
         StartTown(iGold: 6000);
-        GameObject hub = new GameObject("MasterMessage");
-        hub.AddComponent<MarketEventSender>();
-        hub.AddComponent<MarketEventParser>();
-        hub.AddComponent<MasterMessage>();
         using (Server server = new Server())
         {
-            ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(1, 0, 1));
-            BlackShop wnd = Open<BlackShop>(() => Click(ActivityButtonList.Instance.btnBlackShop));
+            BlackShop wnd = OpenBlackShop();
             Receive(CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_REFRESH_BLACK,
                 new CMD_G_MarketRefreshBlack { dwUserID = 7, iGoodsID1 = 2001 });
             BuyDialog dlg = BuyFromTip(wnd);
