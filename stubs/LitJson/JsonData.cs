@@ -25,11 +25,6 @@ namespace LitJson
             set { node[key] = value != null ? JsonNode.Parse(value.ToJson()) : null; }
         }
 
-        public int Count
-        {
-            get { return node is JsonObject ? ((JsonObject)node).Count : node is JsonArray ? ((JsonArray)node).Count : 0; }
-        }
-
         public string ToJson()
         {
             return node != null ? node.ToJsonString() : "null";

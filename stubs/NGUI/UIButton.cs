@@ -7,7 +7,6 @@ public class UIButton : MonoBehaviour
 	public Color hover = new Color(0.6f, 1f, 0.2f, 1f);
 	public Color pressed = Color.grey;
 	public Color disabledColor = Color.grey;
-	public float duration = 0.2f;
 
 	bool mEnabled = true;
 	bool mColorKept;

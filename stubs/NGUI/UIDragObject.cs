@@ -3,11 +3,8 @@ using UnityEngine;
 
 public class UIDragObject : MonoBehaviour
 {
-	public enum DragEffect { None, Momentum, MomentumAndSpring }
-
 	public Transform target;
 	public Vector3 scale = Vector3.one;
-	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
 
 	bool mPressed;
 

@@ -15,10 +15,8 @@ public class UIDraggablePanel : MonoBehaviour
 	bool mStartKept;
 	Vector3 mStartPos;
 	Vector4 mStartClip;
-	bool mPressed;
 
 	public UIPanel panel { get { if (mPanel == null) mPanel = GetComponent<UIPanel>(); return mPanel; } }
-	public bool isDragging { get { return mPressed; } }
 
 	void Awake() { KeepStart(); }
 
@@ -62,7 +60,6 @@ public class UIDraggablePanel : MonoBehaviour
 
 	public void Press(bool pressed)
 	{
-		mPressed = pressed;
 		if (!pressed && onDragFinished != null) onDragFinished();
 	}
 

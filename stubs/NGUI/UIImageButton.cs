@@ -14,17 +14,6 @@ public class UIImageButton : MonoBehaviour
 		if (target == null) target = GetComponentInChildren<UISprite>();
 	}
 
-	public bool isEnabled
-	{
-		get { Collider col = NGUITools.Existing<Collider>(gameObject); return col == null || col.enabled; }
-		set
-		{
-			Collider col = NGUITools.Existing<Collider>(gameObject);
-			if (col != null) col.enabled = value;
-			SetSprite(value ? normalSprite : disabledSprite);
-		}
-	}
-
 	void OnHover(bool isOver) { if (enabled) SetSprite(isOver ? hoverSprite : normalSprite); }
 	void OnPress(bool pressed) { if (enabled) SetSprite(pressed ? pressedSprite : normalSprite); }
 

@@ -41,13 +41,4 @@ public class UILabel : UIWidget
 			return new Vector2(Mathf.Max(v.x, 1f), Mathf.Max(v.y, 1f));
 		}
 	}
-
-	/// <summary>Scales the label to its font size.</summary>
-	public override void MakePixelPerfect()
-	{
-		Transform t = cachedTransform;
-		if (mFont != null) t.localScale = new Vector3(mFont.size, mFont.size, 1f);
-		Vector3 pos = t.localPosition;
-		t.localPosition = new Vector3(Mathf.RoundToInt(pos.x), Mathf.RoundToInt(pos.y), Mathf.RoundToInt(pos.z));
-	}
 }

@@ -8,7 +8,6 @@ public class UIPopupList : MonoBehaviour
 
 	public static UIPopupList current;
 
-	public UIAtlas atlas;
 	public UILabel textLabel;
 	public List<string> items = new List<string>();
 	public GameObject eventReceiver;
@@ -54,6 +53,4 @@ public class UIPopupList : MonoBehaviour
 	{
 		if (enabled && items.Count > 0) mOpen = !mOpen;
 	}
-
-	public void Close() { mOpen = false; }
 }

@@ -3,20 +3,18 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+	public enum Pivot { Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
 
 	[SerializeField] protected Color mColor = Color.white;
 	[SerializeField] protected Pivot mPivot = Pivot.Center;
 	[SerializeField] protected int mDepth = 0;
 	protected bool mChanged = true;
 	Transform mTrans;
-	UIPanel mPanel;
 
 	public Color color { get { return mColor; } set { if (mColor != value) { mColor = value; mChanged = true; } } }
 	public float alpha { get { return mColor.a; } set { Color c = mColor; c.a = value; color = c; } }
 	public int depth { get { return mDepth; } set { if (mDepth != value) { mDepth = value; mChanged = true; } } }
 	public Transform cachedTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }
-	public UIPanel panel { get { if (mPanel == null) mPanel = NGUITools.FindInParents<UIPanel>(gameObject); return mPanel; } set { mPanel = value; } }
 
 	/// <summary>Size in local units before the transform's scale (NGUI: relativeSize).</summary>
 	public virtual Vector2 relativeSize { get { return Vector2.one; } }

@@ -25,7 +25,6 @@ namespace UnityEngine
 		public static string persistentDataPath { get { return Folder(""); } }
 		public static string temporaryCachePath { get { return Folder("Cache"); } }
 
-		public static bool isPlaying { get { return true; } }
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		public static string loadedLevelName { get; internal set; } = "";

@@ -4,7 +4,6 @@ namespace UnityEngine
 	public enum NetworkReachability
 	{
 		NotReachable,
-		ReachableViaCarrierDataNetwork,
 		ReachableViaLocalAreaNetwork,
 	}
 
@@ -17,7 +16,6 @@ namespace UnityEngine
 	public enum LogType
 	{
 		Error,
-		Assert,
 		Warning,
 		Log,
 		Exception,
@@ -31,14 +29,11 @@ namespace UnityEngine
 
 	public enum FullScreenMovieControlMode
 	{
-		Full,
-		Minimal,
 		CancelOnInput,
 	}
 
 	public enum FullScreenMovieScalingMode
 	{
-		None,
 		AspectFit,
 	}
 }

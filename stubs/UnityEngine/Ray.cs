@@ -5,6 +5,5 @@ namespace UnityEngine
 	{
 		public Vector3 point { get; set; }
 		public Collider collider { get; set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 }

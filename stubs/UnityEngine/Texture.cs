@@ -1,9 +1,7 @@
-// Stand-in for Unity's engine: Texture, sizes only.
+// Stand-in for Unity's engine: Texture.
 namespace UnityEngine
 {
 	public class Texture : Object
 	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
 	}
 }
