@@ -166,7 +166,7 @@ public class ClanTests : IDisposable
     /// 窗口的对话框面板(窗口自己建的 pnDialog)里的对话框
     static T DialogIn<T>(MasterWnd wnd) where T : BaseDlg
     {
-        return wnd.transform.Find("pnDialog").GetComponentInChildren<T>(true);
+        return wnd.transform.Find("pnDialog").gameObject.GetComponentInChildren<T>(true);
     }
 
     static void ConfirmMessageBox()
@@ -412,7 +412,7 @@ public class ClanTests : IDisposable
         Frames(2);
         Expect<CMD_G_FightTeam_CommonArg>(CMD_GAME.SUB_G_FIGHTTEAM_PLAY_LIST);
         Reply(CMD_GAME.SUB_G_FIGHTTEAM_PLAY_LIST, new CMD_G_PlayerData { dwPlayerID = 30, cF_NickName = "路人甲" });
-        ClanMemberInviteEntry entry = dlg.GetComponentInChildren<ClanMemberInviteEntry>(true);
+        ClanMemberInviteEntry entry = dlg.gameObject.GetComponentInChildren<ClanMemberInviteEntry>(true);
         Assert.NotNull(entry);
         Click(entry.btnCtrl);
         CMD_G_FightTeamMember_ARG invite = Expect<CMD_G_FightTeamMember_ARG>(CMD_GAME.SUB_G_FIGHTTEAM_INVITE);
@@ -570,7 +570,7 @@ public class ClanTests : IDisposable
         PlayerData.MyData[PlayerData.ARMY, 1] = new CMD_G_ArmyInfo { iArmyID = 1, iArmyGrade = 2 };
         ClanViewScience wnd = Window<ClanViewScience>("WndClanScience");
         Frames(2);
-        ClanScience science = wnd.pnSci.GetComponentInChildren<ClanScience>(true);
+        ClanScience science = wnd.pnSci.gameObject.GetComponentInChildren<ClanScience>(true);
         Assert.Equal(1, science.Data);
         Assert.Equal("力量祝福", science.lbName.text);
         Assert.Equal("lv:3/5", science.lbLevel.text);
@@ -679,7 +679,7 @@ public class ClanTests : IDisposable
         Frames(2);
         Assert.Equal("哥布林", reward.lbBossName.text);
 
-        RelicRewardEntry chest = Array.Find(reward.GetComponentsInChildren<RelicRewardEntry>(true), e => e.index == 2);
+        RelicRewardEntry chest = Array.Find(reward.gameObject.GetComponentsInChildren<RelicRewardEntry>(true), e => e.index == 2);
         Click(chest);
         CMD_G_FightTeamSummonReward req = Expect<CMD_G_FightTeamSummonReward>(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_REWARD);
         Assert.Equal(2, req.iChestIndex);

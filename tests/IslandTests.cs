@@ -91,7 +91,7 @@ public class IslandTests
         new GameObject("ScriptInfo").AddComponent<ScriptInfo>();
         // 剧本在数据目录的 story 下(ScriptInfo 首次启动时从资源 Story 放过去)
         Directory.CreateDirectory(Path.Combine(DataFolder, "story"));
-        foreach (TextAsset story in Resources.LoadAll<TextAsset>("Story"))
+        foreach (TextAsset story in Resources.LoadAll("Story"))
             File.WriteAllBytes(Path.Combine(DataFolder, "story", story.name + ".bytes"), story.bytes);
         Toast.ClearQueue();
         DuplicateMessage.flagBattle = false;
@@ -305,8 +305,8 @@ public class IslandTests
             Assert.Equal("资源不足", Toast.LastText);
 
             server.Push(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_DRAGONBALL_SUC, new CMD_G_DragonBallFindSuc { iDragonBallID = 2, normalValue = new G_NomalValue[4] });
-            StepUntil(() => UnityEngine.Object.FindObjectOfType<WndDBFindResult>() != null);
-            WndDBFindResult result = UnityEngine.Object.FindObjectOfType<WndDBFindResult>();
+            StepUntil(() => UnityEngine.Object.FindObjectOfType(typeof(WndDBFindResult)) != null);
+            WndDBFindResult result = (WndDBFindResult)UnityEngine.Object.FindObjectOfType(typeof(WndDBFindResult));
             Assert.Same(find.transform, result.transform.parent);
             Assert.Equal("icon_longzhu2", result.spBall.spriteName);
 

@@ -128,13 +128,13 @@ public class MasterTests
         obj.text = "攻击力: 敌人受到的伤害";
 
         obj.gameObject.SendMessage("OnPress", true);
-        TextTip tip = UnityEngine.Object.FindObjectOfType<TextTip>();
+        TextTip tip = (TextTip)UnityEngine.Object.FindObjectOfType(typeof(TextTip));
         Assert.NotNull(tip);
         Assert.Equal("攻击力: 敌人受到的伤害", tip.label.text);
 
         obj.gameObject.SendMessage("OnPress", false);
         EngineLoop.Step();
-        Assert.Null(UnityEngine.Object.FindObjectOfType<TextTip>());
+        Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(TextTip)));
     }
 
     // 领主窗口的消息: 启动场景读入数据表, 城镇的 MasterMessage 物体(发送者和解析者)连到本机的游戏服务器
@@ -239,7 +239,7 @@ public class MasterTests
             wnd.btnLearn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             EngineLoop.Step();
 
-            Assert.NotNull(UnityEngine.Object.FindObjectOfType<GuideLack>());
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(GuideLack)));
             object mes = null;
             for (int i = 0; i < 20; i++) { EngineLoop.Step(); Thread.Sleep(5); }
             Assert.False(town.server.GetNetMes(ref mes));
@@ -287,9 +287,9 @@ public class MasterTests
             byte[] funcs = Converter.Structs2Bytes(new[] { new CMD_G_FunctionOpen { iType = 5, iGrade = 11 }, new CMD_G_FunctionOpen { iType = 4, iGrade = 20 } });
             town.server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_FUNCTION_OPEN, funcs, (uint)funcs.Length, false);
             town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_MASTER_UPGRADE_SUC, new CMD_G_LevelUpgradeSuc { dwUser = 7, iLevel = 11, iXp = 30 });
-            StepUntil(() => UnityEngine.Object.FindObjectOfType<MasterUpgradeWnd>() != null);
+            StepUntil(() => UnityEngine.Object.FindObjectOfType(typeof(MasterUpgradeWnd)) != null);
             EngineLoop.Step();
-            MasterUpgradeWnd wnd = UnityEngine.Object.FindObjectOfType<MasterUpgradeWnd>();
+            MasterUpgradeWnd wnd = (MasterUpgradeWnd)UnityEngine.Object.FindObjectOfType(typeof(MasterUpgradeWnd));
             Assert.Equal(11, wnd.iGrade);
             Assert.Equal(1, wnd.pnFunc.transform.childCount);     // 这一级开启的功能: 副本
             Assert.Equal(11, TownMain.GetMasterInfo().iGrade);
@@ -314,10 +314,10 @@ public class MasterTests
                 data = all;
             }
             town.server.Send((uint)CMD_GAME.MAIN_G_MASTER_EVENT_CITY, (uint)CMD_GAME.SUB_G_CHEST_ITEM, data, (uint)data.Length, false);
-            StepUntil(() => UnityEngine.Object.FindObjectOfType<DlgChestItem>() != null);
+            StepUntil(() => UnityEngine.Object.FindObjectOfType(typeof(DlgChestItem)) != null);
 
-            Assert.NotNull(UnityEngine.Object.FindObjectOfType<OpeningRuneBag>());
-            DlgChestItem dlg = UnityEngine.Object.FindObjectOfType<DlgChestItem>();
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(OpeningRuneBag)));
+            DlgChestItem dlg = (DlgChestItem)UnityEngine.Object.FindObjectOfType(typeof(DlgChestItem));
             Assert.Equal(2, dlg.goItems.GetComponentsInChildren<IconValue>(true).Length);
         }
     }
@@ -398,7 +398,7 @@ public class MasterTests
             ui.btnItem.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             StepUntil(() => MasterWnd.GetInstance<MasterItem>() != null);
             for (int i = 0; i < 3; i++) EngineLoop.Step();
-            BagSlot[] slots = MasterWnd.Wnd.GetComponentsInChildren<BagSlot>(true);
+            BagSlot[] slots = MasterWnd.Wnd.gameObject.GetComponentsInChildren<BagSlot>(true);
             Assert.Equal(5, slots.Length);
             BagSlot slot = System.Array.Find(slots, s => s.itemIndex == 102);
             Assert.Equal(3001, slot.Obj.Data.iID);
@@ -463,7 +463,7 @@ public class MasterTests
             CMD_G_EatSomeElm eating = new CMD_G_EatSomeElm { dwUserID = 7, iIdxSrc = 1, arrayDst = new int[InfoDefine.ELM_SLOT_COUNT] };
             eating.arrayDst[0] = 2;
             DlgElmEatPreview.Create(new GameObject("Temp"), ref eating, eating);
-            DlgElmEatPreview dlg = UnityEngine.Object.FindObjectOfType<DlgElmEatPreview>();
+            DlgElmEatPreview dlg = (DlgElmEatPreview)UnityEngine.Object.FindObjectOfType(typeof(DlgElmEatPreview));
             Assert.Equal("吞噬[00FF00]1[-]个纹章或微粒, 获得经验[00FF00]90[-]", dlg.lbInfo.text);
 
             dlg.btnOK.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -475,8 +475,8 @@ public class MasterTests
             Assert.Equal(2, sent.arrayDst[0]);
 
             town.Reply(CMD_GAME.MAIN_G_ELEMENT_POWER, CMD_GAME.SUB_G_EAT_ELM_SUC, new CMD_G_EatElmSuc { dwUserID = 7, key = 501, iLevel = 2, iExp = 0, nCrit = 1 });
-            StepUntil(() => UnityEngine.Object.FindObjectOfType<DlgElmEatResult>() != null);
-            Assert.StartsWith("等级 1 -> [00FF00]2[-]", UnityEngine.Object.FindObjectOfType<DlgElmEatResult>().lbInfo.text);
+            StepUntil(() => UnityEngine.Object.FindObjectOfType(typeof(DlgElmEatResult)) != null);
+            Assert.StartsWith("等级 1 -> [00FF00]2[-]", ((DlgElmEatResult)UnityEngine.Object.FindObjectOfType(typeof(DlgElmEatResult))).lbInfo.text);
         }
     }
 
@@ -544,7 +544,7 @@ public class MasterTests
 
     static ItemEntrySlot Entry(ForgeWnd wnd, int index)
     {
-        return System.Array.Find(wnd.pnChip.GetComponentsInChildren<ItemEntrySlot>(true), e => e.Obj != null && e.Obj.Data.iIndex == index);
+        return System.Array.Find(wnd.pnChip.gameObject.GetComponentsInChildren<ItemEntrySlot>(true), e => e.Obj != null && e.Obj.Data.iIndex == index);
     }
 
     // 铁匠铺的窗口在领主等级不到功能开启表的等级时提示并关闭
@@ -594,7 +594,7 @@ public class MasterTests
             PlayerData.MyData[(int)MASTER_DATA.COOLDOWN, 1] = new CMD_G_CooldownData { iType = 1, leftTime = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 3000 };
             MasterSmithing wnd = OpenWindow<MasterSmithing>("WndSmithing");
             wnd.btnClearCD.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            MessageBox box = UnityEngine.Object.FindObjectOfType<MessageBox>();
+            MessageBox box = (MessageBox)UnityEngine.Object.FindObjectOfType(typeof(MessageBox));
             box.btnOK.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 
             CMD_Net_Mes req = town.Request();
@@ -645,10 +645,10 @@ public class MasterTests
             SetMaster(m => { m.iBagSlot = 10; return m; });
             PlayerData.MyData[(int)MASTER_DATA.ITEM, 105] = new CMD_G_ItemData { key = 105, iIndex = 105, iID = 7001, iCount = 1 };
             MasterItem bag = OpenWindow<MasterItem>("WndItem");
-            BagSlot slot = System.Array.Find(bag.GetComponentsInChildren<BagSlot>(true), s => s.itemIndex == 105);
+            BagSlot slot = System.Array.Find(bag.gameObject.GetComponentsInChildren<BagSlot>(true), s => s.itemIndex == 105);
             slot.Obj.Use();
             EngineLoop.Step();
-            ChangeName dlg = UnityEngine.Object.FindObjectOfType<ChangeName>();
+            ChangeName dlg = (ChangeName)UnityEngine.Object.FindObjectOfType(typeof(ChangeName));
             dlg.IBtOk.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Assert.Equal("角色名创建不合法，请换个名字", Toast.LastText);
 
@@ -718,7 +718,7 @@ public class MasterTests
             Assert.Equal(103, skill.Data.iID);
 
             wnd.skillLearn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            SkillTip tip = UnityEngine.Object.FindObjectOfType<SkillTip>();
+            SkillTip tip = (SkillTip)UnityEngine.Object.FindObjectOfType(typeof(SkillTip));
             Assert.Contains("恢复生命", tip.lbContent.text);
         }
     }

@@ -40,8 +40,6 @@ namespace UnityEngine
 
 		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
 
-		public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
-
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
 		{
 			List<Object> found = new List<Object>();
