@@ -32,8 +32,6 @@ public class HandleGameNetMessage : MonoBehaviour
 	private CCSocket m_socket = new CCSocket();
 	private bool m_bStartConnect = false;
 	private ConnectedCallBack m_connectedCallBack = null;
-	private string m_strIP = string.Empty;
-	private int m_iPort = 0;
 
 	/// 连接游戏服务器(已有连接时先关掉). 连上后调用 callBack
 	public static HandleGameNetMessage Connect(string strIP, int iPort, ConnectedCallBack callBack = null)
@@ -51,8 +49,6 @@ public class HandleGameNetMessage : MonoBehaviour
 	void ConnectServer(string strIP, int iPort, ConnectedCallBack callBack)
 	{
 		Debug.Log("Connect to Game >> " + strIP + ":" + iPort);
-		m_strIP = strIP;
-		m_iPort = iPort;
 		m_connectedCallBack = callBack;
 		System.Net.IPAddress addr;
 		if (System.Net.IPAddress.TryParse(strIP, out addr))
@@ -60,13 +56,6 @@ public class HandleGameNetMessage : MonoBehaviour
 		else
 			m_socket.ConnectHost(strIP, iPort);
 		m_bStartConnect = true;
-	}
-
-	/// 重新连接上一次的地址
-	public static void ReConnect(ConnectedCallBack callBack = null)
-	{
-		if (HInstance != null)
-			HInstance.ConnectServer(HInstance.m_strIP, HInstance.m_iPort, callBack);
 	}
 
 	/// 网络状态

@@ -6,11 +6,6 @@ using System.Collections;
 /// </summary>
 public class MasterShop : ShopWnd
 {
-	public static void Create()
-	{
-		MasterWnd.Create("MasterShop");
-	}
-
 	protected override IEnumerator InitDisplay()
 	{
 		UpdateDisplay(null);

@@ -6,7 +6,6 @@ using UnityEngine;
 public class MyGrid : MonoBehaviour
 {
 	public float cellWidth = 120f;
-	public float cellHeight = 120f;
 	public int pageSize = 4;
 
 	bool m_bUpdate = false;

@@ -22,12 +22,6 @@ public class MyPopupList : MonoBehaviour
 		get { return m_goList != null; }
 	}
 
-	public void Clear()
-	{
-		m_texts.Clear();
-		m_params.Clear();
-	}
-
 	void OnClick()
 	{
 		if (IsOpen)

@@ -15,11 +15,6 @@ public class VIPData
 		m_fRecvTime = Time.realtimeSinceStartup;
 	}
 
-	public static CMD_G_VipInfo GetData()
-	{
-		return m_info;
-	}
-
 	/// VIP 到期
 	public static void Expire()
 	{

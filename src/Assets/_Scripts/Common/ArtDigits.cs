@@ -14,9 +14,6 @@ public class ArtDigits : MonoBehaviour
 	public float digitWidth = 20f;
 
 	List<UISprite> mDigits = new List<UISprite>();
-	int mValue;
-
-	public int Value { get { return mValue; } }
 
 	public void SetValue(int value, EAlign align = EAlign.Middle)
 	{
@@ -26,7 +23,6 @@ public class ArtDigits : MonoBehaviour
 	public void SetValueEffect(int value, EAlign align, EEffect effect)
 	{
 		ClearDigits();
-		mValue = value;
 		string s = value.ToString();
 		float start = align == EAlign.Left ? 0 : align == EAlign.Middle ? -(s.Length - 1) * digitWidth / 2 : -(s.Length - 1) * digitWidth;
 		for (int i = 0; i < s.Length; ++i)

@@ -74,17 +74,4 @@ public class ObjectPoolManager : MonoBehaviour
 		go.transform.parent = Root.transform;
 		pool.Push(go);
 	}
-
-	public static void Clear()
-	{
-		foreach (Stack<GameObject> pool in mPools.Values)
-		{
-			foreach (GameObject go in pool)
-			{
-				if (go != null)
-					Destroy(go);
-			}
-		}
-		mPools.Clear();
-	}
 }

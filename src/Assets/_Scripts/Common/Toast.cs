@@ -26,8 +26,6 @@ public class Toast : MonoBehaviour
 	/// 显示过的最后一条
 	public static string LastText = string.Empty;
 
-	public string Text { get { return lbText != null ? lbText.text : string.Empty; } }
-
 	public static void Show(string text, GameObject parent = null, string path = PATH)
 	{
 		Pending p = new Pending();

@@ -28,11 +28,6 @@ public class CityMap : MonoBehaviour
 
 	private Transform m_tranNodes;
 
-	public static CityMap Instance
-	{
-		get { return m_instance; }
-	}
-
 	void Awake()
 	{
 		m_instance = this;

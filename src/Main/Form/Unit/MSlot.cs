@@ -5,7 +5,7 @@ public abstract class MSlot : Unit
 {
     public delegate void DelegateCreated(MSlot slot);
 
-    protected const float tweenDuration = .1f, tweenScale = 1.2f;
+    protected const float tweenDuration = .1f;
     public float TweenDuration = tweenDuration;
 
     public bool bActivate = true;

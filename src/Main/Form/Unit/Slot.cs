@@ -106,20 +106,6 @@ public class Slot<K, V> : MSlot where K : Obj<V> where V : struct
         }
     }
 
-    protected virtual void OnLongpress()
-    {
-        if (checkDraggable())
-        {
-            startDragging();
-
-            UIDragPanelContents panel = GetComponent<UIDragPanelContents>();
-            if (panel != null)
-                panel.enabled = false;
-
-            dragObj.scale = Vector3.one;
-        }
-    }
-
     // 放开拖动的对象: 默认放回本容器
     protected virtual void ReleaseItem(K o, Collider col)
     {
@@ -233,13 +219,6 @@ public class Slot<K, V> : MSlot where K : Obj<V> where V : struct
     {
         o.gameObject.SetActive(false);
         ObjectPoolManager.DestroyPooled(o.gameObject);
-    }
-
-    public void DestroyPooled()
-    {
-        RemoveObj();
-        if (GetPressed == this) GetPressed.Toggle(false);
-        ObjectPoolManager.DestroyPooled(gameObject);
     }
 
     public static S CreatePooled<S>(GameObject parent, GameObject child) where S : MSlot

@@ -15,10 +15,6 @@ public class AwardItem : MonoBehaviour
 	public UISprite m_spIcon;
 	public UILabel m_lbNum;
 
-	private string m_strIcon;
-	private int m_iNum;
-
-	public string icon { get { return m_strIcon; } }
 
 	/// <summary>
 	/// 在 pos 处飘出全部奖励
@@ -85,8 +81,6 @@ public class AwardItem : MonoBehaviour
 
 	void Init(string strIcon, int iNum)
 	{
-		m_strIcon = strIcon;
-		m_iNum = iNum;
 		if (m_spIcon != null)
 		{
 			m_spIcon.spriteName = strIcon;

@@ -7,11 +7,6 @@ public class BuildingMarkMain
 {
 	private static BuildingModel m_selected;
 
-	public static BuildingModel selected
-	{
-		get { return m_selected; }
-	}
-
 	public static void UpdateSelectedBuilding(BuildingModel building)
 	{
 		if (m_selected == building)

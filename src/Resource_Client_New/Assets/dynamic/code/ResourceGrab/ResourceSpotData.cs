@@ -82,10 +82,6 @@ public class ResourceSpotData
         return spots;
     }
 
-    public static void Clear()
-    {
-        m_allSpots.Clear();
-    }
     #endregion 资源点表
 
     #region 服务器数据
