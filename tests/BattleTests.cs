@@ -31,15 +31,13 @@ public class BattleTests
         public void Send(CMD_GAME sub, byte[] data)
         {
             bool received = false;
-            HandleGameNetMessage.NetMsgListener listener = nm => received = true;
-            HandleGameNetMessage.AddListener(CMD_GAME.MAIN_G_FIGHTING_EVENT, sub, listener);
+            HandleGameNetMessage.AddListener(CMD_GAME.MAIN_G_FIGHTING_EVENT, sub, nm => received = true);
             socket.Send((uint)CMD_GAME.MAIN_G_FIGHTING_EVENT, (uint)sub, data, (uint)data.Length, false);
             for (int i = 0; i < 500 && !received; i++)
             {
                 EngineLoop.Step();
                 Thread.Sleep(2);
             }
-            HandleGameNetMessage.RemoveListener(CMD_GAME.MAIN_G_FIGHTING_EVENT, sub, listener);
             Assert.True(received);
             EngineLoop.Step();
         }
@@ -54,7 +52,7 @@ public class BattleTests
         public void Dispose()
         {
             socket.Close();
-            HandleGameNetMessage.Close();
+            HandleGameNetMessage.HInstance?.OnLogout();
             listener.Stop();
         }
     }

@@ -63,7 +63,7 @@ public class ClanTests : IDisposable
     {
         MasterWnd.CloseCurWnd();
         server.Close();
-        HandleGameNetMessage.Close();
+        HandleGameNetMessage.HInstance?.OnLogout();
         listener.Stop();
         ClanData.CleanAll();
     }
@@ -369,7 +369,7 @@ public class ClanTests : IDisposable
         ClanViewInfo info = Window<ClanViewInfo>("WndClanInfo");
         Click(info.btnQuitClan);
         Frames(1);
-        Assert.Equal("队长不能退出战队。", (PopupWnd.Instance as MessageBox).Content);
+        Assert.Equal("队长不能退出战队。", (PopupWnd.Instance as MessageBox).lbContent.text);
         Assert.Null(Request(CMD_GAME.SUB_G_FIGHTTEAM_QUIT));
     }
 

@@ -55,7 +55,7 @@ public class IslandTests
         public void Dispose()
         {
             socket.Close();
-            HandleGameNetMessage.Close();
+            HandleGameNetMessage.HInstance?.OnLogout();
             listener.Stop();
         }
     }
@@ -259,7 +259,7 @@ public class IslandTests
             wnd.mFastFinishBtn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Frames(2);
             MessageBox box = (MessageBox)PopupWnd.Instance;
-            Assert.Equal("是否花费30钻石，立刻完成事件？", box.Content);
+            Assert.Equal("是否花费30钻石，立刻完成事件？", box.lbContent.text);
             box.btnOK.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Assert.Equal(7u, server.Next<CMD_G_CompleteImmediately>(CMD_GAME.SUB_G_COMPLETE_IMMEDIATELY).dwUserID);
 
@@ -339,7 +339,7 @@ public class IslandTests
 
             Treasure.GetEventTreasure(2).gameObject.SendMessage("OnClick");        // 宝箱问“要挖开吗？”
             SelectBox box = (SelectBox)PopupWnd.Instance;
-            Assert.Equal("要挖开吗？", box.Content);
+            Assert.Equal("要挖开吗？", box.lbContent.text);
             box.btnB.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             CMD_G_ApplyAwardEvent apply = server.Next<CMD_G_ApplyAwardEvent>(CMD_GAME.SUB_G_APPLY_AWARD_EVENT);
             Assert.Equal(ENUM_EventType.EVENT_TREASURE, apply.et);
@@ -436,7 +436,7 @@ public class IslandTests
             Assert.True(panel.m_btProduct.activeSelf);
             Assert.False(panel.m_btOccupy.activeSelf);
             BuildingHeadState head = GameObject.Find("PanelUI Building/" + portal.buildingModel.name + "/Head").GetComponentInChildren<BuildingHeadState>(true);
-            Assert.Equal("icon_shiqu", head.icon);
+            Assert.Equal("icon_shiqu", head.m_spIcon.spriteName);
 
             panel.m_btProduct.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Assert.Equal(99u, server.Next<CMD_G_ResSpotApply>(CMD_GAME.SUB_G_RESSPOT_PRODUCT_APPLY).dwTeamID);
@@ -450,7 +450,7 @@ public class IslandTests
             });
             StepUntil(() => spot.GetResCountCur() == 0);
             Assert.Equal(ENUM_RES_SPOT_STATUS.SPOT_IDLE, spot.GetStatus());
-            Assert.Equal("bt_kongxian", head.icon);
+            Assert.Equal("bt_kongxian", head.m_spIcon.spriteName);
 
             panel.m_btGiveUp.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Assert.Equal(1, server.Next<CMD_G_ResSpotApply>(CMD_GAME.SUB_G_RESSPOT_GIVEUP_APPLY).iSpotID);

@@ -93,7 +93,7 @@ public class MasterTests
         Assert.Equal(new int[] { 101, 0, 203, 0, 305 }, array.iArmyID);
 
         server.Close();
-        HandleGameNetMessage.Close();
+        HandleGameNetMessage.HInstance?.OnLogout();
         listener.Stop();
     }
 
@@ -188,7 +188,7 @@ public class MasterTests
         public void Dispose()
         {
             server.Close();
-            HandleGameNetMessage.Close();
+            HandleGameNetMessage.HInstance?.OnLogout();
             listener.Stop();
         }
     }

@@ -67,7 +67,7 @@ public class NetworkTests
         Assert.Equal(sent.lowvalidate, handler.received.lowvalidate);
 
         server.Close();
-        HandleGameNetMessage.Close();
+        HandleGameNetMessage.HInstance?.OnLogout();
         listener.Stop();
     }
 

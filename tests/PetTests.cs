@@ -56,7 +56,7 @@ public class PetTests : IDisposable
     public void Dispose()
     {
         server.Close();
-        HandleGameNetMessage.Close();
+        HandleGameNetMessage.HInstance?.OnLogout();
         listener.Stop();
         EngineLoop.Reset();
     }

@@ -79,7 +79,7 @@ public class TownTests
         public void Close()
         {
             socket.Close();
-            HandleGameNetMessage.Close();
+            HandleGameNetMessage.HInstance?.OnLogout();
             listener.Stop();
         }
     }
@@ -260,7 +260,7 @@ public class TownTests
             server.Push(CMD_GAME.MAIN_G_BUILDING_EVENT_CITY, CMD_GAME.SUB_G_BUILDING_PRODUCT_CAN_HARVEST, harvest);
             BuildingHeadState head = Panel(E_BuildingID.民居1).GetComponentInChildren<BuildingHeadState>();
             Assert.True(head.gameObject.activeSelf);
-            Assert.Equal("icon_jinbi", head.icon);
+            Assert.Equal("icon_jinbi", head.m_spIcon.spriteName);
             Assert.False(slider.gameObject.activeSelf);
 
             // 点可收获的建筑：发出收获请求
@@ -381,7 +381,7 @@ public class TownTests
         {
             Click(GameObject.Find("City/MapLocks/2"));
             Assert.Null(PopupWnd.Instance as SelectBox);
-            Assert.Equal("请先解锁邻接区域", ((MessageBox)PopupWnd.Instance).Content);
+            Assert.Equal("请先解锁邻接区域", ((MessageBox)PopupWnd.Instance).lbContent.text);
         }
         finally
         {
@@ -481,7 +481,7 @@ public class TownTests
             CMD_G_SpeedUpNeedResource need = new CMD_G_SpeedUpNeedResource { iBuildID = (int)E_BuildingID.民居1, iDiamod = -10 };
             server.Push(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_UPGRADE_SPEED_UP_REQUEST, need);
             MessageBox box = (MessageBox)PopupWnd.Instance;
-            Assert.Equal("消耗10加速", box.Content);
+            Assert.Equal("消耗10加速", box.lbContent.text);
             Click(box.btnOK);
             CMD_G_UpgradeBuildSpeedUp? speed = server.Request<CMD_G_UpgradeBuildSpeedUp>(CMD_GAME.SUB_G_UPGRADE_SPEED_UP);
             Assert.True(speed.HasValue);
@@ -574,8 +574,8 @@ public class TownTests
             server.Push(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_RAIDS_REWARD, reward);
             Assert.Equal("[FF9625]累计金钱： 120", wnd.mLabelGold.text);
             Assert.Equal("[FF9625]已扫荡 [-]1[FF9625] 次[-]", wnd.mLabelNum.text);
-            Assert.StartsWith("第1次扫荡完成\\n[333333][-][FFF6BB]金钱  120[-]\n[FFF6BB]经验  30[-]\n[FFF6BB]物品  [-]【[D3D3D3]木材[-]】X2\n", wnd.mRewardList.Text);
-            Assert.EndsWith("正在进行第2次扫荡......\\n[333333][-]", wnd.mRewardList.Text);
+            Assert.StartsWith("第1次扫荡完成\\n[333333][-][FFF6BB]金钱  120[-]\n[FFF6BB]经验  30[-]\n[FFF6BB]物品  [-]【[D3D3D3]木材[-]】X2\n", wnd.mRewardList.mLabel.text);
+            Assert.EndsWith("正在进行第2次扫荡......\\n[333333][-]", wnd.mRewardList.mLabel.text);
 
             // 扫荡中回城: 关掉扫荡窗口和关卡窗口, 扫荡继续
             Click(wnd.mButtonTown);
@@ -624,7 +624,7 @@ public class TownTests
             Click(wnd.mButtonAdd);
             Click(wnd.mButtonTrusteeship);
             MessageBox box = PopupWnd.Instance as MessageBox;
-            Assert.Equal("体力不足，是否花费20个钻石\\n购买20点体力？", box.Content);
+            Assert.Equal("体力不足，是否花费20个钻石\\n购买20点体力？", box.lbContent.text);
             Assert.Null(server.Request<CMD_G_DuplicateRaids>(CMD_GAME.SUB_G_DUPLICATE_RAIDS));
 
             // 确认: 买体力的请求; 成功后体力够了, 这次数可以扫荡
@@ -642,7 +642,7 @@ public class TownTests
             for (int i = 0; i < 3; i++)
                 Click(wnd.mButtonAdd);      // 体力 70 够扫 7 次, 扫 8 次
             Click(wnd.mButtonTrusteeship);
-            Assert.Equal("体力不足，是否花费30个钻石\\n购买20点体力？", ((MessageBox)PopupWnd.Instance).Content);
+            Assert.Equal("体力不足，是否花费30个钻石\\n购买20点体力？", ((MessageBox)PopupWnd.Instance).lbContent.text);
         }
         finally
         {

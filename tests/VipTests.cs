@@ -42,8 +42,6 @@ public class VipTests
         EngineLoop.PrefabListFile = Path.Combine(Root(), "src", "Resources", "prefabs.txt");
         EngineLoop.DataFolder = Directory.CreateTempSubdirectory("vip").FullName;
         new GameObject("ScriptInfo").AddComponent<ScriptInfo>();
-        ActivitiesData.Clear();
-        TurntableData.Clear();
         VIPData.SetData(new CMD_G_VipInfo());
         Toast.ClearToasts();
 
@@ -64,6 +62,8 @@ public class VipTests
         net.AddComponent<VIPNetMsg>();
         net.AddComponent<ActivitiesNetMsg>();
         Frames(2);
+        // 上一个测试留下的活动: 服务器说它们结束了
+        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_DEL, ActivitiesData.GetAll().ConvertAll(a => a.GetID()).ToArray());
     }
 
     static void Receive<T>(CMD_GAME main, CMD_GAME sub, T data)
@@ -86,6 +86,22 @@ public class VipTests
         mes.dwDataSize = (uint)bytes.Length;
         HandleGameNetMessage.Dispatch(mes);
         Frames(2);
+    }
+
+    // 城里的活动按钮
+    static ActivityButtonList Buttons()
+    {
+        return (ActivityButtonList)UnityEngine.Object.FindObjectOfType(typeof(ActivityButtonList));
+    }
+
+    // 图片数字显示的字符(每个字符一个精灵: 前缀 + 字符)
+    static string Digits(Number number)
+    {
+        Frames(1);
+        string s = "";
+        foreach (UISprite sp in number.gameObject.GetComponentsInChildren<UISprite>())
+            s += sp.spriteName.Substring(number.preffix.Length);
+        return s;
     }
 
     static CMD_G_ActiveEventRewardUpdate Activity(int id, int status, int quantity, int timeStatus = 1, int time = 3600)
@@ -146,7 +162,7 @@ public class VipTests
         public void Dispose()
         {
             socket.Close();
-            HandleGameNetMessage.Close();
+            HandleGameNetMessage.HInstance?.OnLogout();
             listener.Stop();
         }
     }
@@ -225,7 +241,7 @@ public class VipTests
 
             Assert.Equal(0u, server.Next(CMD_GAME.SUB_G_VIP_RENEWALS_REQUEST, 30).dwSubID);
             StepUntil(() => PopupWnd.Instance is MessageBox, 50);
-            Assert.Contains("钻石不足", ((MessageBox)PopupWnd.Instance).Content);
+            Assert.Contains("钻石不足", ((MessageBox)PopupWnd.Instance).lbContent.text);
         }
     }
 
@@ -238,15 +254,15 @@ public class VipTests
         {
             // 城里的 VIP 升级按钮
             ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(1, 0, 1));
-            Assert.True(ActivityButtonList.Instance.btnVIPUpgrade.activeSelf);
-            Click(ActivityButtonList.Instance.btnVIPUpgrade);
+            Assert.True(Buttons().btnVIPUpgrade.activeSelf);
+            Click(Buttons().btnVIPUpgrade);
             StepUntil(() => MasterWnd.GetInstance<VIPUpgradePanel>() != null, 50);
             Frames(3);
             VIPUpgradePanel wnd = MasterWnd.GetInstance<VIPUpgradePanel>();
             Assert.Equal(3, wnd.m_vipItemList.transform.childCount);   // VIP2, VIP3, VIP4
             Assert.Contains("黄金VIP", wnd.m_lbVipName.text);
-            Assert.Equal("270", wnd.m_oldPrice.Value);
-            Assert.Equal("170", wnd.m_newPrice.Value);                 // 补差价
+            Assert.Equal("270", Digits(wnd.m_oldPrice));
+            Assert.Equal("170", Digits(wnd.m_newPrice));                 // 补差价
 
             Click(wnd.m_btOpen);
             StepUntil(() => PopupWnd.Instance is VIPPayPanel, 50);
@@ -322,7 +338,7 @@ public class VipTests
             MonthCardWnd wnd = Open<MonthCardWnd>(() => MasterWnd.Create("Activities/MonthCardWnd"));
             Click(wnd.mBuyBtn);
             StepUntil(() => PopupWnd.Instance is MessageBox, 50);
-            Assert.Contains("购买月卡", ((MessageBox)PopupWnd.Instance).Content);
+            Assert.Contains("购买月卡", ((MessageBox)PopupWnd.Instance).lbContent.text);
             Click(((MessageBox)PopupWnd.Instance).btnOK);
             Assert.Equal((uint)CMD_GAME.SUB_G_MONTH_CARD_RENEW, server.Next(CMD_GAME.SUB_G_MONTH_CARD_RENEW).dwSubID);
 
@@ -330,14 +346,14 @@ public class VipTests
                 new CMD_G_MonthCardRenewInfo { iTime = 30, iDiamod = 700 });
             Assert.Equal(30, ActivitiesData.GetByID(4101).GetLeftTimes());
             Assert.Equal(700, TownMain.GetMasterInfo().iDiamond);
-            Assert.Equal("30", wnd.mLeftDayObj.GetComponent<Number>().Value);
+            Assert.Equal("30", Digits(wnd.mLeftDayObj.GetComponent<Number>()));
 
             Click(wnd.mGetGiftBtn);
             Assert.Equal((uint)CMD_GAME.SUB_G_MONTH_CARD_REWARD, server.Next(CMD_GAME.SUB_G_MONTH_CARD_REWARD).dwSubID);
             Receive(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_MONTH_CARD_REWARD_INFO,
                 new CMD_G_MonthCardRewardInfo { iDiamod = 800 });
             Assert.Equal((int)ActivityStatusControl.E_CompeleteStatus.eComplete, ActivitiesData.GetByID(4101).GetCompeleteState());
-            Assert.Equal("0", wnd.mGetDiamondObj.GetComponent<Number>().Value);  // 今天已领
+            Assert.Equal("0", Digits(wnd.mGetDiamondObj.GetComponent<Number>()));  // 今天已领
         }
     }
 
@@ -349,10 +365,10 @@ public class VipTests
         StartTown();
         ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(1901, 1 /* 可领取 */, 1));
         // 活动到了, 城里出现首充按钮
-        Assert.True(ActivityButtonList.Instance.btnFirstCharge.activeSelf);
+        Assert.True(Buttons().btnFirstCharge.activeSelf);
         using (Server server = new Server())
         {
-            Click(ActivityButtonList.Instance.btnFirstCharge);
+            Click(Buttons().btnFirstCharge);
             StepUntil(() => MasterWnd.GetInstance<FirstChargePanel>() != null, 50);
             Frames(3);
             FirstChargePanel wnd = MasterWnd.GetInstance<FirstChargePanel>();
@@ -468,8 +484,8 @@ public class VipTests
             // 服务器: 中在第 4 格(400 金币)
             Receive(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_TURNTABLE_REWARD,
                 new CMD_G_ActiveEventReward { iAEID = 3, iGold = 1300 });
-            StepUntil(() => !wnd.m_turntable.IsRunning(), 2000);
-            Assert.Equal(3, wnd.m_turntable.Current);
+            StepUntil(() => MasterData.Status == MasterData.MasterStatus.STAT_TOWN, 2000);
+            Assert.Equal(3, Array.FindIndex(wnd.m_turntable.m_lights, light => light.activeSelf));   // 亮着的灯
             Assert.Equal(9, TurntableData.FindTurnTableByType(1).GetLeftTime());
             Assert.Equal(MasterData.MasterStatus.STAT_TOWN, MasterData.Status);
         }
@@ -496,7 +512,7 @@ public class VipTests
     {
         StartTown();
         ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(1, 1, 1), Activity(3301, 0, 1));
-        Click(ActivityButtonList.Instance.btnActivities);
+        Click(Buttons().btnActivities);
         StepUntil(() => MasterWnd.GetInstance<ActivitiesMainPanel>() != null, 50);
         Frames(3);
         ActivitiesMainPanel wnd = MasterWnd.GetInstance<ActivitiesMainPanel>();
@@ -540,7 +556,6 @@ public class VipTests
     {
         Host.Start(Host.FindRoot(), StartTests.NewData());
         Host.Frames(1);
-        ActivitiesData.Clear();
         new PlayerData(7);
         TownMain.SetMasterInfo(new CMD_G_MasterData(), false);
         Application.LoadLevel(ValidateServer.TOWN_SCENE);  // 进入游戏: 先进的城镇收着数据
@@ -551,7 +566,7 @@ public class VipTests
         StepUntil(() => TownMain.FindObjectOfType(typeof(ActivitiesNetMsg)) != null, 50);
         Frames(3);
 
-        Assert.True(ActivityButtonList.Instance != null);
+        Assert.NotNull(Buttons());
         Assert.True(FamilyReunionDinner.Instance != null);
         Assert.True(Treasure.GetEventTreasure(2) != null);
     }
@@ -566,7 +581,7 @@ public class VipTests
         hub.AddComponent<MarketEventParser>();
         hub.AddComponent<MasterMessage>();
         ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(1, 0, 1));
-        return Open<BlackShop>(() => Click(ActivityButtonList.Instance.btnBlackShop));
+        return Open<BlackShop>(() => Click(Buttons().btnBlackShop));
     }
 
     [Fact]
@@ -597,7 +612,7 @@ public class VipTests
             StepUntil(() => PopupWnd.Instance is MessageBox, 50);
             Frames(2);
             MessageBox box = (MessageBox)PopupWnd.Instance;
-            Assert.Contains("20", box.Content);
+            Assert.Contains("20", box.lbContent.text);
             Click(box.btnOK);
             Assert.Equal((uint)CMD_GAME.SUB_G_MARKET_REFRESH_REQUEST, server.Next(CMD_GAME.SUB_G_MARKET_REFRESH_REQUEST).dwSubID);
         }
@@ -670,7 +685,7 @@ public class VipTests
     {
         StartTown();
         ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(3501, 0, 1, 1, 600));
-        Click(ActivityButtonList.Instance.btnOnlineGift);
+        Click(Buttons().btnOnlineGift);
         StepUntil(() => MasterWnd.GetInstance<OnlineGiftBagTip>() != null, 50);
         Frames(2);
         OnlineGiftBagTip tip = MasterWnd.GetInstance<OnlineGiftBagTip>();
@@ -681,7 +696,7 @@ public class VipTests
         ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(3501, 1, 1, 1, 0));
         using (Server server = new Server())
         {
-            Click(ActivityButtonList.Instance.btnOnlineGift);
+            Click(Buttons().btnOnlineGift);
             CMD_Net_Mes req = server.Next(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST);
             Assert.Equal(3501, Converter.Bytes2Struct<CMD_G_ActiveEventRewardRequest>(req.byteData).iActiveID);
         }

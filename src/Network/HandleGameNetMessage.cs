@@ -125,18 +125,6 @@ public class HandleGameNetMessage : MonoBehaviour
 		AddListener((uint)main, (uint)sub, listener);
 	}
 
-	public static void RemoveListener(uint main, uint sub, NetMsgListener listener)
-	{
-		List<NetMsgListener> list;
-		if (m_listeners.TryGetValue(GameMsgHandler.MakeKey(main, sub), out list))
-			list.Remove(listener);
-	}
-
-	public static void RemoveListener(CMD_GAME main, CMD_GAME sub, NetMsgListener listener)
-	{
-		RemoveListener((uint)main, (uint)sub, listener);
-	}
-
 	/// 登记消息解析者
 	public static void RegisterParser(EventParser parser)
 	{
@@ -280,13 +268,6 @@ public class HandleGameNetMessage : MonoBehaviour
 		if (HInstance == this)
 			HInstance = null;
 		Destroy(gameObject);
-	}
-
-	/// 关闭连接
-	public static void Close()
-	{
-		if (HInstance != null)
-			HInstance.OnLogout();
 	}
 
 	void OnDestroy()

@@ -39,7 +39,6 @@ public class MessageBox : PopupWnd
 	Info mInfo;
 
 	public string Title { get { return mInfo != null ? mInfo.title : string.Empty; } }
-	public string Content { get { return mInfo != null ? mInfo.content : string.Empty; } }
 
 	public static void Show(MB type, string text, GameObject target = null, string func = null, object param = null,
 		GameObject target2 = null, string func2 = null, object param2 = null)

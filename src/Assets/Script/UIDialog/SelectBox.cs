@@ -24,7 +24,6 @@ public class SelectBox : PopupWnd
 
 	Info mInfo;
 
-	public string Content { get { return mInfo != null ? mInfo.content : string.Empty; } }
 
 	static void Open(string title, string content, string textA, string textB,
 	                 GameObject targetA, string funcA, GameObject targetB, string funcB,

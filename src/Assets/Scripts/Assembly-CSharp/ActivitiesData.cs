@@ -112,15 +112,6 @@ public class ActivitiesData
 	{
 		timeDesc[dsc.iType] = dsc;
 	}
-
-	public static void Clear()
-	{
-		m_datas.Clear();
-		rewardsEx.Clear();
-		timeDesc.Clear();
-		m_presents.Clear();
-		m_presentDesc.Clear();
-	}
 	#endregion
 
 	#region 补偿奖励

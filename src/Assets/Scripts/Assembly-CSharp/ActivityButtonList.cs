@@ -23,11 +23,6 @@ public class ActivityButtonList : MonoBehaviour
 
 	private static ActivityButtonList m_instance = null;
 
-	public static ActivityButtonList Instance
-	{
-		get { return m_instance; }
-	}
-
 	/// 按现有的活动刷新按钮(还没有按钮时建立)
 	public static void UpdateDisplay()
 	{

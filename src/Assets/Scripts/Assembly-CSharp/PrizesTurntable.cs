@@ -13,24 +13,12 @@ public class PrizesTurntable : MonoBehaviour
 	public float m_fSlowInterval = 0.02f;	// 变慢时每格多加的时间
 
 	bool m_bRunning = false;
-	int m_iCurrent = 0;
 
 	void Start()
 	{
 		MasterWnd wnd = NGUITools.FindInParents<MasterWnd>(gameObject);
 		if (wnd != null && m_btGo != null)
 			GlobalMethod.RegistObjectMessage(m_btGo, wnd.gameObject, "ClickRun");
-	}
-
-	public bool IsRunning()
-	{
-		return m_bRunning;
-	}
-
-	/// 停在的格子
-	public int Current
-	{
-		get { return m_iCurrent; }
 	}
 
 	public void Lottery(int iSteps, int iSlowSteps, CallBackFun onEnd)
@@ -61,7 +49,6 @@ public class PrizesTurntable : MonoBehaviour
 
 	void SetLight(int index)
 	{
-		m_iCurrent = index;
 		for (int i = 0; i < m_lights.Length; ++i)
 		{
 			if (m_lights[i] != null)

@@ -64,12 +64,6 @@ public class TurntableData
 		return null;
 	}
 
-	public static void Clear()
-	{
-		m_turntables.Clear();
-		m_broadcasts.Clear();
-	}
-
 	/// 记下一条中奖广播, 返回它的文字
 	public static string AddBroadcast(CMD_G_TurntableBroadcast broadcast)
 	{

@@ -18,8 +18,6 @@ public class Number : MonoBehaviour
 	string mValue = string.Empty;
 	Transform mTrans;
 
-	public string Value { get { return mValue; } }
-
 	public Transform cachedTransform
 	{
 		get

@@ -7,11 +7,6 @@ public class RewardList : MonoBehaviour
 {
 	public UILabel mLabel;
 
-	public string Text
-	{
-		get { return mLabel != null ? mLabel.text : string.Empty; }
-	}
-
 	public void SetText(string text)
 	{
 		if (mLabel == null)

@@ -41,9 +41,4 @@ public class BuildingHeadState : HeadState
 			m_spBack.gameObject.SetActive(!bHideBack);
 		}
 	}
-
-	public string icon
-	{
-		get { return m_spIcon != null ? m_spIcon.spriteName : null; }
-	}
 }
