@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Security.Cryptography;
 using System.Text;
 using UnityEngine;
 
@@ -120,7 +119,7 @@ public static class PlayerInfo
     {
         if (string.IsNullOrEmpty(strAccount)) return;
         m_strAccount = strAccount;
-        m_strPasswordMD5 = bMD5 ? strPassword : GetMD5(strPassword);
+        m_strPasswordMD5 = bMD5 ? strPassword : ToolEncode.GetMd5(strPassword);
         m_bRemenberPassword = bRemenber;
 
         m_saveAccountInfo.RemoveAll(s => s.cUserAccount == strAccount);
@@ -140,17 +139,6 @@ public static class PlayerInfo
         PlayerPrefs.SetString(KEY_PASSWORD, bRemenber ? m_strPasswordMD5 : string.Empty);
         PlayerPrefs.SetInt(KEY_REMEMBER, bRemenber ? 1 : 0);
         PlayerPrefs.Save();
-    }
-
-    public static string GetMD5(string str)
-    {
-        using (MD5 md5 = MD5.Create())
-        {
-            byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(str ?? string.Empty));
-            StringBuilder sb = new StringBuilder();
-            foreach (byte b in hash) sb.Append(b.ToString("x2"));
-            return sb.ToString();
-        }
     }
     #endregion
 
@@ -176,7 +164,7 @@ public static class PlayerInfo
         if (strAccount.Length == 0)
         {
             strAccount = GetMachineAccount().Substring(0, 16);
-            strPassword = GetMD5(strAccount + Guid.NewGuid().ToString("N"));
+            strPassword = ToolEncode.GetMd5(strAccount + Guid.NewGuid().ToString("N"));
             PlayerPrefs.SetString(KEY_FAST_ACCOUNT, strAccount);
             PlayerPrefs.SetString(KEY_FAST_PASSWORD, strPassword);
             PlayerPrefs.Save();
