@@ -16,7 +16,7 @@ public class IslandTests
             EngineLoop.Step();
     }
 
-    // 本机的游戏服务器：收客户端的请求，推送消息(与 NetworkTests 同样的帧)
+    // 本机的游戏服务器：收客户端的请求，推送消息(CCSocket 的帧)
     class Server : IDisposable
     {
         readonly TcpListener listener;

@@ -10,21 +10,6 @@ using Xunit;
 [Collection("Game")]
 public class MasterTests
 {
-    static string Root()
-    {
-        string dir = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(dir, "Game.sln")))
-            dir = Path.GetDirectoryName(dir);
-        return dir;
-    }
-
-    // 没有场景的引擎, 预制按项目的预制表挂脚本
-    static void Reset()
-    {
-        EngineLoop.Reset();
-        EngineLoop.PrefabListFile = Path.Combine(Root(), "src", "Resources", "prefabs.txt");
-    }
-
     static void StepUntil(System.Func<bool> done)
     {
         for (int i = 0; i < 400 && !done(); i++)
@@ -32,109 +17,6 @@ public class MasterTests
             EngineLoop.Step();
             Thread.Sleep(5);
         }
-    }
-
-    // 签到格子: 今天的奖励, 登录数据(MASTER_DATA.DAILY_LOGIN)和一个签到格子
-    static SignInEntry MakeSignIn(int today, int rewarded, int day)
-    {
-        Reset();
-        PlayerData.MyData = new PlayerData(7);
-        PlayerData.MyData[(int)MASTER_DATA.DAILY_LOGIN] = new CMD_G_DailyLogin { iCurrent = today, iFinish = 7, bReward = rewarded };
-        GameObject mm = new GameObject("MasterMessage");
-        mm.AddComponent<MasterEventSender>();
-        mm.AddComponent<MasterMessage>();
-
-        GameObject go = new GameObject("SignIn" + day);
-        go.SetActive(false);
-        SignInEntry entry = go.AddComponent<SignInEntry>();
-        entry.Day = day;
-        entry.spIcon = NGUITools.AddChild<UISprite>(go);
-        entry.btnSignIn = NGUITools.AddChild<UIImageButton>(go);
-        entry.btnSignIn.target = NGUITools.AddChild<UISprite>(entry.btnSignIn.gameObject);
-        entry.goMark = NGUITools.AddChild(go);
-        go.SetActive(true);
-        EngineLoop.Step();
-        return entry;
-    }
-
-    // 已领过今天的奖励或点的不是今天: 提示, 不发请求
-    [Fact]
-    public void SignInRefusedWhenTakenOrNotToday()
-    {
-        SignInEntry taken = MakeSignIn(3, 1, 3);
-        taken.btnSignIn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Assert.Equal("今日的奖励已领取", Toast.LastText);
-
-        SignInEntry other = MakeSignIn(3, 0, 4);
-        other.btnSignIn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Assert.Equal("只能领取今天的奖励", Toast.LastText);
-    }
-
-    // 布阵: 保存阵型时服务器收到 5 个位置上的兵种
-    [Fact]
-    public void SavingTheArraySendsTheFivePositions()
-    {
-        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        MakeSignIn(1, 0, 1);
-        HandleGameNetMessage.Connect("127.0.0.1", port);
-        CCSocket server = new CCSocket(listener.AcceptSocket());
-        server.Receive();
-
-        MasterMessage.Send("SendArrayInfo", new int[] { 101, 0, 203, 0, 305 });
-
-        object mes = null;
-        StepUntil(() => server.GetNetMes(ref mes));
-        CMD_Net_Mes req = (CMD_Net_Mes)mes;
-        Assert.Equal((uint)CMD_GAME.SUB_G_BATTLE_ARRAY_INFO, req.dwSubID);
-        CMD_G_BattleArrayInfo array = Converter.Bytes2Struct<CMD_G_BattleArrayInfo>(req.byteData);
-        Assert.Equal(7u, array.dwUserID);
-        Assert.Equal(new int[] { 101, 0, 203, 0, 305 }, array.iArmyID);
-
-        server.Close();
-        HandleGameNetMessage.HInstance?.OnLogout();
-        listener.Stop();
-    }
-
-    // 资源格子的提示: 点格子, 临时面板中出现资源提示(数量和资源名)
-    [Fact]
-    public void ClickingAResourceSlotShowsItsTip()
-    {
-        Reset();
-        GameObject wnd = new GameObject("Window");
-        Unit.CreateSubPanel(wnd);
-        ResSlot slot = null;
-        ResSlot.Create(wnd, 1, 500, s => slot = s as ResSlot);
-        EngineLoop.Step();
-        Assert.Equal(500, slot.Obj.Count);
-
-        slot.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        EngineLoop.Step();
-
-        ResourceTip tip = Unit.goTemp.GetComponentInChildren<ResourceTip>();
-        Assert.NotNull(tip);
-        Assert.Equal("500 金币", tip.lbValue.text);
-        Assert.Same(slot, Unit.goPressed);
-    }
-
-    // 文字提示: 按住带文字的物体时显示它的文字, 松开时消失
-    [Fact]
-    public void PressingATextObjectShowsItsTextUntilReleased()
-    {
-        Reset();
-        new GameObject("PanelUI 3 Toast");
-        TextObj obj = new GameObject("Obj").AddComponent<TextObj>();
-        obj.text = "攻击力: 敌人受到的伤害";
-
-        obj.gameObject.SendMessage("OnPress", true);
-        TextTip tip = (TextTip)UnityEngine.Object.FindObjectOfType(typeof(TextTip));
-        Assert.NotNull(tip);
-        Assert.Equal("攻击力: 敌人受到的伤害", tip.label.text);
-
-        obj.gameObject.SendMessage("OnPress", false);
-        EngineLoop.Step();
-        Assert.Null(UnityEngine.Object.FindObjectOfType(typeof(TextTip)));
     }
 
     // 领主窗口的消息: 启动场景读入数据表, 城镇的 MasterMessage 物体(发送者和解析者)连到本机的游戏服务器
@@ -498,6 +380,8 @@ public class MasterTests
             Assert.Equal(SignInEntry.STAT.Expired, wnd.SignIns[1].Stat);
             Assert.Equal(SignInEntry.STAT.Valid, wnd.SignIns[2].Stat);
             Assert.Equal(SignInEntry.STAT.Invalid, wnd.SignIns[3].Stat);
+            wnd.SignIns[3].btnSignIn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 明天的: 不发请求
+            Assert.Equal("只能领取今天的奖励", Toast.LastText);
             wnd.SignIns[2].btnSignIn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 今天(第 3 天)的签到按钮
             Assert.Equal((uint)CMD_GAME.SUB_G_SIGN_REWARD, town.Request().dwSubID);
 

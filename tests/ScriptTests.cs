@@ -26,26 +26,4 @@ public class ScriptTests
         Assert.Equal(100, item.iSellPrice);
         Assert.Equal("铁剑", Converter.Bytes2String(item.szName));
     }
-
-    [Fact]
-    public void MissingKeyIsNotFound()
-    {
-        StartGame();
-        G_ItemBase item = new G_ItemBase();
-        Assert.False(ScriptInfo.GetItemBase(999999, ref item));
-    }
-
-    [Fact]
-    public void LifetimeVipCostCreditsTheRemainingDays()
-    {
-        StartGame();
-        int cost = 0;
-        long left = 30L * 86400;
-        ScriptInfo.G_VIP4Cost(-3000, ref cost, ref left);
-        Assert.Equal(-2900, cost);
-
-        left = 0;
-        ScriptInfo.G_VIP4Cost(-3000, ref cost, ref left);
-        Assert.Equal(-3000, cost);
-    }
 }

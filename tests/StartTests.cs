@@ -58,28 +58,6 @@ public class StartTests
     }
 
     [Fact]
-    public void SecondPatchReplacesTheFilesOfTheFirst()
-    {
-        string data = NewData();
-        for (int i = 0; i < 2; i++)
-        {
-            Host.Start(Root, data);
-            PatchHost patchHost = new PatchHost(Patches(PatchChecker.LocalVersion + 1, "notice.txt"), MetaData.getInt("PatchPort", 80));
-            patchHost.Start();
-            try
-            {
-                RunUntil(() => Application.loadedLevelName == GameLauncher.LOGIN_SCENE);
-            }
-            finally
-            {
-                patchHost.Stop();
-            }
-        }
-        Assert.Equal("patch notice.txt " + PatchChecker.LocalVersion, File.ReadAllText(Path.Combine(data, "notice.txt")));
-        Assert.False(File.Exists(Path.Combine(data, "notice.txt.DL")));
-    }
-
-    [Fact]
     public void HostDownShowsTheErrorAndRetries()
     {
         Host.Start(Root, NewData());

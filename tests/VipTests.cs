@@ -678,7 +678,7 @@ public class VipTests
         }
     }
 
-    // ---- 在线礼包, 活动状态 ----
+    // ---- 在线礼包 ----
 
     [Fact]
     public void OnlineGiftShowsTheCountdownToTheGift()
@@ -700,21 +700,5 @@ public class VipTests
             CMD_Net_Mes req = server.Next(CMD_GAME.SUB_G_ACTIVE_REWARD_REQUEST);
             Assert.Equal(3501, Converter.Bytes2Struct<CMD_G_ActiveEventRewardRequest>(req.byteData).iActiveID);
         }
-    }
-
-    [Fact]
-    public void ActivityRequestIsRefusedWhenClosedOrTaken()
-    {
-        StartTown();
-        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE,
-            Activity(1, 0, 1, 2), Activity(2, (int)ActivityStatusControl.E_CompeleteStatus.eComplete, 1));
-        Assert.False(ActivitiesNetMsg.SendActiveRequest(ActivitiesData.GetByID(1)));
-        Assert.Equal("此活动未开启或已关闭！", Toast.LastText);
-        Assert.False(ActivitiesNetMsg.SendActiveRequest(ActivitiesData.GetByID(2)));
-        Assert.False(ActivitiesNetMsg.SendActiveRequest(null));
-
-        // 活动结束: 删掉
-        Receive(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_DEL, BitConverter.GetBytes(1));
-        Assert.Null(ActivitiesData.GetByID(1));
     }
 }

@@ -33,5 +33,4 @@ public enum MASTER_DATA
     FRIENDS = 40,               //好友 CMD_G_PlayerData
     MARKET_NORMAL = 101,        //GlobalData: 普通商店
     MARKET_MALL = 102,          //GlobalData: 商城
-    ANNOUNCEMENT = 103,         //GlobalData: 公告
 }
