@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 别的领主的信息, 领主升级, 学天赋, 强化装备, 镶嵌宝石, 锻造, 传承, 附魔, 使用称号, 消除冷却, 签到奖励的成功和失败, 使用道具的成功和失败, 开启符文袋得到的东西; 进入游戏时领主的数据.
+/// 领主事件(MAIN_G_MASTER_EVENT_CITY)的回复: 别的领主的信息, 领主升级, 学天赋, 强化装备, 镶嵌宝石, 使用称号, 消除冷却, 签到奖励的成功和失败, 使用道具的成功和失败, 开启符文袋得到的东西; 进入游戏时领主的数据.
 /// </summary>
 public class MasterEventParser : EventParser
 {
