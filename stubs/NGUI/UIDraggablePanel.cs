@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIDraggablePanel : MonoBehaviour
 {
-	public enum DragEffect { None, Momentum, MomentumAndSpring }
+	public enum DragEffect { MomentumAndSpring }
 
 	public delegate void OnDragFinished();
 

@@ -21,12 +21,6 @@ namespace UnityEngine
 		Exception,
 	}
 
-	public enum Space
-	{
-		World,
-		Self,
-	}
-
 	public enum FullScreenMovieControlMode
 	{
 		CancelOnInput,
