@@ -282,6 +282,7 @@ public class PetTests : IDisposable
         Assert.Equal("sk_5", wnd.passiveSkillSlots[0].spSkill.spriteName);                                           // 坚韧
         Click(wnd.passiveSkillSlots[1].gameObject);
         Assert.Equal("LV.3开启", LastToast());
+        Assert.Equal("LV.4\n开启", wnd.passiveSkillSlots[2].lbTxt.text);
     }
 
     // 宠物技能: 替换成功, 替换失败(等级不足)
@@ -586,6 +587,8 @@ public class PetTests : IDisposable
         Frames(2);
         WndPetSkillUpgrade wnd = Open<WndPetSkillUpgrade>("WndPetSkillUpgrade");
         Assert.Equal("重击", wnd.lbSkillName.text);
+        Assert.Equal("10", wnd.iconValues[0].lbValue.text);     // 消耗组 2: 10 钻石
+        Assert.Equal("icon_zuanshi", wnd.iconValues[0].spIcon.spriteName);
         Click(wnd.btUpgrade);
         Received(CMD_GAME.SUB_G_PET_SKILL_UPGRADE);
 
@@ -596,6 +599,9 @@ public class PetTests : IDisposable
 
         Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_UPGRADE_RETURN, up, () => LastToast() == "技能升级失败");
         Assert.Equal(102, PetData.myData.changeInfo[1].iSkillID);
+
+        wnd.UpdateInfo(103);    // 治疗已是最高级
+        Assert.Equal("[965F14]已经到达最高级", wnd.lbNextLvInfo.text);
     }
 
     // 送礼物: 在好友城里打开送礼窗口, 选一件送出, 服务器回复后它从窗口里去掉
