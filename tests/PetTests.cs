@@ -700,12 +700,15 @@ public class PetTests : IDisposable
         ProductItemNew[] products = cave.m_objProductList.GetComponentsInChildren<ProductItemNew>();
         Assert.Equal(new[] { "1", "2" }, Array.ConvertAll(products, p => p.name));
 
+        // 点击时按领主等级(20)查表: 120 金币不够产品 2 的 150 金币, 不发出; 产品 1 的 100 金币够
         CMD_G_MasterData master = TownMain.GetMasterInfo();
         master.iWorker = 3;
+        master.iGold = 120;
         TownMain.SetMasterInfo(master, false);
         Click(products[1].gameObject);
+        Click(products[0].gameObject);
         CMD_G_Product product = Converter.Bytes2Struct<CMD_G_Product>(Received(CMD_GAME.SUB_G_BUILDING_PRODUCT).byteData);
         Assert.Equal((int)E_BuildingID.洞穴, product.iBID);
-        Assert.Equal(2, product.iType);
+        Assert.Equal(1, product.iType);
     }
 }
