@@ -407,6 +407,9 @@ public class PetTests : IDisposable
         Tab(wnd, WndLeaderboard.EActiveLeaderboard.Name);
         Received(CMD_GAME.SUB_G_TOP_RANKING);
         Assert.Equal("我的称号排行:", wnd.m_lbSelfIndicator.text);
+        CMD_G_TopRanking[] top = { new CMD_G_TopRanking { dwUserID = 73, cName = "剑圣", iRankingGrade = 5 } };
+        Push(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_RANKING_INFO, TopData(top), () => wnd.m_ListGrid.GetComponentsInChildren<LBNameItem>().Length == 1);
+        Assert.Equal("[ffeeac]将军[-]", wnd.m_ListGrid.GetComponentsInChildren<LBNameItem>()[0].m_lbRankName.text);
     }
 
     // 连胜榜: 点榜上的玩家弹出菜单, 选挑战发出挑战
@@ -444,6 +447,12 @@ public class PetTests : IDisposable
             new CMD_G_TopGrade { dwUserID = 11, cName = "第一", iGrade = 30, iOccupation = 1, cFightingTeam = "龙", iFightingPower = 900 },
             new CMD_G_TopGrade { dwUserID = 12, cName = "第二", iGrade = 28, iOccupation = 2, cFightingTeam = "虎", iFightingPower = 800 } };
         Push(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_GRADE_INFO, TopData(top), () => wnd.m_ListGrid.GetComponentsInChildren<LBLevelItem>().Length == 2);
+        Click(wnd.m_ListGrid.transform.Find("0").gameObject);
+        Click(UIFloatMenu.Instance.transform.Find("查看").gameObject);
+        Assert.Equal(11u, Converter.Bytes2Struct<CMD_G_ViewUser>(Received(CMD_GAME.SUB_G_TOP_VIEW_USER).byteData).dwDstUserID);
+        server.Send((uint)CMD_GAME.MAIN_G_TOP_ENV, (uint)CMD_GAME.SUB_G_TOP_VIEW_USER_INFO, new byte[8], 8, false);   // 窗口不处理查看的回复
+        StepUntil(() => wnd.m_ListGrid.GetComponentsInChildren<LBLevelItem>().Length > 2);
+        Assert.Equal(2, wnd.m_ListGrid.GetComponentsInChildren<LBLevelItem>().Length);
         LBLevelItem second = wnd.m_ListGrid.transform.Find("1").GetComponent<LBLevelItem>();
         Assert.Equal("[692a00]第二[-]", second.m_lbNickName.text);
         Assert.Equal("[ffeeac]28[-]", second.m_lbLevel.text);
