@@ -277,9 +277,13 @@ public class Program
 		else if (mes.dwMainID == NETMSG_MAINID.NETMSG_GAME_FULL && mes.dwSubID == (uint)NETMSG_GAME_SUBID.NETSUB_C2S_ENTER_GAME)
 			EnterGame(client, mes);
 
-		// 回复文件里为这个请求列的回复
+		// 回复文件里为这个请求列的回复(只答某些请求的行不合时不发)
 		foreach (ReplyFile.Message reply in m_replies.RepliesFor(mes.dwMainID, mes.dwSubID))
-			Send(client, reply.main, reply.sub, reply.Build(mes.byteData));
+		{
+			byte[] data = reply.Build(mes.byteData);
+			if (data != null)
+				Send(client, reply.main, reply.sub, data);
+		}
 	}
 
 	#region 平台服务器

@@ -1,8 +1,9 @@
 // 回复文件: 测试者给替身服务器的输入(它自己没有数据). 纯文本, 一行一条, # 开头为注释:
 //
-//   on   请求主号 请求子号 [请求结构体] -> 回复主号 回复子号 [数据]
+//   on   请求主号 请求子号 [请求结构体 [字段=值 ...]] -> 回复主号 回复子号 [数据]
 //                                                          收到这个请求时发出这条回复(同一请求可列多行, 按顺序发);
-//                                                          写了请求结构体时, 回复的值可写 $路径, 取请求里那个字段的值
+//                                                          写了请求结构体时, 回复的值可写 $路径, 取请求里那个字段的值;
+//                                                          结构体后写了 字段=值 时, 只答这些字段是这些值的请求(如 iIndex=103)
 //   push 主号 子号 [数据]                                  进入游戏(NETMSG_GAME_FULL / NETSUB_C2S_ENTER_GAME)后按顺序发出
 //                                                          ($路径 取进入游戏的请求 CMD_G_EnterGame, 如 dwUserID=$dwUserID)
 //
@@ -12,7 +13,9 @@
 //                              字段可写路径: GameServer.wPort=1, arr[2]=5, list[0].iID=3;
 //                              值: 数字, 枚举名, 字符串(有空格时用双引号); byte[] 字段写字符串时按 UTF-8 存入;
 //                              $路径 = 所答请求的字段(如 iBuildingID=$iID, cNotice=$cText);
-//                              字段+=$路径 / 字段-=$路径 = 这行上次发出的值(首次为写的值)加/减请求的字段(如捐献后的总数)
+//                              字段+=$路径 / 字段-=$路径 = 这行上次发出的值(首次为写的值)加/减请求的字段(如捐献后的总数),
+//                              也可加/减一个数(iCount-=1);
+//                              $路径*数 = 请求的字段乘以这个数(每个喂食的道具 20 经验: iExp+=$iNum*20)
 //   hex:0A0B0C                 原样的字节
 //   text:文字                  UTF-8 文字(不带结尾 0)
 // 例:
@@ -37,11 +40,15 @@ public class ReplyFile
 		public uint sub;
 		public List<Func<object, byte[]>> parts = new List<Func<object, byte[]>>();
 		public Type request;         // on 行写的请求结构体, 回复的 $路径 从它取值
+		public List<KeyValuePair<string, string>> when = new List<KeyValuePair<string, string>>();	// 只答这些字段是这些值的请求
 
-		/// request: 所答请求的数据(没有时为 null)
+		/// request: 所答请求的数据(没有时为 null); 请求不合 when 时为 null(不答)
 		public byte[] Build(byte[] request = null)
 		{
 			object req = this.request == null ? null : Converter.Bytes2Struct(request, 0, this.request);
+			foreach (KeyValuePair<string, string> pair in when)
+				if (Text(GetField(req, pair.Key)) != pair.Value)
+					return null;
 			MemoryStream ms = new MemoryStream();
 			foreach (Func<object, byte[]> part in parts)
 			{
@@ -72,15 +79,22 @@ public class ReplyFile
 				if (tokens[0] == "on")
 				{
 					int arrow = tokens.IndexOf("->");
-					if (arrow != 3 && arrow != 4)
-						throw new FormatException("expected: on MAIN SUB [RequestStruct] -> MAIN SUB [data]");
+					if (arrow < 3)
+						throw new FormatException("expected: on MAIN SUB [RequestStruct [field=value ...]] -> MAIN SUB [data]");
 					long key = Key(ParseId(tokens[1]), ParseId(tokens[2]));
 					List<Message> list;
 					if (!m_replies.TryGetValue(key, out list))
 						m_replies[key] = list = new List<Message>();
 					Message mes = ParseMessage(tokens, arrow + 1);
-					if (arrow == 4)
+					if (arrow >= 4)
 						mes.request = StructType(tokens[3]);
+					for (int j = 4; j < arrow; ++j)
+					{
+						int eq = tokens[j].IndexOf('=');
+						if (eq <= 0)
+							throw new FormatException("expected field=value: " + tokens[j]);
+						mes.when.Add(new KeyValuePair<string, string>(tokens[j].Substring(0, eq), tokens[j].Substring(eq + 1)));
+					}
 					list.Add(mes);
 				}
 				else if (tokens[0] == "push")
@@ -159,8 +173,8 @@ public class ReplyFile
 			if (eq <= 0)
 				throw new FormatException("expected field=value: " + segment[i]);
 			string path = segment[i].Substring(0, eq), value = segment[i].Substring(eq + 1);
-			if (value.StartsWith("$"))
-				fromRequest.Add(new KeyValuePair<string, string>(path, value.Substring(1)));
+			if (value.StartsWith("$") || path.EndsWith("+") || path.EndsWith("-"))
+				fromRequest.Add(new KeyValuePair<string, string>(path, value));
 			else
 				SetField(ref box, path, value);
 		}
@@ -175,7 +189,7 @@ public class ReplyFile
 			foreach (KeyValuePair<string, string> pair in fromRequest)
 			{
 				string field = pair.Key.TrimEnd('+', '-');
-				object value = GetField(req, pair.Value);
+				object value = Term(req, pair.Value);
 				if (field != pair.Key)
 					value = Convert.ToInt64(GetField(reply, field)) + (pair.Key.EndsWith("+") ? 1 : -1) * Convert.ToInt64(value);
 				SetField(ref reply, field, Text(value));
@@ -183,6 +197,17 @@ public class ReplyFile
 			data = Converter.Struct2Bytes<object>(reply);	// 这行记住发出的数据, 字段+=/-= 下次在它上面累计
 			return data;
 		};
+	}
+
+	/// 值: $路径(请求的字段), $路径*数(乘以这个数) 或一个数
+	static object Term(object req, string expr)
+	{
+		if (!expr.StartsWith("$"))
+			return long.Parse(expr, CultureInfo.InvariantCulture);
+		int star = expr.IndexOf('*');
+		if (star < 0)
+			return GetField(req, expr.Substring(1));
+		return Convert.ToInt64(GetField(req, expr.Substring(1, star - 1))) * long.Parse(expr.Substring(star + 1), CultureInfo.InvariantCulture);
 	}
 
 	static Type StructType(string name)
