@@ -282,6 +282,7 @@ public class PetTests : IDisposable
         Assert.Equal("sk_5", wnd.passiveSkillSlots[0].spSkill.spriteName);                                           // 坚韧
         Click(wnd.passiveSkillSlots[1].gameObject);
         Assert.Equal("LV.3开启", LastToast());
+        Assert.Equal("LV.4\n开启", wnd.passiveSkillSlots[2].lbTxt.text);
     }
 
     // 宠物技能: 替换成功, 替换失败(等级不足)
@@ -406,6 +407,9 @@ public class PetTests : IDisposable
         Tab(wnd, WndLeaderboard.EActiveLeaderboard.Name);
         Received(CMD_GAME.SUB_G_TOP_RANKING);
         Assert.Equal("我的称号排行:", wnd.m_lbSelfIndicator.text);
+        CMD_G_TopRanking[] top = { new CMD_G_TopRanking { dwUserID = 73, cName = "剑圣", iRankingGrade = 5 } };
+        Push(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_RANKING_INFO, TopData(top), () => wnd.m_ListGrid.GetComponentsInChildren<LBNameItem>().Length == 1);
+        Assert.Equal("[ffeeac]将军[-]", wnd.m_ListGrid.GetComponentsInChildren<LBNameItem>()[0].m_lbRankName.text);
     }
 
     // 连胜榜: 点榜上的玩家弹出菜单, 选挑战发出挑战
@@ -443,6 +447,12 @@ public class PetTests : IDisposable
             new CMD_G_TopGrade { dwUserID = 11, cName = "第一", iGrade = 30, iOccupation = 1, cFightingTeam = "龙", iFightingPower = 900 },
             new CMD_G_TopGrade { dwUserID = 12, cName = "第二", iGrade = 28, iOccupation = 2, cFightingTeam = "虎", iFightingPower = 800 } };
         Push(CMD_GAME.MAIN_G_TOP_ENV, CMD_GAME.SUB_G_TOP_GRADE_INFO, TopData(top), () => wnd.m_ListGrid.GetComponentsInChildren<LBLevelItem>().Length == 2);
+        Click(wnd.m_ListGrid.transform.Find("0").gameObject);
+        Click(UIFloatMenu.Instance.transform.Find("查看").gameObject);
+        Assert.Equal(11u, Converter.Bytes2Struct<CMD_G_ViewUser>(Received(CMD_GAME.SUB_G_TOP_VIEW_USER).byteData).dwDstUserID);
+        server.Send((uint)CMD_GAME.MAIN_G_TOP_ENV, (uint)CMD_GAME.SUB_G_TOP_VIEW_USER_INFO, new byte[8], 8, false);   // 窗口不处理查看的回复
+        StepUntil(() => wnd.m_ListGrid.GetComponentsInChildren<LBLevelItem>().Length > 2);
+        Assert.Equal(2, wnd.m_ListGrid.GetComponentsInChildren<LBLevelItem>().Length);
         LBLevelItem second = wnd.m_ListGrid.transform.Find("1").GetComponent<LBLevelItem>();
         Assert.Equal("[692a00]第二[-]", second.m_lbNickName.text);
         Assert.Equal("[ffeeac]28[-]", second.m_lbLevel.text);
@@ -586,6 +596,8 @@ public class PetTests : IDisposable
         Frames(2);
         WndPetSkillUpgrade wnd = Open<WndPetSkillUpgrade>("WndPetSkillUpgrade");
         Assert.Equal("重击", wnd.lbSkillName.text);
+        Assert.Equal("10", wnd.iconValues[0].lbValue.text);     // 消耗组 2: 10 钻石
+        Assert.Equal("icon_zuanshi", wnd.iconValues[0].spIcon.spriteName);
         Click(wnd.btUpgrade);
         Received(CMD_GAME.SUB_G_PET_SKILL_UPGRADE);
 
@@ -596,6 +608,9 @@ public class PetTests : IDisposable
 
         Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_UPGRADE_RETURN, up, () => LastToast() == "技能升级失败");
         Assert.Equal(102, PetData.myData.changeInfo[1].iSkillID);
+
+        wnd.UpdateInfo(103);    // 治疗已是最高级
+        Assert.Equal("[965F14]已经到达最高级", wnd.lbNextLvInfo.text);
     }
 
     // 送礼物: 在好友城里打开送礼窗口, 选一件送出, 服务器回复后它从窗口里去掉
@@ -694,12 +709,15 @@ public class PetTests : IDisposable
         ProductItemNew[] products = cave.m_objProductList.GetComponentsInChildren<ProductItemNew>();
         Assert.Equal(new[] { "1", "2" }, Array.ConvertAll(products, p => p.name));
 
+        // 点击时按领主等级(20)查表: 120 金币不够产品 2 的 150 金币, 不发出; 产品 1 的 100 金币够
         CMD_G_MasterData master = TownMain.GetMasterInfo();
         master.iWorker = 3;
+        master.iGold = 120;
         TownMain.SetMasterInfo(master, false);
         Click(products[1].gameObject);
+        Click(products[0].gameObject);
         CMD_G_Product product = Converter.Bytes2Struct<CMD_G_Product>(Received(CMD_GAME.SUB_G_BUILDING_PRODUCT).byteData);
         Assert.Equal((int)E_BuildingID.洞穴, product.iBID);
-        Assert.Equal(2, product.iType);
+        Assert.Equal(1, product.iType);
     }
 }
