@@ -579,6 +579,7 @@ public class ClanTests : IDisposable
         ClanDlgBless dlg = (ClanDlgBless)UnityEngine.Object.FindObjectOfType(typeof(ClanDlgBless));
         Assert.NotNull(dlg);
         Assert.StartsWith("lv:3", dlg.lbCurr.text);
+        Assert.Equal("等级：\n\n力量：", dlg.lbCap.text);	// 祝福加的属性(G_FightTeamBless)
     }
 
     // 科技(祝福)升级: 对话框显示等级, 升级发出请求; 成功后等级加一
@@ -607,18 +608,20 @@ public class ClanTests : IDisposable
         Assert.Equal("[00FF00]恭喜你！科技升级成功[-]", Toast.LastText);
     }
 
-    // 科技升级的条件: 贡献不够时不发请求
+    // 科技升级的条件: 贡献与战队等级不够时不发请求, 不足面板列出缺的贡献和战队等级
     [Fact]
-    public void ScienceUpgradeNeedsTheContribution()
+    public void ScienceUpgradeNeedsTheContributionAndTheClanGrade()
     {
         JoinClan(ME);
         ClanData.MyData[ClanData.SDIC.MEMBERS, ME] = new CMD_G_FightTeamMember { dwFTID = CLAN, dwUserID = ME, cNickName = "我", iContribution = 50 };
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO, new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 0 });
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO, new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 1 });	// 2 级要 300 贡献、战队 2 级
         GameObject parent = new GameObject("pnDialog");
         ClanDlgBless.Show(parent, 1);
         Frames(2);
         Click(parent.GetComponentInChildren<ClanDlgBless>().btnUpGrade);
         Assert.Null(Request(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_UP_GRADE));
+        IconValue[] lacks = GameObject.Find("GuideLack").GetComponentsInChildren<IconValue>();
+        Assert.Equal(new[] { "icon_zhanduigerengongxian", "txt_exp" }, Array.ConvertAll(lacks, l => l.spIcon.spriteName));
     }
 
     // 遗迹: 城里的造物主遗迹(107)打开战队遗迹; 队长召唤BOSS, 服务器开启召唤法阵后打开法阵窗口; 人数不足三人不能挑战, 可邀请队员
@@ -723,6 +726,11 @@ public class ClanTests : IDisposable
         Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_RETURN, new CMD_G_FTTimeBossFightReturn { dwUserID = 8, iHurt = 700, iCurrentHP = 1800, iFTFood = 10 });
         Assert.Equal("1800/3000", wnd.m_hpBar.labelHp.text);
         Assert.Equal(1200, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iHurt[1]);
+
+        // 出击的冷却中再出击: 问是否花体力(G_FightTeamUpgrade 的 iBossFightExpend)复活
+        PlayerData.MyData[PlayerData.SDIC.CD, (long)CMD_SO.CD_TimeBossUser] = new CMD_G_CooldownData { leftTime = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 60 };
+        Click(wnd.m_btBattle.transform);
+        Assert.Equal("是否消耗5点体力，复活出击？", (PopupWnd.Instance as MessageBox).lbContent.text);
     }
 
     // 战队窗口之间的页签: 信息、科技、管理、日志; 浏览、邀请、招募

@@ -74,6 +74,10 @@ public class GuideLack : MonoBehaviour
                     {
                         s.spriteName = icon;
                     }
+                    else if (type == ELackType.ELT_GRADE)
+                    {
+                        s.spriteName = CRes.dictIconName[10];   // 等级(君主, 战队): 经验的图标
+                    }
                     if (onLoaded != null) onLoaded(atlas, s);
                 });
                 break;
