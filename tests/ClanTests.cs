@@ -49,7 +49,7 @@ public class ClanTests : IDisposable
         TownMain.SetMasterInfo(master);
 
         // 城镇场景的 MasterMessage 物体(场景表 example/Host/scenes.txt)
-        EngineLoop.CreatePlaceholder("MasterMessage", typeof(MasterMessage), typeof(ClanEventSender), typeof(ClanEventParser));
+        EngineLoop.CreatePlaceholder("MasterMessage", typeof(MasterMessage), typeof(ClanEventSender), typeof(ClanEventParser), typeof(MasterEventParser), typeof(FightingEventParser));
 
         listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
@@ -145,6 +145,33 @@ public class ClanTests : IDisposable
         Expect<CMD_G_FightTeam_CommonArg>(CMD_GAME.SUB_G_FIGHTTEAM_MEMBER);
         Reply(CMD_GAME.SUB_G_FIGHTTEAM_MEMBER, Member(ME, "我"), Member(8, "小明"));
         Reply(CMD_GAME.SUB_G_FIGHTTEAM_LOOKEVENT_S, new CMD_G_FightTeamEventLog { lDate = 1000, cEventDesc = "小明加入了战队" });
+    }
+
+    // 替身服务器的回复文件 replies.clan.txt: 进入游戏时推送的数据, 之后照它答客户端的请求
+    ReplyFile ClanReplies()
+    {
+        ReplyFile file = new ReplyFile();
+        file.Load(Path.Combine(Root, "stubs", "GameServer", "replies.clan.txt"));
+        byte[] enter = Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = ME });
+        foreach (ReplyFile.Message push in file.Pushes)
+            Send(push, push.Build(enter));
+        Frames(20);
+        return file;
+    }
+
+    void Send(ReplyFile.Message mes, byte[] data)
+    {
+        server.Send(mes.main, mes.sub, data, (uint)data.Length, false);
+    }
+
+    /// 客户端的 sub 请求, 照回复文件答
+    void Answer(ReplyFile file, CMD_GAME sub)
+    {
+        CMD_Net_Mes m = Request(sub).Value;
+        foreach (ReplyFile.Message reply in file.RepliesFor(m.dwMainID, m.dwSubID))
+            if (reply.Matches(m.byteData))
+                Send(reply, reply.Build(m.byteData));
+        Frames(20);
     }
 
     static T Window<T>(string path) where T : MasterWnd
@@ -731,6 +758,69 @@ public class ClanTests : IDisposable
         PlayerData.MyData[PlayerData.SDIC.CD, (long)CMD_SO.CD_TimeBossUser] = new CMD_G_CooldownData { leftTime = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 60 };
         Click(wnd.m_btBattle.transform);
         Assert.Equal("是否消耗5点体力，复活出击？", (PopupWnd.Instance as MessageBox).lbContent.text);
+    }
+
+    // 回复文件答的是所建的战队: 捐出的木材离开包, 升级、转让后名字、木材、公告还是这个战队的, 队长是所转让的队员
+    [Fact]
+    public void TheReplyFileAnswersAboutTheClanCreated()
+    {
+        ReplyFile file = ClanReplies();
+        ClanSeekList list = Window<ClanSeekList>("WndClanList");
+        Click(list.btnCreate);
+        ClanDlgCreate create = DialogIn<ClanDlgCreate>(list);
+        create.inputName.text = "铁血";
+        Click(create.btnCreate);
+        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_CREATE);
+        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_MEMBER);
+        ClanViewInfo info = MasterWnd.Wnd as ClanViewInfo;
+        Click(info.btnDonate);
+        ClanDlgDonate donate = DialogIn<ClanDlgDonate>(info);
+        Click(donate.btnDonateCard);
+        ConfirmMessageBox();
+        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_CONTRIBUTE);
+        Assert.Contains("[0E7300]2[-]", donate.lbcurrentItemNum.text);	// 包里 3 个木材捐了 1 个
+
+        Click(info.btnUpGrade);
+        Click(DialogIn<ClanDlgFightTeamUpgrade>(info).btnUpgrade);
+        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_UP_GRADE);
+        Assert.Equal("铁血", info.lbName.text);
+        Assert.Contains("[0E7300]2[-]", info.lbLevel.text);
+        Assert.Contains("[0E7300]1/", info.lbItemRes.text);
+
+        ClanViewManage manage = Window<ClanViewManage>("WndClanManage");
+        Click(Array.Find(manage.GetComponentsInChildren<ClanMemberDEntry>(), e => e.lbName.text == "小红"));
+        Click(UIFloatMenu.Instance.transform.Find("转让首领"));
+        ConfirmMessageBox();
+        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_TRANSFER);
+        info = Window<ClanViewInfo>("WndClanInfo");
+        Assert.Equal("铁血", info.lbName.text);
+        Assert.Contains("小红", info.lbLeader.text);
+        Assert.Equal("欢迎来到部落！", info.lbAnnounce.text);
+        Assert.Contains("3/15", info.lbMember.text);
+    }
+
+    // 回复文件答遗迹和限时BOSS的挑战: 遗迹给所示的 10 钻石; 出击得到战果, 再开始这一战
+    [Fact]
+    public void TheReplyFileAnswersTheRelicAndTimeBossFights()
+    {
+        ReplyFile file = ClanReplies();
+        JoinClan(ME);
+        CMD_G_FightTeamHelpSummonInfo circle = new CMD_G_FightTeamHelpSummonInfo { dwUserID = ME, iBossIndex = 1, iErrorID = 25, dwHelpSummonID = new uint[] { ME, 8, 9, 0, 0, 0 } };
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_BOSS_INFO, circle);
+        Click((MasterWnd.Wnd as ClanRelicFight).btnFight);
+        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_FIGHTING);
+        Assert.Equal(510, TownMain.GetMasterInfo().iDiamond);
+
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_INFO, new CMD_G_FTTimeBossInfo { dwUserID = ME, iBossIndex = 1, dwHelpSummonID = new uint[] { ME, 8, 9, 0, 0, 0 } });
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_INFO, new CMD_G_FTTimeBossFightInfo
+        {
+            iBossID = 1, iBossMaxHP = 3000, iCurrentHP = 3000, iMemberCount = 3, iFTBossTime = 600, dwUserID = new uint[] { ME, 8, 9, 0, 0, 0 }, iHurt = new int[6],
+        });
+        Click((MasterWnd.Wnd as ClanWndTimeBoss).m_btBattle.transform);
+        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT);
+        Assert.Equal("Battle", Loading.NextLevelName);
+        Assert.Equal(BattleMain.BattleType.TeamBossPVE, BattleMain.m_BattleType);
+        Assert.Equal(2300, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iCurrentHP);
     }
 
     // 战队窗口之间的页签: 信息、科技、管理、日志; 浏览、邀请、招募
