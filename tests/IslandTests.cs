@@ -34,16 +34,37 @@ public class IslandTests
         /// 客户端发来的下一条 sub 请求
         public T Next<T>(CMD_GAME sub)
         {
+            return Converter.Bytes2Struct<T>(Next(sub).byteData);
+        }
+
+        CMD_Net_Mes Next(CMD_GAME sub)
+        {
             object mes = null;
             for (int i = 0; i < 400; i++)
             {
                 EngineLoop.Step();
                 while (socket.GetNetMes(ref mes))
                     if (((CMD_Net_Mes)mes).dwSubID == (uint)sub)
-                        return Converter.Bytes2Struct<T>(((CMD_Net_Mes)mes).byteData);
+                        return (CMD_Net_Mes)mes;
                 Thread.Sleep(5);
             }
             throw new Exception("the client sent no " + sub);
+        }
+
+        /// 客户端的下一条 sub 请求, 照替身服务器的回复文件 replies.island.txt 答(它进入游戏时推送的值已记下)
+        public void Answer(CMD_GAME sub)
+        {
+            ReplyFile file = new ReplyFile();
+            file.Load(Path.Combine(Root(), "stubs", "GameServer", "replies.island.txt"));
+            foreach (ReplyFile.Message push in file.Pushes)
+                push.Build(Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = 7 }));
+            CMD_Net_Mes m = Next(sub);
+            foreach (ReplyFile.Message reply in file.RepliesFor(m.dwMainID, m.dwSubID))
+            {
+                byte[] data = reply.Build(m.byteData);
+                if (reply.Matches(m.byteData))
+                    socket.Send(reply.main, reply.sub, data, (uint)data.Length, false);
+            }
         }
 
         public void Push<T>(CMD_GAME main, CMD_GAME sub, T data)
@@ -242,7 +263,29 @@ public class IslandTests
         }
     }
 
-    // 龙岛：走到的战斗事件花钻石立即完成；完成后骰子变成事件宝箱，点它领这个事件的宝箱
+    // 龙岛：挑战走到的战斗事件，服务器(回复文件)答以事件完成和这一战，进入战斗
+    [Fact]
+    public void DragonIslandFightEventIsAnsweredWithItsBattle()
+    {
+        StartGame();
+        using (Server server = new Server())
+        {
+            IslandLogin(server, 1, 0);
+            MasterWnd.Create("DragonIsland/DragonIslandWnd");
+            Frames(2);
+            DragonIsland wnd = MasterWnd.GetInstance<DragonIsland>();
+            server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_THROW_SUC, new CMD_G_Throw_Suc { iNum = 3, iBeginPoint = 1, iPoint = 4, iEventID = 3 });
+            StepUntil(() => Toast.LastText.Contains("战斗事件"));
+
+            wnd.mRollDice.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            server.Answer(CMD_GAME.SUB_G_FIGHT_EVENT);
+            StepUntil(() => Loading.NextLevelName == "Battle");
+            Assert.Equal(BattleMain.BattleType.DragonIslandPVE, BattleMain.m_BattleType);
+            Assert.Equal("win_userbxoff", wnd.mSpRollDice.spriteName);      // 事件完成, 骰子变成事件宝箱
+        }
+    }
+
+    // 龙岛：走到的战斗事件花钻石(回复文件答: 500 里花 30)立即完成；完成后骰子变成事件宝箱，点它领这个事件的宝箱
     [Fact]
     public void DragonIslandEventCompletedForDiamondsGivesItsChest()
     {
@@ -261,10 +304,9 @@ public class IslandTests
             MessageBox box = (MessageBox)PopupWnd.Instance;
             Assert.Equal("是否花费30钻石，立刻完成事件？", box.Content);
             box.btnOK.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            Assert.Equal(7u, server.Next<CMD_G_CompleteImmediately>(CMD_GAME.SUB_G_COMPLETE_IMMEDIATELY).dwUserID);
-
-            server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_FIGHT_EVENT_SUC, new CMD_G_EventComplete_Suc { iEventID = 3, iChestID = 6001, iDiamond = 70 });
-            StepUntil(() => TownMain.GetMasterInfo().iDiamond == 70);
+            server.Answer(CMD_GAME.SUB_G_COMPLETE_IMMEDIATELY);
+            StepUntil(() => TownMain.GetMasterInfo().iDiamond == 470);
+            Assert.Equal(470, TownMain.GetMasterInfo().iDiamond);
             Assert.Equal("win_userbxoff", wnd.mSpRollDice.spriteName);
 
             wnd.mRollDice.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
