@@ -49,7 +49,7 @@ public class ClanTests : IDisposable
         TownMain.SetMasterInfo(master);
 
         // 城镇场景的 MasterMessage 物体(场景表 example/Host/scenes.txt)
-        EngineLoop.CreatePlaceholder("MasterMessage", typeof(MasterMessage), typeof(ClanEventSender), typeof(ClanEventParser));
+        EngineLoop.CreatePlaceholder("MasterMessage", typeof(MasterMessage), typeof(ClanEventSender), typeof(ClanEventParser), typeof(MasterEventParser), typeof(FightingEventParser));
 
         listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
@@ -145,6 +145,33 @@ public class ClanTests : IDisposable
         Expect<CMD_G_FightTeam_CommonArg>(CMD_GAME.SUB_G_FIGHTTEAM_MEMBER);
         Reply(CMD_GAME.SUB_G_FIGHTTEAM_MEMBER, Member(ME, "我"), Member(8, "小明"));
         Reply(CMD_GAME.SUB_G_FIGHTTEAM_LOOKEVENT_S, new CMD_G_FightTeamEventLog { lDate = 1000, cEventDesc = "小明加入了战队" });
+    }
+
+    // 替身服务器的回复文件 replies.clan.txt: 进入游戏时推送的数据, 之后照它答客户端的请求
+    ReplyFile ClanReplies()
+    {
+        ReplyFile file = new ReplyFile();
+        file.Load(Path.Combine(Root, "stubs", "GameServer", "replies.clan.txt"));
+        byte[] enter = Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = ME });
+        foreach (ReplyFile.Message push in file.Pushes)
+            Send(push, push.Build(enter));
+        Frames(20);
+        return file;
+    }
+
+    void Send(ReplyFile.Message mes, byte[] data)
+    {
+        server.Send(mes.main, mes.sub, data, (uint)data.Length, false);
+    }
+
+    /// 客户端的 sub 请求, 照回复文件答
+    void Answer(ReplyFile file, CMD_GAME sub)
+    {
+        CMD_Net_Mes m = Request(sub).Value;
+        foreach (ReplyFile.Message reply in file.RepliesFor(m.dwMainID, m.dwSubID))
+            if (reply.Matches(m.byteData))
+                Send(reply, reply.Build(m.byteData));
+        Frames(20);
     }
 
     static T Window<T>(string path) where T : MasterWnd
@@ -579,6 +606,7 @@ public class ClanTests : IDisposable
         ClanDlgBless dlg = (ClanDlgBless)UnityEngine.Object.FindObjectOfType(typeof(ClanDlgBless));
         Assert.NotNull(dlg);
         Assert.StartsWith("lv:3", dlg.lbCurr.text);
+        Assert.Equal("等级：\n\n力量：", dlg.lbCap.text);	// 祝福加的属性(G_FightTeamBless)
     }
 
     // 科技(祝福)升级: 对话框显示等级, 升级发出请求; 成功后等级加一
@@ -607,18 +635,20 @@ public class ClanTests : IDisposable
         Assert.Equal("[00FF00]恭喜你！科技升级成功[-]", Toast.LastText);
     }
 
-    // 科技升级的条件: 贡献不够时不发请求
+    // 科技升级的条件: 贡献与战队等级不够时不发请求, 不足面板列出缺的贡献和战队等级
     [Fact]
-    public void ScienceUpgradeNeedsTheContribution()
+    public void ScienceUpgradeNeedsTheContributionAndTheClanGrade()
     {
         JoinClan(ME);
         ClanData.MyData[ClanData.SDIC.MEMBERS, ME] = new CMD_G_FightTeamMember { dwFTID = CLAN, dwUserID = ME, cNickName = "我", iContribution = 50 };
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO, new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 0 });
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO, new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 1 });	// 2 级要 300 贡献、战队 2 级
         GameObject parent = new GameObject("pnDialog");
         ClanDlgBless.Show(parent, 1);
         Frames(2);
         Click(parent.GetComponentInChildren<ClanDlgBless>().btnUpGrade);
         Assert.Null(Request(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_UP_GRADE));
+        IconValue[] lacks = GameObject.Find("GuideLack").GetComponentsInChildren<IconValue>();
+        Assert.Equal(new[] { "icon_zhanduigerengongxian", "txt_exp" }, Array.ConvertAll(lacks, l => l.spIcon.spriteName));
     }
 
     // 遗迹: 城里的造物主遗迹(107)打开战队遗迹; 队长召唤BOSS, 服务器开启召唤法阵后打开法阵窗口; 人数不足三人不能挑战, 可邀请队员
@@ -723,6 +753,74 @@ public class ClanTests : IDisposable
         Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_RETURN, new CMD_G_FTTimeBossFightReturn { dwUserID = 8, iHurt = 700, iCurrentHP = 1800, iFTFood = 10 });
         Assert.Equal("1800/3000", wnd.m_hpBar.labelHp.text);
         Assert.Equal(1200, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iHurt[1]);
+
+        // 出击的冷却中再出击: 问是否花体力(G_FightTeamUpgrade 的 iBossFightExpend)复活
+        PlayerData.MyData[PlayerData.SDIC.CD, (long)CMD_SO.CD_TimeBossUser] = new CMD_G_CooldownData { leftTime = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 60 };
+        Click(wnd.m_btBattle.transform);
+        Assert.Equal("是否消耗5点体力，复活出击？", (PopupWnd.Instance as MessageBox).lbContent.text);
+    }
+
+    // 回复文件答的是所建的战队: 捐出的木材离开包, 升级、转让后名字、木材、公告还是这个战队的, 队长是所转让的队员
+    [Fact]
+    public void TheReplyFileAnswersAboutTheClanCreated()
+    {
+        ReplyFile file = ClanReplies();
+        ClanSeekList list = Window<ClanSeekList>("WndClanList");
+        Click(list.btnCreate);
+        ClanDlgCreate create = DialogIn<ClanDlgCreate>(list);
+        create.inputName.text = "铁血";
+        Click(create.btnCreate);
+        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_CREATE);
+        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_MEMBER);
+        ClanViewInfo info = MasterWnd.Wnd as ClanViewInfo;
+        Click(info.btnDonate);
+        ClanDlgDonate donate = DialogIn<ClanDlgDonate>(info);
+        Click(donate.btnDonateCard);
+        ConfirmMessageBox();
+        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_CONTRIBUTE);
+        Assert.Contains("[0E7300]2[-]", donate.lbcurrentItemNum.text);	// 包里 3 个木材捐了 1 个
+
+        Click(info.btnUpGrade);
+        Click(DialogIn<ClanDlgFightTeamUpgrade>(info).btnUpgrade);
+        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_UP_GRADE);
+        Assert.Equal("铁血", info.lbName.text);
+        Assert.Contains("[0E7300]2[-]", info.lbLevel.text);
+        Assert.Contains("[0E7300]1/", info.lbItemRes.text);
+
+        ClanViewManage manage = Window<ClanViewManage>("WndClanManage");
+        Click(Array.Find(manage.GetComponentsInChildren<ClanMemberDEntry>(), e => e.lbName.text == "小红"));
+        Click(UIFloatMenu.Instance.transform.Find("转让首领"));
+        ConfirmMessageBox();
+        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_TRANSFER);
+        info = Window<ClanViewInfo>("WndClanInfo");
+        Assert.Equal("铁血", info.lbName.text);
+        Assert.Contains("小红", info.lbLeader.text);
+        Assert.Equal("欢迎来到部落！", info.lbAnnounce.text);
+        Assert.Contains("3/15", info.lbMember.text);
+    }
+
+    // 回复文件答遗迹和限时BOSS的挑战: 遗迹给所示的 10 钻石; 出击得到战果, 再开始这一战
+    [Fact]
+    public void TheReplyFileAnswersTheRelicAndTimeBossFights()
+    {
+        ReplyFile file = ClanReplies();
+        JoinClan(ME);
+        CMD_G_FightTeamHelpSummonInfo circle = new CMD_G_FightTeamHelpSummonInfo { dwUserID = ME, iBossIndex = 1, iErrorID = 25, dwHelpSummonID = new uint[] { ME, 8, 9, 0, 0, 0 } };
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_BOSS_INFO, circle);
+        Click((MasterWnd.Wnd as ClanRelicFight).btnFight);
+        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_FIGHTING);
+        Assert.Equal(510, TownMain.GetMasterInfo().iDiamond);
+
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_INFO, new CMD_G_FTTimeBossInfo { dwUserID = ME, iBossIndex = 1, dwHelpSummonID = new uint[] { ME, 8, 9, 0, 0, 0 } });
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_INFO, new CMD_G_FTTimeBossFightInfo
+        {
+            iBossID = 1, iBossMaxHP = 3000, iCurrentHP = 3000, iMemberCount = 3, iFTBossTime = 600, dwUserID = new uint[] { ME, 8, 9, 0, 0, 0 }, iHurt = new int[6],
+        });
+        Click((MasterWnd.Wnd as ClanWndTimeBoss).m_btBattle.transform);
+        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT);
+        Assert.Equal("Battle", Loading.NextLevelName);
+        Assert.Equal(BattleMain.BattleType.TeamBossPVE, BattleMain.m_BattleType);
+        Assert.Equal(2300, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iCurrentHP);
     }
 
     // 战队窗口之间的页签: 信息、科技、管理、日志; 浏览、邀请、招募
