@@ -71,7 +71,7 @@ public class ReplyFile
 	public List<Message> Pushes = new List<Message>();
 	public int Count = 0;
 
-	static Dictionary<string, string> Named = new Dictionary<string, string>();	// 字段@名 记下的值
+	Dictionary<string, string> Named = new Dictionary<string, string>();	// 字段@名 记下的值
 
 	static Assembly GameAssembly { get { return typeof(CCSocket).Assembly; } }
 
@@ -154,7 +154,7 @@ public class ReplyFile
 		return mes;
 	}
 
-	static Func<object, byte[]> ParsePart(List<string> segment)
+	Func<object, byte[]> ParsePart(List<string> segment)
 	{
 		string first = segment[0];
 		if (first.StartsWith("hex:"))
