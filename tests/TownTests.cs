@@ -292,6 +292,12 @@ public class TownTests
             BuildingModel model = Model(E_BuildingID.民居1);
             Click(model.gameObject);
             BuildingFunctionPanel function = MasterWnd.GetInstance<BuildingFunctionPanel>();
+            // 升到 2 级要 2 个木材, 背包里没有: 不发请求, 缺少资源的面板列出木材; 有了木材再升级
+            Click(function.m_btnUpgrade);
+            IconValue lack = ((GuideLack)Object.FindObjectOfType(typeof(GuideLack))).goItems.GetComponentInChildren<IconValue>();
+            Assert.Equal(new[] { "item_1001", "2" }, new[] { lack.spIcon.spriteName, lack.lbValue.text });
+            Assert.Null(server.Request<CMD_G_UpgradeBuild>(CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD));
+            PlayerData.MyData[(int)MASTER_DATA.ITEM, 101] = new CMD_G_ItemData { iIndex = 101, iID = 1001, iCount = 2 };
             Click(function.m_btnUpgrade);
             CMD_G_UpgradeBuild? request = server.Request<CMD_G_UpgradeBuild>(CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD);
             Assert.True(request.HasValue);

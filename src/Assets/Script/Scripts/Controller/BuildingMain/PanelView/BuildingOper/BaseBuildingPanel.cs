@@ -91,4 +91,20 @@ public class BaseBuildingPanel : MasterWnd
 		}
 		return str;
 	}
+
+	/// <summary>
+	/// 升到下一级的资源、道具够不够; 不够时显示缺少的(同 MasterData.CalcLackResource)
+	/// </summary>
+	protected bool CalcLackResource()
+	{
+		G_BuildingUpgrade upgrade = m_Bulding.InfoBuildingUpgrade;
+		int iRes = (int)GuideLack.ELackType.ELT_RES, iItem = (int)GuideLack.ELackType.ELT_ITEM;
+		LackRes[] res = new LackRes[]
+		{
+			new LackRes(iRes, 1, upgrade.iGold), new LackRes(iRes, 2, upgrade.iDiamond), new LackRes(iRes, 3, upgrade.iWorker), new LackRes(iRes, 4, upgrade.iFood),
+			new LackRes(iItem, upgrade.iProp1, upgrade.iPropNum1), new LackRes(iItem, upgrade.iProp2, upgrade.iPropNum2),
+			new LackRes(iItem, upgrade.iProp3, upgrade.iPropNum3), new LackRes(iItem, upgrade.iProp4, upgrade.iPropNum4),
+		};
+		return MasterData.CalcLackResource(ref res, true);
+	}
 }

@@ -28,6 +28,8 @@ public class BuildingBuildPanel : BaseBuildingPanel
 
 	void OnButtonBuild()
 	{
+		if (!CalcLackResource())
+			return;
 		BuildingManager.SendUpGradeMsg(m_Bulding.iBuildingID);
 		OnButtonExit();
 	}

@@ -41,6 +41,8 @@ public class BuildingFunctionPanel : BaseBuildingPanel
 
 	void OnButtonUpgrade()
 	{
+		if (!CalcLackResource())
+			return;
 		BuildingManager.SendUpGradeMsg(m_Bulding.iBuildingID);
 		OnButtonExit();
 	}
