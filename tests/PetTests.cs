@@ -313,6 +313,14 @@ public class PetTests : IDisposable
         Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_EQUIP_FAIL,
             new CMD_G_PetSkillEquipFail { iFailInfo = (int)ENUM_PET_SKILL.SKILL_GRADE }, () => LastToast() != "替换成功");
         Assert.Equal("同类型等级不足，不能替换", LastToast());
+
+        // 再选同一本书(同类型, 等级不高于已学的): 说明原因, 替换按钮点不到
+        Click(wnd.goItems.transform.Find("102").gameObject);
+        Assert.Equal("同类型等级不足，不能替换", wnd.lbSuccess.text);
+        string path = string.Empty;
+        for (Transform t = wnd.btChange.transform; t != null; t = t.parent)
+            path = "/" + t.name + path;
+        Assert.False(Host.Click(path));
     }
 
     // 宠物升级: 选数量喂食, 服务器回复新等级; 道具不足时提示

@@ -144,6 +144,8 @@ namespace UnityEngine
 			List<Component> list = new List<Component>();
 			foreach (Transform t in m_Transform.SelfAndDescendants())
 				if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents(type));
+			// 占位物体下一个也没有的引擎部件(如按钮的碰撞体)像 GetComponentInChildren 一样补在它身上, 游戏才关得掉它的点击
+			if (list.Count == 0 && IsPlaceholder && type.Assembly == typeof(Object).Assembly && GetComponent(type) != null) list.Add(GetComponent(type));
 			return list.ToArray();
 		}
 
