@@ -1,4 +1,7 @@
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -105,6 +108,50 @@ public class StartTests
         {
             patchHost.Stop();
         }
+    }
+
+    // 下载线程的回答恰在界面换上一个状态时到达(重试的"连接中"收起错误框时连接断开): 不丢, 错误和重试按钮又显示出来
+    [Fact]
+    public void AnswerArrivingWhileTheScreenChangesStatusIsShown()
+    {
+        Host.Start(Root, NewData());
+        PatchUI ui = RunUntil(() =>
+        {
+            PatchUI shown = (PatchUI)Object.FindObjectOfType(typeof(PatchUI));
+            return shown != null && shown.errno != PatchUI.ERRNO.NOError;
+        });
+        Host.Frames(1);
+        TcpListener patchHost = new TcpListener(IPAddress.Loopback, MetaData.getInt("PatchPort", 80));
+        patchHost.Start();
+        try
+        {
+            ui.goBox.AddComponent<OnHide>().hide = () =>
+            {
+                ui.errno = PatchUI.ERRNO.NOError;
+                using (Socket socket = patchHost.AcceptSocket())
+                {
+                    socket.Receive(new byte[4096]);
+                    socket.Send(System.Text.Encoding.ASCII.GetBytes("HTTP/1.0 404 Not Found\r\nContent-Length: 0\r\n\r\n"));
+                }
+                for (int i = 0; i < 500 && ui.errno == PatchUI.ERRNO.NOError; i++)
+                    Thread.Sleep(5);
+                Thread.Sleep(50);
+            };
+            Host.Click("/PatchUI/btnLeft");
+            Host.Frames(3);
+            Assert.Equal("检查更新失败，请确认网络状况后重试!", ui.lbStatus.text);
+            Assert.True(ui.goBox.activeSelf);
+        }
+        finally
+        {
+            patchHost.Stop();
+        }
+    }
+
+    class OnHide : MonoBehaviour
+    {
+        public System.Action hide;
+        void OnDisable() { hide(); }
     }
 
     [Fact]

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
+using System.Threading;
 using UnityEngine;
 
 #endregion
@@ -56,6 +57,7 @@ public class PatchChecker : MonoBehaviour
     private Dictionary<string, string> dictNew;
     private long remoteVersion;
     private UIStatus current = UIStatus.NONE;
+    private int pending = (int)UIStatus.NONE; // 下载线程给的状态, 由界面线程的 Update 交给 PatchUI
 
     public static long LocalVersion
     {
@@ -87,10 +89,19 @@ public class PatchChecker : MonoBehaviour
         Check();
     }
 
+    private void Update()
+    {
+        int status = Interlocked.Exchange(ref pending, (int)UIStatus.NONE);
+        if (status != (int)UIStatus.NONE)
+        {
+            patchUI.nextStatus = (UIStatus)status;
+        }
+    }
+
     private void Show(UIStatus status)
     {
         current = status;
-        patchUI.nextStatus = status;
+        Interlocked.Exchange(ref pending, (int)status);
     }
 
     private void Fail(UIStatus status, PatchUI.ERRNO errno)
