@@ -1,8 +1,9 @@
 // 回复文件: 测试者给替身服务器的输入(它自己没有数据). 纯文本, 一行一条, # 开头为注释:
 //
-//   on   请求主号 请求子号 [请求结构体] -> 回复主号 回复子号 [数据]
+//   on   请求主号 请求子号 [请求结构体 [字段=值 ...]] -> 回复主号 回复子号 [数据]
 //                                                          收到这个请求时发出这条回复(同一请求可列多行, 按顺序发);
-//                                                          写了请求结构体时, 回复的值可写 $路径, 取请求里那个字段的值
+//                                                          写了请求结构体时, 回复的值可写 $路径, 取请求里那个字段的值;
+//                                                          结构体后的 字段=值 : 只回答这些字段是这些值的请求(如所买的那件商品)
 //   push 主号 子号 [数据]                                  进入游戏(NETMSG_GAME_FULL / NETSUB_C2S_ENTER_GAME)后按顺序发出
 //                                                          ($路径 取进入游戏的请求 CMD_G_EnterGame, 如 dwUserID=$dwUserID)
 //
@@ -12,7 +13,11 @@
 //                              字段可写路径: GameServer.wPort=1, arr[2]=5, list[0].iID=3;
 //                              值: 数字, 枚举名, 字符串(有空格时用双引号); byte[] 字段写字符串时按 UTF-8 存入;
 //                              $路径 = 所答请求的字段(如 iBuildingID=$iID, cNotice=$cText);
-//                              字段+=$路径 / 字段-=$路径 = 这行上次发出的值(首次为写的值)加/减请求的字段(如捐献后的总数)
+//                              $路径*N = 请求的字段乘 N (如 iExp=$iNum*20);
+//                              字段+=X / 字段-=X = 这行上次发出的值(首次为写的值)加/减 X (数、$路径 或 $路径*N; 如捐献后的总数);
+//                              字段@名字=X / 字段@名字+=X / 字段@名字-=X = 具名值: 同上, 但 +=/-= 从文件各行共用的"名字"的值(还没有时为 0)
+//                                算起, 发出的值记在"名字"下(如领主的金币: 推送领主时 iGold@gold=6000, 买东西时 iGold@gold-=$iNum*5000);
+//                              字段@名字 = 取"名字"的值(还没有时用写的值); @名字-=X (不写字段) = 只改"名字"的值
 //   hex:0A0B0C                 原样的字节
 //   text:文字                  UTF-8 文字(不带结尾 0)
 // 例:
@@ -37,6 +42,15 @@ public class ReplyFile
 		public uint sub;
 		public List<Func<object, byte[]>> parts = new List<Func<object, byte[]>>();
 		public Type request;         // on 行写的请求结构体, 回复的 $路径 从它取值
+		public List<KeyValuePair<string, string>> match = new List<KeyValuePair<string, string>>();  // 只回答这些字段是这些值的请求
+
+		public bool Matches(byte[] request)
+		{
+			if (match.Count == 0)
+				return true;
+			object req = Converter.Bytes2Struct(request, 0, this.request);
+			return match.TrueForAll(m => Text(GetField(req, m.Key)) == m.Value);
+		}
 
 		/// request: 所答请求的数据(没有时为 null)
 		public byte[] Build(byte[] request = null)
@@ -55,6 +69,7 @@ public class ReplyFile
 	private Dictionary<long, List<Message>> m_replies = new Dictionary<long, List<Message>>();
 	public List<Message> Pushes = new List<Message>();
 	public int Count = 0;
+	Dictionary<string, string> m_named = new Dictionary<string, string>();   // 具名值(字段@名字): 名字 -> 值, 回复文件各行共用
 
 	static Assembly GameAssembly { get { return typeof(CCSocket).Assembly; } }
 
@@ -72,15 +87,22 @@ public class ReplyFile
 				if (tokens[0] == "on")
 				{
 					int arrow = tokens.IndexOf("->");
-					if (arrow != 3 && arrow != 4)
-						throw new FormatException("expected: on MAIN SUB [RequestStruct] -> MAIN SUB [data]");
+					if (arrow < 3)
+						throw new FormatException("expected: on MAIN SUB [RequestStruct [field=value ...]] -> MAIN SUB [data]");
 					long key = Key(ParseId(tokens[1]), ParseId(tokens[2]));
 					List<Message> list;
 					if (!m_replies.TryGetValue(key, out list))
 						m_replies[key] = list = new List<Message>();
 					Message mes = ParseMessage(tokens, arrow + 1);
-					if (arrow == 4)
+					if (arrow > 3)
 						mes.request = StructType(tokens[3]);
+					for (int t = 4; t < arrow; ++t)
+					{
+						int eq = tokens[t].IndexOf('=');
+						if (eq <= 0)
+							throw new FormatException("expected field=value: " + tokens[t]);
+						mes.match.Add(new KeyValuePair<string, string>(tokens[t].Substring(0, eq), tokens[t].Substring(eq + 1)));
+					}
 					list.Add(mes);
 				}
 				else if (tokens[0] == "push")
@@ -136,7 +158,7 @@ public class ReplyFile
 		return mes;
 	}
 
-	static Func<object, byte[]> ParsePart(List<string> segment)
+	Func<object, byte[]> ParsePart(List<string> segment)
 	{
 		string first = segment[0];
 		if (first.StartsWith("hex:"))
@@ -152,37 +174,67 @@ public class ReplyFile
 		Type type = StructType(first);
 		object box = Activator.CreateInstance(type);
 		FillArrays(box);
-		List<KeyValuePair<string, string>> fromRequest = new List<KeyValuePair<string, string>>();
+		// 每次发出时才算的: $路径, 字段+=/-=, 具名值(字段@名字)
+		List<KeyValuePair<string, string>> computed = new List<KeyValuePair<string, string>>();
 		for (int i = 1; i < segment.Count; ++i)
 		{
 			int eq = segment[i].IndexOf('=');
-			if (eq <= 0)
+			if (eq == 0 || eq < 0 && !segment[i].Contains("@"))
 				throw new FormatException("expected field=value: " + segment[i]);
-			string path = segment[i].Substring(0, eq), value = segment[i].Substring(eq + 1);
-			if (value.StartsWith("$"))
-				fromRequest.Add(new KeyValuePair<string, string>(path, value.Substring(1)));
-			else
+			string path = eq < 0 ? segment[i] : segment[i].Substring(0, eq), value = eq < 0 ? null : segment[i].Substring(eq + 1);
+			if (value != null && !value.StartsWith("$") && !path.Contains("@") && !path.EndsWith("+") && !path.EndsWith("-"))
 				SetField(ref box, path, value);
+			else
+				computed.Add(new KeyValuePair<string, string>(path, value));
 		}
 		byte[] data = Converter.Struct2Bytes<object>(box);
-		if (fromRequest.Count == 0)
+		if (computed.Count == 0)
 			return req => data;
 		return req =>
 		{
-			if (req == null)
-				throw new FormatException("$ values need the request's struct on the 'on' line");
 			object reply = Converter.Bytes2Struct(data, 0, type);
-			foreach (KeyValuePair<string, string> pair in fromRequest)
+			foreach (KeyValuePair<string, string> pair in computed)
 			{
-				string field = pair.Key.TrimEnd('+', '-');
-				object value = GetField(req, pair.Value);
-				if (field != pair.Key)
-					value = Convert.ToInt64(GetField(reply, field)) + (pair.Key.EndsWith("+") ? 1 : -1) * Convert.ToInt64(value);
-				SetField(ref reply, field, Text(value));
+				string path = pair.Key.TrimEnd('+', '-');
+				int at = path.IndexOf('@');
+				string field = at < 0 ? path : path.Substring(0, at), name = at < 0 ? null : path.Substring(at + 1);
+				string kept = null;
+				if (name != null)
+					m_named.TryGetValue(name, out kept);
+				object value;
+				if (pair.Value == null)		// 字段@名字: 取具名值(还没有时用写的值)
+				{
+					if (kept == null)
+						continue;
+					value = kept;
+				}
+				else
+				{
+					value = Value(pair.Value, req);
+					if (path != pair.Key)	// 字段+=X / 字段-=X: 具名值(还没有时为 0)或这行上次发出的值, 加/减 X
+						value = (name != null ? Convert.ToInt64(kept ?? "0") : Convert.ToInt64(GetField(reply, field)))
+							+ (pair.Key.EndsWith("+") ? 1 : -1) * Convert.ToInt64(value);
+				}
+				if (name != null)
+					m_named[name] = Text(value);
+				if (field.Length > 0)
+					SetField(ref reply, field, Text(value));
 			}
 			data = Converter.Struct2Bytes<object>(reply);	// 这行记住发出的数据, 字段+=/-= 下次在它上面累计
 			return data;
 		};
+	}
+
+	/// 值: $路径 / $路径*N 取所答请求的字段(乘 N), 其它照写的
+	static object Value(string value, object req)
+	{
+		if (!value.StartsWith("$"))
+			return value;
+		if (req == null)
+			throw new FormatException("$ values need the request's struct on the 'on' line");
+		string[] parts = value.Substring(1).Split('*');
+		object field = GetField(req, parts[0]);
+		return parts.Length == 1 ? field : Convert.ToInt64(field) * long.Parse(parts[1]);
 	}
 
 	static Type StructType(string name)
