@@ -381,6 +381,11 @@ public class MasterTests
             StepUntil(() => wnd.ItemMap[1].State == TitleItem.TitleState.TITLE_USED);
             Assert.Equal(TitleItem.TitleState.TITLE_USED, wnd.ItemMap[1].State);
             Assert.Equal("取消使用", wnd.btUseTitle.GetComponentInChildren<UILabel>().text);
+
+            // 关掉再打开: 新窗口有自己的称号项
+            wnd.btnExit.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            wnd = OpenWindow<MasterTitle>("MasterTitle");
+            Assert.True(wnd.ItemMap[1] && wnd.ItemMap[2]);
         }
     }
 

@@ -142,7 +142,7 @@ namespace UnityEngine
 			return dst;
 		}
 
-		// As Unity copies only serialized fields: the copy's other fields (private, [NonSerialized]) keep a new object's initial values.
+		// As Unity copies only serialized fields: the copy's other fields (private, [NonSerialized], dictionaries) keep a new object's initial values; its lists and arrays are its own.
 		static void ResetUnserialized(Component copy)
 		{
 			Type type = copy.GetType();
@@ -153,7 +153,11 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsNotSerialized;
-					if (!serialized) f.SetValue(copy, f.GetValue(fresh));
+					// 序列化的数组、List<T> 复制品各有一份; 别的集合(字典)Unity 不序列化, 复制品的是新对象的
+					object value = f.GetValue(copy);
+					bool list = value is Array || value is IList && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>);
+					if (!serialized || value is ICollection && !list) f.SetValue(copy, f.GetValue(fresh));
+					else if (list) f.SetValue(copy, value is Array ? ((Array)value).Clone() : Activator.CreateInstance(value.GetType(), value));
 				}
 			}
 		}
