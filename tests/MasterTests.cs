@@ -728,23 +728,33 @@ public class MasterTests
         }
     }
 
-    // 元素之力窗口: 双击纹章背包里的纹章, 发出把它装到战旗空格的请求
+    // 元素之力窗口: 打开时选中领主的兵种, 显示它的战旗; 双击(先点一下)纹章背包里的纹章, 发出把它装到这面战旗空格的请求; 关掉再打开一样
     [Fact]
     public void DoubleClickingAnElementInTheWindowEquipsItOnTheFlag()
     {
         using (Town town = new Town(0, 20))
         {
-            SetMaster(m => { m.iElmSlot = 6; return m; });
+            SetMaster(m => { m.iElmSlot = 6; m.iOccupation = 1; return m; });
+            PlayerData.MyData[(int)MASTER_DATA.ARMY, 1] = new CMD_G_ArmyInfo { iArmyID = 1, iArmyGrade = 1 };
+            PlayerData.MyData[(int)MASTER_DATA.BATTLE_FLAG, 1] = new CMD_G_BattleFlag { iType = 1, iLevel = 1 };
             PlayerData.MyData[(int)MASTER_DATA.ELM_MARROW, 1001] = new CMD_G_ItemData { key = 503, iIndex = 1001, iID = 9002, iCount = 1 };
             PlayerData.MyData[(int)MASTER_DATA.ELM_ATTR, 503] = new CMD_G_ElmAttr { key = 503, iLevel = 1, attrs = new float[2] };
-            ElmWndPower wnd = OpenWindow<ElmWndPower>("WndElmPower");
-            wnd.pnElms.transform.Find("ElmSlot1001").gameObject.SendMessage("OnDoubleClick", SendMessageOptions.DontRequireReceiver);
+            for (int open = 0; open < 2; open++)
+            {
+                ElmWndPower wnd = OpenWindow<ElmWndPower>("WndElmPower");
+                Assert.Equal("LV.1", wnd.lbLevel.text);
+                GameObject elm = wnd.pnElms.transform.Find("ElmSlot1001").gameObject;
+                elm.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                elm.SendMessage("OnDoubleClick", SendMessageOptions.DontRequireReceiver);
 
-            CMD_Net_Mes req = town.Request();
-            Assert.Equal((uint)CMD_GAME.SUB_G_EQUIP_ELM, req.dwSubID);
-            CMD_G_EquipElm equip = Converter.Bytes2Struct<CMD_G_EquipElm>(req.byteData);
-            Assert.Equal(1001, equip.iSlotFrom);
-            Assert.Equal(1, equip.iSlotTo);
+                CMD_Net_Mes req = town.Request();
+                Assert.Equal((uint)CMD_GAME.SUB_G_EQUIP_ELM, req.dwSubID);
+                CMD_G_EquipElm equip = Converter.Bytes2Struct<CMD_G_EquipElm>(req.byteData);
+                Assert.Equal(1, equip.iType);
+                Assert.Equal(1001, equip.iSlotFrom);
+                Assert.Equal(1, equip.iSlotTo);
+                MasterWnd.CloseCurWnd();
+            }
         }
     }
 

@@ -3,7 +3,21 @@ using UnityEngine;
 /** 武将格子(武将列表): 点击显示武将信息; 拖到布阵格子(ArraySlot)上出阵 */
 public class ArmySlot : Slot<Army, CMD_G_ArmyInfo>
 {
+    static Unit mPressed;
     bool mInArray;
+
+    /// 武将格子有自己的按下记录(元素之力、布阵窗口按它取选中的武将; 点纹章格子不改变它)
+    public new static Unit goPressed
+    {
+        get { return mPressed; }
+        protected set { mPressed = value; }
+    }
+
+    public override Unit GetPressed
+    {
+        get { return goPressed; }
+        protected set { goPressed = value; }
+    }
 
     public override string strObj { get { return "DynamicPrefabs/UIUnit/Army"; } }
 
@@ -28,11 +42,11 @@ public class ArmySlot : Slot<Army, CMD_G_ArmyInfo>
 
     protected override void OnClick()
     {
+        base.OnClick();
         if (MasterWnd.Wnd != null)
         {
             MasterWnd.Wnd.ShowItemTip(Obj);
         }
-        base.OnClick();
     }
 
     // 拖到布阵格子上: 出阵(原来在那里的武将回到列表); 其它地方: 取消

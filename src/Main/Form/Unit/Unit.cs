@@ -57,6 +57,12 @@ public class Unit : MonoBehaviour
         }
     }
 
+    // 销毁时(随窗口关掉)放开按下记录, 同 BaseSlot.DestroyPooled
+    void OnDestroy()
+    {
+        if (GetPressed == this) GetPressed = null;
+    }
+
     /// 在窗口下建立临时面板
     public static void CreateSubPanel(GameObject parent)
     {
