@@ -279,7 +279,8 @@ public class Program
 
 		// 回复文件里为这个请求列的回复
 		foreach (ReplyFile.Message reply in m_replies.RepliesFor(mes.dwMainID, mes.dwSubID))
-			Send(client, reply.main, reply.sub, reply.Build(mes.byteData));
+			if (reply.Matches(mes.byteData))
+				Send(client, reply.main, reply.sub, reply.Build(mes.byteData));
 	}
 
 	#region 平台服务器

@@ -1,8 +1,9 @@
 // 回复文件: 测试者给替身服务器的输入(它自己没有数据). 纯文本, 一行一条, # 开头为注释:
 //
-//   on   请求主号 请求子号 [请求结构体] -> 回复主号 回复子号 [数据]
+//   on   请求主号 请求子号 [请求结构体 [字段=值 ...]] -> 回复主号 回复子号 [数据]
 //                                                          收到这个请求时发出这条回复(同一请求可列多行, 按顺序发);
-//                                                          写了请求结构体时, 回复的值可写 $路径, 取请求里那个字段的值
+//                                                          写了请求结构体时, 回复的值可写 $路径, 取请求里那个字段的值;
+//                                                          结构体后写了 字段=值 时, 只答这些字段是这些值的请求(如所问的队员)
 //   push 主号 子号 [数据]                                  进入游戏(NETMSG_GAME_FULL / NETSUB_C2S_ENTER_GAME)后按顺序发出
 //                                                          ($路径 取进入游戏的请求 CMD_G_EnterGame, 如 dwUserID=$dwUserID)
 //
@@ -12,7 +13,10 @@
 //                              字段可写路径: GameServer.wPort=1, arr[2]=5, list[0].iID=3;
 //                              值: 数字, 枚举名, 字符串(有空格时用双引号); byte[] 字段写字符串时按 UTF-8 存入;
 //                              $路径 = 所答请求的字段(如 iBuildingID=$iID, cNotice=$cText);
-//                              字段+=$路径 / 字段-=$路径 = 这行上次发出的值(首次为写的值)加/减请求的字段(如捐献后的总数)
+//                              字段+=$路径 / 字段-=$路径 = 这行上次发出的值(首次为写的值)加/减请求的字段(如捐献后的总数); += / -= 也可写数字;
+//                              字段@名=值 / 字段@名+=值 / 字段@名-=值 = 同上, 但从"名"下记的值(全文件共用, 没有时为 0)算起, 发出的值记在"名"下;
+//                              字段@名 = 取"名"下记的值(还没有时照写的); 不写字段(@名-=1)只改"名"下的值
+//                              (如领主的钻石: 进入时 iDiamond@diamond=500, 创建战队 iDiamond@diamond-=200, 捐献 iDiamond@diamond)
 //   hex:0A0B0C                 原样的字节
 //   text:文字                  UTF-8 文字(不带结尾 0)
 // 例:
@@ -37,6 +41,16 @@ public class ReplyFile
 		public uint sub;
 		public List<Func<object, byte[]>> parts = new List<Func<object, byte[]>>();
 		public Type request;         // on 行写的请求结构体, 回复的 $路径 从它取值
+		public List<string> match = new List<string>();    // on 行请求结构体后的 字段=值: 只答这样的请求
+
+		public bool Matches(byte[] request)
+		{
+			object req = match.Count == 0 ? null : Converter.Bytes2Struct(request, 0, this.request);
+			foreach (string m in match)
+				if (Text(GetField(req, m.Substring(0, m.IndexOf('=')))) != m.Substring(m.IndexOf('=') + 1))
+					return false;
+			return true;
+		}
 
 		/// request: 所答请求的数据(没有时为 null)
 		public byte[] Build(byte[] request = null)
@@ -56,6 +70,8 @@ public class ReplyFile
 	public List<Message> Pushes = new List<Message>();
 	public int Count = 0;
 
+	static Dictionary<string, string> Named = new Dictionary<string, string>();	// 字段@名 记下的值
+
 	static Assembly GameAssembly { get { return typeof(CCSocket).Assembly; } }
 
 	public void Load(string path)
@@ -72,15 +88,16 @@ public class ReplyFile
 				if (tokens[0] == "on")
 				{
 					int arrow = tokens.IndexOf("->");
-					if (arrow != 3 && arrow != 4)
-						throw new FormatException("expected: on MAIN SUB [RequestStruct] -> MAIN SUB [data]");
+					if (arrow < 3)
+						throw new FormatException("expected: on MAIN SUB [RequestStruct [field=value ...]] -> MAIN SUB [data]");
 					long key = Key(ParseId(tokens[1]), ParseId(tokens[2]));
 					List<Message> list;
 					if (!m_replies.TryGetValue(key, out list))
 						m_replies[key] = list = new List<Message>();
 					Message mes = ParseMessage(tokens, arrow + 1);
-					if (arrow == 4)
+					if (arrow >= 4)
 						mes.request = StructType(tokens[3]);
+					mes.match.AddRange(tokens.GetRange(4, Math.Max(arrow - 4, 0)));
 					list.Add(mes);
 				}
 				else if (tokens[0] == "push")
@@ -152,33 +169,51 @@ public class ReplyFile
 		Type type = StructType(first);
 		object box = Activator.CreateInstance(type);
 		FillArrays(box);
-		List<KeyValuePair<string, string>> fromRequest = new List<KeyValuePair<string, string>>();
+		List<KeyValuePair<string, string>> later = new List<KeyValuePair<string, string>>();	// 发出时才定的: $路径, +=/-=, @名
 		for (int i = 1; i < segment.Count; ++i)
 		{
 			int eq = segment[i].IndexOf('=');
-			if (eq <= 0)
+			string path = eq < 0 ? segment[i] : segment[i].Substring(0, eq), value = eq < 0 ? null : segment[i].Substring(eq + 1);
+			if (path.Length == 0 || (eq < 0 && path.IndexOf('@') < 0))
 				throw new FormatException("expected field=value: " + segment[i]);
-			string path = segment[i].Substring(0, eq), value = segment[i].Substring(eq + 1);
-			if (value.StartsWith("$"))
-				fromRequest.Add(new KeyValuePair<string, string>(path, value.Substring(1)));
+			if (value == null || value.StartsWith("$") || path.IndexOfAny(new char[] { '@', '+', '-' }) >= 0)
+				later.Add(new KeyValuePair<string, string>(path, value));
 			else
 				SetField(ref box, path, value);
 		}
 		byte[] data = Converter.Struct2Bytes<object>(box);
-		if (fromRequest.Count == 0)
+		if (later.Count == 0)
 			return req => data;
 		return req =>
 		{
-			if (req == null)
-				throw new FormatException("$ values need the request's struct on the 'on' line");
 			object reply = Converter.Bytes2Struct(data, 0, type);
-			foreach (KeyValuePair<string, string> pair in fromRequest)
+			foreach (KeyValuePair<string, string> pair in later)
 			{
-				string field = pair.Key.TrimEnd('+', '-');
-				object value = GetField(req, pair.Value);
-				if (field != pair.Key)
-					value = Convert.ToInt64(GetField(reply, field)) + (pair.Key.EndsWith("+") ? 1 : -1) * Convert.ToInt64(value);
-				SetField(ref reply, field, Text(value));
+				string field = pair.Key.TrimEnd('+', '-'), name = null, value = pair.Value, last;
+				int sign = pair.Key.EndsWith("+") ? 1 : pair.Key.EndsWith("-") ? -1 : 0;
+				int at = field.IndexOf('@');
+				if (at >= 0)
+				{
+					name = field.Substring(at + 1);
+					field = field.Substring(0, at);
+				}
+				if (value != null && value.StartsWith("$"))
+				{
+					if (req == null)
+						throw new FormatException("$ values need the request's struct on the 'on' line");
+					value = Text(GetField(req, value.Substring(1)));
+				}
+				if (sign != 0)
+				{
+					long from = name == null ? Convert.ToInt64(GetField(reply, field)) : Named.TryGetValue(name, out last) ? long.Parse(last) : 0;
+					value = Text(from + sign * long.Parse(value));
+				}
+				else if (value == null && !Named.TryGetValue(name, out value))
+					continue;
+				if (field.Length > 0)
+					SetField(ref reply, field, value);
+				if (name != null)
+					Named[name] = value;
 			}
 			data = Converter.Struct2Bytes<object>(reply);	// 这行记住发出的数据, 字段+=/-= 下次在它上面累计
 			return data;
