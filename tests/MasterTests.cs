@@ -193,6 +193,82 @@ public class MasterTests
         }
     }
 
+    // 城镇场景(宿主的场景表)连到按回复文件回答的游戏服务器: 进入后发出文件的 push 行, Answer 按 on 行回答客户端的请求
+    sealed class FileTown : IDisposable
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        CCSocket server;
+        ReplyFile replies = new ReplyFile();
+
+        public FileTown(string file)
+        {
+            Host.Start(Host.FindRoot(), StartTests.NewData());
+            Host.Frames(1);
+            MasterWnd.Wnd = null;
+            MasterData.InitClientPlayer(10002);
+            HandleGameNetMessage.AddListener(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_MASTER_INFO, OnMasterInfo);
+            Application.LoadLevel("Town");
+            EngineLoop.Step();
+            listener.Start();
+            HandleGameNetMessage.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            server = new CCSocket(listener.AcceptSocket());
+            server.Receive();
+            replies.Load(Path.Combine(Root(), "stubs", "GameServer", file));
+            byte[] enter = Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = 10002 });
+            foreach (ReplyFile.Message m in replies.Pushes)
+                Send(m, enter);
+        }
+
+        // 领主的数据: 登录时 ValidateServer 登记的监听者收下
+        static void OnMasterInfo(CMD_Net_Mes mes)
+        {
+            TownMain.SetMasterInfo(Converter.Bytes2Struct<CMD_G_MasterData>(mes.byteData));
+        }
+
+        // 发出后走帧, 直到客户端收下了它(日志 "game <<: 主,子")
+        void Send(ReplyFile.Message m, byte[] request)
+        {
+            string line = "game <<: " + m.main + "," + m.sub;
+            bool handled = false;
+            Application.LogCallback seen = (condition, stackTrace, type) => handled |= condition == line;
+            Application.logMessageReceived += seen;
+            byte[] data = m.Build(request);
+            server.Send(m.main, m.sub, data, (uint)data.Length, false);
+            StepUntil(() => handled);
+            Application.logMessageReceived -= seen;
+            EngineLoop.Step();
+        }
+
+        public void Push(string line)
+        {
+            Send(replies.ParseMessage(ReplyFile.Tokenize(line), 0), null);
+        }
+
+        // 按回复文件回答客户端的请求, 直到 sub 请求(返回它)
+        public CMD_Net_Mes Answer(CMD_GAME sub)
+        {
+            CMD_Net_Mes req;
+            do
+            {
+                object mes = null;
+                StepUntil(() => server.GetNetMes(ref mes));
+                req = (CMD_Net_Mes)mes;
+                foreach (ReplyFile.Message m in replies.RepliesFor(req.dwMainID, req.dwSubID))
+                    if (m.Matches(req.byteData))
+                        Send(m, req.byteData);
+            } while (req.dwSubID != (uint)sub);
+            return req;
+        }
+
+        public void Dispose()
+        {
+            server.Close();
+            HandleGameNetMessage.Close();
+            listener.Stop();
+            ClanData.MyData = null;     // 文件的领主所在的战队
+        }
+    }
+
     // 改领主数据的一个值(背包格数、纹章格数)
     static void SetMaster(System.Func<CMD_G_MasterData, CMD_G_MasterData> change)
     {
@@ -456,32 +532,31 @@ public class MasterTests
         }
     }
 
-    // 元素之力的吞噬: 预览显示吞噬的个数和经验, 确定时发出吞噬请求; 回复成功后显示纹章的新等级和经验
+    // 元素之力的吞噬: 纹章的提示里点"吞噬", 勾选要吃掉的, 确定; 预览显示吞噬的个数和经验, 确定时发出吞噬请求;
+    // 回复文件答所问的纹章: 被吃掉的那格空出, 吞噬者的新等级和经验
     [Fact]
     public void EatingElementsSendsTheRequestAndShowsTheResult()
     {
-        using (Town town = new Town(0, 20))
+        using (FileTown town = new FileTown("replies.master.txt"))
         {
-            PlayerData.MyData[(int)MASTER_DATA.ELM_MARROW, 1] = new CMD_G_ItemData { key = 501, iIndex = 1, iID = 9001, iCount = 1 };
-            PlayerData.MyData[(int)MASTER_DATA.ELM_MARROW, 2] = new CMD_G_ItemData { key = 502, iIndex = 2, iID = 10001, iCount = 3 };
-            PlayerData.MyData[(int)MASTER_DATA.ELM_ATTR, 501] = new CMD_G_ElmAttr { key = 501, iLevel = 1, iExp = 10, attrs = new float[2] };
-            CMD_G_EatSomeElm eating = new CMD_G_EatSomeElm { dwUserID = 7, iIdxSrc = 1, arrayDst = new int[InfoDefine.ELM_SLOT_COUNT] };
-            eating.arrayDst[0] = 2;
-            DlgElmEatPreview.Create(new GameObject("Temp"), ref eating, eating);
-            DlgElmEatPreview dlg = UnityEngine.Object.FindObjectOfType<DlgElmEatPreview>();
-            Assert.Equal("吞噬[00FF00]1[-]个纹章或微粒, 获得经验[00FF00]90[-]", dlg.lbInfo.text);
+            const string WND = "/PanelUI 1 Window/WndElmPower/";
+            OpenWindow<ElmWndPower>("WndElmPower");
+            Host.Click(WND + "pnElms/ElmSlot1001");
+            Host.Click("/ElmTip/btnUse");
+            Host.Click(WND + "pnElms/ElmSlot1002");
+            Host.Click(WND + "btnConfirm");
+            Assert.Equal("吞噬[00FF00]1[-]个纹章或微粒, 获得经验[00FF00]90[-]", GameObject.Find("DlgElmEatPreview").GetComponent<DlgElmEatPreview>().lbInfo.text);
 
-            dlg.btnOK.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            CMD_Net_Mes req = town.Request();
+            Host.Click("/DlgElmEatPreview/btnOK");
+            CMD_Net_Mes req = town.Answer(CMD_GAME.SUB_G_EAT_SOMEELM);
             Assert.Equal((uint)CMD_GAME.MAIN_G_ELEMENT_POWER, req.dwMainID);
-            Assert.Equal((uint)CMD_GAME.SUB_G_EAT_SOMEELM, req.dwSubID);
             CMD_G_EatSomeElm sent = Converter.Bytes2Struct<CMD_G_EatSomeElm>(req.byteData);
-            Assert.Equal(1, sent.iIdxSrc);
-            Assert.Equal(2, sent.arrayDst[0]);
+            Assert.Equal(1001, sent.iIdxSrc);
+            Assert.Equal(1002, sent.arrayDst[0]);
 
-            town.Reply(CMD_GAME.MAIN_G_ELEMENT_POWER, CMD_GAME.SUB_G_EAT_ELM_SUC, new CMD_G_EatElmSuc { dwUserID = 7, key = 501, iLevel = 2, iExp = 0, nCrit = 1 });
-            StepUntil(() => UnityEngine.Object.FindObjectOfType<DlgElmEatResult>() != null);
-            Assert.StartsWith("等级 1 -> [00FF00]2[-]", UnityEngine.Object.FindObjectOfType<DlgElmEatResult>().lbInfo.text);
+            StepUntil(() => GameObject.Find("DlgElmEatResult") != null);
+            Assert.Equal("等级 1 -> [00FF00]1[-]\n经验 0 -> [00FF00]90[-]", GameObject.Find("DlgElmEatResult").GetComponent<DlgElmEatResult>().lbInfo.text);
+            Assert.Null(GameObject.Find(WND + "pnElms/ElmSlot1002/Item"));
         }
     }
 
