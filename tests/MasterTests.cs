@@ -269,6 +269,29 @@ public class MasterTests
         }
     }
 
+    // 每个回复文件都发出主界面各窗口进入时读的数据: 每个 /MainUI/btn… 打开它的窗口不出错
+    [Fact]
+    public void EveryMainUIButtonOpensWithEveryReplyFile()
+    {
+        System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+        foreach (string path in Directory.GetFiles(Path.Combine(Root(), "stubs", "GameServer"), "replies.*.txt"))
+        {
+            using (new FileTown(Path.GetFileName(path)))
+            {
+                foreach (Transform btn in GameObject.Find("MainUI").transform)
+                {
+                    string at = Path.GetFileName(path) + " " + btn.name + ": ";
+                    Application.LogCallback seen = (condition, stackTrace, type) => { if (type == LogType.Exception) errors.Add(at + condition); };
+                    Application.logMessageReceived += seen;
+                    if (btn.name.StartsWith("btn") && Host.Click("/MainUI/" + btn.name))
+                        for (int i = 0; i < 10; i++) EngineLoop.Step();
+                    Application.logMessageReceived -= seen;
+                }
+            }
+        }
+        Assert.Empty(errors);
+    }
+
     // 改领主数据的一个值(背包格数、纹章格数)
     static void SetMaster(System.Func<CMD_G_MasterData, CMD_G_MasterData> change)
     {

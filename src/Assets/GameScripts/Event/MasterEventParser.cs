@@ -292,9 +292,10 @@ public class MasterEventParser : EventParser
         PlayerData.GlobalData[(int)MASTER_DATA.TITLE] = Converter.Bytes2Struct<CMD_G_TitleList>(nm.byteData);
     }
 
-    /// 进入游戏时: 已获得的称号
+    /// 进入游戏时: 已获得的称号(没有时是空的一组)
     private void SUB_G_TITLE_DATA(CMD_Net_Mes nm)
     {
+        PlayerData.MyData[(int)MASTER_DATA.TITLE] = new XMap<long, System.ValueType>();
         SUB_G_ACTIVE_TITLE(nm);
     }
 
