@@ -663,50 +663,34 @@ public class MasterTests
         }
     }
 
-    // 强化: 强化窗口列出装备和宠物装备(带强化等级); 选中装备, 点"强化", 服务器收到这件装备的强化请求
+    // 强化: 强化窗口列出装备和宠物装备(带强化等级); 选中装备, 点"强化", 服务器收到这件装备的强化请求;
+    // 回复文件的回答: 花去 7 金币和 2 个木材, 铁剑升一级; 再强化又升一级; 冷却 26 分钟时消除冷却确认 26 钻石, 回复后钻石少 26, 冷却结束
     [Fact]
     public void SmithingTheSelectedEquipmentSendsItsIndex()
     {
-        using (Town town = new Town(0, 20))
+        using (FileTown town = new FileTown("replies.master.txt"))
         {
-            GiveSword(0);
-            PlayerData.MyData[(int)MASTER_DATA.ITEM, 106] = new CMD_G_ItemData { key = 106, iIndex = 106, iID = 4001, iCount = 1 };
-            PlayerData.MyData[(int)MASTER_DATA.EQUIP_DATA, 106] = new CMD_G_EquipData { key = 106, iLevel = 2, Gem = new int[6], Forge = new CMD_G_Forge[2] };
+            const string WND = "/PanelUI 1 Window/WndSmithing/";
             MasterSmithing wnd = OpenWindow<MasterSmithing>("WndSmithing");
             Assert.EndsWith("[00FF00]+2[-]", Entry(wnd, 106).lbName.text);     // 宠物装备(项圈)也带强化等级
-            Entry(wnd, 101).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            Assert.Equal(101, MasterSmithing.ItemSelected.Data.iIndex);
+            for (int level = 3; level <= 4; level++)
+            {
+                Host.Click(WND + "pnChip/101");
+                Host.Click(WND + "btnSmithing");
+                Assert.Equal(101, Converter.Bytes2Struct<CMD_G_SmithingEquip>(town.Answer(CMD_GAME.SUB_G_SMITHING_EQUIP).byteData).index);
+                Assert.EndsWith("[00FF00]+" + level + "[-]", wnd.lbName.text);
+            }
+            Assert.Equal(1500 - 2 * 7, TownMain.GetMasterInfo().iGold);
+            Assert.Equal(20 - 2 * 2, PlayerData.MyData.GetData<CMD_G_ItemData>((int)MASTER_DATA.ITEM, 103).iCount);
 
-            wnd.btnSmithing.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            CMD_Net_Mes req = town.Request();
-            Assert.Equal((uint)CMD_GAME.SUB_G_SMITHING_EQUIP, req.dwSubID);
-            Assert.Equal(101, Converter.Bytes2Struct<CMD_G_SmithingEquip>(req.byteData).index);
-        }
-    }
-
-    // 消除强化冷却: 确认框点"确定"后发出请求(冷却类型 1); 回复成功后冷却结束, 钻石更新
-    [Fact]
-    public void ClearingTheSmithingCooldownIsConfirmedSentAndEnded()
-    {
-        using (Town town = new Town(0, 20))
-        {
-            CMD_G_MasterData master = TownMain.GetMasterInfo();
-            master.iDiamond = 130;
-            PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
-            TownMain.SetMasterInfo(master, false);
-            PlayerData.MyData[(int)MASTER_DATA.COOLDOWN, 1] = new CMD_G_CooldownData { iType = 1, leftTime = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 3000 };
-            MasterSmithing wnd = OpenWindow<MasterSmithing>("WndSmithing");
-            wnd.btnClearCD.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            MessageBox box = UnityEngine.Object.FindObjectOfType<MessageBox>();
-            box.btnOK.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-
-            CMD_Net_Mes req = town.Request();
-            Assert.Equal((uint)CMD_GAME.SUB_G_CLEAR_CD, req.dwSubID);
-            Assert.Equal(1, Converter.Bytes2Struct<CMD_G_ClearCD>(req.byteData).iType);
-
-            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_CLEAR_CD_SUC, new CMD_G_ClearCDSuc { dwUserID = 7, iType = 1, iDiamond = 80 });
-            StepUntil(() => TownMain.GetMasterInfo().iDiamond == 80);
-            Assert.Equal(80, TownMain.GetMasterInfo().iDiamond);
+            town.Push("MAIN_G_ENTER_ENV SUB_G_COOLDOWN_INFO CMD_G_CooldownData iType=1 leftTime=" + (GlobalMethod.CalcTotalSeconds(DateTime.Now) + 26 * 60));
+            MasterWnd.CloseCurWnd();
+            wnd = OpenWindow<MasterSmithing>("WndSmithing");
+            Host.Click(WND + "btnClearCD");
+            Assert.Equal("需要消耗[FF0000] 26 [-]钻石", GameObject.Find("/PanelUI 2 MessageBox/MessageBox/lbContent").GetComponent<UILabel>().text);
+            Host.Click("/PanelUI 2 MessageBox/MessageBox/btnOK");
+            Assert.Equal(1, Converter.Bytes2Struct<CMD_G_ClearCD>(town.Answer(CMD_GAME.SUB_G_CLEAR_CD).byteData).iType);
+            Assert.Equal(500 - 26, TownMain.GetMasterInfo().iDiamond);
             Assert.Contains("00:00:00", wnd.lbCooldown.text);
         }
     }
