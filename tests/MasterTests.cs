@@ -565,20 +565,20 @@ public class MasterTests
             const string WND = "/PanelUI 1 Window/WndElmPower/";
             OpenWindow<ElmWndPower>("WndElmPower");
             Host.Click(WND + "pnElms/ElmSlot1001");
-            Host.Click("/ElmTip/btnUse");
+            Host.Click(WND + "Temp/ElmTip/btnUse");
             Host.Click(WND + "pnElms/ElmSlot1002");
             Host.Click(WND + "btnConfirm");
-            Assert.Equal("吞噬[00FF00]1[-]个纹章或微粒, 获得经验[00FF00]90[-]", GameObject.Find("DlgElmEatPreview").GetComponent<DlgElmEatPreview>().lbInfo.text);
+            Assert.Equal("吞噬[00FF00]1[-]个纹章或微粒, 获得经验[00FF00]90[-]", GameObject.Find(WND + "Temp/DlgElmEatPreview").GetComponent<DlgElmEatPreview>().lbInfo.text);
 
-            Host.Click("/DlgElmEatPreview/btnOK");
+            Host.Click(WND + "Temp/DlgElmEatPreview/btnOK");
             CMD_Net_Mes req = town.Answer(CMD_GAME.SUB_G_EAT_SOMEELM);
             Assert.Equal((uint)CMD_GAME.MAIN_G_ELEMENT_POWER, req.dwMainID);
             CMD_G_EatSomeElm sent = Converter.Bytes2Struct<CMD_G_EatSomeElm>(req.byteData);
             Assert.Equal(1001, sent.iIdxSrc);
             Assert.Equal(1002, sent.arrayDst[0]);
 
-            StepUntil(() => GameObject.Find("DlgElmEatResult") != null);
-            Assert.Equal("等级 1 -> [00FF00]1[-]\n经验 0 -> [00FF00]90[-]", GameObject.Find("DlgElmEatResult").GetComponent<DlgElmEatResult>().lbInfo.text);
+            StepUntil(() => GameObject.Find(WND + "Temp/DlgElmEatResult") != null);
+            Assert.Equal("等级 1 -> [00FF00]1[-]\n经验 0 -> [00FF00]90[-]", GameObject.Find(WND + "Temp/DlgElmEatResult").GetComponent<DlgElmEatResult>().lbInfo.text);
             Assert.Null(GameObject.Find(WND + "pnElms/ElmSlot1002/Item"));
         }
     }
@@ -766,29 +766,27 @@ public class MasterTests
         }
     }
 
-    // 进入游戏时的兵种和出战阵型存进领主数据, 布阵窗口把兵种放在阵型的位置上
+    // 进入游戏时(回复文件)的兵种和出战阵型放在布阵窗口的位置上; 拖动(宿主的 drag): 阵上的兵种拖回列表是下阵, 列表里的拖到空位是出阵;
+    // 关窗时服务器收到新的阵型
     [Fact]
     public void TheArmiesAndArrayOnEnteringFillTheArrayWindow()
     {
-        using (Town town = new Town(0, 20))
+        using (FileTown town = new FileTown("replies.master.txt"))
         {
-            PlayerData.MyData[(int)MASTER_DATA.ARMY] = null;
-            FightingEventParser fighting = new GameObject("Fighting").AddComponent<FightingEventParser>();
-            HandleGameNetMessage.RegisterParser(fighting);
-            byte[] armies = new byte[0];
-            Converter.Pack(ref armies, new CMD_G_ArmyInfo { iArmyID = 1, iArmyGrade = 3 });
-            Converter.Pack(ref armies, new CMD_G_ArmyInfo { iArmyID = 2, iArmyGrade = 1 });
-            town.server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_ARMY_INFO, armies, (uint)armies.Length, false);
-            CMD_G_BattleArrayInfo array = new CMD_G_BattleArrayInfo { dwUserID = 7, iArmyID = new int[] { 0, 1, 0, 2, 0 } };
-            town.Reply(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BATTLE_ARRAY_INFO, array);
-            StepUntil(() => PlayerData.MyData.hasData((int)MASTER_DATA.ARMY_OCCUPATION, 4));
-            Assert.Equal(3, PlayerData.MyData.GetData<CMD_G_ArmyInfo>((int)MASTER_DATA.ARMY, 1).iArmyGrade);
-
+            const string WND = "/PanelUI 1 Window/MasterArray/";
             MasterArray wnd = OpenWindow<MasterArray>("MasterArray");
-            Assert.Equal(1, wnd.slotArray[1].Obj.Data.iArmyID);
-            Assert.Equal(2, wnd.slotArray[3].Obj.Data.iArmyID);
-            Assert.Null(wnd.slotArray[0].Obj);
-            HandleGameNetMessage.UnregisterParser(fighting);
+            Assert.Equal(1, wnd.slotArray[0].Obj.Data.iArmyID);
+            Assert.Equal(2, wnd.slotArray[4].Obj.Data.iArmyID);
+
+            Assert.True(Host.Drag(WND + "slotArray4", WND + "pnClip/2"));
+            Assert.False(wnd.slotArray[4].Obj);
+            Assert.Equal("出战人数：[0E7300]1/3[-]", wnd.lbInfo.text);
+            Host.Drag(WND + "pnClip/2", WND + "slotArray2");
+            Assert.Equal(2, wnd.slotArray[2].Obj.Data.iArmyID);
+            Assert.Equal("出战人数：[0E7300]2/3[-]", wnd.lbInfo.text);
+
+            Host.Click(WND + "btnExit");
+            Assert.Equal(new int[] { 1, 0, 2, 0, 0 }, Converter.Bytes2Struct<CMD_G_BattleArrayInfo>(town.Answer(CMD_GAME.SUB_G_BATTLE_ARRAY_INFO).byteData).iArmyID);
         }
     }
 

@@ -1,5 +1,5 @@
 // Unity's part for the game's scripts: builds each scene from scenes.txt, runs frames and reads
-// screen commands on stdin: frames N, click PATH, input PATH TEXT, show, quit.
+// screen commands on stdin: frames N, click PATH, drag FROM TO, input PATH TEXT, show, quit.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -105,6 +105,20 @@ public static class Host
         return true;
     }
 
+    /// <summary>
+    /// 拖动：NGUI的触摸对按下的物体发 OnPress(true)、OnDrag，松开时 UICamera.lastHit 是手指下的物体 TO，再对按下的物体发 OnPress(false)
+    /// </summary>
+    public static bool Drag(string from, string to)
+    {
+        GameObject src = GameObject.Find(from), dst = GameObject.Find(to);
+        if (src == null || dst == null) return false;
+        src.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        src.SendMessage("OnDrag", (Vector2)(dst.transform.position - src.transform.position), SendMessageOptions.DontRequireReceiver);
+        UICamera.lastHit = new RaycastHit { collider = dst.GetComponent<Collider>(), point = dst.transform.position };
+        src.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        return true;
+    }
+
     public static bool Input(string path, string text)
     {
         GameObject go = GameObject.Find(path);
@@ -169,11 +183,12 @@ public static class Host
             {
                 case "frames": Frames(arg.Length > 0 ? int.Parse(arg) : 1); break;
                 case "click": Console.WriteLine(Click(arg) ? "clicked " + arg : "host: no " + arg); Frames(1); break;
+                case "drag": int to = arg.LastIndexOf(" /"); Console.WriteLine(to > 0 && Drag(arg.Substring(0, to), arg.Substring(to + 1)) ? "dragged " + arg : "host: no " + arg); Frames(1); break;
                 case "input": Console.WriteLine(last > 0 && Input(arg.Substring(0, last), arg.Substring(last + 1)) ? "typed" : "host: no input " + arg); break;
                 case "show": Console.Write(Show()); break;
                 case "quit": return;
                 case "": break;
-                default: Console.WriteLine("host: frames N | click PATH | input PATH TEXT | show | quit"); break;
+                default: Console.WriteLine("host: frames N | click PATH | drag FROM TO | input PATH TEXT | show | quit"); break;
             }
         }
     }

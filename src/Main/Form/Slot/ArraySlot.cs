@@ -5,10 +5,10 @@ public class ArraySlot : Slot<Army, CMD_G_ArmyInfo>
 {
     public override string strObj { get { return "DynamicPrefabs/UIUnit/Army"; } }
 
-    // 武将列表中的格子
+    // 武将列表(布阵窗口的 pnClip)中的格子
     static ArmySlot FindArmySlot(int armyID)
     {
-        MasterWnd wnd = MasterWnd.Wnd;
+        MasterArray wnd = MasterWnd.Wnd as MasterArray;
         if (wnd == null || wnd.pnClip == null)
         {
             return null;

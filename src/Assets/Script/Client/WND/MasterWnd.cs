@@ -42,6 +42,7 @@ public class MasterWnd : BaseWnd
 				wnd.mPath = path;
 				if (wnd.btnExit != null)
 					GlobalMethod.RegistObjectMessage(wnd.btnExit, go, "OnButtonExit", UIButtonMessage.Trigger.OnClick, true);
+				Unit.CreateSubPanel(go);	// 窗口的临时面板: 拖动中的对象、对话框(上一个窗口的随它关掉)
 				wnd.Init(param);
 			}
 			if (onCreated != null)
