@@ -75,6 +75,105 @@ public class MasterTests
         }
     }
 
+    // 城镇场景(宿主的场景表)连到按回复文件回答的游戏服务器: 进入后发出文件的 push 行, Answer 按 on 行回答客户端的请求
+    sealed class FileTown : IDisposable
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        CCSocket server;
+        ReplyFile replies = new ReplyFile();
+
+        public FileTown(string file)
+        {
+            Host.Start(Host.FindRoot(), StartTests.NewData());
+            Host.Frames(1);
+            MasterWnd.Wnd = null;
+            MasterData.InitClientPlayer(10002);
+            HandleGameNetMessage.AddListener(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_MASTER_INFO, OnMasterInfo);
+            Application.LoadLevel("Town");
+            EngineLoop.Step();
+            listener.Start();
+            HandleGameNetMessage.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            server = new CCSocket(listener.AcceptSocket());
+            server.Receive();
+            replies.Load(Path.Combine(Host.FindRoot(), "stubs", "GameServer", file));
+            byte[] enter = Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = 10002 });
+            foreach (ReplyFile.Message m in replies.Pushes)
+                Send(m, enter);
+        }
+
+        // 领主的数据: 登录时 ValidateServer 登记的监听者收下
+        static void OnMasterInfo(CMD_Net_Mes mes)
+        {
+            TownMain.SetMasterInfo(Converter.Bytes2Struct<CMD_G_MasterData>(mes.byteData));
+        }
+
+        // 发出后走帧, 直到客户端收下了它(日志 "game <<: 主,子")
+        void Send(ReplyFile.Message m, byte[] request)
+        {
+            string line = "game <<: " + m.main + "," + m.sub;
+            bool handled = false;
+            Application.LogCallback seen = (condition, stackTrace, type) => handled |= condition == line;
+            Application.logMessageReceived += seen;
+            byte[] data = m.Build(request);
+            server.Send(m.main, m.sub, data, (uint)data.Length, false);
+            StepUntil(() => handled);
+            Application.logMessageReceived -= seen;
+            EngineLoop.Step();
+        }
+
+        public void Push(string line)
+        {
+            Send(replies.ParseMessage(ReplyFile.Tokenize(line), 0), null);
+        }
+
+        // 按回复文件回答客户端的请求, 直到 sub 请求(返回它)
+        public CMD_Net_Mes Answer(CMD_GAME sub)
+        {
+            CMD_Net_Mes req;
+            do
+            {
+                object mes = null;
+                StepUntil(() => server.GetNetMes(ref mes));
+                req = (CMD_Net_Mes)mes;
+                foreach (ReplyFile.Message m in replies.RepliesFor(req.dwMainID, req.dwSubID))
+                    if (m.Matches(req.byteData))
+                        Send(m, req.byteData);
+            } while (req.dwSubID != (uint)sub);
+            return req;
+        }
+
+        public void Dispose()
+        {
+            server.Close();
+            HandleGameNetMessage.HInstance?.OnLogout();
+            listener.Stop();
+            ClanData.MyData = null;     // 文件的领主所在的战队
+        }
+    }
+
+    // 每个回复文件都发出主界面各窗口进入时读的数据: 每个 /MainUI/btn… 打开它的窗口不出错
+    [Fact]
+    public void EveryMainUIButtonOpensWithEveryReplyFile()
+    {
+        System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+        foreach (string path in Directory.GetFiles(Path.Combine(Host.FindRoot(), "stubs", "GameServer"), "replies.*.txt"))
+        {
+            using (new FileTown(Path.GetFileName(path)))
+            {
+                foreach (Transform btn in GameObject.Find("MainUI").transform)
+                {
+                    string at = Path.GetFileName(path) + " " + btn.name + ": ";
+                    Application.LogCallback seen = (condition, stackTrace, type) => { if (type == LogType.Exception) errors.Add(at + condition); };
+                    Application.logMessageReceived += seen;
+                    if (btn.name.StartsWith("btn") && Host.Click("/MainUI/" + btn.name))
+                        for (int i = 0; i < 10; i++) EngineLoop.Step();
+                    Application.logMessageReceived -= seen;
+                }
+            }
+        }
+        Assert.Empty(errors);
+    }
+
     // 改领主数据的一个值(背包格数、纹章格数)
     static void SetMaster(System.Func<CMD_G_MasterData, CMD_G_MasterData> change)
     {
@@ -263,6 +362,11 @@ public class MasterTests
             StepUntil(() => wnd.ItemMap[1].State == TitleItem.TitleState.TITLE_USED);
             Assert.Equal(TitleItem.TitleState.TITLE_USED, wnd.ItemMap[1].State);
             Assert.Equal("取消使用", wnd.btUseTitle.GetComponentInChildren<UILabel>().text);
+
+            // 关掉再打开: 新窗口有自己的称号项
+            wnd.btnExit.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            wnd = OpenWindow<MasterTitle>("MasterTitle");
+            Assert.True(wnd.ItemMap[1] && wnd.ItemMap[2]);
         }
     }
 
@@ -333,32 +437,31 @@ public class MasterTests
         }
     }
 
-    // 元素之力的吞噬: 预览显示吞噬的个数和经验, 确定时发出吞噬请求; 回复成功后显示纹章的新等级和经验
+    // 元素之力的吞噬: 纹章的提示里点"吞噬", 勾选要吃掉的, 确定; 预览显示吞噬的个数和经验, 确定时发出吞噬请求;
+    // 回复文件答所问的纹章: 被吃掉的那格空出, 吞噬者的新等级和经验
     [Fact]
     public void EatingElementsSendsTheRequestAndShowsTheResult()
     {
-        using (Town town = new Town(0, 20))
+        using (FileTown town = new FileTown("replies.master.txt"))
         {
-            PlayerData.MyData[(int)MASTER_DATA.ELM_MARROW, 1] = new CMD_G_ItemData { key = 501, iIndex = 1, iID = 9001, iCount = 1 };
-            PlayerData.MyData[(int)MASTER_DATA.ELM_MARROW, 2] = new CMD_G_ItemData { key = 502, iIndex = 2, iID = 10001, iCount = 3 };
-            PlayerData.MyData[(int)MASTER_DATA.ELM_ATTR, 501] = new CMD_G_ElmAttr { key = 501, iLevel = 1, iExp = 10, attrs = new float[2] };
-            CMD_G_EatSomeElm eating = new CMD_G_EatSomeElm { dwUserID = 7, iIdxSrc = 1, arrayDst = new int[InfoDefine.ELM_SLOT_COUNT] };
-            eating.arrayDst[0] = 2;
-            DlgElmEatPreview.Create(new GameObject("Temp"), ref eating, eating);
-            DlgElmEatPreview dlg = (DlgElmEatPreview)UnityEngine.Object.FindObjectOfType(typeof(DlgElmEatPreview));
-            Assert.Equal("吞噬[00FF00]1[-]个纹章或微粒, 获得经验[00FF00]90[-]", dlg.lbInfo.text);
+            const string WND = "/PanelUI 1 Window/WndElmPower/";
+            OpenWindow<ElmWndPower>("WndElmPower");
+            Host.Click(WND + "pnElms/ElmSlot1001");
+            Host.Click(WND + "Temp/ElmTip/btnUse");
+            Host.Click(WND + "pnElms/ElmSlot1002");
+            Host.Click(WND + "btnConfirm");
+            Assert.Equal("吞噬[00FF00]1[-]个纹章或微粒, 获得经验[00FF00]90[-]", GameObject.Find(WND + "Temp/DlgElmEatPreview").GetComponent<DlgElmEatPreview>().lbInfo.text);
 
-            dlg.btnOK.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            CMD_Net_Mes req = town.Request();
+            Host.Click(WND + "Temp/DlgElmEatPreview/btnOK");
+            CMD_Net_Mes req = town.Answer(CMD_GAME.SUB_G_EAT_SOMEELM);
             Assert.Equal((uint)CMD_GAME.MAIN_G_ELEMENT_POWER, req.dwMainID);
-            Assert.Equal((uint)CMD_GAME.SUB_G_EAT_SOMEELM, req.dwSubID);
             CMD_G_EatSomeElm sent = Converter.Bytes2Struct<CMD_G_EatSomeElm>(req.byteData);
-            Assert.Equal(1, sent.iIdxSrc);
-            Assert.Equal(2, sent.arrayDst[0]);
+            Assert.Equal(1001, sent.iIdxSrc);
+            Assert.Equal(1002, sent.arrayDst[0]);
 
-            town.Reply(CMD_GAME.MAIN_G_ELEMENT_POWER, CMD_GAME.SUB_G_EAT_ELM_SUC, new CMD_G_EatElmSuc { dwUserID = 7, key = 501, iLevel = 2, iExp = 0, nCrit = 1 });
-            StepUntil(() => UnityEngine.Object.FindObjectOfType(typeof(DlgElmEatResult)) != null);
-            Assert.StartsWith("等级 1 -> [00FF00]2[-]", ((DlgElmEatResult)UnityEngine.Object.FindObjectOfType(typeof(DlgElmEatResult))).lbInfo.text);
+            StepUntil(() => GameObject.Find(WND + "Temp/DlgElmEatResult") != null);
+            Assert.Equal("等级 1 -> [00FF00]1[-]\n经验 0 -> [00FF00]90[-]", GameObject.Find(WND + "Temp/DlgElmEatResult").GetComponent<DlgElmEatResult>().lbInfo.text);
+            Assert.Null(GameObject.Find(WND + "pnElms/ElmSlot1002/Item"));
         }
     }
 
@@ -444,50 +547,34 @@ public class MasterTests
         }
     }
 
-    // 强化: 强化窗口列出装备和宠物装备(带强化等级); 选中装备, 点"强化", 服务器收到这件装备的强化请求
+    // 强化: 强化窗口列出装备和宠物装备(带强化等级); 选中装备, 点"强化", 服务器收到这件装备的强化请求;
+    // 回复文件的回答: 花去 7 金币和 2 个木材, 铁剑升一级; 再强化又升一级; 冷却 26 分钟时消除冷却确认 26 钻石, 回复后钻石少 26, 冷却结束
     [Fact]
     public void SmithingTheSelectedEquipmentSendsItsIndex()
     {
-        using (Town town = new Town(0, 20))
+        using (FileTown town = new FileTown("replies.master.txt"))
         {
-            GiveSword(0);
-            PlayerData.MyData[(int)MASTER_DATA.ITEM, 106] = new CMD_G_ItemData { key = 106, iIndex = 106, iID = 4001, iCount = 1 };
-            PlayerData.MyData[(int)MASTER_DATA.EQUIP_DATA, 106] = new CMD_G_EquipData { key = 106, iLevel = 2, Gem = new int[6], Forge = new CMD_G_Forge[2] };
+            const string WND = "/PanelUI 1 Window/WndSmithing/";
             MasterSmithing wnd = OpenWindow<MasterSmithing>("WndSmithing");
             Assert.EndsWith("[00FF00]+2[-]", Entry(wnd, 106).lbName.text);     // 宠物装备(项圈)也带强化等级
-            Entry(wnd, 101).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            Assert.Equal(101, MasterSmithing.ItemSelected.Data.iIndex);
+            for (int level = 3; level <= 4; level++)
+            {
+                Host.Click(WND + "pnChip/101");
+                Host.Click(WND + "btnSmithing");
+                Assert.Equal(101, Converter.Bytes2Struct<CMD_G_SmithingEquip>(town.Answer(CMD_GAME.SUB_G_SMITHING_EQUIP).byteData).index);
+                Assert.EndsWith("[00FF00]+" + level + "[-]", wnd.lbName.text);
+            }
+            Assert.Equal(1500 - 2 * 7, TownMain.GetMasterInfo().iGold);
+            Assert.Equal(20 - 2 * 2, PlayerData.MyData.GetData<CMD_G_ItemData>((int)MASTER_DATA.ITEM, 103).iCount);
 
-            wnd.btnSmithing.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            CMD_Net_Mes req = town.Request();
-            Assert.Equal((uint)CMD_GAME.SUB_G_SMITHING_EQUIP, req.dwSubID);
-            Assert.Equal(101, Converter.Bytes2Struct<CMD_G_SmithingEquip>(req.byteData).index);
-        }
-    }
-
-    // 消除强化冷却: 确认框点"确定"后发出请求(冷却类型 1); 回复成功后冷却结束, 钻石更新
-    [Fact]
-    public void ClearingTheSmithingCooldownIsConfirmedSentAndEnded()
-    {
-        using (Town town = new Town(0, 20))
-        {
-            CMD_G_MasterData master = TownMain.GetMasterInfo();
-            master.iDiamond = 130;
-            PlayerData.MyData[(int)MASTER_DATA.MASTER] = master;
-            TownMain.SetMasterInfo(master, false);
-            PlayerData.MyData[(int)MASTER_DATA.COOLDOWN, 1] = new CMD_G_CooldownData { iType = 1, leftTime = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 3000 };
-            MasterSmithing wnd = OpenWindow<MasterSmithing>("WndSmithing");
-            wnd.btnClearCD.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-            MessageBox box = (MessageBox)UnityEngine.Object.FindObjectOfType(typeof(MessageBox));
-            box.btnOK.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-
-            CMD_Net_Mes req = town.Request();
-            Assert.Equal((uint)CMD_GAME.SUB_G_CLEAR_CD, req.dwSubID);
-            Assert.Equal(1, Converter.Bytes2Struct<CMD_G_ClearCD>(req.byteData).iType);
-
-            town.Reply(CMD_GAME.MAIN_G_MASTER_EVENT_CITY, CMD_GAME.SUB_G_CLEAR_CD_SUC, new CMD_G_ClearCDSuc { dwUserID = 7, iType = 1, iDiamond = 80 });
-            StepUntil(() => TownMain.GetMasterInfo().iDiamond == 80);
-            Assert.Equal(80, TownMain.GetMasterInfo().iDiamond);
+            town.Push("MAIN_G_ENTER_ENV SUB_G_COOLDOWN_INFO CMD_G_CooldownData iType=1 leftTime=" + (GlobalMethod.CalcTotalSeconds(DateTime.Now) + 26 * 60));
+            MasterWnd.CloseCurWnd();
+            wnd = OpenWindow<MasterSmithing>("WndSmithing");
+            Host.Click(WND + "btnClearCD");
+            Assert.Equal("需要消耗[FF0000] 26 [-]钻石", GameObject.Find("/PanelUI 2 MessageBox/MessageBox/lbContent").GetComponent<UILabel>().text);
+            Host.Click("/PanelUI 2 MessageBox/MessageBox/btnOK");
+            Assert.Equal(1, Converter.Bytes2Struct<CMD_G_ClearCD>(town.Answer(CMD_GAME.SUB_G_CLEAR_CD).byteData).iType);
+            Assert.Equal(500 - 26, TownMain.GetMasterInfo().iDiamond);
             Assert.Contains("00:00:00", wnd.lbCooldown.text);
         }
     }
@@ -563,29 +650,27 @@ public class MasterTests
         }
     }
 
-    // 进入游戏时的兵种和出战阵型存进领主数据, 布阵窗口把兵种放在阵型的位置上
+    // 进入游戏时(回复文件)的兵种和出战阵型放在布阵窗口的位置上; 拖动(宿主的 drag): 阵上的兵种拖回列表是下阵, 列表里的拖到空位是出阵;
+    // 关窗时服务器收到新的阵型
     [Fact]
     public void TheArmiesAndArrayOnEnteringFillTheArrayWindow()
     {
-        using (Town town = new Town(0, 20))
+        using (FileTown town = new FileTown("replies.master.txt"))
         {
-            PlayerData.MyData[(int)MASTER_DATA.ARMY] = null;
-            FightingEventParser fighting = new GameObject("Fighting").AddComponent<FightingEventParser>();
-            HandleGameNetMessage.RegisterParser(fighting);
-            byte[] armies = new byte[0];
-            Converter.Pack(ref armies, new CMD_G_ArmyInfo { iArmyID = 1, iArmyGrade = 3 });
-            Converter.Pack(ref armies, new CMD_G_ArmyInfo { iArmyID = 2, iArmyGrade = 1 });
-            town.server.Send((uint)CMD_GAME.MAIN_G_ENTER_ENV, (uint)CMD_GAME.SUB_G_ARMY_INFO, armies, (uint)armies.Length, false);
-            CMD_G_BattleArrayInfo array = new CMD_G_BattleArrayInfo { dwUserID = 7, iArmyID = new int[] { 0, 1, 0, 2, 0 } };
-            town.Reply(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_BATTLE_ARRAY_INFO, array);
-            StepUntil(() => PlayerData.MyData.hasData((int)MASTER_DATA.ARMY_OCCUPATION, 4));
-            Assert.Equal(3, PlayerData.MyData.GetData<CMD_G_ArmyInfo>((int)MASTER_DATA.ARMY, 1).iArmyGrade);
-
+            const string WND = "/PanelUI 1 Window/MasterArray/";
             MasterArray wnd = OpenWindow<MasterArray>("MasterArray");
-            Assert.Equal(1, wnd.slotArray[1].Obj.Data.iArmyID);
-            Assert.Equal(2, wnd.slotArray[3].Obj.Data.iArmyID);
-            Assert.Null(wnd.slotArray[0].Obj);
-            HandleGameNetMessage.UnregisterParser(fighting);
+            Assert.Equal(1, wnd.slotArray[0].Obj.Data.iArmyID);
+            Assert.Equal(2, wnd.slotArray[4].Obj.Data.iArmyID);
+
+            Assert.True(Host.Drag(WND + "slotArray4", WND + "pnClip/2"));
+            Assert.False(wnd.slotArray[4].Obj);
+            Assert.Equal("出战人数：[0E7300]1/3[-]", wnd.lbInfo.text);
+            Host.Drag(WND + "pnClip/2", WND + "slotArray2");
+            Assert.Equal(2, wnd.slotArray[2].Obj.Data.iArmyID);
+            Assert.Equal("出战人数：[0E7300]2/3[-]", wnd.lbInfo.text);
+
+            Host.Click(WND + "btnExit");
+            Assert.Equal(new int[] { 1, 0, 2, 0, 0 }, Converter.Bytes2Struct<CMD_G_BattleArrayInfo>(town.Answer(CMD_GAME.SUB_G_BATTLE_ARRAY_INFO).byteData).iArmyID);
         }
     }
 
@@ -607,23 +692,33 @@ public class MasterTests
         }
     }
 
-    // 元素之力窗口: 双击纹章背包里的纹章, 发出把它装到战旗空格的请求
+    // 元素之力窗口: 打开时选中领主的兵种, 显示它的战旗; 双击(先点一下)纹章背包里的纹章, 发出把它装到这面战旗空格的请求; 关掉再打开一样
     [Fact]
     public void DoubleClickingAnElementInTheWindowEquipsItOnTheFlag()
     {
         using (Town town = new Town(0, 20))
         {
-            SetMaster(m => { m.iElmSlot = 6; return m; });
+            SetMaster(m => { m.iElmSlot = 6; m.iOccupation = 1; return m; });
+            PlayerData.MyData[(int)MASTER_DATA.ARMY, 1] = new CMD_G_ArmyInfo { iArmyID = 1, iArmyGrade = 1 };
+            PlayerData.MyData[(int)MASTER_DATA.BATTLE_FLAG, 1] = new CMD_G_BattleFlag { iType = 1, iLevel = 1 };
             PlayerData.MyData[(int)MASTER_DATA.ELM_MARROW, 1001] = new CMD_G_ItemData { key = 503, iIndex = 1001, iID = 9002, iCount = 1 };
             PlayerData.MyData[(int)MASTER_DATA.ELM_ATTR, 503] = new CMD_G_ElmAttr { key = 503, iLevel = 1, attrs = new float[2] };
-            ElmWndPower wnd = OpenWindow<ElmWndPower>("WndElmPower");
-            wnd.pnElms.transform.Find("ElmSlot1001").gameObject.SendMessage("OnDoubleClick", SendMessageOptions.DontRequireReceiver);
+            for (int open = 0; open < 2; open++)
+            {
+                ElmWndPower wnd = OpenWindow<ElmWndPower>("WndElmPower");
+                Assert.Equal("LV.1", wnd.lbLevel.text);
+                GameObject elm = wnd.pnElms.transform.Find("ElmSlot1001").gameObject;
+                elm.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                elm.SendMessage("OnDoubleClick", SendMessageOptions.DontRequireReceiver);
 
-            CMD_Net_Mes req = town.Request();
-            Assert.Equal((uint)CMD_GAME.SUB_G_EQUIP_ELM, req.dwSubID);
-            CMD_G_EquipElm equip = Converter.Bytes2Struct<CMD_G_EquipElm>(req.byteData);
-            Assert.Equal(1001, equip.iSlotFrom);
-            Assert.Equal(1, equip.iSlotTo);
+                CMD_Net_Mes req = town.Request();
+                Assert.Equal((uint)CMD_GAME.SUB_G_EQUIP_ELM, req.dwSubID);
+                CMD_G_EquipElm equip = Converter.Bytes2Struct<CMD_G_EquipElm>(req.byteData);
+                Assert.Equal(1, equip.iType);
+                Assert.Equal(1001, equip.iSlotFrom);
+                Assert.Equal(1, equip.iSlotTo);
+                MasterWnd.CloseCurWnd();
+            }
         }
     }
 
