@@ -263,6 +263,18 @@ public class IslandTests
         }
     }
 
+    // 龙岛窗口里掷骰子走到了战斗事件(3 号)
+    static DragonIsland AtTheFightEvent(Server server)
+    {
+        IslandLogin(server, 1, 0);
+        MasterWnd.Create("DragonIsland/DragonIslandWnd");
+        Frames(2);
+        DragonIsland wnd = MasterWnd.GetInstance<DragonIsland>();
+        server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_THROW_SUC, new CMD_G_Throw_Suc { iNum = 3, iBeginPoint = 1, iPoint = 4, iEventID = 3 });
+        StepUntil(() => Toast.LastText.Contains("战斗事件"));
+        return wnd;
+    }
+
     // 龙岛：挑战走到的战斗事件，服务器(回复文件)答以事件完成和这一战，进入战斗
     [Fact]
     public void DragonIslandFightEventIsAnsweredWithItsBattle()
@@ -270,12 +282,7 @@ public class IslandTests
         StartGame();
         using (Server server = new Server())
         {
-            IslandLogin(server, 1, 0);
-            MasterWnd.Create("DragonIsland/DragonIslandWnd");
-            Frames(2);
-            DragonIsland wnd = MasterWnd.GetInstance<DragonIsland>();
-            server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_THROW_SUC, new CMD_G_Throw_Suc { iNum = 3, iBeginPoint = 1, iPoint = 4, iEventID = 3 });
-            StepUntil(() => Toast.LastText.Contains("战斗事件"));
+            DragonIsland wnd = AtTheFightEvent(server);
 
             wnd.mRollDice.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             server.Answer(CMD_GAME.SUB_G_FIGHT_EVENT);
@@ -292,12 +299,7 @@ public class IslandTests
         StartGame();
         using (Server server = new Server())
         {
-            IslandLogin(server, 1, 0);
-            MasterWnd.Create("DragonIsland/DragonIslandWnd");
-            Frames(2);
-            DragonIsland wnd = MasterWnd.GetInstance<DragonIsland>();
-            server.Push(CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_THROW_SUC, new CMD_G_Throw_Suc { iNum = 3, iBeginPoint = 1, iPoint = 4, iEventID = 3 });
-            StepUntil(() => Toast.LastText.Contains("战斗事件"));
+            DragonIsland wnd = AtTheFightEvent(server);
 
             wnd.mFastFinishBtn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Frames(2);
