@@ -145,7 +145,8 @@ namespace UnityEngine
 			foreach (Transform t in m_Transform.SelfAndDescendants())
 				if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents(type));
 			// 占位物体下一个也没有的引擎部件(如按钮的碰撞体)像 GetComponentInChildren 一样补在它身上, 游戏才关得掉它的点击
-			if (list.Count == 0 && IsPlaceholder && type.Assembly == typeof(Object).Assembly && GetComponent(type) != null) list.Add(GetComponent(type));
+			Component added;
+			if (list.Count == 0 && IsPlaceholder && type.Assembly == typeof(Object).Assembly && (added = GetComponent(type)) != null) list.Add(added);
 			return list.ToArray();
 		}
 
