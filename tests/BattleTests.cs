@@ -165,6 +165,7 @@ public class BattleTests
     {
         using (Server server = StartInTown())
         {
+            MasterWnd.Create("WndItem").GetComponent<MasterWnd>().OnButtonExit();   // 用退出按钮关掉的背包战斗回城后不再打开
             // 游戏服务器替身的 push 行(stubs/GameServer/battle.pushes.txt)
             string[] pushes = System.Array.FindAll(File.ReadAllLines(Path.Combine(Host.FindRoot(), "stubs", "GameServer", "battle.pushes.txt")), l => l.StartsWith("push "));
             Assert.Equal(4, pushes.Length);
@@ -211,6 +212,7 @@ public class BattleTests
             EngineLoop.Step();
             Assert.Equal("Town", Application.loadedLevelName);
             Assert.Equal(MasterData.MasterStatus.STAT_TOWN, MasterData.Status);
+            Assert.Null(MasterWnd.Wnd);
         }
     }
 
@@ -321,8 +323,13 @@ public class BattleTests
             Assert.Equal(MasterData.MasterStatus.STAT_BATTLE, MasterData.Status);
 
             StepUntil(() => GameObject.Find("WndClanBossResult") != null);
-            Assert.NotNull(GameObject.Find("WndClanBossResult").GetComponent<WndClanBossResult>());
             Assert.True(Unit(Pos).IsDead);
+            // 出击的战果记下的窗口(ClanEventParser): 回城后打开一次
+            MasterWnd.lastWindow = "WndClanTimeBossBattle";
+            GameObject.Find("WndClanBossResult").GetComponent<WndClanBossResult>().m_BtBackToTown.SendMessage("OnClick");
+            EngineLoop.Step();
+            Assert.True(MasterWnd.Wnd is ClanWndTimeBoss);
+            Assert.Equal(string.Empty, MasterWnd.lastWindow);
         }
     }
 

@@ -22,6 +22,11 @@ public class TownMain : MonoBehaviour
             ValidateServer.m_bNewLord = false;
             OpeningStory.Create();
         }
+        if (BattleMain.GetReOpenWndName() != string.Empty)
+        {
+            MasterWnd.Create(BattleMain.GetReOpenWndName());   // 战斗回城: 打开战斗前记下的窗口, 只开一次
+            BattleMain.SetReOpenWndName(MasterWnd.lastWindow = string.Empty);
+        }
         if (PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] != null)
             VisitTown.CheckTownSeekData();  // 探访数据(收到的礼物、被抓的人、旗子)随城镇显示
     }

@@ -17,6 +17,7 @@ public class BtBackToTown : MonoBehaviour
         BattleMain.m_bScenarioPassed = false;
         BattleMain.m_iSceneBg = 0;
         BattleMultiplayer.ClearData();
+        BattleMain.SetReOpenWndName(MasterWnd.lastWindow);    // 回城后再打开的窗口(限时BOSS的攻击或奖励窗口)
         Loading.LoadLevel("Town");
     }
 }

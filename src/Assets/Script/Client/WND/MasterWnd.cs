@@ -94,7 +94,7 @@ public class MasterWnd : BaseWnd
 		if (Wnd == this)
 		{
 			Wnd = null;
-			lastWindow = name;
+			lastWindow = string.Empty;	// 用退出按钮关掉的窗口战斗回城后不再打开
 		}
 		base.OnButtonExit(go);
 	}
