@@ -541,6 +541,8 @@ public class ClanTests : IDisposable
         ClanViewInfo info = Window<ClanViewInfo>("WndClanInfo");
         Click(info.btnDonate);
         ClanDlgDonate dlg = DialogIn<ClanDlgDonate>(info);
+        dlg.inputAmount.text = "500";   // 打字回车: 少于 1000 的按 1000 捐
+        dlg.inputAmount.Submit();
         Assert.Equal("1000", dlg.inputAmount.text);
         Assert.EndsWith("木材", dlg.lbDonateItemNum.text);	// 捐献道具: 数据表里捐献 ID 3 的道具
         Click(dlg.btnDonateFood);

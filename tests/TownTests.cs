@@ -564,10 +564,10 @@ public class TownTests
         try
         {
             WndTrusteeship wnd = OpenSweep();
-            Click(wnd.mButtonMinus);
+            Assert.True(Host.Input("/PanelUI 1 Window/WndTrusteeship/mInputNum", "3"));   // 打字回车: 扫 3 次
             Click(wnd.mButtonTrusteeship);
             CMD_G_DuplicateRaids raids = server.Request<CMD_G_DuplicateRaids>(CMD_GAME.SUB_G_DUPLICATE_RAIDS).Value;
-            Assert.Equal(new[] { 0, 1, 1, 4 }, new[] { raids.iWorldID, raids.iSceneID, raids.iDifficulty, raids.iRaidsCount });
+            Assert.Equal(new[] { 0, 1, 1, 3 }, new[] { raids.iWorldID, raids.iSceneID, raids.iDifficulty, raids.iRaidsCount });
 
             server.Push(CMD_GAME.MAIN_G_DUPLICATE_EVENT, CMD_GAME.SUB_G_RAIDS_SUC, new CMD_G_RaidsSuc());
             CMD_G_RaidsReward reward = new CMD_G_RaidsReward();

@@ -641,6 +641,14 @@ public class VipTests
             Click(BuyFromTip(wnd).btnBuy.gameObject);
             Assert.Equal(0u, server.Next(CMD_GAME.SUB_G_MARKET_SHOPPING, 30).dwSubID);
             Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(GuideLack)));
+
+            // 木材: 打字回车的数量
+            Receive(CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_REFRESH_BLACK, new CMD_G_MarketRefreshBlack { dwUserID = 7, iGoodsID1 = 1001 });
+            dlg = BuyFromTip(wnd);
+            dlg.inputAmount.text = "3";
+            dlg.inputAmount.Submit();
+            Click(dlg.btnBuy.gameObject);
+            Assert.Equal(3, Converter.Bytes2Struct<CMD_G_MarketShoppingInfo>(server.Next(CMD_GAME.SUB_G_MARKET_SHOPPING).byteData).iNum);
         }
     }
 

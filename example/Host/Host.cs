@@ -125,6 +125,7 @@ public static class Host
         UIInput input = go != null ? go.GetComponent<UIInput>() : null;
         if (input == null) return false;
         input.text = text;
+        input.Submit();     // 打完字按回车: 文字交给输入框的接收者
         return true;
     }
 
