@@ -98,9 +98,9 @@ public class LoginTests
         // 开场剧情: 跳到下一步, 直接战斗; 战斗打完、开场对话之后, 结束按钮回城
         OpeningStory story = (OpeningStory)Object.FindObjectOfType(typeof(OpeningStory));
         RunUntil(() => story.mSpriteHand.gameObject.activeSelf);
-        Host.Click("/OpeningStory/mButtonSkip");
+        Host.Click(WINDOW + "OpeningStory/mButtonSkip");
         Assert.Equal(2, story.mStep);
-        Host.Click("/OpeningStory/mButtonBattle");
+        Host.Click(WINDOW + "OpeningStory/mButtonBattle");
         RunUntil(() => Shown("/PanelUI 2 MessageBox/GuideDialog"));
         Host.Click("/Battle/m_goEndBattleButton");
         RunUntil(() => Application.loadedLevelName == ValidateServer.TOWN_SCENE);
