@@ -684,7 +684,7 @@ public class MasterTests
             MasterTalent wnd = OpenWindow<MasterTalent>("MasterTalent");
             wnd.pnTalent.transform.Find("2").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             Skill skill = wnd.skillLearn.Obj as Skill;
-            Assert.Equal(103, skill.Data.iID);
+            Assert.Equal(111, skill.Data.iID);
 
             wnd.skillLearn.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
             SkillTip tip = (SkillTip)UnityEngine.Object.FindObjectOfType(typeof(SkillTip));

@@ -247,7 +247,7 @@ public class PetTests : IDisposable
         Lord();
         PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 1, iSkillID = new int[6] };
         PetData.myData.changeInfo.Add(1, new CMD_G_PetChangeId { iChangeID = 1, iSkillID = 101 });
-        PetData.myData.changeInfo.Add(2, new CMD_G_PetChangeId { iChangeID = 2, iSkillID = 103 });
+        PetData.myData.changeInfo.Add(2, new CMD_G_PetChangeId { iChangeID = 2, iSkillID = 111 });
 
         MasterWnd.Create("Pet/WndPetChange");
         Frames(2);
@@ -582,7 +582,7 @@ public class PetTests : IDisposable
         Lord();
         BaseWnd.GetLayer(BaseWnd.LAYER_MESSAGEBOX);
         Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_INFO,
-            new PetInfo { iPetID = 1041, iChangeID = 2, iGrade = 1, iSkillID = new int[] { 103, 0, 0, 0, 0, 0 } },
+            new PetInfo { iPetID = 1041, iChangeID = 2, iGrade = 1, iSkillID = new int[] { 111, 0, 0, 0, 0, 0 } },
             () => PetData.myData.changeInfo.ContainsKey(2));
         StepUntil(() => GameObject.Find("WndPetGain") != null);
         Frames(1);
@@ -617,7 +617,7 @@ public class PetTests : IDisposable
         Push(CMD_GAME.MAIN_G_PET_EVENT_CITY, CMD_GAME.SUB_G_PET_SKILL_UPGRADE_RETURN, up, () => LastToast() == "技能升级失败");
         Assert.Equal(102, PetData.myData.changeInfo[1].iSkillID);
 
-        wnd.UpdateInfo(103);    // 治疗已是最高级
+        wnd.UpdateInfo(111);    // 治疗已是最高级
         Assert.Equal("[965F14]已经到达最高级", wnd.lbNextLvInfo.text);
     }
 
