@@ -154,23 +154,21 @@ public class ClanTests : IDisposable
         file.Load(Path.Combine(Root, "stubs", "GameServer", "replies.clan.txt"));
         byte[] enter = Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = ME });
         foreach (ReplyFile.Message push in file.Pushes)
-            Send(push, push.Build(enter));
+            Send(push.main, push.sub, push.Build(enter));
         Frames(20);
         return file;
     }
 
-    void Send(ReplyFile.Message mes, byte[] data)
+    void Send(uint main, uint sub, byte[] data)
     {
-        server.Send(mes.main, mes.sub, data, (uint)data.Length, false);
+        server.Send(main, sub, data, (uint)data.Length, false);
     }
 
     /// 客户端的 sub 请求, 照回复文件答
     void Answer(ReplyFile file, CMD_GAME sub)
     {
         CMD_Net_Mes m = Request(sub).Value;
-        foreach (ReplyFile.Message reply in file.RepliesFor(m.dwMainID, m.dwSubID))
-            if (reply.Matches(m.byteData))
-                Send(reply, reply.Build(m.byteData));
+        file.Answer(m.dwMainID, m.dwSubID, m.byteData, Send);
         Frames(20);
     }
 

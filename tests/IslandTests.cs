@@ -59,12 +59,7 @@ public class IslandTests
             foreach (ReplyFile.Message push in file.Pushes)
                 push.Build(Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = 7 }));
             CMD_Net_Mes m = Next(sub);
-            foreach (ReplyFile.Message reply in file.RepliesFor(m.dwMainID, m.dwSubID))
-            {
-                byte[] data = reply.Build(m.byteData);
-                if (reply.Matches(m.byteData))
-                    socket.Send(reply.main, reply.sub, data, (uint)data.Length, false);
-            }
+            file.Answer(m.dwMainID, m.dwSubID, m.byteData, (main, s, data) => socket.Send(main, s, data, (uint)data.Length, false));
         }
 
         public void Push<T>(CMD_GAME main, CMD_GAME sub, T data)

@@ -98,7 +98,7 @@ public class MasterTests
             replies.Load(Path.Combine(Host.FindRoot(), "stubs", "GameServer", file));
             byte[] enter = Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = 10002 });
             foreach (ReplyFile.Message m in replies.Pushes)
-                Send(m, enter);
+                Send(m.main, m.sub, m.Build(enter));
         }
 
         // 领主的数据: 登录时 ValidateServer 登记的监听者收下
@@ -108,14 +108,13 @@ public class MasterTests
         }
 
         // 发出后走帧, 直到客户端收下了它(日志 "game <<: 主,子")
-        void Send(ReplyFile.Message m, byte[] request)
+        void Send(uint main, uint sub, byte[] data)
         {
-            string line = "game <<: " + m.main + "," + m.sub;
+            string line = "game <<: " + main + "," + sub;
             bool handled = false;
             Application.LogCallback seen = (condition, stackTrace, type) => handled |= condition == line;
             Application.logMessageReceived += seen;
-            byte[] data = m.Build(request);
-            server.Send(m.main, m.sub, data, (uint)data.Length, false);
+            server.Send(main, sub, data, (uint)data.Length, false);
             StepUntil(() => handled);
             Application.logMessageReceived -= seen;
             EngineLoop.Step();
@@ -123,7 +122,8 @@ public class MasterTests
 
         public void Push(string line)
         {
-            Send(replies.ParseMessage(ReplyFile.Tokenize(line), 0), null);
+            ReplyFile.Message m = replies.ParseMessage(ReplyFile.Tokenize(line), 0);
+            Send(m.main, m.sub, m.Build());
         }
 
         // 按回复文件回答客户端的请求, 直到 sub 请求(返回它)
@@ -135,9 +135,7 @@ public class MasterTests
                 object mes = null;
                 StepUntil(() => server.GetNetMes(ref mes));
                 req = (CMD_Net_Mes)mes;
-                foreach (ReplyFile.Message m in replies.RepliesFor(req.dwMainID, req.dwSubID))
-                    if (m.Matches(req.byteData))
-                        Send(m, req.byteData);
+                replies.Answer(req.dwMainID, req.dwSubID, req.byteData, Send);
             } while (req.dwSubID != (uint)sub);
             return req;
         }

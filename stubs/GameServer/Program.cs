@@ -278,9 +278,7 @@ public class Program
 			EnterGame(client, mes);
 
 		// 回复文件里为这个请求列的回复
-		foreach (ReplyFile.Message reply in m_replies.RepliesFor(mes.dwMainID, mes.dwSubID))
-			if (reply.Matches(mes.byteData))
-				Send(client, reply.main, reply.sub, reply.Build(mes.byteData));
+		m_replies.Answer(mes.dwMainID, mes.dwSubID, mes.byteData, (main, sub, data) => Send(client, main, sub, data));
 	}
 
 	#region 平台服务器

@@ -126,6 +126,14 @@ public class ReplyFile
 		return new List<Message>();
 	}
 
+	/// 照这个文件答一个请求(替身服务器和测试都用它): 列给这个请求、条件相符的各行依次发出
+	public void Answer(uint main, uint sub, byte[] request, Action<uint, uint, byte[]> send)
+	{
+		foreach (Message reply in RepliesFor(main, sub))
+			if (reply.Matches(request))
+				send(reply.main, reply.sub, reply.Build(request));
+	}
+
 	static long Key(uint main, uint sub)
 	{
 		return ((long)main << 32) | sub;
