@@ -3,7 +3,9 @@
 //   on   请求主号 请求子号 [请求结构体 [字段=值 ...]] -> 回复主号 回复子号 [数据]
 //                                                          收到这个请求时发出这条回复(同一请求可列多行, 按顺序发);
 //                                                          写了请求结构体时, 回复的值可写 $路径, 取请求里那个字段的值;
-//                                                          结构体后写了 字段=值 时, 只答这些字段是这些值的请求(如所问的队员)
+//                                                          结构体后写了 字段=值 时, 只答这些字段是这些值的请求(如所问的队员);
+//                                                          条件也可写 字段<值 / 字段>=值 (数), 字段可写 @名 (下面 字段@名 记下的值, 没有时为 0),
+//                                                          值可写 $路径(*数): 如钻石不够 @diamond<200、已领过 @claimed=1; 条件在这行轮到时测(上面的行已发出)
 //   push 主号 子号 [数据]                                  进入游戏(NETMSG_GAME_FULL / NETSUB_C2S_ENTER_GAME)后按顺序发出
 //                                                          ($路径 取进入游戏的请求 CMD_G_EnterGame, 如 dwUserID=$dwUserID)
 //
@@ -43,13 +45,24 @@ public class ReplyFile
 		public List<Func<object, byte[]>> parts = new List<Func<object, byte[]>>();
 		public Type request;         // on 行写的请求结构体, 回复的 $路径 从它取值
 		public List<string> match = new List<string>();    // on 行请求结构体后的 字段=值: 只答这样的请求
+		public Dictionary<string, string> named;            // 条件里的 @名: 文件的 字段@名 记下的值
 
 		public bool Matches(byte[] request)
 		{
 			object req = match.Count == 0 ? null : Converter.Bytes2Struct(request, 0, this.request);
 			foreach (string m in match)
-				if (Text(GetField(req, m.Substring(0, m.IndexOf('=')))) != m.Substring(m.IndexOf('=') + 1))
+			{
+				int op = m.IndexOfAny(new char[] { '<', '>', '=' });
+				string left = m.Substring(0, op), right = m.Substring(m[op] == '>' ? op + 2 : op + 1), value;
+				if (!left.StartsWith("@"))
+					value = Text(GetField(req, left));
+				else if (!named.TryGetValue(left.Substring(1), out value))
+					value = "0";
+				if (right.StartsWith("$"))
+					right = Text(Term(req, right.Substring(1)));
+				if (m[op] == '=' ? value != right : (long.Parse(value) < long.Parse(right)) != (m[op] == '<'))
 					return false;
+			}
 			return true;
 		}
 
@@ -137,6 +150,7 @@ public class ReplyFile
 		if (tokens.Count < start + 2)
 			throw new FormatException("missing message ids");
 		Message mes = new Message();
+		mes.named = Named;
 		mes.main = ParseId(tokens[start]);
 		mes.sub = ParseId(tokens[start + 1]);
 		List<string> segment = new List<string>();
