@@ -548,7 +548,7 @@ public class MasterTests
     }
 
     // 强化: 强化窗口列出装备和宠物装备(带强化等级); 选中装备, 点"强化", 服务器收到这件装备的强化请求;
-    // 回复文件的回答: 花去 7 金币和 2 个木材, 铁剑升一级; 再强化又升一级; 冷却 26 分钟时消除冷却确认 26 钻石, 回复后钻石少 26, 冷却结束
+    // 回复文件的回答: 花去 2 级所示的 7 金币和 2 个木材, 铁剑升一级; 再强化花去 3 级的 14 金币又升一级; 冷却 26 分钟时消除冷却确认 26 钻石, 回复后钻石少 26, 冷却结束
     [Fact]
     public void SmithingTheSelectedEquipmentSendsItsIndex()
     {
@@ -564,7 +564,7 @@ public class MasterTests
                 Assert.Equal(101, Converter.Bytes2Struct<CMD_G_SmithingEquip>(town.Answer(CMD_GAME.SUB_G_SMITHING_EQUIP).byteData).index);
                 Assert.EndsWith("[00FF00]+" + level + "[-]", wnd.lbName.text);
             }
-            Assert.Equal(1500 - 2 * 7, TownMain.GetMasterInfo().iGold);
+            Assert.Equal(1500 - 7 - 14, TownMain.GetMasterInfo().iGold);
             Assert.Equal(20 - 2 * 2, PlayerData.MyData.GetData<CMD_G_ItemData>((int)MASTER_DATA.ITEM, 103).iCount);
 
             town.Push("MAIN_G_ENTER_ENV SUB_G_COOLDOWN_INFO CMD_G_CooldownData iType=1 leftTime=" + (GlobalMethod.CalcTotalSeconds(DateTime.Now) + 26 * 60));
@@ -731,10 +731,10 @@ public class MasterTests
             PlayerData.MyData[(int)MASTER_DATA.ELM_MARROW, 1001] = new CMD_G_ItemData { key = 501, iIndex = 1001, iID = 9001, iCount = 1 };
             byte[] change = new byte[0];
             Converter.Pack(ref change, new CMD_G_ItemData { iIndex = 1001 });
-            Converter.Pack(ref change, new CMD_G_ItemData { key = 501, iIndex = 1, iID = 9001, iCount = 1 });
+            Converter.Pack(ref change, new CMD_G_ItemData { key = 501, iIndex = 65537, iID = 9001, iCount = 1 });     // 1 号战旗的第 1 格
             town.server.Send((uint)CMD_GAME.MAIN_G_ELEMENT_POWER, (uint)CMD_GAME.SUB_G_EQUIP_ELM_SUC, change, (uint)change.Length, false);
-            StepUntil(() => PlayerData.MyData.hasData((int)MASTER_DATA.ELM_MARROW, 1));
-            Assert.Equal(501u, PlayerData.MyData.GetData<CMD_G_ItemData>((int)MASTER_DATA.ELM_MARROW, 1).key);
+            StepUntil(() => PlayerData.MyData.hasData((int)MASTER_DATA.ELM_MARROW, 65537));
+            Assert.Equal(501u, PlayerData.MyData.GetData<CMD_G_ItemData>((int)MASTER_DATA.ELM_MARROW, 65537).key);
             Assert.False(PlayerData.MyData.hasData((int)MASTER_DATA.ELM_MARROW, 1001));
         }
     }
