@@ -164,12 +164,27 @@ public class ClanTests : IDisposable
         server.Send(main, sub, data, (uint)data.Length, false);
     }
 
-    /// 客户端的 sub 请求, 照回复文件答
-    void Answer(ReplyFile file, CMD_GAME sub)
+    /// 客户端的 sub 请求, 照回复文件答; 返回请求
+    T Answer<T>(ReplyFile file, CMD_GAME sub) where T : struct
     {
         CMD_Net_Mes m = Request(sub).Value;
         file.Answer(m.dwMainID, m.dwSubID, m.byteData, Send);
         Frames(20);
+        return Converter.Bytes2Struct<T>(m.byteData);
+    }
+
+    /// 创建对话框建的战队铁血, 回复文件答创建(战队信息、日志、领主)和随后的成员请求; 返回创建请求
+    CMD_G_FightTeam_Create CreateClan(ReplyFile file)
+    {
+        ClanSeekList list = Window<ClanSeekList>("WndClanList");
+        Click(list.btnCreate);
+        ClanDlgCreate dlg = DialogIn<ClanDlgCreate>(list);
+        Assert.Equal("创建需要花费        200", dlg.lbCost.text);
+        dlg.inputName.text = "铁血";
+        Click(dlg.btnCreate);
+        CMD_G_FightTeam_Create create = Answer<CMD_G_FightTeam_Create>(file, CMD_GAME.SUB_G_FIGHTTEAM_CREATE);
+        Answer<CMD_G_FightTeam_CommonArg>(file, CMD_GAME.SUB_G_FIGHTTEAM_MEMBER);
+        return create;
     }
 
     static T Window<T>(string path) where T : MasterWnd
@@ -223,24 +238,15 @@ public class ClanTests : IDisposable
     [Fact]
     public void CreateClanSendsTheCheckedNameAndShowsTheNewClan()
     {
-        ClanSeekList list = Window<ClanSeekList>("WndClanList");
-        Click(list.btnCreate);
-        ClanDlgCreate dlg = DialogIn<ClanDlgCreate>(list);
-        Assert.Equal("创建需要花费        200", dlg.lbCost.text);
-        dlg.inputName.text = "龙骑士";
-        Click(dlg.btnCreate);
-
-        CMD_G_FightTeam_Create create = Expect<CMD_G_FightTeam_Create>(CMD_GAME.SUB_G_FIGHTTEAM_CREATE);
+        CMD_G_FightTeam_Create create = CreateClan(ClanReplies());
         Assert.Equal(ME, create.dwUserID);
-        Assert.Equal("龙骑士", create.cFightTeamName);
+        Assert.Equal("铁血", create.cFightTeamName);
         Assert.Equal("欢迎来到部落！", create.cDescription);
 
         // 战队信息和日志一起到达
-        Send(CMD_GAME.SUB_G_FIGHTTEAM_BASE, ClanBase(ME));
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_LOOKEVENT_S, new CMD_G_FightTeamEventLog { lDate = 1000, cEventDesc = "战队成立了" });
         ClanViewInfo info = MasterWnd.Wnd as ClanViewInfo;
         Assert.NotNull(info);
-        Assert.Equal("龙骑士", info.lbName.text);
+        Assert.Equal("铁血", info.lbName.text);
     }
 
     // 名字的检查: 空名字和超过 18 个字符(汉字算 2 个)的名字不发请求, 只提示
@@ -507,7 +513,8 @@ public class ClanTests : IDisposable
     [Fact]
     public void LeaderFiresAndTransfersThroughTheMemberMenu()
     {
-        JoinClan(ME);
+        ReplyFile file = ClanReplies();
+        CreateClan(file);
         ClanViewManage manage = Window<ClanViewManage>("WndClanManage");
         Frames(2);
         ClanMemberDEntry other = Array.Find(manage.GetComponentsInChildren<ClanMemberDEntry>(), e => e.lbName.text == "小明");
@@ -516,25 +523,29 @@ public class ClanTests : IDisposable
         Click(other);
         Click(UIFloatMenu.Instance.transform.Find("逐出战队"));
         ConfirmMessageBox();
-        CMD_G_FightTeamMember_Fire fire = Expect<CMD_G_FightTeamMember_Fire>(CMD_GAME.SUB_G_FIGHTTEAM_MEMBER_FIRE);
+        CMD_G_FightTeamMember_Fire fire = Answer<CMD_G_FightTeamMember_Fire>(file, CMD_GAME.SUB_G_FIGHTTEAM_MEMBER_FIRE);
         Assert.Equal(8u, fire.dwPlayerID);
         Assert.Equal(CLAN, fire.dwFTID);
-
-        Click(other);
-        Click(UIFloatMenu.Instance.transform.Find("转让首领"));
-        ConfirmMessageBox();
-        Assert.Equal(8u, Expect<CMD_G_FightTeamMember_Transfer>(CMD_GAME.SUB_G_FIGHTTEAM_TRANSFER).dwPlayerID);
-
-        // 服务器: 小明离开了战队
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_MEMBER_DEL, new CMD_G_FightTeam_Browse { dwUserID = 8 });
         Assert.False(ClanData.MyData.hasData(ClanData.SDIC.MEMBERS, 8));
         Assert.Equal("[00FF00]小明[-]离开了战队", Toast.LastText);
+
+        // 转让给小红: 战队的名字、公告、人数不变, 队长是小红
+        Click(Array.Find(manage.GetComponentsInChildren<ClanMemberDEntry>(), e => e.lbName.text == "小红"));
+        Click(UIFloatMenu.Instance.transform.Find("转让首领"));
+        ConfirmMessageBox();
+        Assert.Equal(9u, Answer<CMD_G_FightTeamMember_Transfer>(file, CMD_GAME.SUB_G_FIGHTTEAM_TRANSFER).dwPlayerID);
+        ClanViewInfo info = Window<ClanViewInfo>("WndClanInfo");
+        Assert.Equal("铁血", info.lbName.text);
+        Assert.Contains("小红", info.lbLeader.text);
+        Assert.Equal("欢迎来到部落！", info.lbAnnounce.text);
+        Assert.Contains("2/10", info.lbMember.text);
     }
 
     // 捐献食物: 按拥有的食物捐出, 服务器回来的结果更新战队资源和自己的食物
     [Fact]
     public void DonateFoodSendsTheAmountAndUpdatesTheClan()
     {
+        ReplyFile file = ClanReplies();
         JoinClan(8);
         ClanViewInfo info = Window<ClanViewInfo>("WndClanInfo");
         Click(info.btnDonate);
@@ -544,14 +555,17 @@ public class ClanTests : IDisposable
         Assert.Equal("1000", dlg.inputAmount.text);
         Assert.EndsWith("木材", dlg.lbDonateItemNum.text);	// 捐献道具: 数据表里捐献 ID 3 的道具
         Click(dlg.btnDonateFood);
-        CMD_G_FightTeam_Donate donate = Expect<CMD_G_FightTeam_Donate>(CMD_GAME.SUB_G_FIGHTTEAM_CONTRIBUTE);
+        CMD_G_FightTeam_Donate donate = Answer<CMD_G_FightTeam_Donate>(file, CMD_GAME.SUB_G_FIGHTTEAM_CONTRIBUTE);
         Assert.Equal(1000, donate.iFood);
         Assert.Equal(CLAN, donate.dwFTID);
-
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_CONTRIBUTE, new CMD_G_FightTeam_DonateRet { iResource = 1000, dwPlay = ME, iContribution = 1000, iFood = 0, iDiamond = 500 });
         Assert.Equal(1000, ClanData.MyData.GetData<CMD_G_FightTeamBase>(ClanData.SDIC.INFO).iResource);
-        Assert.Equal(0, TownMain.GetMasterInfo().iFood);
+        Assert.Equal(19000, TownMain.GetMasterInfo().iFood);
         Assert.Contains("[0E7300]1000[-]", info.lbFood.text);
+
+        Click(dlg.btnDonateCard);
+        ConfirmMessageBox();
+        Answer<CMD_G_FightTeam_Donate>(file, CMD_GAME.SUB_G_FIGHTTEAM_CONTRIBUTE);
+        Assert.Contains("[0E7300]2[-]", dlg.lbcurrentItemNum.text);	// 包里 3 个木材捐了 1 个
     }
 
     // 捐献的限制: 没有食物时不发请求
@@ -572,20 +586,23 @@ public class ClanTests : IDisposable
     [Fact]
     public void LeaderUpgradesTheClan()
     {
-        JoinClan(ME);
-        ClanViewInfo info = Window<ClanViewInfo>("WndClanInfo");
+        ReplyFile file = ClanReplies();
+        CreateClan(file);
+        ClanViewInfo info = MasterWnd.Wnd as ClanViewInfo;
+        Click(info.btnDonate);
+        Click(DialogIn<ClanDlgDonate>(info).btnDonateCard);
+        ConfirmMessageBox();
+        Answer<CMD_G_FightTeam_Donate>(file, CMD_GAME.SUB_G_FIGHTTEAM_CONTRIBUTE);
         Click(info.btnUpGrade);
         ClanDlgFightTeamUpgrade dlg = DialogIn<ClanDlgFightTeamUpgrade>(info);
         Assert.Equal("LV 1", dlg.lbFTLevel.text);
         Assert.True(dlg.btnUpgrade.gameObject.activeInHierarchy);	// 没有BOSS的等级只藏起BOSS那一栏
         Click(dlg.btnUpgrade);
-        Assert.Equal(CLAN, Expect<CMD_G_FightTeam_UpGrade>(CMD_GAME.SUB_G_FIGHTTEAM_UP_GRADE).dwFTID);
-
-        CMD_G_FightTeamBase upgraded = ClanBase(ME);
-        upgraded.iGrade = 2;
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_UP_GRADE_SUC, upgraded);
+        Assert.Equal(CLAN, Answer<CMD_G_FightTeam_UpGrade>(file, CMD_GAME.SUB_G_FIGHTTEAM_UP_GRADE).dwFTID);
         Assert.Equal("你的战队升到了2级！", Toast.LastText);
         Assert.Contains("[0E7300]2[-]", info.lbLevel.text);
+        Assert.Equal("铁血", info.lbName.text);	// 升级的还是所建的战队, 捐的木材还在
+        Assert.Contains("[0E7300]1/", info.lbItemRes.text);
     }
 
     // 科技窗口: 列出战队科技和自己的等级, 点一项打开它的升级对话框
@@ -725,6 +742,7 @@ public class ClanTests : IDisposable
     [Fact]
     public void TimeBossWindowShowsTheFightAndSendsTheAttack()
     {
+        ReplyFile file = ClanReplies();
         JoinClan(ME);
         CMD_G_FTTimeBossInfo boss = new CMD_G_FTTimeBossInfo { dwUserID = ME, iBossIndex = 1, dwHelpSummonID = new uint[6] };
         boss.dwHelpSummonID[0] = ME;
@@ -758,69 +776,26 @@ public class ClanTests : IDisposable
         PlayerData.MyData[PlayerData.SDIC.CD, (long)CMD_SO.CD_TimeBossUser] = new CMD_G_CooldownData { leftTime = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 60 };
         Click(wnd.m_btBattle.transform);
         Assert.Equal("是否消耗5点体力，复活出击？", (PopupWnd.Instance as MessageBox).lbContent.text);
+        // 复活出击(与上次相隔 2 秒以上): 回复文件答战果, 再开始这一战
+        Frames(30);
+        ConfirmMessageBox();
+        Answer<CMD_G_FTTimeBossFight>(file, CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT);
+        Assert.Equal("Battle", Loading.NextLevelName);
+        Assert.Equal(BattleMain.BattleType.TeamBossPVE, BattleMain.m_BattleType);
+        Assert.Equal(2300, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iCurrentHP);
     }
 
-    // 回复文件答的是所建的战队: 捐出的木材离开包, 升级、转让后名字、木材、公告还是这个战队的, 队长是所转让的队员
+    // 回复文件答遗迹的挑战: 遗迹给所示的 10 钻石
     [Fact]
-    public void TheReplyFileAnswersAboutTheClanCreated()
-    {
-        ReplyFile file = ClanReplies();
-        ClanSeekList list = Window<ClanSeekList>("WndClanList");
-        Click(list.btnCreate);
-        ClanDlgCreate create = DialogIn<ClanDlgCreate>(list);
-        create.inputName.text = "铁血";
-        Click(create.btnCreate);
-        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_CREATE);
-        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_MEMBER);
-        ClanViewInfo info = MasterWnd.Wnd as ClanViewInfo;
-        Click(info.btnDonate);
-        ClanDlgDonate donate = DialogIn<ClanDlgDonate>(info);
-        Click(donate.btnDonateCard);
-        ConfirmMessageBox();
-        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_CONTRIBUTE);
-        Assert.Contains("[0E7300]2[-]", donate.lbcurrentItemNum.text);	// 包里 3 个木材捐了 1 个
-
-        Click(info.btnUpGrade);
-        Click(DialogIn<ClanDlgFightTeamUpgrade>(info).btnUpgrade);
-        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_UP_GRADE);
-        Assert.Equal("铁血", info.lbName.text);
-        Assert.Contains("[0E7300]2[-]", info.lbLevel.text);
-        Assert.Contains("[0E7300]1/", info.lbItemRes.text);
-
-        ClanViewManage manage = Window<ClanViewManage>("WndClanManage");
-        Click(Array.Find(manage.GetComponentsInChildren<ClanMemberDEntry>(), e => e.lbName.text == "小红"));
-        Click(UIFloatMenu.Instance.transform.Find("转让首领"));
-        ConfirmMessageBox();
-        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_TRANSFER);
-        info = Window<ClanViewInfo>("WndClanInfo");
-        Assert.Equal("铁血", info.lbName.text);
-        Assert.Contains("小红", info.lbLeader.text);
-        Assert.Equal("欢迎来到部落！", info.lbAnnounce.text);
-        Assert.Contains("3/15", info.lbMember.text);
-    }
-
-    // 回复文件答遗迹和限时BOSS的挑战: 遗迹给所示的 10 钻石; 出击得到战果, 再开始这一战
-    [Fact]
-    public void TheReplyFileAnswersTheRelicAndTimeBossFights()
+    public void TheReplyFileAnswersTheRelicFight()
     {
         ReplyFile file = ClanReplies();
         JoinClan(ME);
         CMD_G_FightTeamHelpSummonInfo circle = new CMD_G_FightTeamHelpSummonInfo { dwUserID = ME, iBossIndex = 1, iErrorID = 25, dwHelpSummonID = new uint[] { ME, 8, 9, 0, 0, 0 } };
         Reply(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_BOSS_INFO, circle);
         Click((MasterWnd.Wnd as ClanRelicFight).btnFight);
-        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_FIGHTING);
+        Answer<CMD_G_FightTeamFighting>(file, CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_FIGHTING);
         Assert.Equal(510, TownMain.GetMasterInfo().iDiamond);
-
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_INFO, new CMD_G_FTTimeBossInfo { dwUserID = ME, iBossIndex = 1, dwHelpSummonID = new uint[] { ME, 8, 9, 0, 0, 0 } });
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_INFO, new CMD_G_FTTimeBossFightInfo
-        {
-            iBossID = 1, iBossMaxHP = 3000, iCurrentHP = 3000, iMemberCount = 3, iFTBossTime = 600, dwUserID = new uint[] { ME, 8, 9, 0, 0, 0 }, iHurt = new int[6],
-        });
-        Click((MasterWnd.Wnd as ClanWndTimeBoss).m_btBattle.transform);
-        Answer(file, CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT);
-        Assert.Equal("Battle", Loading.NextLevelName);
-        Assert.Equal(BattleMain.BattleType.TeamBossPVE, BattleMain.m_BattleType);
-        Assert.Equal(2300, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iCurrentHP);
     }
 
     // 战队窗口之间的页签: 信息、科技、管理、日志; 浏览、邀请、招募
