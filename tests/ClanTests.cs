@@ -785,7 +785,7 @@ public class ClanTests : IDisposable
         Assert.Equal(2300, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iCurrentHP);
     }
 
-    // 回复文件答遗迹的挑战: 遗迹给所示的 10 钻石
+    // 回复文件答遗迹的挑战: 遗迹给所示的 10 钻石, 再开始这一战(回城后打开奖励窗口)
     [Fact]
     public void TheReplyFileAnswersTheRelicFight()
     {
@@ -796,6 +796,8 @@ public class ClanTests : IDisposable
         Click((MasterWnd.Wnd as ClanRelicFight).btnFight);
         Answer<CMD_G_FightTeamFighting>(file, CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_FIGHTING);
         Assert.Equal(510, TownMain.GetMasterInfo().iDiamond);
+        Assert.Equal("Battle", Loading.NextLevelName);
+        Assert.Equal("WndClanRelicReward", MasterWnd.lastWindow);
     }
 
     // 战队窗口之间的页签: 信息、科技、管理、日志; 浏览、邀请、招募
