@@ -460,6 +460,8 @@ public class MasterTests
             StepUntil(() => GameObject.Find(WND + "Temp/DlgElmEatResult") != null);
             Assert.Equal("等级 1 -> [00FF00]1[-]\n经验 0 -> [00FF00]90[-]", GameObject.Find(WND + "Temp/DlgElmEatResult").GetComponent<DlgElmEatResult>().lbInfo.text);
             Assert.Null(GameObject.Find(WND + "pnElms/ElmSlot1002/Item"));
+            Host.Click(WND + "btnConfirm");
+            Assert.Equal("请至少选择一个纹章或者微粒进行吞噬！", Toast.LastText);
         }
     }
 

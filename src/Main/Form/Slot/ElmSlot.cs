@@ -87,6 +87,16 @@ public class ElmSlot : ItemSlot
         mLock = null;
     }
 
+    /// 纹章离开格子(被吞噬、移走): 空格子不再被勾选
+    public override void RemoveObj(GameObject parent = null)
+    {
+        base.RemoveObj(parent);
+        if (IsEmpty)
+        {
+            isCheckable = false;
+        }
+    }
+
     /// 格子可用/不可用(未开启的格子)
     public void Enable(bool bEnable)
     {
