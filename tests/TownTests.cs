@@ -57,6 +57,19 @@ public class TownTests
         /// 客户端发来的 sub 消息(没有时为 null)
         public T? Request<T>(CMD_GAME sub) where T : struct
         {
+            byte[] data = Next(sub).byteData;
+            return data == null ? null : Converter.Bytes2Struct<T>(data);
+        }
+
+        /// 客户端的 sub 请求, 照回复文件答
+        public void Answer(ReplyFile file, CMD_GAME sub)
+        {
+            CMD_Net_Mes m = Next(sub);
+            file.Answer(m.dwMainID, m.dwSubID, m.byteData, (main, s, data) => Send((CMD_GAME)main, (CMD_GAME)s, data));
+        }
+
+        CMD_Net_Mes Next(CMD_GAME sub)
+        {
             for (int i = 0; i < 100; i++)
             {
                 object mes = null;
@@ -68,12 +81,12 @@ public class TownTests
                 if (found.byteData != null)
                 {
                     received.Remove(found);
-                    return Converter.Bytes2Struct<T>(found.byteData);
+                    return found;
                 }
                 EngineLoop.Step();
                 Thread.Sleep(2);
             }
-            return null;
+            return new CMD_Net_Mes();
         }
 
         public void Close()
@@ -169,6 +182,35 @@ public class TownTests
     {
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         Frames(2);
+    }
+
+    // 替身服务器的回复文件 replies.town.txt, 进入游戏时的值已记下(领主 1500 金币、100 钻石); kept: 改记下的值(如 "@diamond=5")
+    static ReplyFile TownReplies(string kept = null)
+    {
+        ReplyFile file = new ReplyFile();
+        file.Load(Path.Combine(Root, "stubs", "GameServer", "replies.town.txt"));
+        foreach (ReplyFile.Message push in file.Pushes)
+            push.Build(Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = USER }));
+        Keep(file, kept);
+        return file;
+    }
+
+    static void Keep(ReplyFile file, string kept)
+    {
+        if (kept != null)
+            file.ParseMessage(ReplyFile.Tokenize("0 0 CMD_G_MasterData " + kept), 0).Build();
+    }
+
+    // 点加速按钮: 回复文件答要的钻石, 在确认框点确定, 回复文件答加速; 返回确认框的文字
+    static string SpeedUp(Server server, ReplyFile file, GameObject button, CMD_GAME ask, CMD_GAME speed)
+    {
+        Click(button);
+        server.Answer(file, ask);
+        MessageBox box = (MessageBox)PopupWnd.Instance;
+        string text = box.lbContent.text;
+        Click(box.btnOK);
+        server.Answer(file, speed);
+        return text;
     }
 
     [Fact]
@@ -276,6 +318,13 @@ public class TownTests
             AwardItem award = GameObject.Find("City/CityEvent").GetComponentInChildren<AwardItem>();
             Assert.Equal("+250", award.m_lbNum.text);
             Assert.NotNull(GameObject.Find("City/CityEvent").GetComponentInChildren<GoldsSpray>());
+
+            // 再生产, 领主只有 4 钻石: 回复文件拒绝 5 钻石的加速(钻石不足), 还在生产
+            server.Push(CMD_GAME.MAIN_G_BUILDING_EVENT_CITY, CMD_GAME.SUB_G_BUILDING_PRODUCT_SUC, suc);
+            Click(model.gameObject);
+            SpeedUp(server, TownReplies("@diamond=4"), MasterWnd.GetInstance<ProductSpeedPanel>().m_btnSpeed, CMD_GAME.SUB_G_BUILDING_PRODUCT_SPEED_UP_REQUEST, CMD_GAME.SUB_G_BUILDING_PRODUCT_SPEED_UP);
+            Assert.Equal("2:PBSUF_NO_DIAMOD", Toast.LastText);
+            Assert.Equal(BuildingMainState.eProducting, data.mainState);
         }
         finally
         {
@@ -469,34 +518,34 @@ public class TownTests
     [Fact]
     public void UpgradeIsSpedUpForDiamondsAfterConfirming()
     {
-        Server server = EnterTown(Building(E_BuildingID.民居1, 1));
+        Server server = EnterTown(Building(E_BuildingID.农田, 1));
         try
         {
-            CMD_G_UpgradeBuildingSuc suc = new CMD_G_UpgradeBuildingSuc { dwUserID = USER, iBID = (int)E_BuildingID.民居1, iLastingTime = 120, iGold = 800, iFood = 1000, iWorker = 1, iMaxWorker = 5 };
+            CMD_G_UpgradeBuildingSuc suc = new CMD_G_UpgradeBuildingSuc { dwUserID = USER, iBID = (int)E_BuildingID.农田, iLastingTime = 120, iGold = 800, iFood = 1000, iWorker = 1, iMaxWorker = 5 };
             server.Push(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, suc);
 
             // 点建造中的建筑: 加速窗口, 剩余时间
-            Click(Model(E_BuildingID.民居1).gameObject);
+            Click(Model(E_BuildingID.农田).gameObject);
             UpgradeSpeedPanel panel = MasterWnd.GetInstance<UpgradeSpeedPanel>();
             Assert.NotNull(panel);
             Assert.Equal("00:02:00", panel.m_lbTime.text);
-            Click(panel.m_btnSpeed);
-            Assert.True(server.Request<CMD_G_UpgradeBuildSpeedUp>(CMD_GAME.SUB_G_UPGRADE_SPEED_UP_REQUEST).HasValue);
 
-            // 服务器说要 10 钻石: 确认后发出加速
-            CMD_G_SpeedUpNeedResource need = new CMD_G_SpeedUpNeedResource { iBuildID = (int)E_BuildingID.民居1, iDiamod = -10 };
-            server.Push(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_UPGRADE_SPEED_UP_REQUEST, need);
-            MessageBox box = (MessageBox)PopupWnd.Instance;
-            Assert.Equal("消耗10加速", box.lbContent.text);
-            Click(box.btnOK);
-            CMD_G_UpgradeBuildSpeedUp? speed = server.Request<CMD_G_UpgradeBuildSpeedUp>(CMD_GAME.SUB_G_UPGRADE_SPEED_UP);
-            Assert.True(speed.HasValue);
-            Assert.Equal((int)E_BuildingID.民居1, speed.Value.iBuildID);
-
-            CMD_G_UpgradeBuildingFinish finish = new CMD_G_UpgradeBuildingFinish { iBID = (int)E_BuildingID.民居1, iGrade = 2, iWorker = 2, iMaxWorker = 5 };
-            server.Push(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_UPGRADE_BUILD_FINISH, finish);
-            Assert.Equal(2, BuildingManager.GetBuildingData((int)E_BuildingID.民居1).iBuildingGrade);
+            // 回复文件: 要 10 钻石, 确认后升级完成, 领主的 100 钻石剩 90
+            ReplyFile file = TownReplies();
+            Assert.Equal("消耗10加速", SpeedUp(server, file, panel.m_btnSpeed, CMD_GAME.SUB_G_UPGRADE_SPEED_UP_REQUEST, CMD_GAME.SUB_G_UPGRADE_SPEED_UP));
+            Assert.Equal(2, BuildingManager.GetBuildingData((int)E_BuildingID.农田).iBuildingGrade);
+            Assert.Equal(90, TownMain.GetMasterInfo().iDiamond);
             Assert.Null(MasterWnd.GetInstance<UpgradeSpeedPanel>());
+
+            // 再升级, 领主只剩 9 钻石: 拒绝(钻石不足), 不扣不完成
+            Keep(file, "@diamond=9");
+            suc.iDiamod = 9;
+            server.Push(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, suc);
+            Click(Model(E_BuildingID.农田).gameObject);
+            SpeedUp(server, file, MasterWnd.GetInstance<UpgradeSpeedPanel>().m_btnSpeed, CMD_GAME.SUB_G_UPGRADE_SPEED_UP_REQUEST, CMD_GAME.SUB_G_UPGRADE_SPEED_UP);
+            Assert.Equal("6:UBSF_NO_DIAMOD", Toast.LastText);
+            Assert.Equal(2, BuildingManager.GetBuildingData((int)E_BuildingID.农田).iBuildingGrade);
+            Assert.Equal(9, TownMain.GetMasterInfo().iDiamond);
         }
         finally
         {
