@@ -632,11 +632,37 @@ public class TownTests
             Assert.StartsWith("第1次扫荡完成\\n[333333][-][FFF6BB]金钱  120[-]\n[FFF6BB]经验  30[-]\n[FFF6BB]物品  [-]【[D3D3D3]木材[-]】X2\n", wnd.mRewardList.mLabel.text);
             Assert.EndsWith("正在进行第2次扫荡......\\n[333333][-]", wnd.mRewardList.mLabel.text);
 
+            // 钻石加速(回复文件里这次扫荡也剩 2 次), 领主只有 1 钻石: 要 2 钻石, 确认后拒绝(钻石不足), 还在扫
+            new GameObject("MasterMessage").AddComponent<MasterMessage>().gameObject.AddComponent<MarketEventParser>();
+            ReplyFile file = TownReplies("@raid=1 @speed=-2 @diamond=1");
+            Assert.Equal("消耗2钻石加速扫荡", SpeedUp(server, file, wnd.mButtonDiamond, CMD_GAME.SUB_G_RAIDS_SPEED_DIAMOD, CMD_GAME.SUB_G_RAIDS_SPEED));
+            Assert.Equal("钻石不足", Toast.LastText);
+            Assert.Equal(1, DuplicateData.mTrusteeship.mCurrentNum);
+
             // 扫荡中回城: 关掉扫荡窗口和关卡窗口, 扫荡继续
             Click(wnd.mButtonTown);
             Assert.Null(MasterWnd.Wnd);
             Assert.Null(WndBase.wnd);
             Assert.True(DuplicateData.mTrusteeship.mIsPlaying);
+
+            // 回来, 有 2 钻石: 剩下 2 次的奖励, 扫完 3/3, 金币(1500 + 2 * 120)加给领主, 钻石扣光
+            Click(GameObject.Find("BuildingList/" + Model(E_BuildingID.副本).name));
+            Click(((DuplicateScenario)WndBase.wnd).m_btnTrusteeship);
+            wnd = MasterWnd.GetInstance<WndTrusteeship>();
+            Keep(file, "@diamond=2");
+            SpeedUp(server, file, wnd.mButtonDiamond, CMD_GAME.SUB_G_RAIDS_SPEED_DIAMOD, CMD_GAME.SUB_G_RAIDS_SPEED);
+            Assert.Equal("[FF9625]累计通关： 3/3", wnd.mLabelDelayTime.text);
+            Assert.Equal(new[] { 1740, 0 }, new[] { TownMain.GetMasterInfo().iGold, TownMain.GetMasterInfo().iDiamond });
+
+            // 再扫 2 次: 回复文件答所问的每次一份奖励, 扫完 2/2, 金币加给领主
+            Click(wnd.mButtonGoBack);
+            Click(((DuplicateScenario)WndBase.wnd).m_btnTrusteeship);
+            wnd = MasterWnd.GetInstance<WndTrusteeship>();
+            Assert.True(Host.Input("/PanelUI 1 Window/WndTrusteeship/mInputNum", "2"));
+            Click(wnd.mButtonTrusteeship);
+            server.Answer(file, CMD_GAME.SUB_G_DUPLICATE_RAIDS);
+            Assert.Equal("[FF9625]累计通关： 2/2", wnd.mLabelDelayTime.text);
+            Assert.Equal(1980, TownMain.GetMasterInfo().iGold);
         }
         finally
         {

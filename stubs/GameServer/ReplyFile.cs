@@ -5,7 +5,9 @@
 //                                                          写了请求结构体时, 回复的值可写 $路径, 取请求里那个字段的值;
 //                                                          结构体后写了 字段=值 时, 只答这些字段是这些值的请求(如所问的队员);
 //                                                          条件也可写 字段<值 / 字段>=值 (数), 字段可写 @名 (下面 字段@名 记下的值, 没有时为 0),
-//                                                          值可写 $路径(*数): 如钻石不够 @diamond<200、已领过 @claimed=1; 条件在这行轮到时测(上面的行已发出)
+//                                                          值可写 $路径(*数): 如钻石不够 @diamond<200、已领过 @claimed=1; 条件在这行轮到时测(上面的行已发出);
+//                                                          回复前写 *次数 时这条回复发这么多次(每次另算 += / @名, 如第 1..N 次的 iCurrentTime@raid+=1):
+//                                                          *3, 或 *$路径(*数) 取请求的字段(所问的扫荡次数 *$iRaidsCount)
 //   push 主号 子号 [数据]                                  进入游戏(NETMSG_GAME_FULL / NETSUB_C2S_ENTER_GAME)后按顺序发出
 //                                                          ($路径 取进入游戏的请求 CMD_G_EnterGame, 如 dwUserID=$dwUserID)
 //
@@ -46,6 +48,17 @@ public class ReplyFile
 		public Type request;         // on 行写的请求结构体, 回复的 $路径 从它取值
 		public List<string> match = new List<string>();    // on 行请求结构体后的 字段=值: 只答这样的请求
 		public Dictionary<string, string> named;            // 条件里的 @名: 文件的 字段@名 记下的值
+		public string repeat;                               // on 行 -> 后的 *次数(没写时发一次)
+
+		/// 这条回复发几次
+		public long Times(byte[] request)
+		{
+			if (repeat == null)
+				return 1;
+			if (!repeat.StartsWith("$"))
+				return long.Parse(repeat);
+			return Convert.ToInt64(Term(Converter.Bytes2Struct(request, 0, this.request), repeat.Substring(1)));
+		}
 
 		public bool Matches(byte[] request)
 		{
@@ -108,7 +121,10 @@ public class ReplyFile
 					List<Message> list;
 					if (!m_replies.TryGetValue(key, out list))
 						m_replies[key] = list = new List<Message>();
-					Message mes = ParseMessage(tokens, arrow + 1);
+					bool repeat = tokens.Count > arrow + 1 && tokens[arrow + 1].StartsWith("*");
+					Message mes = ParseMessage(tokens, repeat ? arrow + 2 : arrow + 1);
+					if (repeat)
+						mes.repeat = tokens[arrow + 1].Substring(1);
 					if (arrow >= 4)
 						mes.request = StructType(tokens[3]);
 					mes.match.AddRange(tokens.GetRange(4, Math.Max(arrow - 4, 0)));
@@ -139,12 +155,13 @@ public class ReplyFile
 		return new List<Message>();
 	}
 
-	/// 照这个文件答一个请求(替身服务器和测试都用它): 列给这个请求、条件相符的各行依次发出
+	/// 照这个文件答一个请求(替身服务器和测试都用它): 列给这个请求、条件相符的各行依次发出(写了 *次数 的发几次)
 	public void Answer(uint main, uint sub, byte[] request, Action<uint, uint, byte[]> send)
 	{
 		foreach (Message reply in RepliesFor(main, sub))
 			if (reply.Matches(request))
-				send(reply.main, reply.sub, reply.Build(request));
+				for (long n = reply.Times(request); n > 0; --n)
+					send(reply.main, reply.sub, reply.Build(request));
 	}
 
 	static long Key(uint main, uint sub)
