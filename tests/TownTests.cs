@@ -661,6 +661,8 @@ public class TownTests
             Assert.True(Host.Input("/PanelUI 1 Window/WndTrusteeship/mInputNum", "2"));
             Click(wnd.mButtonTrusteeship);
             server.Answer(file, CMD_GAME.SUB_G_DUPLICATE_RAIDS);
+            Assert.Equal(0, DuplicateData.mTrusteeship.mCurrentNum);    // 每关 60 秒后才有它的奖励
+            file.SendDue(System.DateTime.MaxValue);
             Assert.Equal("[FF9625]累计通关： 2/2", wnd.mLabelDelayTime.text);
             Assert.Equal(1980, TownMain.GetMasterInfo().iGold);
         }

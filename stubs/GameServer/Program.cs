@@ -120,6 +120,7 @@ public class Program
 			Accept(game, true);
 			foreach (Client client in m_clients.ToArray())
 				Serve(client);
+			m_replies.SendDue(DateTime.Now);
 			lock (m_input)
 			{
 				while (m_input.Count > 0)

@@ -7,7 +7,9 @@
 //                                                          条件也可写 字段<值 / 字段>=值 (数), 字段可写 @名 (下面 字段@名 记下的值, 没有时为 0),
 //                                                          值可写 $路径(*数): 如钻石不够 @diamond<200、已领过 @claimed=1; 条件在这行轮到时测(上面的行已发出);
 //                                                          回复前写 *次数 时这条回复发这么多次(每次另算 += / @名, 如第 1..N 次的 iCurrentTime@raid+=1):
-//                                                          *3, 或 *$路径(*数) 取请求的字段(所问的扫荡次数 *$iRaidsCount)
+//                                                          *3, 或 *$路径(*数) 取请求的字段(所问的扫荡次数 *$iRaidsCount);
+//                                                          (*次数 后)再写 +秒 时过这么多秒才发, 第 k 次在 k 倍秒后(每关扫荡 60 秒: *$iRaidsCount +60),
+//                                                          条件在发时测; 同一请求再来时这行上次还没发的不再发
 //   push 主号 子号 [数据]                                  进入游戏(NETMSG_GAME_FULL / NETSUB_C2S_ENTER_GAME)后按顺序发出
 //                                                          ($路径 取进入游戏的请求 CMD_G_EnterGame, 如 dwUserID=$dwUserID)
 //
@@ -49,6 +51,7 @@ public class ReplyFile
 		public List<string> match = new List<string>();    // on 行请求结构体后的 字段=值: 只答这样的请求
 		public Dictionary<string, string> named;            // 条件里的 @名: 文件的 字段@名 记下的值
 		public string repeat;                               // on 行 -> 后的 *次数(没写时发一次)
+		public int delay;                                   // on 行 -> 后的 +秒(没写时马上发)
 
 		/// 这条回复发几次
 		public long Times(byte[] request)
@@ -121,10 +124,12 @@ public class ReplyFile
 					List<Message> list;
 					if (!m_replies.TryGetValue(key, out list))
 						m_replies[key] = list = new List<Message>();
-					bool repeat = tokens.Count > arrow + 1 && tokens[arrow + 1].StartsWith("*");
-					Message mes = ParseMessage(tokens, repeat ? arrow + 2 : arrow + 1);
-					if (repeat)
-						mes.repeat = tokens[arrow + 1].Substring(1);
+					int at = arrow + 1;
+					string repeat = tokens[at].StartsWith("*") ? tokens[at++].Substring(1) : null;
+					int delay = tokens[at].StartsWith("+") ? int.Parse(tokens[at++].Substring(1)) : 0;
+					Message mes = ParseMessage(tokens, at);
+					mes.repeat = repeat;
+					mes.delay = delay;
 					if (arrow >= 4)
 						mes.request = StructType(tokens[3]);
 					mes.match.AddRange(tokens.GetRange(4, Math.Max(arrow - 4, 0)));
@@ -155,13 +160,37 @@ public class ReplyFile
 		return new List<Message>();
 	}
 
-	/// 照这个文件答一个请求(替身服务器和测试都用它): 列给这个请求、条件相符的各行依次发出(写了 *次数 的发几次)
+	/// 写了 +秒 的回复: 到时(at)才测条件、发出
+	class Due
+	{
+		public DateTime at;
+		public Message reply;
+		public byte[] request;
+		public Action<uint, uint, byte[]> send;
+	}
+	List<Due> m_due = new List<Due>();
+
+	/// 照这个文件答一个请求(替身服务器和测试都用它): 列给这个请求、条件相符的各行依次发出(写了 *次数 的发几次, 写了 +秒 的到时由 SendDue 发)
 	public void Answer(uint main, uint sub, byte[] request, Action<uint, uint, byte[]> send)
 	{
 		foreach (Message reply in RepliesFor(main, sub))
-			if (reply.Matches(request))
+			if (reply.delay > 0)
+			{
+				m_due.RemoveAll(d => d.reply == reply);
+				for (long n = 1; n <= reply.Times(request); ++n)
+					m_due.Add(new Due { at = DateTime.Now.AddSeconds(n * reply.delay), reply = reply, request = request, send = send });
+			}
+			else if (reply.Matches(request))
 				for (long n = reply.Times(request); n > 0; --n)
 					send(reply.main, reply.sub, reply.Build(request));
+	}
+
+	/// 发出到了 now 的 +秒 回复(替身服务器每轮调用; 测试给 DateTime.MaxValue 即全部发出)
+	public void SendDue(DateTime now)
+	{
+		foreach (Due due in m_due.ToArray())
+			if (due.at <= now && m_due.Remove(due) && due.reply.Matches(due.request))
+				due.send(due.reply.main, due.reply.sub, due.reply.Build(due.request));
 	}
 
 	static long Key(uint main, uint sub)
