@@ -129,6 +129,30 @@ public class PetTests : IDisposable
         return go.GetComponent<T>();
     }
 
+    // 替身服务器的回复文件 replies.social.txt, 进入游戏时推送的值(领主的金币 1500 ...)已记下
+    ReplyFile social;
+    System.Collections.Generic.List<uint> answered = new System.Collections.Generic.List<uint>();
+    ReplyFile Social()
+    {
+        if (social == null)
+        {
+            social = new ReplyFile();
+            social.Load(Path.Combine(Root(), "stubs", "GameServer", "replies.social.txt"));
+            foreach (ReplyFile.Message push in social.Pushes)
+                push.Build(Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = USER }));
+        }
+        return social;
+    }
+
+    // 照回复文件答客户端的 sub 请求(答出的子号记在 answered), 返回请求
+    CMD_Net_Mes Answer(CMD_GAME sub)
+    {
+        CMD_Net_Mes req = Received(sub);
+        answered.Clear();
+        Social().Answer(req.dwMainID, req.dwSubID, req.byteData, (main, s, data) => { answered.Add(s); server.Send(main, s, data, (uint)data.Length, false); });
+        return req;
+    }
+
     [Fact]
     public void FindFriendSendsTheRequestByName()
     {
@@ -211,33 +235,24 @@ public class PetTests : IDisposable
         Assert.Equal(new uint[] { 91, 92 }, Array.ConvertAll(asked, a => a.dwF_UID));
     }
 
-    static TotalInfo Line(string text)
-    {
-        TotalInfo line = new TotalInfo();
-        line.cInfo = new byte[256];
-        System.Text.Encoding.UTF8.GetBytes(text).CopyTo(line.cInfo, 0);
-        return line;
-    }
-
+    // 来访统计: 回复文件进入时的探访数据合起来的今天和本周的来访
     [Fact]
     public void VisitStatisticsShowTodayAndThisWeek()
     {
-        C_SeekData seek = new C_SeekData();
-        seek.VisitorTotalInfo.iDayNum = 1;
-        seek.VisitorTotalInfo.iWeekNum = 2;
-        seek.VisitorTotalInfo.tDayTotal = new TotalInfo[] { Line("今天小明来访1次"), Line(""), Line(""), Line("") };
-        seek.VisitorTotalInfo.wDayTotal = new TotalInfo[] { Line("本周小明来访3次"), Line("本周小红来访1次"), Line(""), Line("") };
-        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = seek;
+        Lord();
+        ReplyFile.Message data = Social().Pushes.Find(p => p.sub == (uint)CMD_GAME.SUB_G_SEEK_DATA);
+        Push(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_SEEK_DATA, data.Build(Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = USER })),
+            () => PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] != null);
 
         MasterWnd.Create("Visit/VisitRecordStatisticsWnd");
         Frames(2);
         VisitRecordStatisticsWnd wnd = Open<VisitRecordStatisticsWnd>("VisitRecordStatisticsWnd");
         VisitRecordItemTotal[] day = wnd.mPnClip.GetComponentsInChildren<VisitRecordItemTotal>();
-        Assert.Equal("今天小明来访1次", Assert.Single(day).mLbVisitRecord.text);
+        Assert.Equal("今天强盗来访1次", Assert.Single(day).mLbVisitRecord.text);
 
         Click(wnd.mObjWeekTotal);
         VisitRecordItemTotal[] week = wnd.mPnClip.GetComponentsInChildren<VisitRecordItemTotal>();
-        Assert.Equal(new[] { "本周小明来访3次", "本周小红来访1次" }, Array.ConvertAll(week, w => w.mLbVisitRecord.text));
+        Assert.Equal("本周强盗来访1次", Assert.Single(week).mLbVisitRecord.text);
     }
 
     // 宠物: 拥有的两个幻化形象列在窗口里, 选另一个幻化, 服务器回复后换上
@@ -524,6 +539,13 @@ public class PetTests : IDisposable
         Assert.Equal(1, after.iGoodWillTimes);
         Assert.Equal(1, after.lFriend[0].iStatus);
         Assert.False(friend.Find("BtFight").gameObject.activeSelf);
+
+        // 恶意探访的城里掠夺城市中心(1): 回复文件拿走的 200 金币、300 食物加到领主的 1500 金币、20000 食物上
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.EnterOtherSuc] = new CMD_G_EnterTown_Others_Suc { aTeam = new TeamSeek[10] };
+        HandleGameNetMessage.SendNetData(Converter.Struct2Bytes(new CMD_G_SeekPlunderApply { dwUserID = USER, dwDstUserID = 31, iBuildType = 100, iBuildID = 1 }), CMD_GAME.MAIN_G_SEEK, CMD_GAME.SUB_G_SEEK_PLUNDER_APPLY);
+        Answer(CMD_GAME.SUB_G_SEEK_PLUNDER_APPLY);
+        StepUntil(() => TownMain.GetMasterInfo().iGold == 1700);
+        Assert.Equal(20300, TownMain.GetMasterInfo().iFood);
         BuildingManager.SetTownType(BuildingManager.TownType.Own);
     }
 
@@ -538,9 +560,19 @@ public class PetTests : IDisposable
         RescueWnd wnd = Open<RescueWnd>("RescueWnd");
         Assert.Equal("战斗：战斗胜利才能营救成功\n赎金：支付500金币可营救成功", wnd.mLbDesc.text);
         Click(wnd.mBtnGold.gameObject);
-        CMD_G_SeekRescurApply apply = Converter.Bytes2Struct<CMD_G_SeekRescurApply>(Received(CMD_GAME.SUB_G_SEEK_RESCUE_APPLY).byteData);
+        CMD_G_SeekRescurApply apply = Converter.Bytes2Struct<CMD_G_SeekRescurApply>(Answer(CMD_GAME.SUB_G_SEEK_RESCUE_APPLY).byteData);
         Assert.Equal(41u, apply.dwDstUserID);
         Assert.Equal(2, apply.iType);
+        Assert.Equal((uint)CMD_GAME.SUB_G_SEEK_RESCUE_RETURN, Assert.Single(answered));
+
+        // 回复文件的领主有 1500 金币: 再付两次, 第四次不够 500, 营救失败
+        for (int i = 0; i < 3; i++)
+        {
+            Click(wnd.mBtnGold.gameObject);
+            Answer(CMD_GAME.SUB_G_SEEK_RESCUE_APPLY);
+        }
+        StepUntil(() => LastToast() == "没有足够的赎金！");
+        Assert.Equal("没有足够的赎金！", LastToast());
     }
 
     // 进入游戏收到探访数据: 收到的礼物显示在自己的城里
@@ -572,7 +604,15 @@ public class PetTests : IDisposable
         PresentItem[] items = wnd.mObjRoot.GetComponentsInChildren<PresentItem>();
         Assert.Equal(new[] { "100", "2" }, Array.ConvertAll(items, i => i.mLbNum.text));
         Click(wnd.mBtnGet.gameObject);
-        Received(CMD_GAME.SUB_G_SEEK_APPLY_PRESENT);
+        Answer(CMD_GAME.SUB_G_SEEK_APPLY_PRESENT);
+        StepUntil(() => LastToast() == "领取礼物成功！");
+        Assert.Equal(1600, TownMain.GetMasterInfo().iGold);
+
+        // 已领过的礼物再领: 失败, 什么也不给
+        Click(wnd.mBtnGet.gameObject);
+        Answer(CMD_GAME.SUB_G_SEEK_APPLY_PRESENT);
+        StepUntil(() => LastToast() == "领取礼物失败！");
+        Assert.Equal(1600, TownMain.GetMasterInfo().iGold);
     }
 
     // 孵化宠物蛋: 服务器发来新宠物, 开蛋之后显示得到的宠物, 确定后打开宠物窗口
