@@ -164,6 +164,14 @@ public class ClanTests : IDisposable
         server.Send(main, sub, data, (uint)data.Length, false);
     }
 
+    /// 在服务器终端输入的一行 push(与回复文件共用记下的值)
+    void Push(ReplyFile file, string line)
+    {
+        ReplyFile.Message m = file.ParseMessage(ReplyFile.Tokenize(line), 0);
+        Send(m.main, m.sub, m.Build());
+        Frames(20);
+    }
+
     /// 客户端的 sub 请求, 照回复文件答; 返回请求
     T Answer<T>(ReplyFile file, CMD_GAME sub) where T : struct
     {
@@ -519,6 +527,9 @@ public class ClanTests : IDisposable
         Frames(2);
         ClanMemberDEntry other = Array.Find(manage.GetComponentsInChildren<ClanMemberDEntry>(), e => e.lbName.text == "小明");
         Assert.Equal("闲", other.lbStay.text);
+        // 出战的是战队的三人(dwElite): 队长是自己, 小明是精英
+        Assert.Equal("队长", Array.Find(manage.GetComponentsInChildren<ClanMemberDEntry>(), e => e.lbName.text == "老兵").lbPost.text);
+        Assert.Equal("精英", other.lbPost.text);
 
         Click(other);
         Click(UIFloatMenu.Instance.transform.Find("逐出战队"));
@@ -738,7 +749,8 @@ public class ClanTests : IDisposable
         Assert.Equal("这个宝箱已经被打开了！", Toast.LastText);
     }
 
-    // 限时BOSS: 法阵开启后服务器发来战斗信息, 打开BOSS窗口(BOSS、伤害排名); 出击发出战斗请求, 别人的战果更新血量
+    // 限时BOSS: 法阵开启后回复文件发来战斗信息, 打开BOSS窗口(BOSS、伤害排名); 出击发出战斗请求, 别人的战果更新血量;
+    // BOSS 的血一次次减去打掉的, 复活出击花去所问的体力, 体力不够时不答
     [Fact]
     public void TimeBossWindowShowsTheFightAndSendsTheAttack()
     {
@@ -747,42 +759,52 @@ public class ClanTests : IDisposable
         CMD_G_FTTimeBossInfo boss = new CMD_G_FTTimeBossInfo { dwUserID = ME, iBossIndex = 1, dwHelpSummonID = new uint[6] };
         boss.dwHelpSummonID[0] = ME;
         boss.dwHelpSummonID[1] = 8;
+        boss.dwHelpSummonID[2] = 9;
         Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_INFO, boss);
-        Assert.True(MasterWnd.Wnd is ClanRelicFight);
-
-        CMD_G_FTTimeBossFightInfo fightInfo = new CMD_G_FTTimeBossFightInfo
-        {
-            iBossID = 1, iBossMaxHP = 3000, iCurrentHP = 3000, iMemberCount = 2, iFTBossTime = 600,
-            dwUserID = new uint[6], iHurt = new int[6],
-        };
-        fightInfo.dwUserID[0] = ME;
-        fightInfo.dwUserID[1] = 8;
-        fightInfo.iHurt[1] = 500;
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_INFO, fightInfo);
+        Click((MasterWnd.Wnd as ClanRelicFight).btnFight);
+        Answer<CMD_G_FTTimeBossBegin>(file, CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_BEGIN);
         ClanWndTimeBoss wnd = MasterWnd.Wnd as ClanWndTimeBoss;
         Assert.NotNull(wnd);
         Frames(2);
         Assert.Equal("哥布林", wnd.m_lbName.text);
         Assert.Equal("3000/3000", wnd.m_hpBar.labelHp.text);
 
+        // 小明的战果(服务器终端输入的 push 行)
+        Push(file, "MAIN_G_FIGHTTEAM_EVENT SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_RETURN CMD_G_FTTimeBossFightReturn dwUserID=8 iHurt=500 iCurrentHP@bosshp-=500");
+        Assert.Equal("2500/3000", wnd.m_hpBar.labelHp.text);
+        Assert.Equal(500, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iHurt[1]);
+
+        // 出击由回复文件答: 战果, 再是这一战(这里只数不发, 窗口留在城里)
+        int battles = 0;
+        Action attack = () =>
+        {
+            CMD_Net_Mes m = Request(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT).Value;
+            file.Answer(m.dwMainID, m.dwSubID, m.byteData, (main, sub, data) => { if (sub == (uint)CMD_GAME.SUB_G_FT_TIME_BOSS) battles++; else Send(main, sub, data); });
+            Frames(20);
+        };
         Click(wnd.m_btBattle.transform);
-        Assert.Equal(ME, Expect<CMD_G_FTTimeBossFight>(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT).dwUserID);
+        attack();
+        Assert.Equal(1800, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iCurrentHP);
+        Assert.Equal(50, TownMain.GetMasterInfo().iStamina);
 
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT_RETURN, new CMD_G_FTTimeBossFightReturn { dwUserID = 8, iHurt = 700, iCurrentHP = 1800, iFTFood = 10 });
-        Assert.Equal("1800/3000", wnd.m_hpBar.labelHp.text);
-        Assert.Equal(1200, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iHurt[1]);
-
-        // 出击的冷却中再出击: 问是否花体力(G_FightTeamUpgrade 的 iBossFightExpend)复活
-        PlayerData.MyData[PlayerData.SDIC.CD, (long)CMD_SO.CD_TimeBossUser] = new CMD_G_CooldownData { leftTime = GlobalMethod.CalcTotalSeconds(DateTime.Now) + 60 };
+        // 出击的冷却中再出击: 问是否花体力(G_FightTeamUpgrade 的 iBossFightExpend)复活; 复活出击(与上次相隔 2 秒以上)花去 5 体力
+        Frames(30);
         Click(wnd.m_btBattle.transform);
         Assert.Equal("是否消耗5点体力，复活出击？", (PopupWnd.Instance as MessageBox).lbContent.text);
-        // 复活出击(与上次相隔 2 秒以上): 回复文件答战果, 再开始这一战
-        Frames(30);
         ConfirmMessageBox();
-        Answer<CMD_G_FTTimeBossFight>(file, CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT);
-        Assert.Equal("Battle", Loading.NextLevelName);
-        Assert.Equal(BattleMain.BattleType.TeamBossPVE, BattleMain.m_BattleType);
-        Assert.Equal(2300, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iCurrentHP);
+        attack();
+        Assert.Equal(1100, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iCurrentHP);
+        Assert.Equal(45, TownMain.GetMasterInfo().iStamina);
+
+        // 第二次复活要 10 体力, 领主只剩 5: 不答
+        Push(file, "MAIN_G_ENTER_ENV SUB_G_MASTER_INFO CMD_G_MasterData dwUserID=7 iStamina@stamina=5");
+        Frames(30);
+        Click(wnd.m_btBattle.transform);
+        Assert.Equal("是否消耗10点体力，复活出击？", (PopupWnd.Instance as MessageBox).lbContent.text);
+        ConfirmMessageBox();
+        attack();
+        Assert.Equal(1100, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iCurrentHP);
+        Assert.Equal(2, battles);
     }
 
     // 回复文件答遗迹的挑战: 遗迹给所示的 10 钻石, 再开始这一战(回城后打开奖励窗口)
