@@ -658,10 +658,11 @@ public class ClanTests : IDisposable
     {
         JoinClan(ME);
         ClanData.MyData[ClanData.SDIC.MEMBERS, ME] = new CMD_G_FightTeamMember { dwFTID = CLAN, dwUserID = ME, cNickName = "我", iContribution = 50 };
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO, new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 1 });	// 2 级要 300 贡献、战队 2 级
+        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_INFO, new NumberScience { dwUserID = ME, iScienceID = 1, iScienceGrade = 2 });	// 3 级要 500 贡献、战队 3 级
         GameObject parent = new GameObject("pnDialog");
         ClanDlgBless.Show(parent, 1);
         Frames(2);
+        Assert.Equal("贡献值：50/500", parent.GetComponentInChildren<ClanDlgBless>().lbContribution.text);
         Click(parent.GetComponentInChildren<ClanDlgBless>().btnUpGrade);
         Assert.Null(Request(CMD_GAME.SUB_G_FIGHTTEAM_SCIENCE_UP_GRADE));
         IconValue[] lacks = GameObject.Find("GuideLack").GetComponentsInChildren<IconValue>();
@@ -687,6 +688,7 @@ public class ClanTests : IDisposable
         ClanRelicView view = MasterWnd.Wnd as ClanRelicView;
         Assert.NotNull(view);
         Assert.Equal("哥布林", view.lbBossName.text);
+        Assert.Equal("10", view.pnClip.transform.Find("Res0/CRes").GetComponent<UILabel>().text);     // 奖励: 10 钻石(G_CostRewardGroup 3)
         Click(view.btnSummon);
         // CMD_G_FightTeamSummonBoss: dwUserID, dwFTID, iBossIndex
         byte[] summon = Request(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_BOSS).Value.byteData;

@@ -599,5 +599,11 @@ public class IslandTests
         Assert.Equal("城墙", help.mTopButtonList[0].GetComponentInChildren<UILabel>().text);
         Assert.False(help.mTopButtonList[1].gameObject.activeSelf);
         Assert.StartsWith("城墙保护城市不被攻破。", help.mLbDesc.text);
+
+        help.mFightBtn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // “战斗”
+        Assert.Equal("副本", help.mTopButtonList[0].GetComponentInChildren<UILabel>().text);
+        Assert.StartsWith("攻打副本关卡可获得奖励。", help.mLbDesc.text);
+        help.mOtherBtn.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // “其他”
+        Assert.StartsWith("宠物可以喂食升级、学习技能。", help.mLbDesc.text);
     }
 }

@@ -592,7 +592,7 @@ public class PetTests : IDisposable
         Assert.NotNull(GameObject.Find("WndPet"));
     }
 
-    // 宠物技能升级: 成功时换成下一级技能, 没升上去时提示失败
+    // 宠物技能升级: 钻石不够时提示所缺, 不发请求; 成功时换成下一级技能, 没升上去时提示失败
     [Fact]
     public void PetSkillUpgradeSucceedsOrFails()
     {
@@ -600,13 +600,27 @@ public class PetTests : IDisposable
         BaseWnd.GetLayer(BaseWnd.LAYER_WINDOW);
         PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 1, iGrade = 5, iSkillID = new int[6] };
         PetData.myData.changeInfo.Add(1, new CMD_G_PetChangeId { iChangeID = 1, iSkillID = 101 });
-        WndPetSkillUpgrade.Create(null, 101);
-        Frames(2);
-        WndPetSkillUpgrade wnd = Open<WndPetSkillUpgrade>("WndPetSkillUpgrade");
-        Assert.Equal("重击", wnd.lbSkillName.text);
-        Assert.Equal("10", wnd.iconValues[0].lbValue.text);     // 消耗组 2: 10 钻石
-        Assert.Equal("icon_zuanshi", wnd.iconValues[0].spIcon.spriteName);
-        Click(wnd.btUpgrade);
+        WndPetSkillUpgrade wnd = null;
+        foreach (int diamond in new[] { 5, 500 })
+        {
+            CMD_G_MasterData master = TownMain.GetMasterInfo();
+            master.iDiamond = diamond;
+            TownMain.SetMasterInfo(master, false);
+            WndPetSkillUpgrade.Create(null, 101);
+            Frames(2);
+            wnd = Open<WndPetSkillUpgrade>("WndPetSkillUpgrade");
+            Assert.Equal("重击", wnd.lbSkillName.text);
+            Assert.Equal("10", wnd.iconValues[0].lbValue.text);     // 消耗组 2: 10 钻石
+            Assert.Equal("icon_zuanshi", wnd.iconValues[0].spIcon.spriteName);
+            Click(wnd.btUpgrade);
+            if (diamond == 5)
+            {
+                MessageBox box = (MessageBox)UnityEngine.Object.FindObjectOfType(typeof(MessageBox));
+                Assert.Equal("需要[FF0000] 5 [-]钻石", box.lbContent.text);
+                Click(box.btnOK);
+                Click(wnd.btExit);
+            }
+        }
         Received(CMD_GAME.SUB_G_PET_SKILL_UPGRADE);
 
         CMD_G_PetSkillUpGradeReturn up = new CMD_G_PetSkillUpGradeReturn { iSkillID = 102, iPetChangeID = 1, iResType = new int[4], iResCount = new int[4] };

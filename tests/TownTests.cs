@@ -292,7 +292,8 @@ public class TownTests
             BuildingModel model = Model(E_BuildingID.民居1);
             Click(model.gameObject);
             BuildingFunctionPanel function = MasterWnd.GetInstance<BuildingFunctionPanel>();
-            // 升到 2 级要 2 个木材, 背包里没有: 不发请求, 缺少资源的面板列出木材; 有了木材再升级
+            // 升到 2 级要 2 个木材(窗口列出), 背包里没有: 不发请求, 缺少资源的面板列出木材; 有了木材再升级
+            Assert.EndsWith("\n木材 2", function.m_lbNeed.text);
             Click(function.m_btnUpgrade);
             IconValue lack = ((GuideLack)Object.FindObjectOfType(typeof(GuideLack))).goItems.GetComponentInChildren<IconValue>();
             Assert.Equal(new[] { "item_1001", "2" }, new[] { lack.spIcon.spriteName, lack.lbValue.text });

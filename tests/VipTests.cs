@@ -511,13 +511,14 @@ public class VipTests
     public void ActivitiesPanelListsTheActivitiesAndTheDiscountedGoods()
     {
         StartTown();
-        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(1, 1, 1), Activity(3301, 0, 1));
+        ReceiveAll(CMD_GAME.MAIN_G_ACTIVE_EVENT_CITY, CMD_GAME.SUB_G_ACTIVE_UPDATE, Activity(1, 1, 1), Activity(3301, 0, 1), Activity(4001, 0, 1));
         Click(Buttons().btnActivities);
         StepUntil(() => MasterWnd.GetInstance<ActivitiesMainPanel>() != null, 50);
         Frames(3);
         ActivitiesMainPanel wnd = MasterWnd.GetInstance<ActivitiesMainPanel>();
-        Assert.Equal(2, wnd.m_activityList.transform.childCount);
+        Assert.Equal(3, wnd.m_activityList.transform.childCount);
         Assert.Contains("可领取", wnd.m_activityList.transform.Find("1").GetComponentInChildren<UILabel>().text);
+        Assert.Equal("七龙珠  进行中", wnd.m_activityList.transform.Find("4001").GetComponentInChildren<UILabel>().text);
 
         DiscountItem item = wnd.m_discountList.GetComponentInChildren<DiscountItem>();
         Assert.Equal("木材", item.m_lbName.text);

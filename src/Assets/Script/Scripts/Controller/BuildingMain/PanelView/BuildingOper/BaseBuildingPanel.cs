@@ -89,6 +89,15 @@ public class BaseBuildingPanel : MasterWnd
 		{
 			str += UILabelEx.Format("\n钻石 {0}", upgrade.iDiamond);
 		}
+		int[] props = { upgrade.iProp1, upgrade.iProp2, upgrade.iProp3, upgrade.iProp4 };
+		int[] nums = { upgrade.iPropNum1, upgrade.iPropNum2, upgrade.iPropNum3, upgrade.iPropNum4 };
+		for (int i = 0; i < props.Length; i++)
+		{
+			if (props[i] > 0)
+			{
+				str += UILabelEx.Format("\n{0} {1}", UILabelEx.Get(Converter.Bytes2String(Item.GetBase(props[i]).szName)), nums[i]);
+			}
+		}
 		return str;
 	}
 
