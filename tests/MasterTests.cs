@@ -521,14 +521,6 @@ public class MasterTests
         }
     }
 
-    // 铁匠铺的道具: 铁剑(装备, 位置 101, key 72, nSlot 个宝石孔)和火焰宝石(位置 102)
-    static void GiveSword(int nSlot)
-    {
-        PlayerData.MyData[(int)MASTER_DATA.ITEM, 101] = new CMD_G_ItemData { key = 72, iIndex = 101, iID = 2001, iCount = 1 };
-        PlayerData.MyData[(int)MASTER_DATA.ITEM, 102] = new CMD_G_ItemData { key = 73, iIndex = 102, iID = 3001, iCount = 3 };
-        PlayerData.MyData[(int)MASTER_DATA.EQUIP_DATA, 72] = new CMD_G_EquipData { key = 72, iLevel = 2, nSlot = nSlot, Gem = new int[6], Forge = new CMD_G_Forge[2] };
-    }
-
     static ItemEntrySlot Entry(ForgeWnd wnd, int index)
     {
         return System.Array.Find(wnd.pnChip.gameObject.GetComponentsInChildren<ItemEntrySlot>(true), e => e.Obj != null && e.Obj.Data.iIndex == index);
@@ -579,13 +571,12 @@ public class MasterTests
         }
     }
 
-    // 镶嵌: 选中装备后双击宝石, 服务器收到把这颗宝石镶进第一个空孔的请求
+    // 镶嵌: 选中装备后双击宝石, 服务器收到把这颗宝石镶进第一个空孔的请求; 回复文件答后用完的寒冰宝石离开窗口的列表
     [Fact]
     public void DoubleClickingAGemEmbedsItInTheSelectedEquipment()
     {
-        using (Town town = new Town(0, 20))
+        using (FileTown town = new FileTown("replies.master.txt"))
         {
-            GiveSword(2);
             MainUI ui = EngineLoop.CreatePlaceholder("MainUI", typeof(MainUI)).GetComponent<MainUI>();
             EngineLoop.Step();
             ui.btnEmbed.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 城镇主界面的镶嵌按钮
@@ -596,13 +587,13 @@ public class MasterTests
             Entry(wnd, 101).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);   // 选中有两个孔的装备
             Assert.Equal(101, MasterEmbed.ItemSelected.Data.iIndex);
 
-            Entry(wnd, 102).gameObject.SendMessage("OnDoubleClick", SendMessageOptions.DontRequireReceiver);
-            CMD_Net_Mes req = town.Request();
-            Assert.Equal((uint)CMD_GAME.SUB_G_EMBED_EQUIP, req.dwSubID);
-            CMD_G_EmbedEquip embed = Converter.Bytes2Struct<CMD_G_EmbedEquip>(req.byteData);
+            Entry(wnd, 107).gameObject.SendMessage("OnDoubleClick", SendMessageOptions.DontRequireReceiver);
+            CMD_G_EmbedEquip embed = Converter.Bytes2Struct<CMD_G_EmbedEquip>(town.Answer(CMD_GAME.SUB_G_EMBED_EQUIP).byteData);
             Assert.Equal(101, embed.index);
-            Assert.Equal(3001, embed.iGemID);
+            Assert.Equal(3002, embed.iGemID);
             Assert.Equal(0, embed.iSlot);
+            EngineLoop.Step();
+            Assert.DoesNotContain(wnd.pnChip.gameObject.GetComponentsInChildren<ItemEntrySlot>(true), e => e.name == "107");     // 用完的寒冰宝石
         }
     }
 

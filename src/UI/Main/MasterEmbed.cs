@@ -201,8 +201,10 @@ public class MasterEmbed : ForgeWnd
             	if (data.iID == 0 || data.iCount == 0)
                 {
 					dictItemEntry.Remove(data.iIndex);
+					Destroy(slot.gameObject);
                 }
-				slot.AddObj(data);
+				else
+					slot.AddObj(data);
 			}
 			else
 			{

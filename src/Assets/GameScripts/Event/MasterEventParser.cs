@@ -247,7 +247,7 @@ public class MasterEventParser : EventParser
         Toast.Error(GSTR.dictErrorInfo, (int)info.enFail);
     }
 
-    /// 使用道具成功: 那一格道具的剩余数量(为 0 时那格空出), 背包刷新那一格; 用的是改名卡时改名(ChangeName 记着新名字).
+    /// 使用道具成功: 那一格道具的剩余数量(为 0 时那格空出), 背包(与镶嵌窗口)刷新那一格; 用的是改名卡时改名(ChangeName 记着新名字).
     /// 得到道具(领奖、购买)时服务器也发它: 那一格的新道具(同 ElmPowerEventParser)
     private void SUB_G_USE_ITEM_SUC(CMD_Net_Mes nm)
     {
@@ -257,6 +257,7 @@ public class MasterEventParser : EventParser
         CMD_G_ItemData z = new CMD_G_ItemData() { key = info.key, iIndex = info.iIndex, iID = info.iItemID, iCount = info.iCount, };
         PlayerData.MyData[(int)MASTER_DATA.ITEM, z.iIndex] = (z.iID == 0 || z.iCount == 0) ? null : (System.ValueType)z;
         MasterWnd.UpdateDisplay<MasterItem>(z);
+        MasterWnd.UpdateDisplay<MasterEmbed>(z);
         if (used.iID == 0)
             return;     // 空格子放进了道具(领奖、购买得到的): 没有用掉什么
         int type = Item.GetBase(used.iID).iTID;
