@@ -565,12 +565,14 @@ public class PetTests : IDisposable
         Assert.Equal(2, apply.iType);
         Assert.Equal((uint)CMD_GAME.SUB_G_SEEK_RESCUE_RETURN, Assert.Single(answered));
 
-        // 回复文件的领主有 1500 金币: 再付两次, 第四次不够 500, 营救失败
-        for (int i = 0; i < 3; i++)
-        {
-            Click(wnd.mBtnGold.gameObject);
-            Answer(CMD_GAME.SUB_G_SEEK_RESCUE_APPLY);
-        }
+        // 回复文件里只有一个被绑走的农民: 再付, 无人质; 再被绑走一个, 只剩 300 金币: 不够 500, 营救失败
+        Click(wnd.mBtnGold.gameObject);
+        Answer(CMD_GAME.SUB_G_SEEK_RESCUE_APPLY);
+        StepUntil(() => LastToast() == "无人质可营救！");
+        Assert.Equal("无人质可营救！", LastToast());
+        Social().ParseMessage(ReplyFile.Tokenize("0 0 CMD_G_MasterData @hostage=1 @gold=300"), 0).Build();
+        Click(wnd.mBtnGold.gameObject);
+        Answer(CMD_GAME.SUB_G_SEEK_RESCUE_APPLY);
         StepUntil(() => LastToast() == "没有足够的赎金！");
         Assert.Equal("没有足够的赎金！", LastToast());
     }
