@@ -661,8 +661,10 @@ public class TownTests
             wnd = MasterWnd.GetInstance<WndTrusteeship>();
             Assert.True(Host.Input("/PanelUI 1 Window/WndTrusteeship/mInputNum", "2"));
             Click(wnd.mButtonTrusteeship);
+            HandleGameNetMessage.AddListener(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_MASTER_INFO, m => TownMain.SetMasterInfo(Converter.Bytes2Struct<CMD_G_MasterData>(m.byteData)));    // 同登录时 ValidateServer 所加
             server.Answer(file, CMD_GAME.SUB_G_DUPLICATE_RAIDS);
             Assert.Equal(0, DuplicateData.mTrusteeship.mCurrentNum);    // 每关 60 秒后才有它的奖励
+            Assert.Equal(40, TownMain.GetMasterInfo().iStamina);        // 2 次的体力(各 5)已花去
             file.SendDue(System.DateTime.MaxValue);
             Assert.Equal("[FF9625]累计通关： 2/2", wnd.mLabelDelayTime.text);
             Assert.Equal(1980, TownMain.GetMasterInfo().iGold);
