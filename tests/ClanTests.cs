@@ -152,9 +152,7 @@ public class ClanTests : IDisposable
     {
         ReplyFile file = new ReplyFile();
         file.Load(Path.Combine(Root, "stubs", "GameServer", "replies.clan.txt"));
-        byte[] enter = Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = ME });
-        foreach (ReplyFile.Message push in file.Pushes)
-            Send(push.main, push.sub, push.Build(enter));
+        file.Enter(Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = ME }), Send);
         Frames(20);
         return file;
     }

@@ -56,8 +56,7 @@ public class IslandTests
         {
             ReplyFile file = new ReplyFile();
             file.Load(Path.Combine(Root(), "stubs", "GameServer", "replies.island.txt"));
-            foreach (ReplyFile.Message push in file.Pushes)
-                push.Build(Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = 7 }));
+            file.Enter(Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = 7 }), (main, s, data) => { });
             CMD_Net_Mes m = Next(sub);
             file.Answer(m.dwMainID, m.dwSubID, m.byteData, (main, s, data) => socket.Send(main, s, data, (uint)data.Length, false));
         }

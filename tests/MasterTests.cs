@@ -96,9 +96,7 @@ public class MasterTests
             server = new CCSocket(listener.AcceptSocket());
             server.Receive();
             replies.Load(Path.Combine(Host.FindRoot(), "stubs", "GameServer", file));
-            byte[] enter = Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = 10002 });
-            foreach (ReplyFile.Message m in replies.Pushes)
-                Send(m.main, m.sub, m.Build(enter));
+            replies.Enter(Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = 10002 }), Send);
         }
 
         // 领主的数据: 登录时 ValidateServer 登记的监听者收下

@@ -138,8 +138,7 @@ public class PetTests : IDisposable
         {
             social = new ReplyFile();
             social.Load(Path.Combine(Root(), "stubs", "GameServer", "replies.social.txt"));
-            foreach (ReplyFile.Message push in social.Pushes)
-                push.Build(Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = USER }));
+            social.Enter(Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = USER }), (main, s, data) => { });
         }
         return social;
     }

@@ -189,8 +189,7 @@ public class TownTests
     {
         ReplyFile file = new ReplyFile();
         file.Load(Path.Combine(Root, "stubs", "GameServer", "replies.town.txt"));
-        foreach (ReplyFile.Message push in file.Pushes)
-            push.Build(Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = USER }));
+        file.Enter(Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = USER }), (main, s, data) => { });
         Keep(file, kept);
         return file;
     }

@@ -564,8 +564,7 @@ public class Program
 		CMD_G_EnterGame enter = Converter.Bytes2Struct<CMD_G_EnterGame>(mes.byteData);
 		client.account = FindAccount(enter.dwUserID);
 		client.bEntered = true;
-		foreach (ReplyFile.Message push in m_replies.Pushes)
-			Send(client, push.main, push.sub, push.Build(mes.byteData));
+		m_replies.Enter(mes.byteData, (main, sub, data) => Send(client, main, sub, data));
 	}
 
 	#endregion

@@ -160,6 +160,13 @@ public class ReplyFile
 		return new List<Message>();
 	}
 
+	/// 进入游戏: push 行依次发出, $路径 取进入游戏的请求 CMD_G_EnterGame (替身服务器和测试都用它; 记下的值从这里算起)
+	public void Enter(byte[] request, Action<uint, uint, byte[]> send)
+	{
+		foreach (Message push in Pushes)
+			send(push.main, push.sub, push.Build(request));
+	}
+
 	/// 写了 +秒 的回复: 到时(at)才测条件、发出
 	class Due
 	{
