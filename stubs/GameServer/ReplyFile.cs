@@ -184,7 +184,7 @@ public class ReplyFile
 			if (reply.delay > 0)
 			{
 				m_due.RemoveAll(d => d.reply == reply);
-				for (long n = 1; n <= reply.Times(request); ++n)
+				for (long n = 1, times = reply.Times(request); n <= times; ++n)
 					m_due.Add(new Due { at = DateTime.Now.AddSeconds(n * reply.delay), reply = reply, request = request, send = send });
 			}
 			else if (reply.Matches(request))
