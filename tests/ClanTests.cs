@@ -147,14 +147,21 @@ public class ClanTests : IDisposable
         Reply(CMD_GAME.SUB_G_FIGHTTEAM_LOOKEVENT_S, new CMD_G_FightTeamEventLog { lDate = 1000, cEventDesc = "小明加入了战队" });
     }
 
-    // 替身服务器的回复文件 replies.clan.txt: 进入游戏时推送的数据, 之后照它答客户端的请求
+    // 替身服务器的回复文件 replies.clan.txt: 进入游戏时推送的数据, 之后照它答客户端的请求;
+    // 领主数据(MAIN_G_ENTER_ENV 的)由进入游戏时登记的回调收下, 如游戏的 ValidateServer.EnterGame
     ReplyFile ClanReplies()
     {
+        HandleGameNetMessage.AddListener(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_MASTER_INFO, OnMasterInfo);
         ReplyFile file = new ReplyFile();
         file.Load(Path.Combine(Root, "stubs", "GameServer", "replies.clan.txt"));
         file.Enter(Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = ME }), Send);
         Frames(20);
         return file;
+    }
+
+    static void OnMasterInfo(CMD_Net_Mes mes)
+    {
+        TownMain.SetMasterInfo(Converter.Bytes2Struct<CMD_G_MasterData>(mes.byteData));
     }
 
     void Send(uint main, uint sub, byte[] data)
@@ -240,7 +247,7 @@ public class ClanTests : IDisposable
         Assert.True(MasterWnd.Wnd is ClanViewInfo);
     }
 
-    // 创建战队: 对话框检查名字后发出创建请求, 服务器发来战队信息后打开战队窗口
+    // 创建战队: 对话框检查名字后发出创建请求, 服务器发来战队信息后打开战队窗口; 领主数据(换掉整份)留着进入时的 50 体力
     [Fact]
     public void CreateClanSendsTheCheckedNameAndShowsTheNewClan()
     {
@@ -248,6 +255,8 @@ public class ClanTests : IDisposable
         Assert.Equal(ME, create.dwUserID);
         Assert.Equal("铁血", create.cFightTeamName);
         Assert.Equal("欢迎来到部落！", create.cDescription);
+        Assert.Equal(300, TownMain.GetMasterInfo().iDiamond);
+        Assert.Equal(50, TownMain.GetMasterInfo().iStamina);
 
         // 战队信息和日志一起到达
         ClanViewInfo info = MasterWnd.Wnd as ClanViewInfo;
