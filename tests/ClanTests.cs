@@ -816,18 +816,31 @@ public class ClanTests : IDisposable
         Assert.Equal(2, battles);
     }
 
-    // 回复文件答遗迹的挑战: 遗迹给所示的 10 钻石, 再开始这一战(回城后打开奖励窗口)
-    [Fact]
-    public void TheReplyFileAnswersTheRelicFight()
+    // 回复文件答遗迹的召唤、邀请与挑战: 答的是所召唤的BOSS(1 号哥布林 300 血, 2 号巨龙 3000 血); 遗迹给所示的 10 钻石, 再开始与它的这一战(回城后打开奖励窗口)
+    [Theory]
+    [InlineData(1, "哥布林", 300)]
+    [InlineData(2, "巨龙", 3000)]
+    public void TheReplyFileAnswersTheRelicFight(int index, string name, int hp)
     {
         ReplyFile file = ClanReplies();
         JoinClan(ME);
-        CMD_G_FightTeamHelpSummonInfo circle = new CMD_G_FightTeamHelpSummonInfo { dwUserID = ME, iBossIndex = 1, iErrorID = 25, dwHelpSummonID = new uint[] { ME, 8, 9, 0, 0, 0 } };
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_BOSS_INFO, circle);
-        Click((MasterWnd.Wnd as ClanRelicFight).btnFight);
+        // 队长召唤(CMD_G_FightTeamSummonBoss: dwUserID, dwFTID, iBossIndex), 再邀请(CMD_G_FightTeamInvit: dwFTID, dwUserID), 请求如客户端所发
+        Action<CMD_GAME, uint[]> ask = (sub, fields) =>
+        {
+            file.Answer((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)sub, Converter.Structs2Bytes(fields), Send);
+            Frames(20);
+        };
+        ask(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_BOSS, new[] { ME, CLAN, (uint)index });
+        ask(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_INVIT, new[] { CLAN, ME });
+        ClanRelicFight fight = MasterWnd.Wnd as ClanRelicFight;
+        Assert.Equal(name, fight.lbBossName.text);
+        Click(fight.btnFight);
         Answer<CMD_G_FightTeamFighting>(file, CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_FIGHTING);
         Assert.Equal(510, TownMain.GetMasterInfo().iDiamond);
         Assert.Equal("Battle", Loading.NextLevelName);
+        Assert.Equal(name, BattleMultiplayer.m_RightUnitTopNames[0]);
+        Assert.Equal(hp, BattleMultiplayer.m_RightUnitsData[0].iHpMax[2]);
+        Assert.Equal(index, ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(11).iBossIndex);	// 奖励窗口的 BOSS 名读它
         Assert.Equal("WndClanRelicReward", MasterWnd.lastWindow);
     }
 
