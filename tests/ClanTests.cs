@@ -759,23 +759,22 @@ public class ClanTests : IDisposable
     }
 
     // 限时BOSS: 法阵开启后回复文件发来战斗信息, 打开BOSS窗口(BOSS、伤害排名); 出击发出战斗请求, 别人的战果更新血量;
-    // BOSS 的血一次次减去打掉的, 复活出击花去所问的体力, 体力不够时不答
-    [Fact]
-    public void TimeBossWindowShowsTheFightAndSendsTheAttack()
+    // BOSS 的血一次次减去打掉的, 复活出击花去所问的体力, 体力不够时不答; 窗口和这一战是所召唤的BOSS(1 号哥布林, 2 号巨龙)
+    [Theory]
+    [InlineData(1, "哥布林")]
+    [InlineData(2, "巨龙")]
+    public void TimeBossWindowShowsTheFightAndSendsTheAttack(int index, string name)
     {
         ReplyFile file = ClanReplies();
         JoinClan(ME);
-        CMD_G_FTTimeBossInfo boss = new CMD_G_FTTimeBossInfo { dwUserID = ME, iBossIndex = 1, dwHelpSummonID = new uint[6] };
-        boss.dwHelpSummonID[0] = ME;
-        boss.dwHelpSummonID[1] = 8;
-        boss.dwHelpSummonID[2] = 9;
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_INFO, boss);
+        file.Answer((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_SUMMON, Converter.Struct2Bytes(new CMD_G_FTTimeBossSummon { dwUserID = ME, iBossID = index }), Send);
+        Frames(20);
         Click((MasterWnd.Wnd as ClanRelicFight).btnFight);
         Answer<CMD_G_FTTimeBossBegin>(file, CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_BEGIN);
         ClanWndTimeBoss wnd = MasterWnd.Wnd as ClanWndTimeBoss;
         Assert.NotNull(wnd);
         Frames(2);
-        Assert.Equal("哥布林", wnd.m_lbName.text);
+        Assert.Equal(name, wnd.m_lbName.text);
         Assert.Equal("3000/3000", wnd.m_hpBar.labelHp.text);
 
         // 小明的战果(服务器终端输入的 push 行)
@@ -783,18 +782,21 @@ public class ClanTests : IDisposable
         Assert.Equal("2500/3000", wnd.m_hpBar.labelHp.text);
         Assert.Equal(500, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iHurt[1]);
 
-        // 出击由回复文件答: 战果, 再是这一战(这里只数不发, 窗口留在城里)
+        // 出击由回复文件答: 战果, 再是这一战(这里只数不发, 窗口留在城里; 战斗读出的怪物是所召唤的BOSS)
         int battles = 0;
+        byte[] battle = null;
         Action attack = () =>
         {
             CMD_Net_Mes m = Request(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT).Value;
-            file.Answer(m.dwMainID, m.dwSubID, m.byteData, (main, sub, data) => { if (sub == (uint)CMD_GAME.SUB_G_FT_TIME_BOSS) battles++; else Send(main, sub, data); });
+            file.Answer(m.dwMainID, m.dwSubID, m.byteData, (main, sub, data) => { if (sub == (uint)CMD_GAME.SUB_G_FT_TIME_BOSS) { battles++; battle = data; } else Send(main, sub, data); });
             Frames(20);
         };
         Click(wnd.m_btBattle.transform);
         attack();
         Assert.Equal(1800, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iCurrentHP);
         Assert.Equal(50, TownMain.GetMasterInfo().iStamina);
+        BattleMultiplayer.SetTeamBossPVE(new CMD_Net_Mes(0, 0, battle), false);
+        Assert.Equal(name, BattleMultiplayer.m_RightUnitTopNames[0]);
 
         // 出击的冷却中再出击: 问是否花体力(G_FightTeamUpgrade 的 iBossFightExpend)复活; 复活出击(与上次相隔 2 秒以上)花去 5 体力
         Frames(30);
