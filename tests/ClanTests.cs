@@ -147,14 +147,21 @@ public class ClanTests : IDisposable
         Reply(CMD_GAME.SUB_G_FIGHTTEAM_LOOKEVENT_S, new CMD_G_FightTeamEventLog { lDate = 1000, cEventDesc = "小明加入了战队" });
     }
 
-    // 替身服务器的回复文件 replies.clan.txt: 进入游戏时推送的数据, 之后照它答客户端的请求
+    // 替身服务器的回复文件 replies.clan.txt: 进入游戏时推送的数据, 之后照它答客户端的请求;
+    // 领主数据(MAIN_G_ENTER_ENV 的)由进入游戏时登记的回调收下, 如游戏的 ValidateServer.EnterGame
     ReplyFile ClanReplies()
     {
+        HandleGameNetMessage.AddListener(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_MASTER_INFO, OnMasterInfo);
         ReplyFile file = new ReplyFile();
         file.Load(Path.Combine(Root, "stubs", "GameServer", "replies.clan.txt"));
         file.Enter(Converter.Struct2Bytes(new CMD_G_EnterGame { dwUserID = ME }), Send);
         Frames(20);
         return file;
+    }
+
+    static void OnMasterInfo(CMD_Net_Mes mes)
+    {
+        TownMain.SetMasterInfo(Converter.Bytes2Struct<CMD_G_MasterData>(mes.byteData));
     }
 
     void Send(uint main, uint sub, byte[] data)
@@ -240,7 +247,7 @@ public class ClanTests : IDisposable
         Assert.True(MasterWnd.Wnd is ClanViewInfo);
     }
 
-    // 创建战队: 对话框检查名字后发出创建请求, 服务器发来战队信息后打开战队窗口
+    // 创建战队: 对话框检查名字后发出创建请求, 服务器发来战队信息后打开战队窗口; 领主数据(换掉整份)留着进入时的 50 体力
     [Fact]
     public void CreateClanSendsTheCheckedNameAndShowsTheNewClan()
     {
@@ -248,6 +255,8 @@ public class ClanTests : IDisposable
         Assert.Equal(ME, create.dwUserID);
         Assert.Equal("铁血", create.cFightTeamName);
         Assert.Equal("欢迎来到部落！", create.cDescription);
+        Assert.Equal(300, TownMain.GetMasterInfo().iDiamond);
+        Assert.Equal(50, TownMain.GetMasterInfo().iStamina);
 
         // 战队信息和日志一起到达
         ClanViewInfo info = MasterWnd.Wnd as ClanViewInfo;
@@ -750,23 +759,22 @@ public class ClanTests : IDisposable
     }
 
     // 限时BOSS: 法阵开启后回复文件发来战斗信息, 打开BOSS窗口(BOSS、伤害排名); 出击发出战斗请求, 别人的战果更新血量;
-    // BOSS 的血一次次减去打掉的, 复活出击花去所问的体力, 体力不够时不答
-    [Fact]
-    public void TimeBossWindowShowsTheFightAndSendsTheAttack()
+    // BOSS 的血一次次减去打掉的, 复活出击花去所问的体力, 体力不够时不答; 窗口和这一战是所召唤的BOSS(1 号哥布林, 2 号巨龙)
+    [Theory]
+    [InlineData(1, "哥布林")]
+    [InlineData(2, "巨龙")]
+    public void TimeBossWindowShowsTheFightAndSendsTheAttack(int index, string name)
     {
         ReplyFile file = ClanReplies();
         JoinClan(ME);
-        CMD_G_FTTimeBossInfo boss = new CMD_G_FTTimeBossInfo { dwUserID = ME, iBossIndex = 1, dwHelpSummonID = new uint[6] };
-        boss.dwHelpSummonID[0] = ME;
-        boss.dwHelpSummonID[1] = 8;
-        boss.dwHelpSummonID[2] = 9;
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_INFO, boss);
+        file.Answer((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_SUMMON, Converter.Struct2Bytes(new CMD_G_FTTimeBossSummon { dwUserID = ME, iBossID = index }), Send);
+        Frames(20);
         Click((MasterWnd.Wnd as ClanRelicFight).btnFight);
         Answer<CMD_G_FTTimeBossBegin>(file, CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_BEGIN);
         ClanWndTimeBoss wnd = MasterWnd.Wnd as ClanWndTimeBoss;
         Assert.NotNull(wnd);
         Frames(2);
-        Assert.Equal("哥布林", wnd.m_lbName.text);
+        Assert.Equal(name, wnd.m_lbName.text);
         Assert.Equal("3000/3000", wnd.m_hpBar.labelHp.text);
 
         // 小明的战果(服务器终端输入的 push 行)
@@ -774,18 +782,21 @@ public class ClanTests : IDisposable
         Assert.Equal("2500/3000", wnd.m_hpBar.labelHp.text);
         Assert.Equal(500, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iHurt[1]);
 
-        // 出击由回复文件答: 战果, 再是这一战(这里只数不发, 窗口留在城里)
+        // 出击由回复文件答: 战果, 再是这一战(这里只数不发, 窗口留在城里; 战斗读出的怪物是所召唤的BOSS)
         int battles = 0;
+        byte[] battle = null;
         Action attack = () =>
         {
             CMD_Net_Mes m = Request(CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_FIGHT).Value;
-            file.Answer(m.dwMainID, m.dwSubID, m.byteData, (main, sub, data) => { if (sub == (uint)CMD_GAME.SUB_G_FT_TIME_BOSS) battles++; else Send(main, sub, data); });
+            file.Answer(m.dwMainID, m.dwSubID, m.byteData, (main, sub, data) => { if (sub == (uint)CMD_GAME.SUB_G_FT_TIME_BOSS) { battles++; battle = data; } else Send(main, sub, data); });
             Frames(20);
         };
         Click(wnd.m_btBattle.transform);
         attack();
         Assert.Equal(1800, ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT).iCurrentHP);
         Assert.Equal(50, TownMain.GetMasterInfo().iStamina);
+        BattleMultiplayer.SetTeamBossPVE(new CMD_Net_Mes(0, 0, battle), false);
+        Assert.Equal(name, BattleMultiplayer.m_RightUnitTopNames[0]);
 
         // 出击的冷却中再出击: 问是否花体力(G_FightTeamUpgrade 的 iBossFightExpend)复活; 复活出击(与上次相隔 2 秒以上)花去 5 体力
         Frames(30);
@@ -807,18 +818,31 @@ public class ClanTests : IDisposable
         Assert.Equal(2, battles);
     }
 
-    // 回复文件答遗迹的挑战: 遗迹给所示的 10 钻石, 再开始这一战(回城后打开奖励窗口)
-    [Fact]
-    public void TheReplyFileAnswersTheRelicFight()
+    // 回复文件答遗迹的召唤、邀请与挑战: 答的是所召唤的BOSS(1 号哥布林 300 血, 2 号巨龙 3000 血); 遗迹给所示的 10 钻石, 再开始与它的这一战(回城后打开奖励窗口)
+    [Theory]
+    [InlineData(1, "哥布林", 300)]
+    [InlineData(2, "巨龙", 3000)]
+    public void TheReplyFileAnswersTheRelicFight(int index, string name, int hp)
     {
         ReplyFile file = ClanReplies();
         JoinClan(ME);
-        CMD_G_FightTeamHelpSummonInfo circle = new CMD_G_FightTeamHelpSummonInfo { dwUserID = ME, iBossIndex = 1, iErrorID = 25, dwHelpSummonID = new uint[] { ME, 8, 9, 0, 0, 0 } };
-        Reply(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_BOSS_INFO, circle);
-        Click((MasterWnd.Wnd as ClanRelicFight).btnFight);
+        // 队长召唤(CMD_G_FightTeamSummonBoss: dwUserID, dwFTID, iBossIndex), 再邀请(CMD_G_FightTeamInvit: dwFTID, dwUserID), 请求如客户端所发
+        Action<CMD_GAME, uint[]> ask = (sub, fields) =>
+        {
+            file.Answer((uint)CMD_GAME.MAIN_G_FIGHTTEAM_EVENT, (uint)sub, Converter.Structs2Bytes(fields), Send);
+            Frames(20);
+        };
+        ask(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_BOSS, new[] { ME, CLAN, (uint)index });
+        ask(CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_INVIT, new[] { CLAN, ME });
+        ClanRelicFight fight = MasterWnd.Wnd as ClanRelicFight;
+        Assert.Equal(name, fight.lbBossName.text);
+        Click(fight.btnFight);
         Answer<CMD_G_FightTeamFighting>(file, CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_FIGHTING);
         Assert.Equal(510, TownMain.GetMasterInfo().iDiamond);
         Assert.Equal("Battle", Loading.NextLevelName);
+        Assert.Equal(name, BattleMultiplayer.m_RightUnitTopNames[0]);
+        Assert.Equal(hp, BattleMultiplayer.m_RightUnitsData[0].iHpMax[2]);
+        Assert.Equal(index, ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(11).iBossIndex);	// 奖励窗口的 BOSS 名读它
         Assert.Equal("WndClanRelicReward", MasterWnd.lastWindow);
     }
 
