@@ -779,8 +779,15 @@ public class PetTests : IDisposable
         TownMain.SetMasterInfo(master, false);
         Click(products[1].gameObject);
         Click(products[0].gameObject);
-        CMD_G_Product product = Converter.Bytes2Struct<CMD_G_Product>(Received(CMD_GAME.SUB_G_BUILDING_PRODUCT).byteData);
+        CMD_G_Product product = Converter.Bytes2Struct<CMD_G_Product>(Answer(CMD_GAME.SUB_G_BUILDING_PRODUCT).byteData);
         Assert.Equal((int)E_BuildingID.洞穴, product.iBID);
         Assert.Equal(1, product.iType);
+
+        // 回复文件(城镇的建筑消息处理者收): 培养花去 100 金币(1500 剩 1400)、一个工人; 到了培养的时间(600 秒)完成, 得到那行的 200 金币, 工人回来
+        EngineLoop.CreatePlaceholder("BuildingManager", typeof(BuildingManager));
+        StepUntil(() => TownMain.GetMasterInfo().iGold == 1400);
+        Social().SendDue(DateTime.MaxValue);
+        StepUntil(() => TownMain.GetMasterInfo().iGold == 1600);
+        Assert.Equal(new[] { 1600, 3 }, new[] { TownMain.GetMasterInfo().iGold, TownMain.GetMasterInfo().iWorker });
     }
 }

@@ -318,12 +318,21 @@ public class TownTests
             Assert.Equal("+250", award.m_lbNum.text);
             Assert.NotNull(GameObject.Find("City/CityEvent").GetComponentInChildren<GoldsSpray>());
 
-            // 再生产, 领主只有 4 钻石: 回复文件拒绝 5 钻石的加速(钻石不足), 还在生产
-            server.Push(CMD_GAME.MAIN_G_BUILDING_EVENT_CITY, CMD_GAME.SUB_G_BUILDING_PRODUCT_SUC, suc);
+            // 照回复文件再生产, 领主只有 4 钻石: 拒绝 5 钻石的加速(钻石不足), 还在生产; 到了生产的时间(300 秒)工人回来, 可以收获
+            ReplyFile file = TownReplies("@diamond=4");
             Click(model.gameObject);
-            SpeedUp(server, TownReplies("@diamond=4"), MasterWnd.GetInstance<ProductSpeedPanel>().m_btnSpeed, CMD_GAME.SUB_G_BUILDING_PRODUCT_SPEED_UP_REQUEST, CMD_GAME.SUB_G_BUILDING_PRODUCT_SPEED_UP);
+            Click(MasterWnd.GetInstance<BuildingFunctionPanel>().m_btnProduct);
+            Frames(2);
+            Click(MasterWnd.GetInstance<ProductOnlyPanel>().GetComponentInChildren<ProductItemNew>().gameObject);
+            server.Answer(file, CMD_GAME.SUB_G_BUILDING_PRODUCT);
+            Click(model.gameObject);
+            SpeedUp(server, file, MasterWnd.GetInstance<ProductSpeedPanel>().m_btnSpeed, CMD_GAME.SUB_G_BUILDING_PRODUCT_SPEED_UP_REQUEST, CMD_GAME.SUB_G_BUILDING_PRODUCT_SPEED_UP);
             Assert.Equal("2:PBSUF_NO_DIAMOD", Toast.LastText);
             Assert.Equal(BuildingMainState.eProducting, data.mainState);
+            file.SendDue(System.DateTime.MaxValue);
+            Frames(2);
+            Assert.Equal(BuildingMainState.eHavest, data.mainState);
+            Assert.Equal(2, TownMain.GetMasterInfo().iWorker);
         }
         finally
         {
@@ -521,31 +530,37 @@ public class TownTests
         Server server = EnterTown(Building(E_BuildingID.农田, 1));
         try
         {
-            CMD_G_UpgradeBuildingSuc suc = new CMD_G_UpgradeBuildingSuc { dwUserID = USER, iBID = (int)E_BuildingID.农田, iLastingTime = 120, iGold = 800, iFood = 1000, iWorker = 1, iMaxWorker = 5 };
-            server.Push(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, suc);
-
-            // 点建造中的建筑: 加速窗口, 剩余时间
-            Click(Model(E_BuildingID.农田).gameObject);
-            UpgradeSpeedPanel panel = MasterWnd.GetInstance<UpgradeSpeedPanel>();
-            Assert.NotNull(panel);
-            Assert.Equal("00:02:00", panel.m_lbTime.text);
-
-            // 回复文件: 要 10 钻石, 确认后升级完成, 领主的 100 钻石剩 90
+            // 照回复文件升级农田(120 秒)、建淘金场(60 秒)
             ReplyFile file = TownReplies();
+            Click(Model(E_BuildingID.农田).gameObject);
+            Click(MasterWnd.GetInstance<BuildingFunctionPanel>().m_btnUpgrade);
+            server.Answer(file, CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD);
+            Click(Model(E_BuildingID.淘金场).gameObject);
+            Click(MasterWnd.GetInstance<BuildingBuildPanel>().m_btnBuild);
+            server.Answer(file, CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD);
+
+            // 点建造中的建筑: 加速窗口, 剩余时间; 要 10 钻石, 确认后淘金场建成, 领主的 100 钻石剩 90
+            Click(Model(E_BuildingID.淘金场).gameObject);
+            UpgradeSpeedPanel panel = MasterWnd.GetInstance<UpgradeSpeedPanel>();
+            Assert.Equal("00:01:00", panel.m_lbTime.text);
             Assert.Equal("消耗10加速", SpeedUp(server, file, panel.m_btnSpeed, CMD_GAME.SUB_G_UPGRADE_SPEED_UP_REQUEST, CMD_GAME.SUB_G_UPGRADE_SPEED_UP));
-            Assert.Equal(2, BuildingManager.GetBuildingData((int)E_BuildingID.农田).iBuildingGrade);
+            Assert.Equal(1, BuildingManager.GetBuildingData((int)E_BuildingID.淘金场).iBuildingGrade);
             Assert.Equal(90, TownMain.GetMasterInfo().iDiamond);
             Assert.Null(MasterWnd.GetInstance<UpgradeSpeedPanel>());
 
-            // 再升级, 领主只剩 9 钻石: 拒绝(钻石不足), 不扣不完成
+            // 领主只剩 9 钻石: 农田的加速被拒(钻石不足), 不扣不完成
             Keep(file, "@diamond=9");
-            suc.iDiamod = 9;
-            server.Push(CMD_GAME.MAIN_G_APPLY_UPGRADE_CITY, CMD_GAME.SUB_G_APPLY_UPGRADE_BUILD_SUC, suc);
             Click(Model(E_BuildingID.农田).gameObject);
             SpeedUp(server, file, MasterWnd.GetInstance<UpgradeSpeedPanel>().m_btnSpeed, CMD_GAME.SUB_G_UPGRADE_SPEED_UP_REQUEST, CMD_GAME.SUB_G_UPGRADE_SPEED_UP);
             Assert.Equal("6:UBSF_NO_DIAMOD", Toast.LastText);
+            Assert.Equal(1, BuildingManager.GetBuildingData((int)E_BuildingID.农田).iBuildingGrade);
+
+            // 到了各自的时间: 农田自己完成, 工人回来; 加速过的淘金场不再完成一次
+            file.SendDue(System.DateTime.MaxValue);
+            Frames(2);
             Assert.Equal(2, BuildingManager.GetBuildingData((int)E_BuildingID.农田).iBuildingGrade);
-            Assert.Equal(9, TownMain.GetMasterInfo().iDiamond);
+            Assert.Equal(1, BuildingManager.GetBuildingData((int)E_BuildingID.淘金场).iBuildingGrade);
+            Assert.Equal(2, TownMain.GetMasterInfo().iWorker);
         }
         finally
         {

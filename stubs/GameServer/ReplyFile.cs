@@ -9,7 +9,7 @@
 //                                                          回复前写 *次数 时这条回复发这么多次(每次另算 += / @名, 如第 1..N 次的 iCurrentTime@raid+=1):
 //                                                          *3, 或 *$路径(*数) 取请求的字段(所问的扫荡次数 *$iRaidsCount);
 //                                                          (*次数 后)再写 +秒 时过这么多秒才发, 第 k 次在 k 倍秒后(每关扫荡 60 秒: *$iRaidsCount +60),
-//                                                          条件在发时测; 同一请求再来时这行上次还没发的不再发
+//                                                          @名 的条件在发时测(请求的字段在收到时); 这行再答一个请求时它上次还没发的不再发
 //   push 主号 子号 [数据]                                  进入游戏(NETMSG_GAME_FULL / NETSUB_C2S_ENTER_GAME)后按顺序发出
 //                                                          ($路径 取进入游戏的请求 CMD_G_EnterGame, 如 dwUserID=$dwUserID)
 //
@@ -63,11 +63,14 @@ public class ReplyFile
 			return Convert.ToInt64(Term(Converter.Bytes2Struct(request, 0, this.request), repeat.Substring(1)));
 		}
 
-		public bool Matches(byte[] request)
+		/// kept 为 false 时只测请求的字段(不测 @名)
+		public bool Matches(byte[] request, bool kept = true)
 		{
 			object req = match.Count == 0 ? null : Converter.Bytes2Struct(request, 0, this.request);
 			foreach (string m in match)
 			{
+				if (!kept && m.StartsWith("@"))
+					continue;
 				int op = m.IndexOfAny(new char[] { '<', '>', '=' });
 				string left = m.Substring(0, op), right = m.Substring(m[op] == '>' ? op + 2 : op + 1), value;
 				if (!left.StartsWith("@"))
@@ -183,6 +186,8 @@ public class ReplyFile
 		foreach (Message reply in RepliesFor(main, sub))
 			if (reply.delay > 0)
 			{
+				if (!reply.Matches(request, false))
+					continue;
 				m_due.RemoveAll(d => d.reply == reply);
 				for (long n = 1, times = reply.Times(request); n <= times; ++n)
 					m_due.Add(new Due { at = DateTime.Now.AddSeconds(n * reply.delay), reply = reply, request = request, send = send });
