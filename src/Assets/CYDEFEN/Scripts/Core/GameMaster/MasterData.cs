@@ -839,6 +839,7 @@ public class MasterData : MonoBehaviour
         // change Atter
         G_PetAddition sPetChg = new G_PetAddition();
         if (ScriptInfo.GetPetAddition(PetData.myData.petInfo.iChangeID, ref sPetChg) <= 0) return;
+        XMap<int, float> petAttrValue = ResetFightingPower();
 
         int iBuffNum = 5;
         if (VIPData.GetPetSkill())
@@ -863,19 +864,19 @@ public class MasterData : MonoBehaviour
 
                 if (buffAffect.iEffectType == 11 && iType < 99 || buffAffect.iEffectType == 99 || buffAffect.iEffectType == 21 || iType == buffAffect.iEffectType)
                 {
-                    dictAttrValue[(int)EBATTLE_PROPERTY.EBP_POWER] += (int)buffAffect.iStrengthIncrease;
-                    dictAttrValue[(int)EBATTLE_PROPERTY.EBP_AGILE] += (int)buffAffect.iDexterityIncrease;
-                    dictAttrValue[(int)EBATTLE_PROPERTY.EBP_INTELLECT] += (int)buffAffect.iIntelligenceIncrease;
-                    dictAttrValue[(int)EBATTLE_PROPERTY.EBP_SPRITE] += (int)buffAffect.iSpiritIncrease;
-                    dictAttrValue[(int)EBATTLE_PROPERTY.EBP_HIT_RATE] += (float)buffAffect.fAimIncrease;
-                    dictAttrValue[(int)EBATTLE_PROPERTY.EBP_DODGE_RATE] += (float)buffAffect.fDodgeIncrease;
-                    dictAttrValue[(int)EBATTLE_PROPERTY.EBP_CRIT_RATE] += (float)buffAffect.fCriticalHitIncrease;
-                    dictAttrValue[(int)EBATTLE_PROPERTY.EBP_TOUGHNESS] += (float)buffAffect.fConstitutionIncrease;
-                    dictAttrValue[(int)EBATTLE_PROPERTY.EBP_INCREASE_DAMAGE] += (float)buffAffect.fDamageIncrease;
-                    dictAttrValue[(int)EBATTLE_PROPERTY.EBP_INCREASE_RESIST] += (float)buffAffect.fAbsorbDamageIncrease;
-                    dictAttrValue[(int)EBATTLE_PROPERTY.EBP_MANA] += (int)buffAffect.iMpIncrease;
-                    dictAttrValue[(int)EBATTLE_PROPERTY.EBP_ATTACK] += (int)buffAffect.iAttackIncrease;
-                    dictAttrValue[(int)EBATTLE_PROPERTY.EBP_DEFENCE] += (int)buffAffect.iDefenceIncrease;
+                    petAttrValue[(int)EBATTLE_PROPERTY.EBP_POWER] += (int)buffAffect.iStrengthIncrease;
+                    petAttrValue[(int)EBATTLE_PROPERTY.EBP_AGILE] += (int)buffAffect.iDexterityIncrease;
+                    petAttrValue[(int)EBATTLE_PROPERTY.EBP_INTELLECT] += (int)buffAffect.iIntelligenceIncrease;
+                    petAttrValue[(int)EBATTLE_PROPERTY.EBP_SPRITE] += (int)buffAffect.iSpiritIncrease;
+                    petAttrValue[(int)EBATTLE_PROPERTY.EBP_HIT_RATE] += (float)buffAffect.fAimIncrease;
+                    petAttrValue[(int)EBATTLE_PROPERTY.EBP_DODGE_RATE] += (float)buffAffect.fDodgeIncrease;
+                    petAttrValue[(int)EBATTLE_PROPERTY.EBP_CRIT_RATE] += (float)buffAffect.fCriticalHitIncrease;
+                    petAttrValue[(int)EBATTLE_PROPERTY.EBP_TOUGHNESS] += (float)buffAffect.fConstitutionIncrease;
+                    petAttrValue[(int)EBATTLE_PROPERTY.EBP_INCREASE_DAMAGE] += (float)buffAffect.fDamageIncrease;
+                    petAttrValue[(int)EBATTLE_PROPERTY.EBP_INCREASE_RESIST] += (float)buffAffect.fAbsorbDamageIncrease;
+                    petAttrValue[(int)EBATTLE_PROPERTY.EBP_MANA] += (int)buffAffect.iMpIncrease;
+                    petAttrValue[(int)EBATTLE_PROPERTY.EBP_ATTACK] += (int)buffAffect.iAttackIncrease;
+                    petAttrValue[(int)EBATTLE_PROPERTY.EBP_DEFENCE] += (int)buffAffect.iDefenceIncrease;
 
                     AddBattleAttrs(dictAttrValue, buffAffect.iAddType, buffAffect.fAddValue);
                 }
@@ -883,22 +884,22 @@ public class MasterData : MonoBehaviour
         }
 
         dictAttrValue[(int)EBATTLE_PROPERTY.EBP_HP] += petInfo.iBaseHP * (1f + sPetChg.fHPCoefficient);
-        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_MANA] += (int)dictAttrValue[(int)EBATTLE_PROPERTY.EBP_MANA];
-        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_ATTACK] += petInfo.iBaseAttack * (1f + sPetChg.fAckCoefficient);
-        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_DEFENCE] += petInfo.iBaseDefense * (1f + sPetChg.fDefCoefficient);
+        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_MANA] += (int)petAttrValue[(int)EBATTLE_PROPERTY.EBP_MANA];
+        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_ATTACK] += petInfo.iBaseAttack * (1f + sPetChg.fAckCoefficient) + petAttrValue[(int)EBATTLE_PROPERTY.EBP_ATTACK];
+        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_DEFENCE] += petInfo.iBaseDefense * (1f + sPetChg.fDefCoefficient) + petAttrValue[(int)EBATTLE_PROPERTY.EBP_DEFENCE];
 
-        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_POWER] += (int)dictAttrValue[(int)EBATTLE_PROPERTY.EBP_POWER];
-        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_AGILE] += (int)dictAttrValue[(int)EBATTLE_PROPERTY.EBP_AGILE];
-        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_INTELLECT] += (int)dictAttrValue[(int)EBATTLE_PROPERTY.EBP_INTELLECT];
-        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_SPRITE] += (int)dictAttrValue[(int)EBATTLE_PROPERTY.EBP_SPRITE];
+        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_POWER] += (int)petAttrValue[(int)EBATTLE_PROPERTY.EBP_POWER];
+        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_AGILE] += (int)petAttrValue[(int)EBATTLE_PROPERTY.EBP_AGILE];
+        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_INTELLECT] += (int)petAttrValue[(int)EBATTLE_PROPERTY.EBP_INTELLECT];
+        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_SPRITE] += (int)petAttrValue[(int)EBATTLE_PROPERTY.EBP_SPRITE];
 
-        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_HIT_RATE] += dictAttrValue[(int)EBATTLE_PROPERTY.EBP_HIT_RATE];
-        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_DODGE_RATE] += dictAttrValue[(int)EBATTLE_PROPERTY.EBP_DODGE_RATE];
-        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_CRIT_RATE] += dictAttrValue[(int)EBATTLE_PROPERTY.EBP_CRIT_RATE];
-        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_TOUGHNESS] += dictAttrValue[(int)EBATTLE_PROPERTY.EBP_TOUGHNESS];
-        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_INCREASE_DAMAGE] += dictAttrValue[(int)EBATTLE_PROPERTY.EBP_INCREASE_DAMAGE];
-        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_INCREASE_RESIST] += dictAttrValue[(int)EBATTLE_PROPERTY.EBP_INCREASE_RESIST];
-        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_HP_CEILING] += dictAttrValue[(int)EBATTLE_PROPERTY.EBP_HP_CEILING];
+        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_HIT_RATE] += petAttrValue[(int)EBATTLE_PROPERTY.EBP_HIT_RATE];
+        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_DODGE_RATE] += petAttrValue[(int)EBATTLE_PROPERTY.EBP_DODGE_RATE];
+        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_CRIT_RATE] += petAttrValue[(int)EBATTLE_PROPERTY.EBP_CRIT_RATE];
+        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_TOUGHNESS] += petAttrValue[(int)EBATTLE_PROPERTY.EBP_TOUGHNESS];
+        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_INCREASE_DAMAGE] += petAttrValue[(int)EBATTLE_PROPERTY.EBP_INCREASE_DAMAGE];
+        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_INCREASE_RESIST] += petAttrValue[(int)EBATTLE_PROPERTY.EBP_INCREASE_RESIST];
+        dictAttrValue[(int)EBATTLE_PROPERTY.EBP_HP_CEILING] += petAttrValue[(int)EBATTLE_PROPERTY.EBP_HP_CEILING];
 
         XMap<int, float> dictAttrValueCopy = new XMap<int, float>(dictAttrValue);
         foreach (int key in dictAttrValueCopy.Keys)
@@ -1425,7 +1426,8 @@ public class MasterData : MonoBehaviour
         CalcArmyFinalBattleStatus(dictAttrValue, ref info);
 
         int iBaseFight = CalcFightingPower(dictAttrValue);
-        int iFlagFight = CalcAllElmMarrowFightingPower(ElmWndPower.UnitID2FlagID(info.iArmyID));
+        int iFlagFight = info.iArmyID > 99 ? CalcAllElmMarrowBattleStatus(ResetFightingPower(), ElmWndPower.UnitID2FlagID(info.iArmyID))
+                                           : CalcAllElmMarrowFightingPower(ElmWndPower.UnitID2FlagID(info.iArmyID));
         return iBaseFight + iFlagFight;
     }
 
