@@ -61,9 +61,15 @@ public class MarketEventParser : EventParser
                 break;
             case 3:
                 {
-                    CMD_G_ItemData itemData = PlayerData.MyData.GetData<CMD_G_ItemData>((int)DATANAME.BLACK_MARKET, x0.iID);
-                    itemData.iCount = x0.iCount;
-                    PlayerData.MyData[(int)DATANAME.BLACK_MARKET, x0.iID] = itemData;
+                    for (int iSlot = 1; iSlot <= 6; iSlot++)
+                    {
+                        CMD_G_ItemData itemData = PlayerData.MyData.GetData<CMD_G_ItemData>((int)DATANAME.BLACK_MARKET, iSlot);
+                        if (itemData.iID != x0.iID)
+                            continue;
+                        itemData.iCount = x0.iCount;
+                        PlayerData.MyData[(int)DATANAME.BLACK_MARKET, iSlot] = itemData;
+                        break;
+                    }
                 }
                 break;
             case 4:
@@ -165,7 +171,7 @@ public class MarketEventParser : EventParser
         MasterMessage.Parse(CMD_GAME.MAIN_G_ENTER_ENV, CMD_GAME.SUB_G_SHOPPING_INFO, nm);
 
         ////通知界面
-        MasterWnd.UpdateDisplay<MasterMall>(PlayerData.GlobalData.GetDict((int)DATANAME.MARKET_NORMAL));
+        MasterWnd.UpdateDisplay<MasterShop>(PlayerData.GlobalData.GetDict((int)DATANAME.MARKET_NORMAL));
     }
 
     private void SUB_G_SHOPPING_MALL_INFO(CMD_Net_Mes nm)
