@@ -149,7 +149,9 @@ public class EventNetMsg : GameMsgHandler
             case ENUM_EventType.EVENT_BUILDING:
                 G_BuildingEventProbability gBuildingEvent = new G_BuildingEventProbability();
                 ScriptInfo.GetBuildingEvent(ce.iIndex, ref gBuildingEvent);
-                BuildingManager.GetBuildingData(gBuildingEvent.iBuildID).SetBuildingEventTimeOut(gBuildingEvent.iEventID);
+                BuildingDataInfo building = BuildingManager.GetBuildingData(gBuildingEvent.iBuildID);
+                if (building != null)
+                    building.SetBuildingEventTimeOut(gBuildingEvent.iEventID);
                 break;
             case ENUM_EventType.EVENT_FIGHT:
                 break;
