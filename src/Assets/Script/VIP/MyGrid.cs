@@ -34,7 +34,14 @@ public class MyGrid : MonoBehaviour
 
 	public int PageCount
 	{
-		get { return pageSize > 0 ? (transform.childCount + pageSize - 1) / pageSize : 1; }
+		get
+		{
+			int count = 0;
+			for (int i = 0; i < transform.childCount; ++i)
+				if (transform.GetChild(i).gameObject.activeSelf)
+					++count;
+			return pageSize > 0 ? (count + pageSize - 1) / pageSize : 1;
+		}
 	}
 
 	void Reposition()
