@@ -126,6 +126,7 @@ public class BattleProgressCaster : BattleProgressBase
 		{
 			m_ProgressState = ProgressState.Mp;
 			m_iCasterCpAffectIndex = 0;
+			PerMpStart();
 			m_goCaster.transform.FindChild( "LabelDmg" ).gameObject.GetComponent<UILabel>().text = string.Empty;
 		}
 		else
