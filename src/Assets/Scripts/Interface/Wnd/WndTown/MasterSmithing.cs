@@ -180,11 +180,14 @@ public class MasterSmithing : ForgeWnd
 			btnClearCD.gameObject.SetActive(false);
 		}
 
-		if(obj is CMD_G_EquipData || (SiftSlot.goPressed && SiftSlot.goPressed.cachedTransform==pnChip.cachedTransform))
+		if(SiftSlot.goPressed && (obj is CMD_G_EquipData || SiftSlot.goPressed.cachedTransform==pnChip.cachedTransform))
 		{
 			var entrySlot = SiftSlot.goPressed.GetComponent<ItemEntrySlot>();
-			entrySlot.UpdateInfo(entrySlot.Obj);
-			this.ShowItemTip(entrySlot.Obj);
+			if(entrySlot != null)
+			{
+				entrySlot.UpdateInfo(entrySlot.Obj);
+				this.ShowItemTip(entrySlot.Obj);
+			}
 		}
 	}
 
