@@ -154,8 +154,8 @@ public class PetMessage : GameMsgHandler
 
             // update change info
             pet.iSkillID = recive.iSkillID;
-            PetData.myData.changeInfo.Remove(PetData.myData.petInfo.iChangeID);
-            PetData.myData.changeInfo.Add(PetData.myData.petInfo.iChangeID, pet);
+            PetData.myData.changeInfo.Remove(recive.iPetChangeID);
+            PetData.myData.changeInfo.Add(recive.iPetChangeID, pet);
 
             // add seccessful play 
             WndPetSkillUpgrade.GetInstance().UpdateInfo(recive.iSkillID);
