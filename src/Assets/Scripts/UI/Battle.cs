@@ -417,7 +417,7 @@ public class BattleMain : GameMsgHandler
 
                 UISpriteAnimationEx anim = sp.GetComponent<UISpriteAnimationEx>();
 
-                if (anim == null)
+                if (anim != null)
                     UnityEngine.Object.Destroy(anim);
 
                 anim = sp.gameObject.AddComponent<UISpriteAnimationEx>();
@@ -473,7 +473,7 @@ public class BattleMain : GameMsgHandler
 
                 UISpriteAnimationEx anim = sprite.GetComponent<UISpriteAnimationEx>();
 
-                if (anim == null)
+                if (anim != null)
                     UnityEngine.Object.Destroy(anim);
 
                 anim = sprite.gameObject.AddComponent<UISpriteAnimationEx>();
@@ -1028,10 +1028,12 @@ public class BattleMain : GameMsgHandler
                 {
                     CMD_G_MasterData MyInfo = TownMain.GetMasterInfo();
                     BattleMultiplayer.m_RightUnitTopLevels[0] = MyInfo.iGrade;
+                    headInfo.iLevel = BattleMultiplayer.m_RightUnitTopLevels[0];
                 }
                 else if (m_BattleType == BattleType.WorldBossPVE)
                 {
                     BattleMultiplayer.m_RightUnitTopLevels[0] = ((WorldBossData)PlayerData.GlobalData[(int)PlayerData.EGlobalData.eWorldBoss]).bossGrade;
+                    headInfo.iLevel = BattleMultiplayer.m_RightUnitTopLevels[0];
                 }
 
                 m_EnemyLevel.SetValueEffect(headInfo.iLevel, ArtDigits.EAlign.Middle, ArtDigits.EEffect.None);
@@ -1295,17 +1297,19 @@ public class BattleMain : GameMsgHandler
                 }
 
                 GameObject goEnemy = m_goBattleUnit[index + (int)CMD_UPG_Hero.ENUM_Hero_Position.Position_maxcount];
+                int hitSound = mbi.iHitSound;
+                int baseMP = mbi.iBaseMP;
                 m_InitState.AddInit(BattleInitState.SceneData, "Right", 1);
                 goEnemy.GetComponent<BattleUnit>().LoadAtlas("DynamicPrefabs/BattleUnit/Monsters/" + mbi.iType.ToString() + "/mo" + mbi.iType.ToString(), false, Converter.RealTrim(ref mbi.cName), 0,
                                                             () =>
                                                             {
                                                                 goEnemy.SetActive(true);
-                                                                if (mbi.iHitSound != 0)
-                                                                    goEnemy.GetComponent<BattleUnit>().LoadHitSound("BattleSfx/bsfx_" + mbi.iHitSound.ToString());
+                                                                if (hitSound != 0)
+                                                                    goEnemy.GetComponent<BattleUnit>().LoadHitSound("BattleSfx/bsfx_" + hitSound.ToString());
 
                                                                 goEnemy.transform.FindChild("SpObj/sp").gameObject.GetComponent<UISpriteAnimationEx>().SetDefaultSprite("daiji");
                                                                 goEnemy.transform.FindChild("SpObj/sp").gameObject.GetComponent<UISpriteAnimationEx>().SetCurSprite("daiji", false, null);
-                                                                goEnemy.GetComponent<BattleUnit>().SetMaxHpMp(BattleMultiplayer.m_RightUnitsData[0].iHpMax[index], BattleMultiplayer.m_RightUnitsData[0].iMpMax[index], mbi.iBaseMP);
+                                                                goEnemy.GetComponent<BattleUnit>().SetMaxHpMp(BattleMultiplayer.m_RightUnitsData[0].iHpMax[index], BattleMultiplayer.m_RightUnitsData[0].iMpMax[index], baseMP);
 
                                                                 m_InitState.SetFinishNum(BattleInitState.SceneData, "Right", 1);
                                                             });
