@@ -74,8 +74,8 @@ public class OpenPetEgg : PopupWnd {
         ts.from = new Vector3(0.3f, 0.3f, 0);
         ts.to = new Vector3(3.5f, 3.5f, 0);
         ts.duration = 1f;
-        goLightBG.SetActive(true);
-        ts = goLightBG.AddComponent<TweenScale>();
+        goLightBG2.SetActive(true);
+        ts = goLightBG2.AddComponent<TweenScale>();
         ts.from = new Vector3(0.3f, 0.3f, 0);
         ts.to = new Vector3(1.5f, 1.5f, 0);
         ts.duration = 1f;
