@@ -347,7 +347,7 @@ public class MasterTitle : MasterWnd
 		                            (atlas,sp) => sp.MakePixelPerfect());
 	}
 	public void UpdateTitleList (){
-		InitDisplay ();
+		StartCoroutine (InitDisplay ());
 	}
 
 }
