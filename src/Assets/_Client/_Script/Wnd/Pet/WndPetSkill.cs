@@ -147,7 +147,7 @@ public class WndPetSkill : MasterWnd
 			return;
 		}
 		G_PetSkill g_PetSkill2 = new G_PetSkill();
-		if (ScriptInfo.GetPetSkill(this.skillID, ref g_PetSkill2) <= 0)
+		if (this.skillID != 0 && ScriptInfo.GetPetSkill(this.skillID, ref g_PetSkill2) <= 0)
 		{
 			return;
 		}
