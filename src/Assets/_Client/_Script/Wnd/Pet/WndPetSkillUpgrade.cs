@@ -163,13 +163,9 @@ public class WndPetSkillUpgrade : BaseWnd
 				g_PetSkillUpGrade.iGrade
 			}), null, "DynamicPrefabs/UIToast/Toast");
 		}
-		else if (this.bCost)
+		else if (this.CalcLackResource(g_PetSkillUpGrade.iCostID, true))
 		{
 			PetMessage.SendSkillUpgrade();
-		}
-		else
-		{
-			this.CalcLackResource(g_PetSkillUpGrade.iCostID, true);
 		}
 	}
 
