@@ -32,11 +32,12 @@ public class VisitRecord : MasterWnd
             if (0 >= SeekData.info[i].dwUserID)
                 continue;
 
+            int nIndex = i;
             AssetBundleLoader.AddChild(mPnClip, "DynamicPrefabs/Visit/VisitRecordItem", null, delegate(GameObject go)
             {
                 go.transform.localPosition = new Vector3(0, -ItemHeight * nCount++, 0);
                 VisitRecordItem TempVR = go.GetComponent<VisitRecordItem>();
-                TempVR.InitVisitRecord(SeekData.info[i]);
+                TempVR.InitVisitRecord(SeekData.info[nIndex]);
                 //拖动
                 go.AddComponent<UIDragPanelContents>().draggablePanel = mDragPanel;
             });
