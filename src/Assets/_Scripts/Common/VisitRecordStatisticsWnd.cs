@@ -42,11 +42,12 @@ public class VisitRecordStatisticsWnd : MasterWnd
         int nCount = 0;
         for (int i = 0; i < 4 && i < SeekData.VisitorTotalInfo.iDayNum;i++)
         {
+            int idx = i;
             AssetBundleLoader.AddChild(mPnClip, "DynamicPrefabs/Visit/VisitRecordItemTotal", null, delegate(GameObject go)
             {
                 go.transform.localPosition = new Vector3(0, -ItemHeight * nCount++, 0);
                 VisitRecordItemTotal TempVR = go.GetComponent<VisitRecordItemTotal>();
-                TempVR.InitVisitRecord(ChatInput.BytesToString(SeekData.VisitorTotalInfo.tDayTotal[i].cInfo));
+                TempVR.InitVisitRecord(ChatInput.BytesToString(SeekData.VisitorTotalInfo.tDayTotal[idx].cInfo));
                 //拖动
                 go.AddComponent<UIDragPanelContents>().draggablePanel = mDragPanel;
             });
@@ -75,11 +76,12 @@ public class VisitRecordStatisticsWnd : MasterWnd
             int nCount = 0;
             for (int i = 0; i < 4 && i < SeekData.VisitorTotalInfo.iDayNum; i++)
             {
+                int idx = i;
                 AssetBundleLoader.AddChild(mPnClip, "DynamicPrefabs/Visit/VisitRecordItemTotal", null, delegate(GameObject go)
                 {
                     go.transform.localPosition = new Vector3(0, -ItemHeight * nCount++, 0);
                     VisitRecordItemTotal TempVR = go.GetComponent<VisitRecordItemTotal>();
-                    TempVR.InitVisitRecord(ChatInput.BytesToString(SeekData.VisitorTotalInfo.tDayTotal[i].cInfo));
+                    TempVR.InitVisitRecord(ChatInput.BytesToString(SeekData.VisitorTotalInfo.tDayTotal[idx].cInfo));
                     //拖动
                     go.AddComponent<UIDragPanelContents>().draggablePanel = mDragPanel;
                 });
@@ -100,11 +102,12 @@ public class VisitRecordStatisticsWnd : MasterWnd
             int nCount = 0;
             for (int i = 0; i < 4 && i < SeekData.VisitorTotalInfo.iWeekNum; i++)
             {
+                int idx = i;
                 AssetBundleLoader.AddChild(mPnClip, "DynamicPrefabs/Visit/VisitRecordItemTotal", null, delegate(GameObject go)
                 {
                     go.transform.localPosition = new Vector3(0, -ItemHeight * nCount++, 0);
                     VisitRecordItemTotal TempVR = go.GetComponent<VisitRecordItemTotal>();
-                    TempVR.InitVisitRecord(ChatInput.BytesToString(SeekData.VisitorTotalInfo.wDayTotal[i].cInfo));
+                    TempVR.InitVisitRecord(ChatInput.BytesToString(SeekData.VisitorTotalInfo.wDayTotal[idx].cInfo));
                     //拖动
                     go.AddComponent<UIDragPanelContents>().draggablePanel = mDragPanel;
                 });
