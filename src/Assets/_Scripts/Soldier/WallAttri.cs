@@ -91,14 +91,14 @@ public class WallAttri : MasterWnd
     {
         G_SeekWallAddition Info = new G_SeekWallAddition();
         ScriptInfo.G_GetSeekWallAddition(mCurSkillId, mCurSkillLevel, ref Info);
-        if (!GlobalMethod.CalcLackResource(Info.iCostGroup, true))
-            return;
 
         if (ScriptInfo.G_GetSeekWallAddition(mCurSkillId, mCurSkillLevel + 1, ref Info) <= 0)
         {
             Toast.Show("技能等级已达最高！", null, @"DynamicPrefabs/UIToast/Toast");
             return;
         }
+        if (!GlobalMethod.CalcLackResource(Info.iCostGroup, true))
+            return;
         if (TownMain.GetMasterInfo().iGrade < Info.iMinGrade)
         {
             Toast.Show(string.Format("领主需达到{0}级！", Info.iMinGrade), null, @"DynamicPrefabs/UIToast/Toast");
@@ -177,14 +177,15 @@ public class WallAttri : MasterWnd
         {
             if (tempCrg.res[j].iID <= 0)
                 continue;
+            int resIdx = j;
             AssetBundleLoader.AddChild(mCostList, "AllModule/PropItem", null, delegate(GameObject go)
             {
                 PropItemEx propItem = go.GetComponent<PropItemEx>();
 
                 G_NomalValue valueTemp = new G_NomalValue();
                 valueTemp.iType = 1;
-                valueTemp.iID = tempCrg.res[j].iID;
-                valueTemp.iCount = tempCrg.res[j].iNum;
+                valueTemp.iID = tempCrg.res[resIdx].iID;
+                valueTemp.iCount = tempCrg.res[resIdx].iNum;
 
                 propItem.SetInfo(valueTemp, 0, 0, "X ", false);
                 go.transform.localPosition = new Vector3(0f, -(nx++) * height, 0f);
@@ -195,14 +196,15 @@ public class WallAttri : MasterWnd
         {
             if (tempCrg.item[j].iID <= 0)
                 continue;
+            int itemIdx = j;
             AssetBundleLoader.AddChild(mCostList, "AllModule/PropItem", null, delegate(GameObject go)
             {
                 PropItemEx propItem = go.GetComponent<PropItemEx>();
 
                 G_NomalValue valueTemp = new G_NomalValue();
                 valueTemp.iType = 2;
-                valueTemp.iID = tempCrg.item[j].iID;
-                valueTemp.iCount = tempCrg.item[j].iNum;
+                valueTemp.iID = tempCrg.item[itemIdx].iID;
+                valueTemp.iCount = tempCrg.item[itemIdx].iNum;
 
                 propItem.SetInfo(valueTemp, 0, 0, "X ", false);
                 go.transform.localPosition = new Vector3(0f, -(nx++) * height, -1f);
