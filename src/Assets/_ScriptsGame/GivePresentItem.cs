@@ -30,8 +30,9 @@ public class GivePresentItem : MonoBehaviour {
 				tempNum ++;
 				if(!con)
 				{
+					int resIndex = i;
 					AssetBundleLoader.LoadAtlas("Atlas/UI/UICommon",mSpIcon,delegate(UIAtlas atlas, UISprite psp){
-						mSpIcon.spriteName = PropItem.GetIconName((E_PropItemType)crg.res[i].iID);
+						mSpIcon.spriteName = PropItem.GetIconName((E_PropItemType)crg.res[resIndex].iID);
 						mSpIcon.transform.localScale = new Vector3(50,50,1);
 					});
 					con = true;
