@@ -40,9 +40,10 @@ public class PresentWnd : MasterWnd {
 			{
 				if(crg.res[i].iID != 0)
 				{
+					int index = i;
 					AssetBundleLoader.AddChild( mObjRoot, "DynamicPrefabs/Visit/PresentItem",null, delegate(GameObject go) {
 						PresentItem tempItem = go.GetComponent<PresentItem>();
-						tempItem.Init(PresentType.PresentType_Res, (int)crg.res[i].iID, crg.res[i].iNum);
+						tempItem.Init(PresentType.PresentType_Res, (int)crg.res[index].iID, crg.res[index].iNum);
 						go.transform.localPosition = new Vector3(mIndex % 4 * itemWidth + 37, -mIndex / 4 * itemHeight, 0);
 						mIndex ++;
 					});
@@ -55,9 +56,10 @@ public class PresentWnd : MasterWnd {
 			{
 				if(crg.item[i].iID != 0)
 				{
+					int index = i;
 					AssetBundleLoader.AddChild( mObjRoot, "DynamicPrefabs/Visit/PresentItem",null, delegate(GameObject go) {
 						PresentItem tempItem = go.GetComponent<PresentItem>();
-						tempItem.Init(PresentType.PresentType_Item, (int)crg.item[i].iID, crg.item[i].iNum);
+						tempItem.Init(PresentType.PresentType_Item, (int)crg.item[index].iID, crg.item[index].iNum);
 						go.transform.localPosition = new Vector3(mIndex % 4 * itemWidth + 37, -mIndex / 4 * itemHeight, 0);
 						mIndex ++;
 					});
