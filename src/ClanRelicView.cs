@@ -157,13 +157,13 @@ public class ClanRelicView : ClanWndBase {
 				{
 					if (ftBase.iSummonCount > 0)
 						throw new ToastException(UILabelEx.Get("今天召唤次数已经用尽"));
-					G_FightTeamUpgrade ftUpgrade = FightTeamStructs.GetFightTeamUpgrade(ftBase.iGrade, m_BossType);
+					G_FightTeamUpgrade ftUpgrade = FightTeamStructs.GetFightTeamUpgrade(bossIndex, m_BossType);
 					if (GlobalMethod.CalcLackResource(ftUpgrade.iBossExpend))
 						ClanEventSender.Sender.SendClanMessage(new CMD_G_FightTeamSummonBoss() { dwUserID = userID, dwFTID = clanID, iBossIndex = bossIndex }, CMD_GAME.SUB_G_FIGHTTEAM_SUMMON_BOSS);
 				}
 				else
 				{
-					G_FightTeamUpgrade ftUpgrade = FightTeamStructs.GetFightTeamUpgrade(ftBase.iGrade, m_BossType);
+					G_FightTeamUpgrade ftUpgrade = FightTeamStructs.GetFightTeamUpgrade(bossIndex, m_BossType);
 					if (GlobalMethod.CalcLackResource(ftUpgrade.iBossExpend))
 						ClanEventSender.Sender.SendClanMessage(new CMD_G_FTTimeBossSummon() { dwUserID = userID, iBossID = bossIndex }, CMD_GAME.SUB_G_FIGHTTEAM_TIMEBOSS_SUMMON);
 				}
