@@ -31,9 +31,13 @@ public class WndPetChange : MasterWnd
 
     protected override System.Collections.IEnumerator InitDisplay()
     {
+		int oldCount = bInit ? petHeadSlots.Length : 0;
 		if (!bInit) {
 			selectPetID = PetData.myData.petInfo.iChangeID;
 			petHeadSlots = new PetHeadSlot[PetData.myData.changeInfo.Count];
+		}
+		else if (petHeadSlots.Length < PetData.myData.changeInfo.Count) {
+			System.Array.Resize(ref petHeadSlots, PetData.myData.changeInfo.Count);
 		}
 		int i = 0;
 
@@ -41,7 +45,7 @@ public class WndPetChange : MasterWnd
 			int index = i;
 			int petID = pet.iChangeID;
 			
-			if (!bInit) {//初始化
+			if (!bInit || i >= oldCount) {//初始化
 				selectPetID = PetData.myData.petInfo.iChangeID;
 				AssetBundleLoader.AddChild (goPetList, "DynamicPrefabs/pet/PetHeadSlot",null,
 				                            (GameObject go) => {
@@ -51,7 +55,7 @@ public class WndPetChange : MasterWnd
 					                            petHeadSlots[index] = slot;
 				                            });
 			}
-			else {
+			else if (petHeadSlots[i] != null) {
 				petHeadSlots[i].SetHead(petID,selectPetID == petID,PetData.myData.petInfo.iChangeID == petID,InfoInit); 
 			}
 			i++;
