@@ -75,6 +75,7 @@ public class Updater
     public void DLReset()
     {
         nTotalTask = 0;
+        failCount = 0;
         dlProgress = null;
         dlDone = null;
         dlFinish = null;
