@@ -282,8 +282,11 @@ public class Worker : CityObject
             if (taskNode.eState != E_WorkerMainState.eNoJob)
             {
                 BuildingDataInfo itemBuildingData = BuildingManager.GetBuildingData(taskNode.iBuildingID);
-                GoToBuilding((itemBuildingData == null) ? null : itemBuildingData.buildingModel, taskNode.eState, E_GoToWorkType.eNomal);
-                return;
+                if (itemBuildingData != null || taskNode.iBuildingID == 0)
+                {
+                    GoToBuilding((itemBuildingData == null) ? null : itemBuildingData.buildingModel, taskNode.eState, E_GoToWorkType.eNomal);
+                    return;
+                }
             }
 
             int eventID = WorkerMain.GetAndDeleteSavedEvent();
