@@ -339,11 +339,17 @@ public class GuideStory
 
                                     if (!GuideStory.CheckCond((int)GuideStory.dictCond[condArray[0].Substring(1)], _val))
                                     {
-                                        return false;
+                                        bFind = false;
+                                        break;
                                     }
                                 }
                             }
 
+                            if (!bFind)
+                            {
+                                start = end;
+                                continue;
+                            }
                             strDlg = subString;
                             
                             return true;
