@@ -53,7 +53,7 @@ public class ArraySlot : Slot<Army, CMD_G_ArmyInfo>
     protected override void ReleaseItem(Army o, Collider col)
     {
         ArraySlot dst = col != null ? col.GetComponent<ArraySlot>() : null;
-        if (dst == this || (!dst && o.Data.iArmyID == TownMain.GetMasterInfo().iOccupation))
+        if (dst == this || ((!dst || !dst.bActivate) && o.Data.iArmyID == TownMain.GetMasterInfo().iOccupation))
         {
             // 放回原处(武将自己不能下阵)
             PutObj(o);
