@@ -41,8 +41,10 @@ public static class PatchUtil
     {
         Dictionary<string, string> dictDiff = new Dictionary<string, string>();
 
-        Dictionary<string, string>.Enumerator newEnum = dictNew.GetEnumerator();
-        Dictionary<string, string>.Enumerator oldEtor = dictOld.GetEnumerator();
+        SortedDictionary<string, string>.Enumerator newEnum =
+            new SortedDictionary<string, string>(dictNew, System.StringComparer.Ordinal).GetEnumerator();
+        SortedDictionary<string, string>.Enumerator oldEtor =
+            new SortedDictionary<string, string>(dictOld, System.StringComparer.Ordinal).GetEnumerator();
         bool hasNew = newEnum.MoveNext();
         bool hasOld = oldEtor.MoveNext();
         while (hasNew && hasOld)
@@ -50,7 +52,7 @@ public static class PatchUtil
             KeyValuePair<string, string> newPair = newEnum.Current;
             KeyValuePair<string, string> oldPair = oldEtor.Current;
 
-            int r = newPair.Key.CompareTo(oldPair.Key);
+            int r = string.CompareOrdinal(newPair.Key, oldPair.Key);
             if (0 == r) // equal
             {
                 if (newPair.Value != oldPair.Value)
