@@ -28,6 +28,8 @@ public class NPCRole : MonoBehaviour {
     };
     public static List<uint> mSaintessOwerIdList = new List<uint>();
     public static List<uint> mFarmerOwerIdList = new List<uint>();
+    private static Dictionary<uint, GameObject> mSaintessNpcMap = new Dictionary<uint, GameObject>();
+    private static Dictionary<uint, GameObject> mFarmerNpcMap = new Dictionary<uint, GameObject>();
 
     public static bool mBornOtherProfiteer = false;  //当前攻击的敌人生成分支
     protected virtual bool OnClick()
@@ -110,6 +112,7 @@ public class NPCRole : MonoBehaviour {
             param.name = strPath;
             param.transform.localPosition = SaintessPosMap[Index];
             mSaintessOwerIdList.Add(Info.owerUserId);
+            mSaintessNpcMap[Info.owerUserId] = param;
         });
     }
 
@@ -126,6 +129,7 @@ public class NPCRole : MonoBehaviour {
             param.name = strPath;
             param.transform.localPosition =FarmerPosMap[Index];
             mFarmerOwerIdList.Add(Info.owerUserId);
+            mFarmerNpcMap[Info.owerUserId] = param;
         });
     }
 
@@ -133,13 +137,19 @@ public class NPCRole : MonoBehaviour {
     {
         if (mSaintessOwerIdList.Contains(OwerId))
         {
-            Destroy(GameObject.Find("City/SeekTownItem/Saintess"));
+            GameObject npc;
+            if (mSaintessNpcMap.TryGetValue(OwerId, out npc) && npc != null)
+                Destroy(npc);
+            mSaintessNpcMap.Remove(OwerId);
             mSaintessOwerIdList.Remove(OwerId);
         }
 
         if (mFarmerOwerIdList.Contains(OwerId))
         {
-            Destroy(GameObject.Find("City/SeekTownItem/Worker"));
+            GameObject npc;
+            if (mFarmerNpcMap.TryGetValue(OwerId, out npc) && npc != null)
+                Destroy(npc);
+            mFarmerNpcMap.Remove(OwerId);
             mFarmerOwerIdList.Remove(OwerId);
         }
     }
