@@ -914,6 +914,7 @@ public class ScriptInfo: MonoBehaviour
 
 	// 静态
 	private static bool m_bInit = false;
+	private bool m_bOwner = false;
 	public static bool bInit
 	{
 		get
@@ -928,6 +929,7 @@ public class ScriptInfo: MonoBehaviour
 		if (!m_bInit)
 		{
 			m_bInit = true;
+			m_bOwner = true;
 		}
 		else
 		{
@@ -1793,6 +1795,11 @@ public class ScriptInfo: MonoBehaviour
 
 	void OnDestroy()
 	{
+		if (!m_bOwner)
+		{
+			return;
+		}
+		m_bOwner = false;
 		m_bInit = false;
 
 		G_ReleaseModule();
