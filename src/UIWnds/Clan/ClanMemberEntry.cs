@@ -84,36 +84,22 @@ public class ClanMemberEntry : ClientEntry<CMD_G_FightTeamMember>
     void OnClick()
     {
         var data = getData();
+        G_Building clanBuildData = new G_Building();
+        ScriptInfo.GetBuildingData(109, ref clanBuildData);
+        CMD_G_MasterData selfMaster = TownMain.GetMasterInfo();
+        bool canGive = !(selfMaster.iGrade < clanBuildData.iMasterGrade || data.iGrade < clanBuildData.iMasterGrade);
         if (!UIFloatMenu.Instance)
         {
-            G_Building clanBuildData = new G_Building();
-            ScriptInfo.GetBuildingData(109, ref clanBuildData);
-            CMD_G_MasterData selfMaster = TownMain.GetMasterInfo();
-            if (selfMaster.iGrade < clanBuildData.iMasterGrade || data.iGrade < clanBuildData.iMasterGrade)
+            AssetBundleLoader.LoadAtlas("Atlas/UI/UICommon", null, delegate(UIAtlas atlas, UISprite sp)
             {
-                AssetBundleLoader.LoadAtlas("Atlas/UI/UICommon", null, delegate(UIAtlas atlas, UISprite sp)
+                UIFloatMenu.Create(Unit.goTemp, atlas, "win_tangkuang", "bt_lv");
+                UIFloatMenu.Instance.Create(lbName.font, 25, new string[]
                 {
-                    UIFloatMenu.Create(Unit.goTemp, atlas, "win_tangkuang", "bt_lv");
-                    UIFloatMenu.Instance.Create(lbName.font, 25, new string[]
-                    {
-                        "查看",
-                        "加为好友"
-                    });
+                    "查看",
+                    "加为好友",
+                    "赠送次数"
                 });
-            }
-            else
-            {
-                AssetBundleLoader.LoadAtlas("Atlas/UI/UICommon", null, delegate(UIAtlas atlas, UISprite sp)
-                {
-                    UIFloatMenu.Create(Unit.goTemp, atlas, "win_tangkuang", "bt_lv");
-                    UIFloatMenu.Instance.Create(lbName.font, 25, new string[]
-                    {
-                        "查看",
-                        "加为好友",
-                        "赠送次数"
-                    });
-                });
-            }
+            });
         }
         else if (UIFloatMenu.Instance.IsOpen && UIFloatMenu.Instance.target == gameObject)
         {
@@ -129,6 +115,7 @@ public class ClanMemberEntry : ClientEntry<CMD_G_FightTeamMember>
         UIFloatMenu.Instance.target = gameObject;
 
         UIFloatMenu.Instance.EnableItem("加为好友", (data.dwUserID != PlayerInfo.m_dwGameID && !SocialData.IsFriend(data.dwUserID)));
+        UIFloatMenu.Instance.EnableItem("赠送次数", canGive);
         Toggle(UIFloatMenu.Instance.IsOpen);
     }
 
