@@ -76,7 +76,7 @@ public class PropItemEx : PropItem {
 			}
 			else if(bName)
 			{
-				SetLabelNum( PropItem.m_itemName[ gvalue.iType ] + strIndex + gvalue.iCount.ToString() );
+				SetLabelNum( PropItem.m_itemName[ gvalue.iID ] + strIndex + gvalue.iCount.ToString() );
 			}
 			else
 			{
