@@ -93,7 +93,12 @@ public class BlackShop : ShopWnd {
 			foreach(CMD_G_ItemData gItem in dictItem.Values) {
 				ShopSlot slot = slotList[index++];
 				slot.name = index.ToString();
+				slot.gameObject.SetActive(true);
 				slot.AddObj(gItem);
+			}
+
+			for (int i = index; i < slotList.Count; i++) {
+				slotList[i].gameObject.SetActive(false);
 			}
 		}
 
@@ -102,8 +107,14 @@ public class BlackShop : ShopWnd {
 			CMD_G_ItemData gCell = (CMD_G_ItemData)obj;
 
 			if (gCell.iIndex == 3  || gCell.iIndex == 4) {
-				CMD_G_ItemData gItem = PlayerData.MyData.GetData<CMD_G_ItemData>((int)CMD_GAME.RES_DATA_LIST_MARK, gCell.iID);
-				pnClip.cachedTransform.Find(gCell.iID.ToString()).GetComponent<ShopSlot>().AddObj(gItem);
+				foreach (ShopSlot s in slotList) {
+					if (s.gameObject.activeSelf && s.Obj.Data.iID == gCell.iID) {
+						CMD_G_ItemData gItem = s.Obj.Data;
+						gItem.iCount = gCell.iCount;
+						s.AddObj(gItem);
+						break;
+					}
+				}
 			}
 
 
