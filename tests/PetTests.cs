@@ -674,6 +674,32 @@ public class PetTests : IDisposable
 
         wnd.UpdateInfo(111);    // 治疗已是最高级
         Assert.Equal("[965F14]已经到达最高级", wnd.lbNextLvInfo.text);
+
+        // 钻石不够时打开的窗口, 得到钻石后再点升级: 发请求
+        Click(wnd.btExit);
+        CMD_G_MasterData poor = TownMain.GetMasterInfo();
+        poor.iDiamond = 5;
+        TownMain.SetMasterInfo(poor, false);
+        WndPetSkillUpgrade.Create(null, 101);
+        Frames(2);
+        wnd = Open<WndPetSkillUpgrade>("WndPetSkillUpgrade");
+        Click(((MessageBox)UnityEngine.Object.FindObjectOfType(typeof(MessageBox))).btnOK);     // 打开时就提示缺钻石
+        poor.iDiamond = 500;
+        TownMain.SetMasterInfo(poor, false);
+        Click(wnd.btUpgrade);
+        Received(CMD_GAME.SUB_G_PET_SKILL_UPGRADE);
+    }
+
+    // 宠物的战斗力加在领主已有的属性上: 已有的力量不翻倍
+    [Fact]
+    public void PetAddsItsOwnValuesToTheFightingPower()
+    {
+        Lord();
+        PetData.myData.petInfo = new PetInfo { iPetID = 1041, iChangeID = 2, iGrade = 1, iSkillID = new int[6] };
+        XMap<int, float> attrs = MasterData.ResetFightingPower();
+        attrs[(int)EBATTLE_PROPERTY.EBP_POWER] = 100;
+        MasterData.CalcPetBattleStatus(attrs, 1);
+        Assert.Equal(100, attrs[(int)EBATTLE_PROPERTY.EBP_POWER]);
     }
 
     // 送礼物: 在好友城里打开送礼窗口, 选一件送出, 服务器回复后它从窗口里去掉

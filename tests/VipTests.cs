@@ -602,6 +602,12 @@ public class VipTests
             Assert.True(wnd.lbTips.gameObject.activeSelf);   // 不足 6 件
             Assert.Contains(":", wnd.lbNextRefresh.text);
 
+            // 木材卖完了: 第 2 格的库存为 0, 它的格子买不了
+            Receive(CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_RESERVE_UPDATE,
+                new CMD_G_MarketGoodsInfo { iMarketType = 3, iGoodsID = 1001, iNum = 0 });
+            Assert.Equal(0, PlayerData.MyData.GetData<CMD_G_ItemData>((int)DATANAME.BLACK_MARKET, 2).iCount);
+            Assert.False(slots[1].bBuyable);
+
             // 再刷新一次: 6 件, 格子够了
             Receive(CMD_GAME.MAIN_G_MARKET_EVENT_CITY, CMD_GAME.SUB_G_MARKET_REFRESH_BLACK,
                 new CMD_G_MarketRefreshBlack { dwUserID = 7, iGoodsID1 = 1001, iGoodsID2 = 2001, iGoodsID3 = 1001, iGoodsID4 = 2001, iGoodsID5 = 1001, iGoodsID6 = 2001 });
