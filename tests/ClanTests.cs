@@ -6,7 +6,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// 战队(issue 10): 创建、浏览与申请、邀请、成员管理、公告、捐献、日志; 请求经本机 socket 到达替身服务器端,
+// 战队: 创建、浏览与申请、邀请、成员管理、公告、捐献、日志; 请求经本机 socket 到达替身服务器端,
 // 服务器的回复由游戏的 ClanEventParser 收下并显示在战队窗口里
 [Collection("Game")]
 public class ClanTests : IDisposable

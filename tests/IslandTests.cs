@@ -6,7 +6,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// 龙岛、资源争夺、剧情、新手引导(issue 12)
+// 龙岛、资源争夺、剧情、新手引导
 [Collection("Game")]
 public class IslandTests
 {

@@ -6,7 +6,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// 领主、道具、装备、领主塔(issue 8)
+// 领主、道具、装备、领主塔
 [Collection("Game")]
 public class MasterTests
 {
