@@ -1721,7 +1721,7 @@ public class BattleMain : GameMsgHandler
 
     public static bool IsBattleDataFull()
     {
-        if (m_BattleDataInitState == (int)BattleDataFullNum)
+        if (m_BattleDataInitState == BattleDataFullNum)
             return true;
         else
             return false;

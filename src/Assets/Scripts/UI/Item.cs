@@ -374,7 +374,7 @@ public class Item : Obj<CMD_G_ItemData>
 
     public void SetIndex(int index)
     {
-        mData.iIndex = (int)index;
+        mData.iIndex = index;
     }
 
     public void Use(int nCnt = 0)

@@ -39,7 +39,6 @@ public class MasterEnchantAddtion : BaseWnd
         list.Add("[FFFF00]");
         list.Add("[FF0000]");
         list.Add("[0068E9]");
-        List<string> list3 = list;
         XMap<int, float> xmap = MasterData.ResetFightingPower();
         StringBuilder builder = new StringBuilder();
         StringBuilder builder2 = new StringBuilder();
@@ -83,7 +82,7 @@ public class MasterEnchantAddtion : BaseWnd
                             data.iIDX = idx;
                             data.iGrade = -1;
                         }
-                        builder.AppendFormat("{3}{0}: {1}/{2}[-] ", new object[] { UILabelEx.Get(GWord.liEnchantIdx[idx - 1]), data.iGrade + 1, enchantReward.cEnchantGroup[j], list3[idx - 1] });
+                        builder.AppendFormat("{3}{0}: {1}/{2}[-] ", new object[] { UILabelEx.Get(GWord.liEnchantIdx[idx - 1]), data.iGrade + 1, enchantReward.cEnchantGroup[j], list[idx - 1] });
                     }
                 }
                 break;
