@@ -63,17 +63,17 @@ public class ClanRelicReward : ClanWndBase {
 		}
 		else {
 			int type = 1;
-			CMD_G_FightTeamHelpSummonInfo info = ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(11);
+			CMD_G_FightTeamHelpSummonInfo info = ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(ClanData.SDIC.ALERT);
 			if (ClanData.m_bTimeBoss)
 			{
 				type = 2;
-				info = ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(14);
+				info = ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(ClanData.SDIC.TIMEBOSSHELP);
 			}
 			G_FightTeamUpgrade ftUpgrade = FightTeamStructs.GetFightTeamUpgrade(info.iBossIndex, type);
 			G_MonsterBaseInfo boss = ClanRelicView.GetBossData(ref ftUpgrade);
 			lbBossName.text = Converter.Bytes2String(boss.cName);
 			if (!ClanData.m_bTimeBoss) {
-				XMap<long, ValueType> dictReward = ClanData.MyData.GetDict(12);
+				XMap<long, ValueType> dictReward = ClanData.MyData.GetDict(ClanData.SDIC.RESOURCES);
 				StringBuilder sb = new StringBuilder("您本次获得");
 				foreach (KeyValuePair<long, ValueType> res in dictReward) {
 					if (res.Key != 0 && (int)res.Value != 0) {
@@ -83,9 +83,9 @@ public class ClanRelicReward : ClanWndBase {
 				lbReward.text = sb.ToString().TrimEnd('、');
 			}
 
-			XMap<long, ValueType> dictChest = ClanData.MyData.GetDict(13);
+			XMap<long, ValueType> dictChest = ClanData.MyData.GetDict(ClanData.SDIC.REWARDITEMS);
 			if (ClanData.m_bTimeBoss)
-				dictChest = ClanData.MyData.GetDict(16);
+				dictChest = ClanData.MyData.GetDict(ClanData.SDIC.TIMEBOSSITEM);
 
 			foreach (FightTeamSummonItem res in dictChest.Values) {
 				if (res.iChestIndex < listEntry.Count && listEntry[res.iChestIndex].dwPlayer == 0 && res.iItemID != 0) {

@@ -49,9 +49,9 @@ public class ClanRelicView : ClanWndBase {
         get 
         {
             if (!m_bTimeBoss)
-                return ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(11);
+                return ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(ClanData.SDIC.ALERT);
             else
-                return ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(14);
+                return ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(ClanData.SDIC.TIMEBOSSHELP);
         }
     }
 
@@ -102,7 +102,7 @@ public class ClanRelicView : ClanWndBase {
             {
                 CMD_G_FightTeamHelpSummonInfo data = m_SummonInfo;
                 data.iErrorID = 27;
-                ClanData.MyData[14] = data;     //  timeboss
+                ClanData.MyData[ClanData.SDIC.TIMEBOSSHELP] = data;     //  timeboss
                 UpdateBossInfo(bossIndex);
             }
         }
@@ -116,7 +116,7 @@ public class ClanRelicView : ClanWndBase {
             if (GetTimeBossCoolTime() <= 0)
             {
                 info.iErrorID = 27;
-                ClanData.MyData[14] = info;     //  timeboss
+                ClanData.MyData[ClanData.SDIC.TIMEBOSSHELP] = info;     //  timeboss
             }
         }
 
@@ -190,9 +190,9 @@ public class ClanRelicView : ClanWndBase {
 	}
 
 	void UpdateBossInfo(int idx) {
-        CMD_G_FightTeamHelpSummonInfo info = ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(11);
+        CMD_G_FightTeamHelpSummonInfo info = ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(ClanData.SDIC.ALERT);
         if (m_bTimeBoss)
-            info = ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(14);
+            info = ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(ClanData.SDIC.TIMEBOSSHELP);
 
 		bossIndex = idx;
         this.UpdateDisplay(info);
@@ -201,7 +201,7 @@ public class ClanRelicView : ClanWndBase {
 		if (ftUpgrade.iOpenBoss != 0) {
 			G_FightTeamUpgrade prevFTUpgrade = FightTeamStructs.GetFightTeamUpgrade(idx - 1, m_BossType);
 			G_FightTeamUpgrade nextFTUpgrade = FightTeamStructs.GetFightTeamUpgrade(idx + 1, m_BossType);
-			CMD_G_FightTeamBase ftBase = ClanData.MyData.GetData<CMD_G_FightTeamBase>(2);
+			CMD_G_FightTeamBase ftBase = ClanData.MyData.GetData<CMD_G_FightTeamBase>(ClanData.SDIC.INFO);
 			if (prevFTUpgrade.iOpenBoss == 0) {
 				btnPrev.GetComponentInChildren<UISprite>().spriteName = "bt_jiantou2";
 				btnPrev.collider.enabled = false;
@@ -318,17 +318,17 @@ public class ClanRelicView : ClanWndBase {
 	}
 
 	protected override IEnumerator InitDisplay() {
-        CMD_G_FightTeamBase ftBase = ClanData.MyData.GetData<CMD_G_FightTeamBase>(2);
+        CMD_G_FightTeamBase ftBase = ClanData.MyData.GetData<CMD_G_FightTeamBase>(ClanData.SDIC.INFO);
         CMD_G_FightTeamHelpSummonInfo info;
         if (!m_bTimeBoss)
         {
-            info = ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(11);
+            info = ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(ClanData.SDIC.ALERT);
 			m_btSummonPage.GetComponentInChildren<UISprite>().spriteName = GetButtonSpriteName(true);
 			m_btTimeBossPage.GetComponentInChildren<UISprite>().spriteName = GetButtonSpriteName(false);
         }
         else
         {
-            info = ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(14);
+            info = ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(ClanData.SDIC.TIMEBOSSHELP);
 			m_btSummonPage.GetComponentInChildren<UISprite>().spriteName = GetButtonSpriteName(false);
 			m_btTimeBossPage.GetComponentInChildren<UISprite>().spriteName = GetButtonSpriteName(true);
         }
@@ -411,7 +411,7 @@ public class ClanRelicView : ClanWndBase {
 
     private void OnButtonTimeBossPage()
     {
-        CMD_G_FTTimeBossFightInfo userInfo = ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(15);
+        CMD_G_FTTimeBossFightInfo userInfo = ClanData.MyData.GetData<CMD_G_FTTimeBossFightInfo>(ClanData.SDIC.TIMEBOSSFIGHT);
         if (Time.time < ClanData.m_TimeBossSystem + userInfo.iFTBossTime && userInfo.iCurrentHP > 0)
             MasterWnd.CreateNew("WndClanTimeBossBattle", null, null);
         else
@@ -454,8 +454,8 @@ public class ClanRelicView : ClanWndBase {
     {
         if (ClanData.MyData != null)
         {
-            CMD_G_FightTeamHelpSummonInfo info = ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(11);
-            CMD_G_FightTeamBase ftBase = ClanData.MyData.GetData<CMD_G_FightTeamBase>(2);
+            CMD_G_FightTeamHelpSummonInfo info = ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(ClanData.SDIC.ALERT);
+            CMD_G_FightTeamBase ftBase = ClanData.MyData.GetData<CMD_G_FightTeamBase>(ClanData.SDIC.INFO);
             uint userID = PlayerData.MyData.UserID;
             if (info.iErrorID == 25 && ClanRelicFight.IsSummoning(userID)) {
                 ClanRelicFight.Create(false);

@@ -557,7 +557,7 @@ public class BuildingModel : MonoBehaviour
 			
 			if (((BuildingDataInfo)m_buildingData).iBuildingType == 2 || ((BuildingDataInfo)m_buildingData).iBuildingType == 3 || ((BuildingDataInfo)m_buildingData).iBuildingType ==100)
 			{
-				CMD_G_EnterTown_Others_Suc enterTownOthers = (CMD_G_EnterTown_Others_Suc)PlayerData.GlobalData[36];
+				CMD_G_EnterTown_Others_Suc enterTownOthers = (CMD_G_EnterTown_Others_Suc)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.EnterOtherSuc];
 				CMD_G_SeekPlunderApply msg;
 				msg.dwUserID = TownMain.GetMasterInfo().dwUserID;
 				msg.dwDstUserID = enterTownOthers.dwUserID;
@@ -610,7 +610,7 @@ public class BuildingModel : MonoBehaviour
 			ScriptInfo.GetFunctionOpenByType(10, ref functionOpen);
 			int bossOpenGrade = FightTeamStructs.GetBossOpenGrade();
 			
-			if (masterInfo.iGrade < functionOpen.iOpenGrade || ClanData.MyData == null || ((CMD_G_FightTeamBase)ClanData.MyData[2]).iGrade < bossOpenGrade)
+			if (masterInfo.iGrade < functionOpen.iOpenGrade || ClanData.MyData == null || ((CMD_G_FightTeamBase)ClanData.MyData[ClanData.SDIC.INFO]).iGrade < bossOpenGrade)
 			{
 				string name = "智者";
 				string skin = "DynamicPrefabs/Bust/bsx_yinshi";

@@ -73,7 +73,7 @@ public class MasterUpgradeWnd : PopupWnd
 
 	void InitMainFunc()
 	{
-		var dict = PlayerData.MyData.GetDict(20);
+		var dict = PlayerData.MyData.GetDict((int)MASTER_DATA.FUNCTION_OPEN);
 		 
 		foreach(CMD_G_FunctionOpen func in dict.Values) 
 		{
@@ -104,7 +104,7 @@ public class MasterUpgradeWnd : PopupWnd
 
 	void InitSubFunc()
 	{
-		var dict = PlayerData.MyData.GetDict(20);
+		var dict = PlayerData.MyData.GetDict((int)MASTER_DATA.FUNCTION_OPEN);
 		
 		foreach(CMD_G_FunctionOpen func in dict.Values) 
 		{

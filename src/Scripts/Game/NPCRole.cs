@@ -48,7 +48,7 @@ public class NPCRole : MonoBehaviour {
 
             if (m_eRoleType == ENUM_RoleType.eSaintess)
             {
-                CMD_G_EnterTown_Others_Suc cOwner = (CMD_G_EnterTown_Others_Suc)PlayerData.GlobalData[36];
+                CMD_G_EnterTown_Others_Suc cOwner = (CMD_G_EnterTown_Others_Suc)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.EnterOtherSuc];
                 CMD_G_SeekKidnapApply kidnapApply = new CMD_G_SeekKidnapApply();
                 kidnapApply.dwUserID = TownMain.GetMasterInfo().dwUserID;
                 kidnapApply.dwDstUserID = cOwner.dwUserID;

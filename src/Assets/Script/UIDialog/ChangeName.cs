@@ -87,9 +87,9 @@ public class ChangeName : BaseDlg
         }//修改战队
         else if (m_ChangeType == MaxClanNameLen)
         {
-            CMD_G_FightTeamBase baseInfo = ClanData.MyData.GetData<CMD_G_FightTeamBase>(2);
+            CMD_G_FightTeamBase baseInfo = ClanData.MyData.GetData<CMD_G_FightTeamBase>(ClanData.SDIC.INFO);
             baseInfo.cFightTeamName = m_ChangeName;
-            ClanData.MyData[2] = baseInfo;
+            ClanData.MyData[ClanData.SDIC.INFO] = baseInfo;
 
             Toast.Show(UILabelEx.Get("修改战队名字成功"), null, "DynamicPrefabs/UIToast/Toast");
         }

@@ -11,7 +11,7 @@ public class ClanDlgAnnounce : BaseDlg
         GlobalMethod.RegistObjectMessage(btnClose.gameObject, gameObject, "OnClose", UIButtonMessage.Trigger.OnClick, true);
         GlobalMethod.RegistObjectMessage(btnModify.gameObject, gameObject, "OnButtonModify", UIButtonMessage.Trigger.OnClick, true);
 
-        CMD_G_FightTeamBase data = ClanData.MyData.GetData<CMD_G_FightTeamBase>(2);
+        CMD_G_FightTeamBase data = ClanData.MyData.GetData<CMD_G_FightTeamBase>(ClanData.SDIC.INFO);
         inputAnn.text = data.cDescription;
     }
 

@@ -42,7 +42,7 @@ public class BtSeekItem : MonoBehaviour {
 	
 	void OnClick()
 	{
-		C_SeekData seekData = (C_SeekData)PlayerData.GlobalData[33];
+		C_SeekData seekData = (C_SeekData)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData];
 		mObjCurItem = gameObject;
 		byte[] data = Converter.Struct2Bytes<CMD_G_Seek>(new CMD_G_Seek(){
 			dwUserID = TownMain.GetMasterInfo().dwUserID,

@@ -234,7 +234,7 @@ public class PetMessage : GameMsgHandler
         }
 
         // add pet buff 
-        PlayerData.MyData[38] = new XMap<long, System.ValueType>();
+        PlayerData.MyData[(int)MASTER_DATA.PET_BUFF] = new XMap<long, System.ValueType>();
         foreach (CMD_G_PetChangeId item in changeInfoLof)
         {
             G_PetAddition data = new G_PetAddition();

@@ -24,7 +24,7 @@ public class VisitRecord : MasterWnd
         mObjOverView.GetComponentInChildren<UISprite>().spriteName = @"bt_biaoqian1";
         mObjStatistics.GetComponentInChildren<UISprite>().spriteName = @"bt_biaoqian2";
 
-        C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[33];
+        C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData];
 
         int nCount = 0;
         for (int i = 0; i < 30; ++i)

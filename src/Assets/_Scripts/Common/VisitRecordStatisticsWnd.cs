@@ -37,7 +37,7 @@ public class VisitRecordStatisticsWnd : MasterWnd
 
         mObjTodayTotal.GetComponentInChildren<UISprite>().spriteName = @"bt_huang";
        
-        C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[33];
+        C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData];
 
         int nCount = 0;
         for (int i = 0; i < 4 && i < SeekData.VisitorTotalInfo.iDayNum;i++)
@@ -71,7 +71,7 @@ public class VisitRecordStatisticsWnd : MasterWnd
         {
             GlobalMethod.DestroyChildren(mPnClip.transform);
 
-            C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[33];
+            C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData];
 
             int nCount = 0;
             for (int i = 0; i < 4 && i < SeekData.VisitorTotalInfo.iDayNum; i++)
@@ -97,7 +97,7 @@ public class VisitRecordStatisticsWnd : MasterWnd
         if (mDayOrWeekType != DayOrWeekType.DayOrWeekType_Week)
         {
             GlobalMethod.DestroyChildren(mPnClip.transform);
-            C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[33];
+            C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData];
 
             int nCount = 0;
             for (int i = 0; i < 4 && i < SeekData.VisitorTotalInfo.iWeekNum; i++)

@@ -22,7 +22,7 @@ public class VisitTown : MonoBehaviour
         int nArmyNum = 0;
         if (BuildingManager.GetTownType() == BuildingManager.TownType.Own)
         {
-            C_SeekData TempSeek = (C_SeekData)PlayerData.GlobalData[33];
+            C_SeekData TempSeek = (C_SeekData)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData];
             for (Int32 i = 0; i < 10; i++)
             {
                 for (Int32 j = 0; j < TempSeek.aSaintessInfo[i].Num; j++)
@@ -40,7 +40,7 @@ public class VisitTown : MonoBehaviour
         }
         else
         {
-            CMD_G_EnterTown_Others_Suc EnterOther = (CMD_G_EnterTown_Others_Suc)PlayerData.GlobalData[36];
+            CMD_G_EnterTown_Others_Suc EnterOther = (CMD_G_EnterTown_Others_Suc)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.EnterOtherSuc];
             for (Int32 i = 0; i < 10; i++)
             {
                 for (Int32 j = 0; j < EnterOther.aSaintessInfo[i].Num; j++)
@@ -62,7 +62,7 @@ public class VisitTown : MonoBehaviour
     {
         if (BuildingManager.GetTownType() == BuildingManager.TownType.Own)
         {
-            C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[33];
+            C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData];
             int nFlag = 0;
             foreach (TeamSeek item in SeekData.aTeamSeek)
             {
@@ -79,7 +79,7 @@ public class VisitTown : MonoBehaviour
         }
         else
         {
-            CMD_G_EnterTown_Others_Suc EnterOther = (CMD_G_EnterTown_Others_Suc)PlayerData.GlobalData[36];
+            CMD_G_EnterTown_Others_Suc EnterOther = (CMD_G_EnterTown_Others_Suc)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.EnterOtherSuc];
             int nFlag = 0;
             foreach (TeamSeek item in EnterOther.aTeam)
             {
@@ -113,7 +113,7 @@ public class VisitTown : MonoBehaviour
 
             if (BuildingManager.GetTownType() == BuildingManager.TownType.Own)
             {
-                C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[33];
+                C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData];
                 for (Int32 i = 0; i < 10; i++)
                 {
                     if (SeekData.aPresent[i].iGroupID > 0)

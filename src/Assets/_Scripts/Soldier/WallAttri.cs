@@ -43,7 +43,7 @@ public class WallAttri : MasterWnd
     protected override IEnumerator InitDisplay()
     {
         SortWallInfo();
-        C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[33];
+        C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData];
 
         int nx = 0;
         for (int i = 0; i < 2; i++)
@@ -118,7 +118,7 @@ public class WallAttri : MasterWnd
     /// </summary>
     public void SetSkillIdGrade(int SkillId, int SkillLevel)
     {
-        C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[33];
+        C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData];
 
         int nx = 0;
         for (int i = 0; i < 2; i++)
@@ -214,7 +214,7 @@ public class WallAttri : MasterWnd
 
     private void SortWallInfo()
     {
-        C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[33];
+        C_SeekData SeekData = (C_SeekData)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData];
         WallAddition TempInfo = SeekData.aWallInfo[0];
         for (int i = 0; i < 2; i++)
         {
@@ -230,7 +230,7 @@ public class WallAttri : MasterWnd
 
             
         }
-        PlayerData.GlobalData[33] = SeekData;
+        PlayerData.GlobalData[(int)PlayerData.GlobalDataType.SeekData] = SeekData;
     }
 
     #endregion

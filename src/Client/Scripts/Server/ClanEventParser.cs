@@ -750,7 +750,7 @@ public class ClanEventParser : EventParser
 	private void SUB_G_FIGHTTEAM_INVITE(CMD_Net_Mes nm)
 	{
 		CMD_G_FightTeamInfo _data = Converter.Bytes2Struct<CMD_G_FightTeamInfo>(nm.byteData);
-		XMap<long, System.ValueType> _dict = ClanData.GlobalData[5] as XMap<long, System.ValueType>;
+		XMap<long, System.ValueType> _dict = ClanData.GlobalData[ClanData.SDIC.FT_INVITTEBE] as XMap<long, System.ValueType>;
 		if (_dict != null) {
 			_dict.Add(_data.dwFTID, _data);
 		}

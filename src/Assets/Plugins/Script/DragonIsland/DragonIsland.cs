@@ -130,7 +130,7 @@ public class DragonIsland : MasterWnd
 			mSPDiceAni.color -= clAlpha;
 			if(mSPDiceAni.color.a <= 0f)
 			{
-				C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+				C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
 				SetEventDesc(cData.iEventID);
 				UpdateRewardList();
                 mDiceAniStep = DiceAniStep.DiceAniStep_NumAni;
@@ -198,7 +198,7 @@ public class DragonIsland : MasterWnd
 					mDiceSuccInfo.iBeginPoint = mDiceSuccInfo.iBeginPoint + mCurPointIndex;
 					mCurPointIndex = 0;
 
-					C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+					C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
 					if(cData.iEventStatus != (int)EventStatus.EventStatus_Over)
 					{
                         if (cData.iEventID != 0)
@@ -261,7 +261,7 @@ public class DragonIsland : MasterWnd
 	protected override IEnumerator InitDisplay()
 	{
         mbInDragonIsland = true;
-		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
         if (cData.iEventStatus == (int)EventStatus.EventStatus_Over)
 			SetDiceState((int)RollEventType.EventType_Reward);
         else if (cData.iEventStatus == (int)EventStatus.EventStatus_Rewarded || cData.iEventStatus == (int)EventStatus.EventStatus_None)
@@ -320,7 +320,7 @@ public class DragonIsland : MasterWnd
 	//Event
 	public void ClickRollDice()
 	{
-		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
 		switch(mEventType)
 		{
 		case RollEventType.EventType_Dice:
@@ -400,13 +400,13 @@ public class DragonIsland : MasterWnd
 
 	public void ClickOriginPoint()
 	{
-		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
 		SendGetBoxMessage(BoxType.BoxType_Origin, cData.iStartChest, TeamBoxIndex.TeamBoxIndex_One);
 	}
 
 	void ClickFastFinish()
 	{
-		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
 		if(cData.iType == (int)RollEventType.EventType_Reward)
 		{
 			Toast.Show("没有可完成事件，可直接领取奖励宝箱！",null,"DynamicPrefabs/UIToast/Toast");
@@ -436,7 +436,7 @@ public class DragonIsland : MasterWnd
 
 	void ClickGiveUp()
 	{
-		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
 		if(cData.iEventID != 0)
 		{
 			MessageBox.Show(MessageBox.MB.F_CONFIRM, "放弃事件&放弃事件不会获得任何奖励，是否放弃？",this.gameObject, "ButtonGiveUp");
@@ -449,14 +449,14 @@ public class DragonIsland : MasterWnd
 
 	void ButtonGiveUp()
 	{
-		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
 		cData.iEventID = 0;
 		cData.iType = 0;
 		CMD_G_GiveUpEvent gInfo;
 		gInfo.dwUserID = TownMain.GetMasterInfo().dwUserID;
 		byte[] sendData = Converter.Struct2Bytes(gInfo);
 		HandleGameNetMessage.SendNetData(sendData, CMD_GAME.MAIN_G_ISLAND, CMD_GAME.SUB_G_GIVEUP_EVENT);
-		PlayerData.GlobalData[32] = cData;
+		PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA] = cData;
 	}
 
 	public void ProgressInit()
@@ -465,7 +465,7 @@ public class DragonIsland : MasterWnd
 		miConditionNum = DragonIslandSpace.GetBoxConditionList(BoxType.BoxType_TeamScore, ref conditionList);
 		int iMaxCondition = 0;
 		bool bLabelSetted = false;
-		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
 		for(int i = 0; i < miConditionNum; i++)
 		{
 			if(conditionList[i] > iMaxCondition)
@@ -530,7 +530,7 @@ public class DragonIsland : MasterWnd
 		ScriptInfo.G_GetPointEvent(eventId, ref eventInfo);
 		mEventLabel.text = UILabelEx.Get(ChatInput.BytesToString(eventInfo.cEventDesc));
 
-		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
 		if(cData.iEventStatus == (int)EventStatus.EventStatus_Accepted)
 		{
 			G_TaskRelation gInfo = new G_TaskRelation();
@@ -622,7 +622,7 @@ public class DragonIsland : MasterWnd
 		int[] conditionList = new int[32];
 		DragonIslandSpace.GetBoxConditionList(boxType, ref conditionList);
 
-		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
 		if(boxType == BoxType.BoxType_Origin)
 		{
 			if(cData.iStartChest <= 0)
@@ -678,7 +678,7 @@ public class DragonIsland : MasterWnd
 	
 	public void UpdateRewardList()
 	{
-		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
 		if(cData.iEventID <= 0)
 		{
 			mLbReward.text = string.Empty;
@@ -694,7 +694,7 @@ public class DragonIsland : MasterWnd
 
 	public void UpdateLeftTimes()
 	{
-		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
 
 		float fTimes = VIPData.GetPrivilegeInfoByType(E_VIP_Define.VIP_PRIVILEGE_DRAGONISLAND_TIMES);
 		G_ValueRange gVR = new G_ValueRange();
@@ -709,7 +709,7 @@ public class DragonIsland : MasterWnd
 	public void UpdateGiveInfo()
 	{
 		mLbGiveInfo.text = string.Empty;
-		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
 		for(int i = 0; i < 5; i++)
 		{
 			if(string.IsNullOrEmpty(cData.iPresentUserName[i].cUserName))
@@ -721,7 +721,7 @@ public class DragonIsland : MasterWnd
 
 	public void UpdateOrigionBox()
 	{
-		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
 		if(cData.iStartChest != 0)
 			mObjOrigionBox.SetActive(true);
 		else
@@ -731,7 +731,7 @@ public class DragonIsland : MasterWnd
 
 	public void ClickDiceBoxAni()
 	{
-		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
 		mfBoxAniTime += Time.deltaTime;
 		if(mfBoxAniTime <= 0.8f)
 		{
@@ -803,7 +803,7 @@ public class DragonIsland : MasterWnd
 
 	public void ClickDragonIslandTaskGuide()
 	{
-		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[32];
+		C_DragonIslandData cData = (C_DragonIslandData)PlayerData.GlobalData[(int)GAME_DATA_TYPE.DRAGON_ISLAND_DATA];
 		if(cData.iType == (int)RollEventType.EventType_Task)
 		{
 			G_PointEvent point = new G_PointEvent();

@@ -356,7 +356,7 @@ public class WndLeaderboard : MasterWnd
                     CMD_G_FightTeamBase data = new CMD_G_FightTeamBase();
                     if (ClanData.MyData != null)
                     {
-                        data = ClanData.MyData.GetData<CMD_G_FightTeamBase>(2);
+                        data = ClanData.MyData.GetData<CMD_G_FightTeamBase>(ClanData.SDIC.INFO);
                     }
 
                     if (data.iPrevTop != 0)

@@ -24,7 +24,7 @@ public class PetData
     public static XMap<int, CMD_G_ItemData> GetUpgradeItems(int grade , int petID = 1041)
     {
         XMap<int, CMD_G_ItemData> itemlist = new XMap<int, CMD_G_ItemData>();
-        XMap<long, System.ValueType> item = PlayerData.MyData.GetDict(3);
+        XMap<long, System.ValueType> item = PlayerData.MyData.GetDict((int)MASTER_DATA.ITEM);
         
         foreach (var obj in item)
         {
@@ -61,7 +61,7 @@ public class PetData
     public static XMap<int, CMD_G_ItemData> GetSkillItems()
     {
         XMap<int, CMD_G_ItemData> itemlist = new XMap<int, CMD_G_ItemData>();
-        XMap<long, System.ValueType> item = PlayerData.MyData.GetDict(3);
+        XMap<long, System.ValueType> item = PlayerData.MyData.GetDict((int)MASTER_DATA.ITEM);
 
         foreach (var obj in item)
         {
@@ -78,7 +78,7 @@ public class PetData
     public static XMap<int, CMD_G_ItemData> GetItemByType(int type)
     {
         XMap<int, CMD_G_ItemData> itemlist = new XMap<int, CMD_G_ItemData>();
-        XMap<long, System.ValueType> item = PlayerData.MyData.GetDict(3);
+        XMap<long, System.ValueType> item = PlayerData.MyData.GetDict((int)MASTER_DATA.ITEM);
 
         foreach (var obj in item)
         {

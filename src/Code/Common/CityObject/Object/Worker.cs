@@ -123,7 +123,7 @@ public class Worker : CityObject
         if (BuildingManager.GetTownType() == BuildingManager.TownType.SpiteVisit)
         {
             mCurrKidnapFarmer = this.gameObject;
-            CMD_G_EnterTown_Others_Suc data = (CMD_G_EnterTown_Others_Suc)PlayerData.GlobalData[36];
+            CMD_G_EnterTown_Others_Suc data = (CMD_G_EnterTown_Others_Suc)PlayerData.GlobalData[(int)PlayerData.GlobalDataType.EnterOtherSuc];
             CMD_G_SeekKidnapApply d = new CMD_G_SeekKidnapApply();
             d.dwUserID = TownMain.GetMasterInfo().dwUserID;
             d.dwDstUserID = data.dwUserID;

@@ -788,7 +788,7 @@ public class MasterData : MonoBehaviour
             dictAttrValue = ResetFightingPower();
         }
         int  iTitleID = 0;
-        XMap<long, ValueType> dictTitle = PlayerData.MyData.GetDict(30);
+        XMap<long, ValueType> dictTitle = PlayerData.MyData.GetDict((int)MASTER_DATA.TITLE);
         foreach (KeyValuePair<long, ValueType> iData in dictTitle)
         {
             G_TitleData iMyData = (G_TitleData)iData.Value;

@@ -50,10 +50,10 @@ public class RelicRewardEntry : Unit
 			int		iNormalChest = 0;	// 普通宝箱
 			int		iVIPChest = 0;		// VIP宝箱
 
-            XMap<long, System.ValueType> xMapSummon = ClanData.MyData.GetDict(13);
+            XMap<long, System.ValueType> xMapSummon = ClanData.MyData.GetDict(ClanData.SDIC.REWARDITEMS);
             if (m_bTimeBoss)
             {
-                xMapSummon = ClanData.MyData.GetDict(16);
+                xMapSummon = ClanData.MyData.GetDict(ClanData.SDIC.TIMEBOSSITEM);
             }
 
 			foreach (FightTeamSummonItem summon in xMapSummon.Values)
@@ -93,7 +93,7 @@ public class RelicRewardEntry : Unit
 
             if (!m_bTimeBoss)
             {
-                CMD_G_FightTeamHelpSummonInfo summonInfo = ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(11);
+                CMD_G_FightTeamHelpSummonInfo summonInfo = ClanData.MyData.GetData<CMD_G_FightTeamHelpSummonInfo>(ClanData.SDIC.ALERT);
 
 
                 for (int i = 0; i < summonInfo.dwHelpSummonID.Length; ++i)

@@ -398,7 +398,7 @@ public class ResourceSpotPanel : BaseResourceGrabPopup {
             Toast.Show(UILabelEx.Get("您不是队长，无权进行此操作！"));
             return;
         }
-        CMD_G_FightTeamBase baseMsg = ClanData.MyData.GetData<CMD_G_FightTeamBase>(2);
+        CMD_G_FightTeamBase baseMsg = ClanData.MyData.GetData<CMD_G_FightTeamBase>(ClanData.SDIC.INFO);
         Debug.Log(baseMsg.iResource);
         if (m_spotData.IsNomal() && (-m_spotData.GetFoodCost()) > baseMsg.iResource)
         {
@@ -469,7 +469,7 @@ public class ResourceSpotPanel : BaseResourceGrabPopup {
         }
         else
         {
-            if (ClanData.MyData.GetData<CMD_G_FightTeamBase>(2).iResource < lackRes[0].iCount)
+            if (ClanData.MyData.GetData<CMD_G_FightTeamBase>(ClanData.SDIC.INFO).iResource < lackRes[0].iCount)
             {
                 Toast.Show(UILabelEx.Get("战队资源不足"));
                 return;
