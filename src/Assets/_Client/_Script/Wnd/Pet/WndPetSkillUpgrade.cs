@@ -5,8 +5,6 @@ public class WndPetSkillUpgrade : BaseWnd
 {
 	private const string Color = "[965F14]";
 
-	private bool bCost = true;
-
 	private const string PATH = "DynamicPrefabs/Pet/WndPetSkillUpgrade";
 
 	public GameObject btExit;
@@ -84,10 +82,7 @@ public class WndPetSkillUpgrade : BaseWnd
 			G_PetSkillUpGrade g_PetSkillUpGrade = new G_PetSkillUpGrade();
 			ScriptInfo.G_GetPetSkillUpGradeEx(this.iSkillID, ref g_PetSkillUpGrade);
 			GlobalMethod.CostRewardToIconValue(g_PetSkillUpGrade.iCostID, this.iconValues, string.Empty);
-			if (!this.CalcLackResource(g_PetSkillUpGrade.iCostID, false))
-			{
-				this.bCost = false;
-			}
+			this.CalcLackResource(g_PetSkillUpGrade.iCostID, false);
 		}
 	}
 
